@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+namespace Cyvenia.TeachingTools
+{
+    public static partial class MiniC
+    {
+        // Check whether the given key exists for the given NameValueCollection.
+        internal static bool HasQueryValue(NameValueCollection qscoll, string name)
+        {
+            // NameValueCollection.Get returns null when the key is absent, so a key present with
+            // an empty string value still counts as present.
+            string s = qscoll.Get(name);
+            if (string.Equals(s, null))
+            {
+                return false;
+            }
+            else
+            {
+                return true;
+            }
+        }
+
+        // Print a MiniC program as HTML to the console.
+        internal static void PrintProgramHtml(Cyvenia.MiniC.Types.MiniCProgram mcp, string s)
+        {
+            Console.Out.Write("<h2>" + WebUtility.HtmlEncode(s) + "</h2>\n");
+            Console.Out.Write("<pre>\n");
+            Console.Out.Write("<code class=\"language-c\">\n");
+            foreach (Tuple<string, Cyvenia.MiniC.Types.Statement> entry in mcp.pau)
+            {
+                Cyvenia.MiniC.Types.Statement stmt = entry.Item2;
+                string name = entry.Item1;
+                Console.Out.Write("let " + WebUtility.HtmlEncode(name) + " = \n");
+                // Each statement is translated to F# lines indented by four spaces so they sit
+                // under the "let name =" header.
+                FSharpList<string> list = Cyvenia.MiniC.CodeTransformations.StmtC2FSharp("    ", stmt);
+                foreach (string x in list)
+                {
+                    // Every translated line is HTML-encoded because F# code can contain characters
+                    // like "<" and "&" that would break the markup.
+                    Console.Out.Write(WebUtility.HtmlEncode(x) + "\n");
+                }
+                Console.Out.Write("\n\n\n");
+            }
+            Console.Out.Write("</code>\n");
+            Console.Out.Write("</pre>\n");
+        }
+
+        // Writes the process network to a stream writer.
+        [Serializable]
+        internal sealed class ProcessNetworkWriter : FSharpFunc<StreamWriter, Unit>
+        {
+            public Cyvenia.MiniC.DataflowProcessNetworks.DataflowProcessNetwork Network;
+
+            internal ProcessNetworkWriter(Cyvenia.MiniC.DataflowProcessNetworks.DataflowProcessNetwork dpn)
+            {
+                this.Network = dpn;
+            }
+
+            /// <summary>
+            /// The network is fixed at construction, so one instance can be passed wherever an F#
+            /// function taking a StreamWriter is expected.
+            /// </summary>
+            public override Unit Invoke(StreamWriter stw)
+            {
+                MiniC.mfq(Network, stw);
+                // FSharpFunc<_, Unit> callers ignore the result, and F# represents the unit value
+                // as null, so returning null is the expected unit value.
+                return null;
+            }
+        }
+
+        // Writes the leveled process network to a stream writer.
+        [Serializable]
+        internal sealed class LeveledNetworkWriter : FSharpFunc<StreamWriter, Unit>
+        {
+            public Cyvenia.MiniC.DataflowProcessNetworks.DataflowProcessNetwork dpnLeveled;
+
+            internal LeveledNetworkWriter(Cyvenia.MiniC.DataflowProcessNetworks.DataflowProcessNetwork dpnLeveled)
+            {
+                this.dpnLeveled = dpnLeveled;
+            }
+
+            public override Unit Invoke(StreamWriter stw)
+            {
+                // This uses mfr, not mfq, so output differs from ProcessNetworkWriter even for the
+                // same network.
+                MiniC.mfr(dpnLeveled, stw);
+                return null;
+            }
+        }
+    }
+}
