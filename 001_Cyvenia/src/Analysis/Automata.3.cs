@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Specifications;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Names;
 
 namespace Cyvenia.Analysis
 {

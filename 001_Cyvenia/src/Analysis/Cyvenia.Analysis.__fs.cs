@@ -117,6 +117,11 @@ namespace Cyvenia.Analysis
             {
                 this.ColumnIndex = j;
             }
+
+            public override global::Cyvenia.Analysis.Matrices.LinearInequality Invoke(global::Cyvenia.Analysis.Matrices.LinearInequality lq)
+            {
+                return new global::Cyvenia.Analysis.Matrices.LinearInequality(global::Cyvenia.Analysis.Matrices.RemoveRational(ColumnIndex, lq.coefficients), lq.lowerBound, lq.upperBound);
+            }
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ using static Cyvenia.Core.Expressions;
 namespace Cyvenia.Analysis
 {
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
-    public static class LogicMin
+    public static partial class LogicMin
     {
         /// <summary>
         /// Builds two arrays of assignment maps over atomL, returned with a flag that says which

@@ -181,6 +181,11 @@ public static partial class Matrices {
     internal int numerator;
     internal int denominator;
 
+    public Rational(int numerator, int denominator) {
+      this.numerator = numerator;
+      this.denominator = denominator;
+    }
+
     public int Numerator {
       get { return numerator; }
     }

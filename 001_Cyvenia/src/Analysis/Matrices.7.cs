@@ -43,6 +43,11 @@ namespace Cyvenia.Analysis
         {
             internal double RealPart;
             internal double ImaginaryPart;
+            public Complex(double re, double im)
+            {
+                this.RealPart = re;
+                this.ImaginaryPart = im;
+            }
             public double Real
             {
                 get
@@ -381,6 +386,10 @@ namespace Cyvenia.Analysis
             {
                 this.Bound = bound;
             }
+            public override bool Invoke(int y)
+            {
+                return y == this.Bound;
+            }
         }
 
         [Serializable]
@@ -390,6 +399,10 @@ namespace Cyvenia.Analysis
             internal DefinitionEqualsPredicate(int bound)
             {
                 this.Bound = bound;
+            }
+            public override bool Invoke(int y)
+            {
+                return y == this.Bound;
             }
         }
 

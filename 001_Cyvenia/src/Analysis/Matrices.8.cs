@@ -362,7 +362,7 @@ namespace Cyvenia.Analysis
       {
         return (this == null)
            ? 0
-           : global::Cyvenia.Analysis.Matrices.qxu(comp, this, null);
+           : global::Cyvenia.Analysis.Matrices.HashSimplexProblem(comp, this, null);
       }
 
       public override sealed int GetHashCode()
@@ -511,6 +511,11 @@ namespace Cyvenia.Analysis
       {
         this.Problem = problem;
         this.RowIndex = rowIndex;
+      }
+
+      public override string Invoke(int j)
+      {
+        return global::Cyvenia.Analysis.Matrices.Rational.toLatex(Problem.TabCells[RowIndex, j]);
       }
     }
     /// <summary>

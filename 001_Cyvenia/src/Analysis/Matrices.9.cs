@@ -507,6 +507,11 @@ namespace Cyvenia.Analysis
                 this.liq = liq;
                 this.i = i;
             }
+
+            public override string Invoke(int j)
+            {
+                return liq[i].coefficients[j].ToString() + "*" + vars[j];
+            }
         }
 
         [Serializable]
@@ -605,12 +610,6 @@ namespace Cyvenia.Analysis
                 // the coefficient's LaTeX followed by " \cdot x_0".
                 return Rational.toLatex(liq[i].coefficients[j]) + " \\cdot " + vars[j];
             }
-        }
-
-        [Serializable]
-        internal sealed partial class StringActionHolder : FSharpFunc<string, Unit>
-        {
-            public FSharpFunc<string, Unit> Inner;
         }
     }
 }

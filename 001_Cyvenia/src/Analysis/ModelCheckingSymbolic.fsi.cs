@@ -2,7 +2,7 @@ using System;
 
 namespace Cyvenia.Analysis
 {
-    using Cyvenia.Core.Expressions;
+    using static Cyvenia.Core.Expressions;
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Core;

@@ -1,5 +1,5 @@
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Names;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

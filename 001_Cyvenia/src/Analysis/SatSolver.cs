@@ -2,7 +2,8 @@ using System;
 using System.Linq;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Analysis.BDD;
 
 
 namespace Cyvenia.Analysis

@@ -340,7 +340,6 @@ namespace Cyvenia.Core{
             /// inside this assembly.
             /// </summary>
             [Serializable]
-            [global::System.Diagnostics.DebuggerTypeProxy(typeof(IntVarDebugTypeProxy))]
             [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class IntVar : IntExpr {
                 [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -380,7 +379,6 @@ namespace Cyvenia.Core{
             /// Constant node, tag 1, holding its value as a bit list.
             /// </summary>
             [Serializable]
-            [global::System.Diagnostics.DebuggerTypeProxy(typeof(IntConstDebugTypeProxy))]
             [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class IntConst : IntExpr {
                 [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -402,7 +400,6 @@ namespace Cyvenia.Core{
             /// Conversion node, tag 2, wrapping a NatExpr.
             /// </summary>
             [Serializable]
-            [global::System.Diagnostics.DebuggerTypeProxy(typeof(IntOfNatDebugTypeProxy))]
             [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class IntOfNat : IntExpr {
                 [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -424,7 +421,6 @@ namespace Cyvenia.Core{
             /// Conversion node, tag 3, wrapping a BtvExpr.
             /// </summary>
             [Serializable]
-            [global::System.Diagnostics.DebuggerTypeProxy(typeof(IntOfBtvDebugTypeProxy))]
             [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
             public class IntOfBtv : IntExpr {
                 [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]

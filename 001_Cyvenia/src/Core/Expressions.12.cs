@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using Microsoft.FSharp.Collections;
-using Names;
+using static Cyvenia.Core.Names;
 
 namespace Cyvenia.Core
 {

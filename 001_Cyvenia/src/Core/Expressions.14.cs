@@ -6,8 +6,8 @@ using System.Collections;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Names;
-using Types;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Types;
 namespace Cyvenia.Core
 {
     public static partial class Expressions

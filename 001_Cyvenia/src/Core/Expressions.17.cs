@@ -416,6 +416,7 @@ namespace Cyvenia.Core
         internal sealed class CaseExpressionPrinter : FSharpFunc<Tuple<BoolExpr, BtvExpr>, FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>
         {
             public BtvExpr @this;
+            internal CaseExpressionPrinter(BtvExpr @this) { this.@this = @this; }
             public override FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> Invoke(Tuple<BoolExpr, BtvExpr> tupledArg)
             {
                 BoolExpr a = tupledArg.Item1;

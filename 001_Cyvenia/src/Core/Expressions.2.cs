@@ -16,7 +16,6 @@ namespace Cyvenia.Core
     {
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
       internal readonly int _tag;
-      public int Tag { get; }
       /// <summary>
       /// Orders two expressions first by case tag, so every expression of a lower-numbered case
       /// sorts before any of a higher-numbered case; only within the same case are the fields

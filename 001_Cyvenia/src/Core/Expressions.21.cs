@@ -38,6 +38,8 @@ namespace Cyvenia.Core
       /// </summary>
       public IntExpr Owner;
 
+      internal CaseFactory(IntExpr owner) { this.Owner = owner; }
+
       public override PPrinter Invoke(Tuple<BoolExpr, IntExpr> tupledArg)
       {
         BoolExpr a = tupledArg.Item1;

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
 using StrPrinter = Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>;
 using PrecPrinter = Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>;
 
@@ -35,7 +34,7 @@ namespace Cyvenia.Core
 
         // Binary infix operator "." between two printers
         [Serializable]
-        internal sealed class DotInfixPrinter4 : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class DotInfixPrinter4 : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public PrecPrinter Left;
             public PrecPrinter Right;
@@ -63,7 +62,7 @@ namespace Cyvenia.Core
 
         // Binary infix operator ": " between two printers
         [Serializable]
-        internal sealed class ColonInfixPrinter2 : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class ColonInfixPrinter2 : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public PrecPrinter Left;
             public PrecPrinter Right;
@@ -103,7 +102,7 @@ namespace Cyvenia.Core
         }
 
         [Serializable]
-        internal sealed class ArrayPrinter : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class ArrayPrinter : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public FSharpList<PrecPrinter> Elements;
 
@@ -125,7 +124,7 @@ namespace Cyvenia.Core
 
         // Conditional expression printed as (c ? t : e)
         [Serializable]
-        internal sealed class TernaryPrinter4 : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class TernaryPrinter4 : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public PrecPrinter Condition;
             public PrecPrinter WhenTrue;
@@ -148,7 +147,7 @@ namespace Cyvenia.Core
         }
 
         [Serializable]
-        internal sealed class ParenthesizedPrinter3 : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class ParenthesizedPrinter3 : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public PrecPrinter arg;
 
@@ -231,7 +230,7 @@ namespace Cyvenia.Core
         }
 
         [Serializable]
-        internal sealed class AnnotatedInfixPrinter : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class AnnotatedInfixPrinter : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public PrecPrinter Left;
             public PrecPrinter Right;
@@ -250,7 +249,7 @@ namespace Cyvenia.Core
         }
 
         [Serializable]
-        internal sealed class CaseListPrinter2 : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class CaseListPrinter2 : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public FSharpList<PrecPrinter> Cases;
 
@@ -304,7 +303,7 @@ namespace Cyvenia.Core
         }
 
         [Serializable]
-        internal sealed class BracketedPrinter4 : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class BracketedPrinter4 : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public PrecPrinter arg;
 
@@ -326,7 +325,7 @@ namespace Cyvenia.Core
         }
 
         [Serializable]
-        internal sealed class SequencePrinter3 : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class SequencePrinter3 : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public FSharpList<PrecPrinter> Items;
 
@@ -377,7 +376,7 @@ namespace Cyvenia.Core
         }
 
         [Serializable]
-        internal sealed class QualifiedInfixPrinter : FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
+        internal sealed class QualifiedInfixPrinter : OptimizedClosures.FSharpFunc<int, FSharpFunc<string, Unit>, Unit>
         {
             public PrecPrinter Left;
             public PrecPrinter Right;

@@ -5,7 +5,6 @@ using System.Numerics;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using static Cyvenia.Core.General;
 using static Cyvenia.Core.Names;
 
 namespace Cyvenia.Core

@@ -110,7 +110,6 @@ public static partial class Expressions {
       public BtvExpr Item2 => this.item2;
     }
     [Serializable]
-    [DebuggerTypeProxy(typeof(DisjunctionCase))]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public class BtvDisj : BtvExpr {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -124,7 +123,6 @@ public static partial class Expressions {
       public BtvExpr Item2 => this.item2;
     }
     [Serializable]
-    [DebuggerTypeProxy(typeof(ImplicationCase))]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public class BtvImpl : BtvExpr {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -138,7 +136,6 @@ public static partial class Expressions {
       public BtvExpr Item2 => this.item2;
     }
     [Serializable]
-    [DebuggerTypeProxy(typeof(EquivalenceCase))]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public class BtvEqv : BtvExpr {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -152,7 +149,6 @@ public static partial class Expressions {
       public BtvExpr Item2 => this.item2;
     }
     [Serializable]
-    [DebuggerTypeProxy(typeof(AppendCase))]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public class BtvAppend : BtvExpr {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -166,7 +162,6 @@ public static partial class Expressions {
       public BtvExpr Item2 => this.item2;
     }
     [Serializable]
-    [DebuggerTypeProxy(typeof(SegmentCase))]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public class BtvSegment : BtvExpr {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -188,7 +183,6 @@ public static partial class Expressions {
       public int Item3 => this.item3;
     }
     [Serializable]
-    [DebuggerTypeProxy(typeof(ReverseCase))]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public class BtvReverse : BtvExpr {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -198,7 +192,6 @@ public static partial class Expressions {
       public BtvExpr Item => this.item;
     }
     [Serializable]
-    [DebuggerTypeProxy(typeof(ReplicateCase))]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public class BtvReplicate : BtvExpr {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -215,7 +208,6 @@ public static partial class Expressions {
       public int Item2 => this.item2;
     }
     [Serializable]
-    [DebuggerTypeProxy(typeof(BtvZeroAdjustDebugView))]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public partial class BtvZeroAdjust : BtvExpr {
       /// <summary>

@@ -54,7 +54,6 @@ namespace Cyvenia.Core
       /// so no two cases may share one.
       /// </summary>
       [Serializable]
-      [DebuggerTypeProxy(typeof(BtvSignAdjustDebugView))]
       [DebuggerDisplay("{__DebugDisplay(),nq}")]
       public class BtvSignAdjust : BtvExpr
       {
@@ -91,7 +90,6 @@ namespace Cyvenia.Core
       }
 
       [Serializable]
-      [DebuggerTypeProxy(typeof(BtvIteDebugView))]
       [DebuggerDisplay("{__DebugDisplay(),nq}")]
       public class BtvIte : BtvExpr
       {
@@ -138,7 +136,6 @@ namespace Cyvenia.Core
       }
 
       [Serializable]
-      [DebuggerTypeProxy(typeof(BtvCaseDebugView))]
       [DebuggerDisplay("{__DebugDisplay(),nq}")]
       public class BtvCase : BtvExpr
       {
@@ -176,7 +173,6 @@ namespace Cyvenia.Core
       }
 
       [Serializable]
-      [DebuggerTypeProxy(typeof(BtvNextDebugView))]
       [DebuggerDisplay("{__DebugDisplay(),nq}")]
       public class BtvNext : BtvExpr
       {
@@ -203,7 +199,6 @@ namespace Cyvenia.Core
       }
 
       [Serializable]
-      [DebuggerTypeProxy(typeof(BtvContDebugView))]
       [DebuggerDisplay("{__DebugDisplay(),nq}")]
       public class BtvCont : BtvExpr
       {
@@ -226,7 +221,6 @@ namespace Cyvenia.Core
       }
 
       [Serializable]
-      [DebuggerTypeProxy(typeof(ArrayAccessCase))]
       [DebuggerDisplay("{__DebugDisplay(),nq}")]
       public class BtvArrAcc : BtvExpr
       {
@@ -263,7 +257,6 @@ namespace Cyvenia.Core
       }
 
       [Serializable]
-      [DebuggerTypeProxy(typeof(BtvTupAccDebugView))]
       [DebuggerDisplay("{__DebugDisplay(),nq}")]
       public class BtvTupAcc : BtvExpr
       {

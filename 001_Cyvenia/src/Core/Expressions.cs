@@ -237,7 +237,7 @@ namespace Cyvenia.Core {
           internal Object __DebugDisplay() {
             // The debugger view is built with F# structured formatting ("%A") of the whole
             // expression tree, so deeply nested expressions give long display strings.
-            return PrintfModule.PrintFormatToString<FSharpFunc<BoolExpr,string>>(new PrintfFormat<FSharpFunc<BoolExpr,string>,Unit,string,string,string>("%+0.8A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<BoolExpr,string>>(new PrintfFormat<FSharpFunc<BoolExpr,string>,Unit,string,string,string>("%+0.8A")).Invoke(this);
           }
         }
   }

@@ -300,7 +300,7 @@ internal sealed class StringTransform : FSharpFunc<string, string> {
 }
 
 internal sealed class StringTransformFactory : FSharpFunc<string, FSharpFunc<string, string>> {
-    public FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>> Inner;
+    public FSharpFunc<string, FSharpFunc<string, string>> Inner;
 
     internal StringTransformFactory(FSharpFunc<string, FSharpFunc<string, string>> inner) {
         Inner = inner;

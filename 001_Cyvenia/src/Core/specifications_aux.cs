@@ -481,7 +481,7 @@ namespace Cyvenia.Core
                 FixSign sign = tupledArg.Item1;
                 Names.QName name = tupledArg.Item2;
                 SpecExpr spec = tupledArg.Item3;
-                return new FixEntry(sign, name, Specifications.substSpec(Substitution, spec));
+                return new FixEntry(sign, name, Specifications.SubstSpecExpr(Substitution, spec));
             }
         }
 

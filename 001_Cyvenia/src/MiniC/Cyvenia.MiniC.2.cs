@@ -1162,7 +1162,7 @@ namespace Cyvenia.MiniC
         /// alone.
         /// </summary>
         [Serializable]
-        [CompilationMapping(SourceConstructFlags.ExceptionDeclaration)]
+        [CompilationMapping(SourceConstructFlags.Exception)]
         public class ParseError : Exception, IStructuralEquatable
         {
             internal string errorText;

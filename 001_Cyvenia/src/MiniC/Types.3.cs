@@ -7,7 +7,7 @@ namespace Cyvenia.MiniC
     using Microsoft.FSharp.Collections;
 
     using Operators = Microsoft.FSharp.Core.Operators;
-    using Printf = Microsoft.FSharp.Core.Printf;
+    using Printf = Microsoft.FSharp.Core.PrintfModule;
 
   
     

@@ -26,7 +26,7 @@ namespace Cyvenia.TeachingTools
                // int -> unit. It is then applied to exp and maxExp, in that order.
                PrintfFormat<FSharpFunc<int, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit> tooBigFormat = new PrintfFormat<FSharpFunc<int, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<int, int>>("exponent %d is greater than the maximal exponent %d.\n");
                FSharpFunc<int, FSharpFunc<int, Unit>> printTooBig = PrintfModule.PrintFormatToTextWriter<FSharpFunc<int, FSharpFunc<int, Unit>>>(Console.Out, tooBigFormat);
-               FSharpFunc<int, int>.InvokeFast<Unit>(new IntPairFormatter(printTooBig), exp, maxExp);
+               FSharpFunc<int, int>.InvokeFast<Unit>(new IntPairSinkAdapter(printTooBig), exp, maxExp);
                return;
             }
             // This runs only when exp <= maxExp, so passing it means minExp <= exp <= maxExp.
@@ -38,7 +38,7 @@ namespace Cyvenia.TeachingTools
                PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>, TextWriter, Unit, Unit> insideFormat = new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>, TextWriter, Unit, Unit, Tuple<int, int, int>>("normalized numbers since %d&isin;{%d,...,%d}. \n");
                FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>> printInside = PrintfModule.PrintFormatToTextWriter<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>>(Console.Out, insideFormat);
                // The three %d holes are filled in this order: exp, then minExp, then maxExp.
-               FSharpFunc<int, int>.InvokeFast<int, Unit>(new IntTripleFormatter(printInside), exp, minExp, maxExp);
+               FSharpFunc<int, int>.InvokeFast<int, Unit>(printInside, exp, minExp, maxExp);
                return;
             }
             ReportExponentOutOfRange(mDigits, minExp, maxExp, exp, null);
@@ -87,7 +87,7 @@ namespace Cyvenia.TeachingTools
             // subscript, B again as the power base, and the exponent markup. For B = 10 the output
             // looks like +<1.765>_10 * 10<sup>3</sup>, with each part wrapped in its coloured tag.
             FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<int, FSharpFunc<int, FSharpFunc<string, string>>>>>> format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<int, FSharpFunc<int, FSharpFunc<string, string>>>>>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<int, FSharpFunc<int, FSharpFunc<string, string>>>>>>, Unit, string, string, Tuple<string, string, string, int, int, string>>("%s<%s.%s>_%d * %d<sup>%s</sup>"));
-            HtmlFormatClosure closure = new HtmlFormatClosure(format);
+            FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<int, FSharpFunc<int, FSharpFunc<string, string>>>>>> closure = format;
             // B is passed twice on purpose. The first use marks the radix of the digits, the
             // second is the base that is raised to the exponent.
             return FSharpFunc<string, string>.InvokeFast<string, int, int, FSharpFunc<string, string>>(closure, signHtml, leadingHtml, fractionHtml, B, B).Invoke(exponentHtml);
@@ -168,6 +168,21 @@ namespace Cyvenia.TeachingTools
             // FromFloatingPoint receives the biased, padded exponent digits, not the unbiased
             // exponent from r.
             return PrintfModule.PrintFormatToStringThen<FSharpFunc<double, string>>(new PrintfFormat<FSharpFunc<double, string>, Unit, string, string, double>("%g")).Invoke(FromFloatingPoint(isNegative, exponentDigits, mantissa, B));
+        }
+
+        /// <summary>
+        /// The value of a floating point number to base B with the given sign, biased exponent
+        /// digits and mantissa digits (both least significant first). The mantissa has one digit
+        /// before the point (its most significant one), and the bias is B^eDigits/2 - 1 as in
+        /// IEEE 754 (127 for B=2, eDigits=8).
+        /// </summary>
+        internal static double FromFloatingPoint(bool isNegative, int[] exponentDigits, int[] mantissa, int B)
+        {
+            BigInteger biased = DigitsToNat(exponentDigits, B);
+            BigInteger bias = BigInteger.Pow(B, exponentDigits.Length) / 2 - 1;
+            int exponent = checked((int)(biased - bias) - (mantissa.Length - 1));
+            double value = (double)DigitsToNat(mantissa, B) * Math.Pow(B, exponent);
+            return isNegative ? -value : value;
         }
 
         /// <summary>
@@ -454,6 +469,16 @@ namespace Cyvenia.TeachingTools
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharpFunc<int, FSharpFunc<string, Unit>> Wrapped;
+
+            internal IntStringSinkHolder(FSharpFunc<int, FSharpFunc<string, Unit>> wrapped)
+            {
+               this.Wrapped = wrapped;
+            }
+
+            public override FSharpFunc<string, Unit> Invoke(int value)
+            {
+               return new StringSinkForwarder(Wrapped.Invoke(value));
+            }
         }
     }
 }

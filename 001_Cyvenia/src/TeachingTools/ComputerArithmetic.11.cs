@@ -12,6 +12,15 @@ public static partial class ComputerArithmetic
 {
   internal sealed partial class IntIntIntStringClosure : FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<string, Unit>>>>
   {
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    public FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<string, Unit>>>> CapturedFunction;
+
+    [DebuggerNonUserCode]
+    internal IntIntIntStringClosure(FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<string, Unit>>>> capturedFunction)
+    {
+      this.CapturedFunction = capturedFunction;
+    }
+
     /// <summary>
     /// Second step of the FourIntBinder chain. It applies the next integer and wraps the remainder,
     /// so the last integer and the string still arrive one at a time.
@@ -20,7 +29,7 @@ public static partial class ComputerArithmetic
     {
       FSharpFunc<int, FSharpFunc<int, FSharpFunc<string, Unit>>> tmp = this.CapturedFunction.Invoke(arg30);
 
-      return new ComputerArithmetic.IntIntStringClosure(tmp);
+      return new ComputerArithmetic.IntIntStringSinkAdapter(tmp);
     }
   }
 

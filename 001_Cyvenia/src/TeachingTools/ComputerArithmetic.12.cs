@@ -29,7 +29,7 @@ public static partial class ComputerArithmetic
         public override FSharpFunc<int, FSharpFunc<string, Unit>> Invoke(int value)
         {
             FSharpFunc<int, FSharpFunc<string, Unit>> applied = Inner.Invoke(value);
-            return new BoundIntStringUnit(applied);
+            return new IntStringSinkAdapter(applied);
         }
     }
 
@@ -57,7 +57,7 @@ public static partial class ComputerArithmetic
     /// argument to Inner and wraps the result in the next binder. So
     /// w.Invoke(1).Invoke(2).Invoke(3).Invoke(4).Invoke("s") reaches Inner with exactly 1, 2, 3, 4,
     /// "s" in that order. Three wrappers are allocated on the way: IntIntIntStringUnitBinder,
-    /// IntIntStringUnitBinder and BoundIntStringUnit.
+    /// IntIntStringUnitBinder and IntStringSinkAdapter.
     /// </summary>
     [Serializable]
     internal sealed class ArrowRightLineWriter :
@@ -519,5 +519,10 @@ public static partial class ComputerArithmetic
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, Unit>>> Inner;
+
+        public override FSharpFunc<string, FSharpFunc<string, Unit>> Invoke(int value)
+        {
+            return Inner.Invoke(value);
+        }
     }
 }

@@ -12,13 +12,19 @@ namespace Cyvenia.TeachingTools {
     public static partial class ComputerArithmetic {
 
         internal sealed partial class PrintSetupSummary : FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, Unit>>>> {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, Unit>>>> Inner;
+            [DebuggerNonUserCode]
+            internal PrintSetupSummary(FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, Unit>>>> inner) {
+                this.Inner = inner;
+            }
             /// <summary>
             /// The first string is applied here, and the three remaining strings go to the returned
             /// wrapper.
             /// </summary>
             public override FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, Unit>>> Invoke(string arg20) {
                 FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, Unit>>> a = Inner.Invoke(arg20);
-                return new StringPairCurryBinder(a);
+                return new StringTripleAdapter(a);
             }
         }
 
@@ -487,6 +493,24 @@ namespace Cyvenia.TeachingTools {
             public override string ToString() {
                 return this.number.ToString();
             }
+            /// <summary>
+            /// 2^k in the ring of integers modulo the Fermat number 2^(2^n)+1, where 2 has the order
+            /// 2^(n+1), so that a negative k gives the inverse of 2^(-k).
+            /// </summary>
+            public static ArithmeticNumber PowerOf2(int n, int k) {
+                BigInteger fermatNum = BigInteger.Pow(2, 1 << n) + 1;
+                int order = 1 << checked(n + 1);
+                int e = ((k % order) + order) % order;
+                return new ArithmeticNumber(fermatNum, n, BigInteger.ModPow(2, e, fermatNum));
+            }
+            /// <summary>
+            /// The product of two numbers modulo the same Fermat number.
+            /// </summary>
+            public static ArithmeticNumber operator *(ArithmeticNumber a, ArithmeticNumber b) {
+                if (a.fermatNumber != b.fermatNumber)
+                    throw new ZFnumFailure("multiplication of numbers of different moduli");
+                return new ArithmeticNumber(a.fermatNumber, a.index, (a.number * b.number) % a.fermatNumber);
+            }
             public ArithmeticNumber Negate() {
                 // No reduction is applied, so the result lies in range only when Value lies
                 // between 0 and FermatNum. For example, FermatNum 17 with Value 5 gives 12, and
@@ -528,6 +552,10 @@ namespace Cyvenia.TeachingTools {
                 return false;
               }
           }
+
+        internal static ArithmeticNumber PowerOf2(int n, int k) {
+            return ArithmeticNumber.PowerOf2(n, k);
+        }
 
         /// <summary>
         /// This forwards the int unchanged, and it is the terminal stage behind
@@ -621,6 +649,13 @@ namespace Cyvenia.TeachingTools {
             /// </summary>
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<string, FSharpFunc<int, Unit>> InnerStringIntFunc;
+
+            internal StringIntActionHolder(FSharpFunc<string, FSharpFunc<int, Unit>> innerStringIntFunc) {
+                this.InnerStringIntFunc = innerStringIntFunc;
+            }
+            public override FSharpFunc<int, Unit> Invoke(string arg) {
+                return InnerStringIntFunc.Invoke(arg);
+            }
         }
     }
 }

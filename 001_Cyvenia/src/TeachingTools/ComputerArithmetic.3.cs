@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Globalization;
 using Cyvenia.Core;
-using Cyvenia.Core.Global;
+using static Cyvenia.Core.Global;
 
 namespace Cyvenia.TeachingTools;
 

@@ -171,6 +171,38 @@ public static partial class ComputerArithmetic {
     else
       return dig2str(pp[i,j]);
     }
+  // the size of a cell of the diagrams (and half the distance between cells)
+  internal static int mnu => 40;
+  //
+  // one cell of the carry-ripple subtraction: it computes x[i]-y[i]-b[i] and yields the digit
+  // z[i] (arrow down) and the borrow b[i+1] (arrow left); the last cell turns its borrow into
+  // the leading digit z[N]
+  internal static void WriteDiagramSvg(TextWriter ostr, bool printVars, int[] x, int[] y, int N, int[] z, int[] b,
+      int unit2, string fstr, string fstr2, string fstr3, int i) {
+    int px = checked((N - i + 1) * unit2);
+    int leftOut = checked(px - mnu);
+    int labelX = checked(px + mnu / 2);
+    int labelLeft = checked(px - mnu / 2);
+    int midY = checked(mnu + mnu / 2);
+    int downY = checked(mnu + mnu);
+    int labelDownY = checked(downY + mnu / 2);
+    int endDownY = checked(downY + mnu);
+    string arrow = "style=\"stroke:blue;stroke-width:2\" marker-end=\"url(#myArrow)\"";
+    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<rect x=\"{0}\" y=\"{1}\" width=\"{2}\" height=\"{2}\" style=\"fill: rgb(220,220,255)\"/>\n", px, mnu, mnu));
+    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", labelX, midY, fstr, DigitTextOfX(printVars, x, i) + "-" + DigitTextOfY(printVars, y, i)));
+    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{0}\" y2=\"{2}\" {3}/>\n", labelX, downY, endDownY, arrow));
+    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", checked(labelX + 4), labelDownY, fstr3, DigitTextOfS(printVars, z, i)));
+    if (i == checked(N - 1)) {
+      ostr.Write(string.Format(CultureInfo.InvariantCulture, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{1}\" {3}/>\n", px, midY, leftOut, "style=\"stroke:blue;stroke-width:2\""));
+      ostr.Write(string.Format(CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", labelLeft, midY, fstr2, DigitTextOfC(printVars, b, N)));
+      ostr.Write(string.Format(CultureInfo.InvariantCulture, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{0}\" y2=\"{2}\" {3}/>\n", leftOut, midY, endDownY, arrow));
+      ostr.Write(string.Format(CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", checked(leftOut + 4), labelDownY, fstr3, DigitTextOfS(printVars, z, N)));
+      return;
+    }
+    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{1}\" {3}/>\n", px, midY, checked(px - mnu), arrow));
+    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", labelLeft, midY, fstr2, DigitTextOfC(printVars, b, checked(i + 1))));
+  }
+  //
   internal static Tuple<int,int> GridPosition (int M,int unit2,int i,int j) {
     // Cells with equal i+j share an x position; larger i moves a cell upwards.
     int x = checked((i+j+1)*unit2);

@@ -122,6 +122,32 @@ public static partial class ComputerArithmetic
     PrintfModule.PrintFormatToTextWriter<Unit>(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("</svg>\n"));
   }
   /// <summary>
+  /// One cell (i,j) of the carry-ripple multiplier: it computes x[i]*y[j] plus its two inputs and
+  /// yields cp[i,j] (arrow down) and pp[i,j] (arrow right). The cells of column 0 yield the
+  /// product digits p[i], the cells of the last column also the digit cp[i,ny].
+  /// </summary>
+  internal static void DrawMultiplicationCell(TextWriter ostr, bool printVars, int[] x, int[] y, int nx, int ny,
+      int[,] cp, int[] p, int[,] pp, int unit2, string fontCra, string fontPrd, string extFont, int i, int j)
+  {
+    Tuple<int, int> position = ComputerArithmetic.GridPosition(nx, unit2, i, j);
+    int px = position.Item1;
+    int py = position.Item2;
+    int midX = checked(px + 40 / 2);
+    int midY = checked(py + 40 / 2);
+    string arrow = "style=\"stroke:blue;stroke-width:2\" marker-end=\"url(#myArrow)\"";
+    ostr.Write(FormattableString.Invariant($"<rect x=\"{px}\" y=\"{py}\" width=\"40\" height=\"40\" style=\"fill: rgb(220,220,255)\"/>\n"));
+    ostr.Write(FormattableString.Invariant($"<text x=\"{midX}\" y=\"{midY}\" {fontCra}>{DigitLabelX(printVars, x, i)}*{DigitLabelY(printVars, y, j)}</text>"));
+    string cpLabel = (j == 0) ? CellLabelCp(printVars, cp, i, j) + "=" + DigitLabelP(printVars, p, i) : CellLabelCp(printVars, cp, i, j);
+    ostr.Write(FormattableString.Invariant($"<line x1=\"{midX}\" y1=\"{checked(py + 40)}\" x2=\"{midX}\" y2=\"{checked(py + 80)}\" {arrow}/>\n"));
+    ostr.Write(FormattableString.Invariant($"<text x=\"{checked(midX + 4)}\" y=\"{checked(py + 60)}\" {extFont}>{cpLabel}</text>"));
+    ostr.Write(FormattableString.Invariant($"<line x1=\"{checked(px + 40)}\" y1=\"{midY}\" x2=\"{checked(px + unit2)}\" y2=\"{midY}\" {arrow}/>\n"));
+    ostr.Write(FormattableString.Invariant($"<text x=\"{checked(px + 60)}\" y=\"{midY}\" {fontPrd}>{CellLabelPp(printVars, pp, i, j)}</text>"));
+    if (j == checked(ny - 1))
+    {
+      ostr.Write(FormattableString.Invariant($"<text x=\"{midX}\" y=\"{checked(py - 4)}\" {fontPrd}>{CellLabelCp(printVars, cp, i, ny)}</text>"));
+    }
+  }
+  /// <summary>
   /// For radix-complement operands, a digit in b..B-1 is read as that digit minus B. With B=10 and
   /// b=5, the digit 7 becomes -3 and 4 stays 4.
   /// </summary>

@@ -82,5 +82,45 @@ namespace Cyvenia.TeachingTools
             }
             ostr.Write("</svg>\n");
         }
+
+        /// <summary>
+        /// One multiplier cell (i,j) of the carry-save multiplier: x[i]*y[j] plus its inputs yields
+        /// the sum digit pp[i,j] (arrow down) and the carry cp[i,j] (arrow left).
+        /// </summary>
+        internal static void WriteMultiplierCellSvg(TextWriter ostr, bool printVars, int[] x, int[] y, int m, int n, int[,] pp, int[,] cp,
+            int gc, string atribut1, string atribut2, string atribut3, int i, int j)
+        {
+            var pos = CellPosition(m, gc, i, j);
+            var px = pos.Item1;
+            var py = pos.Item2;
+            var midX = checked(px + 40 / 2);
+            var midY = checked(py + 40 / 2);
+            ostr.Write($"<rect x=\"{px}\" y=\"{py}\" width=\"40\" height=\"40\" style=\"fill: rgb(220,220,255)\"/>\n");
+            ostr.Write($"<text x=\"{midX}\" y=\"{midY}\" {atribut1}>{DigitXLabel(printVars, x, i)}*{DigitYLabel(printVars, y, j)}</text>");
+            ostr.Write($"<line x1=\"{midX}\" y1=\"{checked(py + 40)}\" x2=\"{midX}\" y2=\"{checked(py + 80)}\" style=\"stroke:blue;stroke-width:2\" marker-end=\"url(#myArrow)\"/>\n");
+            ostr.Write($"<text x=\"{checked(midX + 4)}\" y=\"{checked(py + 60)}\" {atribut3}>{CellPpLabel(printVars, pp, i, j)}</text>");
+            ostr.Write($"<line x1=\"{px}\" y1=\"{midY}\" x2=\"{checked(px - 40)}\" y2=\"{midY}\" style=\"stroke:blue;stroke-width:2\" marker-end=\"url(#myArrow)\"/>\n");
+            ostr.Write($"<text x=\"{checked(px - 40 / 2)}\" y=\"{midY}\" {atribut2}>{CellCpLabel(printVars, cp, i, j)}</text>");
+        }
+
+        /// <summary>
+        /// One adder cell j of the final carry-ripple row (drawn in row 'row', below the
+        /// multiplier cells): it yields the product digit p[m+j] (arrow down) and the carry cr[j]
+        /// (arrow left).
+        /// </summary>
+        internal static void WriteAdderCellSvg(TextWriter ostr, bool printVars, int m, int n, int[] p, int[] cr,
+            int gc, string atribut1, string atribut2, string atribut3, int row, int j)
+        {
+            var px = checked((row + j) * gc);
+            var py = checked(row * gc + 40);
+            var midX = checked(px + 40 / 2);
+            var midY = checked(py + 40 / 2);
+            ostr.Write($"<rect x=\"{px}\" y=\"{py}\" width=\"40\" height=\"40\" style=\"fill: rgb(255,220,220)\"/>\n");
+            ostr.Write($"<text x=\"{midX}\" y=\"{midY}\" {atribut1}>+</text>");
+            ostr.Write($"<line x1=\"{midX}\" y1=\"{checked(py + 40)}\" x2=\"{midX}\" y2=\"{checked(py + 80)}\" style=\"stroke:blue;stroke-width:2\" marker-end=\"url(#myArrow)\"/>\n");
+            ostr.Write($"<text x=\"{checked(midX + 4)}\" y=\"{checked(py + 60)}\" {atribut3}>{DigitPLabel(printVars, p, checked(m + j))}</text>");
+            ostr.Write($"<line x1=\"{checked(px + 40)}\" y1=\"{midY}\" x2=\"{checked(px + gc)}\" y2=\"{midY}\" style=\"stroke:blue;stroke-width:2\" marker-end=\"url(#myArrow)\"/>\n");
+            ostr.Write($"<text x=\"{checked(px + 60)}\" y=\"{midY}\" {atribut2}>{DigitCrLabel(printVars, cr, j)}</text>");
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Microsoft.FSharp.Collections;
 
 namespace Cyvenia.TeachingTools
 {
@@ -81,6 +82,34 @@ namespace Cyvenia.TeachingTools
       if (doPrint)
         ostr.Write("\n\nhence, {0} = {1} * {2} + {3}\n", num2Str(x, B), num2Str(y, B), num2Str(q, B), num2Str(rq, B));
       return new Tuple<int[], int[]>(q, rq);
+    }
+    /// <summary>
+    /// Restoring division of B-complement numbers x and y: the magnitudes are divided by
+    /// NatDivRestore, and the quotient gets the sign of x*y, the remainder the sign of x, so that
+    /// x = y * q + r with |r| &lt; |y|. Returns q and r as B-complement numbers.
+    /// </summary>
+    public static Tuple<int[], int[]> IntDivRestore(TextWriter ostr, bool doPrint, int B, int[] x, int[] y)
+    {
+      int b = checked(B + 1) / 2;
+      bool xNeg = x[checked(x.Length - 1)] >= b;
+      bool yNeg = y[checked(y.Length - 1)] >= b;
+      int[] x0 = ArrayModule.Append(x, new int[] { QuotientDigitBound(B, x, b, x.Length, 0) });
+      int[] y0 = ArrayModule.Append(y, new int[] { QuotientDigitBound(B, y, b, y.Length, 0) });
+      int[] ax = ZeroReduce(xNeg ? nen(B, x0) : x0);
+      int[] ay = ZeroReduce(yNeg ? nen(B, y0) : y0);
+      if (doPrint) {
+        ostr.Write("{0} = {1}{2} (radix-{3})\n", num2Str(x, B), xNeg ? "-" : "", num2Str(ax, B), B);
+        ostr.Write("{0} = {1}{2} (radix-{3})\n", num2Str(y, B), yNeg ? "-" : "", num2Str(ay, B), B);
+        ostr.Write("\ndivision of the absolute values:\n\n");
+      }
+      Tuple<int[], int[]> qr = NatDivRestore(ostr, doPrint, B, ax, ay);
+      int[] q0 = ArrayModule.Append(qr.Item1, new int[] { 0 });
+      int[] r0 = ArrayModule.Append(qr.Item2, new int[] { 0 });
+      int[] q = SignReduce(B, (xNeg != yNeg) ? nen(B, q0) : q0);
+      int[] r = SignReduce(B, xNeg ? nen(B, r0) : r0);
+      if (doPrint)
+        ostr.Write("\nhence, as {0}-complement numbers: {1} = {2} * {3} + {4}\n", B, num2Str(x, B), num2Str(y, B), num2Str(q, B), num2Str(r, B));
+      return new Tuple<int[], int[]>(q, r);
     }
     internal static int ReduceDigit(int B, int b, int x) {
       // Digits at or above b are taken as negative, x-B.

@@ -1,3 +1,5 @@
+using System;
+
 namespace Cyvenia.TeachingTools;
 
 public static partial class ComputerArithmetic

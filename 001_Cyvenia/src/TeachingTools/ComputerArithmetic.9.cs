@@ -51,7 +51,7 @@ namespace Cyvenia.TeachingTools
         string alphaLine = FSharpFunc<int, int>.InvokeFast(alphaFormat, i, i, i, pp[i], primes[i]).Invoke(alpha[i]);
         FSharpFunc<BigInteger, FSharpFunc<BigInteger, FSharpFunc<BigInteger, string>>> checkFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>(new PrintfFormat<FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>, Unit, string, string, Tuple<System.Numerics.BigInteger, System.Numerics.BigInteger, System.Numerics.BigInteger>>(", i.e., (%A * %A) mod %A = 1</li>\n"));
         string checkLine = FSharpFunc<BigInteger, BigInteger>.InvokeFast(checkFormat, alpha[i], pp[i], primes[i]);
-        FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>>>>>> unitFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>>>>>>(new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>>>>>, Unit, string, string, Tuple<int, int, int, System.Numerics.BigInteger, System.Numerics.BigInteger, System.Numerics.BigInteger, System.Numerics.BigInteger, Tuple<System.Numerics.BigInteger>>>("<li>unit[%d] := (alpha[%d] * pp[%d]) mod %A = (%A * %A) mod %A = %A</li>\n"));
+        FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>>>>> unitFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>>>>>>(new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>>>>>, Unit, string, string, Tuple<int, int, int, System.Numerics.BigInteger, System.Numerics.BigInteger, System.Numerics.BigInteger, System.Numerics.BigInteger, Tuple<System.Numerics.BigInteger>>>("<li>unit[%d] := (alpha[%d] * pp[%d]) mod %A = (%A * %A) mod %A = %A</li>\n"));
         FSharpFunc<BigInteger, FSharpFunc<BigInteger, FSharpFunc<BigInteger, string>>> unitRest = FSharpFunc<int, int>.InvokeFast(unitFormat, i, i, i, product, alpha[i]);
         ngf(quiet, ppLine);
         ngf(quiet, alphaLine);
@@ -164,6 +164,94 @@ namespace Cyvenia.TeachingTools
     internal static FSharpFunc<ArithmeticNumber, ArithmeticNumber> MakeZFnumScaler(System.Numerics.BigInteger mI)
     {
       return new ZFnumScaler(mI);
+    }
+
+    // ngf quiet s prints s unless quiet is set
+    internal static void ngf(bool quiet, string s)
+    {
+      if (!quiet)
+      {
+        Console.Out.Write(s);
+      }
+    }
+
+    // ngh quiet P units x decodes the RNS number x as (sum of x[i]*unit[i]) mod P
+    internal static BigInteger ngh(bool quiet, BigInteger product, BigInteger[] units, BigInteger[] x)
+    {
+      BigInteger sum = BigInteger.Zero;
+      for (int i = 0; i < units.Length; i++)
+      {
+        sum = sum + x[i] * units[i];
+      }
+      BigInteger r = BigInteger.Remainder(sum, product);
+      if (r < 0)
+      {
+        r = r + product;
+      }
+      ngf(quiet, "<li>(" + string.Join(",", x) + ") decodes to " + string.Join(" + ", ArrayModule.Map2<BigInteger, BigInteger, string>(FuncConvert.FromFunc<BigInteger, BigInteger, string>((xi, ui) => xi + "*" + ui), x, units)) + " mod " + product + " = " + r + "</li>\n");
+      return r;
+    }
+
+    // ExtEuclid a b = (s,t,g) with s*a + t*b = g = gcd(a,b), where 0 <= s < b/g for b>1, so that s
+    // is the multiplicative inverse of a modulo b if g = 1
+    internal static Tuple<BigInteger, BigInteger, BigInteger> ExtEuclid(BigInteger a, BigInteger b)
+    {
+      BigInteger r0 = a, r1 = b, s0 = BigInteger.One, s1 = BigInteger.Zero, t0 = BigInteger.Zero, t1 = BigInteger.One;
+      while (!r1.IsZero)
+      {
+        BigInteger q = BigInteger.Divide(r0, r1);
+        BigInteger r2 = r0 - q * r1; r0 = r1; r1 = r2;
+        BigInteger s2 = s0 - q * s1; s0 = s1; s1 = s2;
+        BigInteger t2 = t0 - q * t1; t0 = t1; t1 = t2;
+      }
+      if (!r0.IsZero && b > 1)
+      {
+        BigInteger m = b / r0;
+        BigInteger k = BigInteger.Divide(s0, m);
+        if (s0 - k * m < 0)
+        {
+          k = k - 1;
+        }
+        s0 = s0 - k * m;
+        t0 = t0 + k * (a / r0);
+      }
+      return new Tuple<BigInteger, BigInteger, BigInteger>(s0, t0, r0);
+    }
+
+    // CrtCombiner P alpha pp = (alpha * pp) mod P
+    [Serializable]
+    internal sealed class CrtCombiner : OptimizedClosures.FSharpFunc<BigInteger, BigInteger, BigInteger>
+    {
+      public BigInteger product;
+
+      internal CrtCombiner(BigInteger product)
+      {
+        this.product = product;
+      }
+
+      public override BigInteger Invoke(BigInteger alpha, BigInteger pp)
+      {
+        BigInteger r = BigInteger.Remainder(alpha * pp, product);
+        return r < 0 ? r + product : r;
+      }
+    }
+
+    // ZFnumScaler m x = m*x modulo the Fermat number of x
+    [Serializable]
+    internal sealed class ZFnumScaler : FSharpFunc<ArithmeticNumber, ArithmeticNumber>
+    {
+      public BigInteger mI;
+
+      internal ZFnumScaler(BigInteger mI)
+      {
+        this.mI = mI;
+      }
+
+      public override ArithmeticNumber Invoke(ArithmeticNumber x)
+      {
+        BigInteger r = BigInteger.Remainder(mI * x.Value, x.FermatNum);
+        return new ArithmeticNumber(x.FermatNum, x.Index, r < 0 ? r + x.FermatNum : r);
+      }
     }
   }
 }

@@ -1,8 +1,9 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Numerics;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Global;
+using static Cyvenia.Core.Global;
 
 namespace Cyvenia.TeachingTools
 {
@@ -354,6 +355,63 @@ namespace Cyvenia.TeachingTools
             // inputs.
             s[n] = NormalizeSignedDigit(isBC, B, c[n]);
             return new Tuple<int[], int[]>(c, s);
+        }
+
+        // digits of a natural number to base B (LSMSD); zero has the single digit 0
+        internal static int[] NatToDigits(BigInteger value, int B)
+        {
+            var digits = new System.Collections.Generic.List<int>();
+            do
+            {
+                digits.Add((int)(value % B));
+                value = value / B;
+            } while (value > 0);
+            return digits.ToArray();
+        }
+
+        // value of a radix-B number given by its digits (LSMSD)
+        internal static BigInteger DigitsToNat(int[] x, int B)
+        {
+            BigInteger value = BigInteger.Zero;
+            for (int i = checked(x.Length - 1); i >= 0; i--)
+                value = value * B + x[i];
+            return value;
+        }
+
+        // ChangeBaseOfRadixNumber x oldB newB = (value of x, digits of that value to base newB)
+        public static Tuple<BigInteger, int[]> ChangeBaseOfRadixNumber(int[] x, int oldB, int newB)
+        {
+            BigInteger value = DigitsToNat(x, oldB);
+            return new Tuple<BigInteger, int[]>(value, NatToDigits(value, newB));
+        }
+
+        // the same for B-complement numbers: x is read as oldB-complement number, and its value
+        // is written as newB-complement number
+        public static Tuple<BigInteger, int[]> ChangeBaseOfComplementNumber(int[] x, int oldB, int newB)
+        {
+            BigInteger value = DigitsToNat(x, oldB);
+            if (x[checked(x.Length - 1)] >= checked(oldB + 1) / 2)
+                value = value - BigInteger.Pow(oldB, x.Length);
+            int[] nat0 = ArrayModule.Append(NatToDigits(BigInteger.Abs(value), newB), new int[] {0});
+            if (value < 0)
+                return new Tuple<BigInteger, int[]>(value, SignReduce(newB, nen(newB, nat0)));
+            else
+                return new Tuple<BigInteger, int[]>(value, SignReduce(newB, nat0));
+        }
+
+        // nen B x is the B-complement of x with the same number of digits, i.e., B^|x| - x
+        internal static int[] nen(int B, int[] x)
+        {
+            int n = x.Length;
+            int[] z = new int[n];
+            int carry = 1;
+            for (int i = 0; i < n; i++)
+            {
+                Tuple<int, int> qr = divmod(checked(B - 1 - x[i] + carry), B);
+                carry = qr.Item1;
+                z[i] = qr.Item2;
+            }
+            return z;
         }
     }
 }

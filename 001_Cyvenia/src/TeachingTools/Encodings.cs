@@ -132,6 +132,16 @@ public static partial class Encodings
             return CompareTo((BinCodeTree)obj);
         }
 
+        public int CompareTo(object obj, IComparer comp)
+        {
+            return CompareTo((BinCodeTree)obj);
+        }
+
+        public bool Equals(BinCodeTree obj, IEqualityComparer comp)
+        {
+            return Equals(obj);
+        }
+
         /// <summary>
         /// Consistent with Equals: equal trees hash equally. The tag term is 0 for a leaf and 64
         /// for a node. The leaf 'A' (65) gives itemHash 65*65536+65 = 4259905.
@@ -404,6 +414,13 @@ public static partial class Encodings
         // Each decoded symbol restarts the walk at the root codeTree, so recursion depth equals
         // the number of decoded symbols.
         return symbol.ToString() + DecodeWord(codeTree, codeTree, s);
+    }
+    /// <summary>
+    /// The code table of a code tree: each symbol with its code word.
+    /// </summary>
+    public static FSharpMap<char, string> BinCodeTree2Encoding(BinCodeTree codeTree)
+    {
+        return MapModule.OfList(CollectCodeWords("", codeTree));
     }
     #endregion
     #region shannon fano
@@ -696,6 +713,24 @@ public static partial class Encodings
         }
 
         return string.Join(separator, texts);
+    }
+
+    /// <summary>
+    /// Splits probL (in its order) into a first part, whose probability sum is as close to half
+    /// as possible, and the rest; both parts are non-empty if probL has two elements or more.
+    /// Returns the sum of the first part and the two parts.
+    /// </summary>
+    internal static Tuple<double, FSharpList<Tuple<T, double>>, FSharpList<Tuple<T, double>>> SplitByProbability<T>(double half, double sum, FSharpList<Tuple<T, double>> probL)
+    {
+        var left = new ListCollector<Tuple<T, double>>();
+        FSharpList<Tuple<T, double>> rest = probL;
+        do
+        {
+            sum += rest.Head.Item2;
+            left.Add(rest.Head);
+            rest = rest.Tail;
+        } while (!rest.IsEmpty && !rest.Tail.IsEmpty && Math.Abs(sum + rest.Head.Item2 - half) < Math.Abs(sum - half));
+        return Tuple.Create(sum, left.Close(), rest);
     }
     #endregion
     #region CRC
@@ -994,6 +1029,34 @@ public static partial class Encodings
         ExtraTopLevelOperators.PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<string, FSharpUnit>, TextWriter, FSharpUnit, FSharpUnit, string>("%s\\end{array}\n")).Invoke(indent);
         ExtraTopLevelOperators.PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<string, FSharpUnit>, TextWriter, FSharpUnit, FSharpUnit, string>("%s\\right)\n")).Invoke(indent);
     }
+
+    /// <summary>
+    /// "101" gives [true,false,true]; any character other than '1' is a cleared bit.
+    /// </summary>
+    internal static bool[] ParseBitVector(string s)
+    {
+        return ArrayModule.Map(FuncConvert.FromFunc<char, bool>(c => c == '1'), s.Trim().ToCharArray());
+    }
+
+    /// <summary>
+    /// The code word of message word for the generator matrix m over GF(2): bit j is the xor of
+    /// word[i] and m[i][j] over all rows i.
+    /// </summary>
+    internal static bool[] MultiplyByMatrix(bool[] word, bool[][] m)
+    {
+        int columns = ArrayModule.Length(m[0]);
+        var codeWord = new bool[columns];
+        for (int j = 0; j < columns; j++)
+        {
+            bool bit = false;
+            for (int i = 0; i < m.Length; i++)
+            {
+                bit = bit != (word[i] && m[i][j]);
+            }
+            codeWord[j] = bit;
+        }
+        return codeWord;
+    }
     #endregion
     #region Fibonacci and arithmetic
     /// <summary>
@@ -1133,6 +1196,27 @@ public static partial class Encodings
 
         return Tuple.Create(indices, string.Join(":", codeWords));
     }
+
+    /// <summary>
+    /// The Fibonacci code of k from its indices codeList[k] into the Fibonacci numbers: one bit per
+    /// index 2, 3, ... up to the largest one used, followed by the closing 1. [2,4] gives "1011".
+    /// The number 0 has no Fibonacci code and gets "0".
+    /// </summary>
+    internal static string FormatFibonacciCode(int[][] codeList, int k)
+    {
+        int[] indices = codeList[k];
+        int maxIndex = ArrayModule.Max(indices);
+        if (maxIndex < 2)
+        {
+            return "0";
+        }
+        var bits = new char[checked(maxIndex - 1)];
+        for (int j = 2; j <= maxIndex; j++)
+        {
+            bits[checked(j - 2)] = ArrayModule.Contains(j, indices) ? '1' : '0';
+        }
+        return new string(bits) + "1";
+    }
     #endregion
     #region Huffman
     internal static FSharpList<Tuple<char, double>> ComputeProbabilities(string s)
@@ -1208,6 +1292,18 @@ public static partial class Encodings
         }
 
         return trees[0].Item1;
+    }
+
+    /// <summary>
+    /// Inserts (x, w) into a list sorted by ascending weight, after the entries of the same weight.
+    /// </summary>
+    internal static FSharpList<Tuple<T, W>> InsertByWeight<T, W>(T x, W w, FSharpList<Tuple<T, W>> l)
+    {
+        if (l.IsEmpty || LanguagePrimitives.HashCompare.GenericLessThanIntrinsic(w, l.Head.Item2))
+        {
+            return FSharpList<Tuple<T, W>>.Cons(Tuple.Create(x, w), l);
+        }
+        return FSharpList<Tuple<T, W>>.Cons(l.Head, InsertByWeight(x, w, l.Tail));
     }
     #endregion
 }

@@ -49,6 +49,29 @@ public static partial class Mastermind
     }
 
     /// <summary>
+    /// The initial guesses that differ up to a renaming of colors and places: one code per
+    /// partition of numPlaces into at most numColors parts, namely the sorted code in which color
+    /// 0 occurs most often, color 1 next, and so on. With 6 colors and 4 places these are
+    /// 0000, 0001, 0011, 0012 and 0123.
+    /// </summary>
+    public static FSharpList<int[]> ComputeInitialCases(int numColors, int numPlaces)
+    {
+        return ListModule.Filter(FSharpFunc<int[], bool>.FromConverter(c =>
+        {
+            if (c.Length > 0 && c[0] != 0)
+                return false;
+            for (var i = 1; i < c.Length; i++)
+                if (c[i] < c[i - 1] || c[i] > c[i - 1] + 1)
+                    return false;
+            var counts = c.GroupBy(x => x).Select(g => g.Count()).ToArray();
+            for (var i = 1; i < counts.Length; i++)
+                if (counts[i] > counts[i - 1])
+                    return false;
+            return true;
+        }), EnumAllCodes(numColors, numPlaces));
+    }
+
+    /// <summary>
     /// Returns (black, white) pegs: exact hits and right colors in the wrong place. Both arrays
     /// must have equal length and non-negative values. For code 1,1,2 and guess 1,2,1 the hits are
     /// 1 and the color matches are 3, giving (1,2).

@@ -152,6 +152,25 @@ namespace Cyvenia.TeachingTools
 			return array;
 		}
 
+		/// <summary>
+		/// Writes s to outStr, if there is one.
+		/// </summary>
+		internal static void lsh(string s)
+		{
+			if (outStr != null)
+			{
+				outStr.Value.Write(s);
+			}
+		}
+
+		/// <summary>
+		/// The merge step of ParallelMergeSort: merges the two sorted halves and logs the merge.
+		/// </summary>
+		internal static int[] lsm(int[] a, int[] b)
+		{
+			return MergeAndLog(a, b, null);
+		}
+
 		[CompilationMapping(SourceConstructFlags.Value)]
 		public static FSharpOption<TextWriter> outStr
 		{

@@ -48,6 +48,36 @@ public static partial class PartialOrders
         }
     }
 
+    /// <summary>
+    /// The covering pairs of the order that rel generates on elements: the pairs (a,b) of rel
+    /// with a != b that are not implied by transitivity through a third element.
+    /// </summary>
+    public static FSharpSet<Tuple<string, string>> UndoReflexiveTransitiveClosure(FSharpSet<string> elements, FSharpSet<Tuple<string, string>> rel)
+    {
+        FSharpSet<Tuple<string, string>> strict = SetModule.Filter(new PairWithinSetPredicate(elements), SetModule.Filter(FuncConvert.FromFunc((Tuple<string, string> p) => !string.Equals(p.Item1, p.Item2)), rel));
+        FSharpSet<Tuple<string, string>> closure = strict;
+        while (true)
+        {
+            FSharpSet<Tuple<string, string>> closure2 = closure;
+            foreach (Tuple<string, string> p in closure)
+            {
+                foreach (Tuple<string, string> q in closure)
+                {
+                    if (string.Equals(p.Item2, q.Item1) && !string.Equals(p.Item1, q.Item2))
+                    {
+                        closure2 = closure2.Add(new Tuple<string, string>(p.Item1, q.Item2));
+                    }
+                }
+            }
+            if (closure2.Count == closure.Count)
+            {
+                break;
+            }
+            closure = closure2;
+        }
+        return SetModule.Filter(FuncConvert.FromFunc((Tuple<string, string> p) => !SetModule.Exists(FuncConvert.FromFunc((string b) => !string.Equals(b, p.Item1) && !string.Equals(b, p.Item2) && closure.Contains(new Tuple<string, string>(p.Item1, b)) && closure.Contains(new Tuple<string, string>(b, p.Item2))), elements)), strict);
+    }
+
     [CompilationArgumentCounts([1, 1])]
     public static void Hasse2Dot(TextWriter ostr, FSharpSet<Tuple<string, string>> rel)
     {
@@ -245,6 +275,11 @@ public static partial class PartialOrders
             this.rel = rel;
             this.Domain = domain;
         }
+
+        public override bool Invoke(T x)
+        {
+            return SetModule.Exists(new RelatedToPredicate<T>(this.rel, x), this.Domain);
+        }
     }
 
     [Serializable]
@@ -280,6 +315,11 @@ public static partial class PartialOrders
         {
             this.rel = rel;
             this.Domain = domain;
+        }
+
+        public override bool Invoke(T x)
+        {
+            return SetModule.Exists(new RelatedFromPredicate<T>(this.rel, x), this.Domain);
         }
     }
 

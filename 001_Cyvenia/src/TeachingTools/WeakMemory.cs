@@ -4,7 +4,7 @@ using System.Linq;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using Cyvenia.Core.Global;
+using static Cyvenia.Core.Global;
 using Cyvenia.Core;
 
 namespace Cyvenia.TeachingTools
@@ -934,6 +934,80 @@ namespace Cyvenia.TeachingTools
         static internal FSharpFunc<Tuple<Tuple<string, g, h, i>, Tuple<string, j, k, l>>, Unit> PrintRelationLine<g, h, i, j, k, l>()
         {
             return FuncConvert.FromAction((Tuple<Tuple<string, g, h, i>, Tuple<string, j, k, l>> tpl) => Console.Out.Write("  " + tpl.Item1.Item1 + " -> " + tpl.Item2.Item1 + "\n"));
+        }
+
+        /// <summary>
+        /// The labels must be unique over all threads, and every constraint must lead from a write
+        /// to a read; a violation throws, otherwise the result is true.
+        /// </summary>
+        static internal bool CheckLabels(FSharpList<Tuple<string, FSharpList<Tuple<string, string, string, int>>>> threadL, FSharpList<Tuple<string, string>> constrL)
+        {
+            CheckDuplicateLabels(ListModule.Collect(FuncConvert.FromFunc((Tuple<string, FSharpList<Tuple<string, string, string, int>>> th) => ListModule.Map(FuncConvert.FromFunc((Tuple<string, string, string, int> act) => act.Item1), th.Item2)), threadL));
+            for (FSharpList<Tuple<string, string>> l = constrL; !l.IsEmpty; l = l.Tail)
+            {
+                CheckConstraint(threadL, l.Head.Item1, l.Head.Item2);
+            }
+            return true;
+        }
+
+        static internal void writeActList(FSharpList<Tuple<string, string, string, int>> actL)
+        {
+            for (FSharpList<Tuple<string, string, string, int>> l = actL; !l.IsEmpty; l = l.Tail)
+            {
+                PrintAction(l.Head.Item1, l.Head.Item2, l.Head.Item3, l.Head.Item4);
+            }
+        }
+
+        /// <summary>
+        /// Every variable starts with value 0.
+        /// </summary>
+        static internal FSharpMap<string, int> InitialMemory(FSharpList<string> varNames)
+        {
+            return MapModule.OfList(ListModule.Map(FuncConvert.FromFunc((string x) => new Tuple<string, int>(x, 0)), varNames));
+        }
+
+        /// <summary>
+        /// One step of the search for a sequentialization of actions: a write w with constraint
+        /// w-&gt;r that has been done blocks further writes to its variable until r is done; the
+        /// candidates are the actions without predecessor in rel that are not blocked writes and
+        /// not reads of another value than the current one (and whose constraint write is done).
+        /// </summary>
+        static internal FSharpList<Tuple<string, string, string, int>> sequentialize(FSharpMap<string, int> mem, FSharpSet<Tuple<string, string, string, int>> actions, FSharpSet<Tuple<string, string>> blocked, FSharpSet<Tuple<Tuple<string, string, string, int>, Tuple<string, string, string, int>>> rel, FSharpSet<Tuple<Tuple<string, string, string, int>, Tuple<string, string, string, int>>> constrWR)
+        {
+            if (actions.IsEmpty)
+            {
+                return FSharpList<Tuple<string, string, string, int>>.Empty;
+            }
+            FSharpSet<Tuple<string, string>> blocked1 = blocked + SetModule.Map(FuncConvert.FromFunc((Tuple<Tuple<string, string, string, int>, Tuple<string, string, string, int>> wr) => new Tuple<string, string>(wr.Item1.Item3, wr.Item2.Item1)), SetModule.Filter(FuncConvert.FromFunc((Tuple<Tuple<string, string, string, int>, Tuple<string, string, string, int>> wr) => !actions.Contains(wr.Item1) && actions.Contains(wr.Item2)), constrWR));
+            FSharpSet<string> blockedVars = SetModule.Map(FuncConvert.FromFunc((Tuple<string, string> p) => p.Item1), blocked1);
+            FSharpSet<Tuple<string, string, string, int>> roots = SetModule.Filter(FuncConvert.FromFunc((Tuple<string, string, string, int> a) => !SetModule.Exists(FuncConvert.FromFunc((Tuple<Tuple<string, string, string, int>, Tuple<string, string, string, int>> e) => e.Item2.Equals(a) && actions.Contains(e.Item1)), rel)), actions);
+            FSharpFunc<Tuple<string, string, string, int>, bool> writerDone = FuncConvert.FromFunc((Tuple<string, string, string, int> a) => !SetModule.Exists(FuncConvert.FromFunc((Tuple<Tuple<string, string, string, int>, Tuple<string, string, string, int>> wr) => wr.Item2.Equals(a) && actions.Contains(wr.Item1)), constrWR));
+            FSharpList<Tuple<string, string, string, int>> rL = ListModule.Filter(writerDone, ListModule.Filter(MakeBlockedVariableFilter<string, int>(blockedVars), ListModule.Filter(MakeReadsLatestFilter<string>(mem), SetModule.ToList(roots))));
+            return SequentializeFrom(mem, actions, blocked1, rel, constrWR, roots, rL);
+        }
+
+        /// <summary>
+        /// The data order: program order and the write-read constraints, closed transitively
+        /// together with the write orders they force (a write x to the variable of w that precedes
+        /// a read r of w's value precedes w, and w precedes every write after r), restricted to
+        /// pairs of actions on the same variable of varNames.
+        /// </summary>
+        static internal FSharpSet<Tuple<Tuple<string, string, string, b>, Tuple<string, string, string, b>>> DataOrderOfVariables<a, b>(FSharpList<Tuple<a, FSharpList<Tuple<string, string, string, b>>>> threadL, FSharpList<Tuple<string, string>> constrL, FSharpSet<Tuple<Tuple<string, string, string, b>, Tuple<string, string, string, b>>> constrWR, FSharpSet<Tuple<Tuple<string, string, string, b>, Tuple<string, string, string, b>>> relP, FSharpList<string> varNames)
+        {
+            FSharpList<Tuple<Tuple<string, string, string, b>, Tuple<string, string, string, b>>> wrL = SetModule.ToList(constrWR);
+            FSharpFunc<Tuple<Tuple<string, string, string, b>, Tuple<string, string, string, b>>, bool> sameVar = FuncConvert.FromFunc((Tuple<Tuple<string, string, string, b>, Tuple<string, string, string, b>> e) => string.Equals(e.Item1.Item3, e.Item2.Item3));
+            FSharpSet<Tuple<Tuple<string, string, string, b>, Tuple<string, string, string, b>>> rel = TransHull(relP + constrWR);
+            while (true)
+            {
+                FSharpSet<Tuple<Tuple<string, string, string, b>, Tuple<string, string, string, b>>> relNew = TransHull(rel + ReadFromRelations(rel, wrL) + SetModule.Filter(sameVar, ReadFromRelationsOf(rel, wrL)));
+                if (relNew.Equals(rel))
+                {
+                    break;
+                }
+                rel = relNew;
+            }
+            FSharpSet<string> vars = new FSharpSet<string>(varNames);
+            return SetModule.Filter(FuncConvert.FromFunc((Tuple<Tuple<string, string, string, b>, Tuple<string, string, string, b>> e) => string.Equals(e.Item1.Item3, e.Item2.Item3) && vars.Contains(e.Item1.Item3)), rel);
         }
     }
 }

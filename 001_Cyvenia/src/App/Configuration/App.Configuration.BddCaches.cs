@@ -5,8 +5,8 @@ internal static class BddCaches
     /// <summary>
     /// Terminal nodes take ids 0 and 1, so allocation of ordinary nodes starts at 2.
     /// </summary>
-    internal static readonly Cyvenia.Analysis.BDD.BddNode TrueNode = new Cyvenia.Analysis.BDD.BddNode(0, 0, 0, null);
-    internal static readonly Cyvenia.Analysis.BDD.BddNode FalseNode = new Cyvenia.Analysis.BDD.BddNode(1, 0, 0, null);
+    internal static readonly Cyvenia.Analysis.BDD.BddNode FalseNode = new Cyvenia.Analysis.BDD.BddNode(0, 0, 0, null);
+    internal static readonly Cyvenia.Analysis.BDD.BddNode TrueNode = new Cyvenia.Analysis.BDD.BddNode(1, 0, 0, null);
     /// <summary>
     /// Exprs, ExprIndices and CachedIndices start empty and are shared mutable state across all BDD
     /// operations.
