@@ -114,7 +114,8 @@ namespace Cyvenia.Tests.Core
             Assert.Equal("PWX a", SpecExpr.NewPastWeakNext(a).ToString());
             Assert.Equal("E (a | b)", SpecExpr.NewExistsPath(SpecExpr.NewSpecDisj(Pair(a, b))).ToString());
             Assert.Equal("A [a PWB b]", SpecExpr.NewForallPath(SpecExpr.NewPastWeakBefore(Pair(a, b))).ToString());
-            Assert.Equal("(a @ b)*", SpecExpr.NewFiniteStar(SpecExpr.NewConcat(Pair(a, b))).ToString());
+            Assert.Equal("a @ b", SpecExpr.NewConcat(Pair(a, b)).ToString());
+            Assert.Equal("a*", SpecExpr.NewFiniteStar(a).ToString());
         }
 
         [Fact]

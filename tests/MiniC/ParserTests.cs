@@ -6,6 +6,8 @@ using Xunit;
 
 namespace Cyvenia.Tests.MiniC
 {
+    // The syntax error test catches Console.Out: it runs apart from the other tests that print.
+    [Collection("Console")]
     public class ParserTests
     {
         internal const string Program = @"
@@ -67,6 +69,15 @@ thread t1 {
             Assert.Equal(3, decls.Length);
             Assert.Equal(Types.TypeC.NewCarray(Types.TypeC.Cnat, 4), decls[1].Item2);
             Assert.Equal(Types.TypeC.NewCtuple(new[] { Types.TypeC.Cnat, Types.TypeC.Cint }), decls[2].Item2);
+        }
+
+        [Fact]
+        public void LexerSkipsCommentsAndReadsLongestSymbols()
+        {
+            var toks = IO.TokenizeLexBuffer(FSharp.Text.Lexing.LexBuffer<char>.FromString("a <-> b // c\n/* d */ [| 12 |] (int) x_1 _ <= ->"), null);
+            Assert.Equal(new[] { Parser.token.NewID("a"), Parser.token.EQV, Parser.token.NewID("b"), Parser.token.ADEL1, Parser.token.NewNATCONST(12),
+                                 Parser.token.ADEL2, Parser.token.CASTZ, Parser.token.NewID("x_1"), Parser.token.UNDERSCORE, Parser.token.LEQ, Parser.token.IMP },
+                         ListModule.ToArray(toks));
         }
 
         [Fact]

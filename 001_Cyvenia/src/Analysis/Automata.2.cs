@@ -11,7 +11,7 @@ namespace Cyvenia.Analysis
   {
     [CompilationArgumentCounts(new int[] { 1, 1 })]
     public static FSharpSet<FSharpSet<BoolExpr>> MintermsOfBdd(FSharpSet<int> idxSet, int bddAdr) {
-      FSharpFunc<FSharpMap<int, bool>, FSharpSet<FSharpSet<BoolExpr>>> a = new Automata.MintermExpander(idxSet);
+      FSharpFunc<FSharpMap<int, bool>, FSharpSet<FSharpSet<BoolExpr>>> a = new Automata.IdxSetBddFilter(idxSet);
       // Each satisfying path from AllSat is expanded over idxSet into minterms; the union removes
       // duplicates. An unsatisfiable BDD gives the empty set.
       return SetModule.UnionMany<FSharpSet<BoolExpr>>(SetModule.Map<FSharpMap<int, bool>, FSharpSet<FSharpSet<BoolExpr>>>(a, BDD.AllSat(bddAdr)));
@@ -32,7 +32,7 @@ namespace Cyvenia.Analysis
       }
       // sysOrNxt is conjoined into both constraint sets, so it is enforced at every step, and the
       // G conjuncts are rewritten accordingly.
-      return new AutomatonSymb((auto).complVars, (auto).now2nextMap, (auto).atomsVars, MkBoolConj((auto).envConstrs, (auto).sysOrNxt), MkBoolConj((auto).sysConstrs, (auto).sysOrNxt), SetModule.Map<BoolExpr, BoolExpr>(new Automata.GoalConstraintRewriter(auto), (auto).Gconjs), (auto).sysOrNxt, newAcpt);
+      return new AutomatonSymb((auto).complVars, (auto).now2nextMap, (auto).atomsVars, MkBoolConj((auto).envConstrs, (auto).sysOrNxt), MkBoolConj((auto).sysConstrs, (auto).sysOrNxt), SetModule.Map<BoolExpr, BoolExpr>(new Automata.AutomatonConjunction(auto), (auto).Gconjs), (auto).sysOrNxt, newAcpt);
     }
     [CompilationArgumentCounts(new int[] { 1, 1 })]
     public static AutomatonSymb AutoSymbF2FG(int qIdx, AutomatonSymb auto) {
@@ -271,7 +271,7 @@ namespace Cyvenia.Analysis
       return bddAdr;
     }
     internal static FSharpSet<int> FilterStatesByBdd(FSharpSet<int> psiBddL, int cb) {
-      return SetModule.Filter<int>(new Automata.StateBddFilter(cb), psiBddL);
+      return SetModule.Filter<int>(new Automata.CubeBddPredicate(cb), psiBddL);
     }
     internal static FSharpMap<BoolExpr, bool> BddPathToAssignment(FSharpMap<BoolExpr, bool> m, int bddAdr) {
       while (true) {

@@ -20,7 +20,7 @@ namespace Cyvenia.Analysis
             public override FSharpFunc<string, FSharpFunc<string, Unit>> Invoke(string arg20)
             {
                 FSharpFunc<string, FSharpFunc<string, Unit>> a = Inner.Invoke(arg20);
-                return new Automata.StringUnitCurriedJ(a);
+                return new Automata.StringActionBinder(a);
             }
         }
 
@@ -433,7 +433,7 @@ namespace Cyvenia.Analysis
             {
                 // Folds a set of expressions into one conjunction via MkListConj. A set holds no
                 // duplicates, so each conjunct appears once.
-                return Cyvenia.Core.Expressions.MkListConj(eL);
+                return Cyvenia.Core.Expressions.MkListConj(SetModule.ToList(eL));
             }
 
             internal static readonly Automata.BoolExprSetConjunction Instance = new Automata.BoolExprSetConjunction();
@@ -579,7 +579,7 @@ namespace Cyvenia.Analysis
             /// </summary>
             public override int Invoke(int phi)
             {
-                return Automata.ComputeRelationStep(inoutVarBdd, nxtAtomsBdd, trRel, now2nxt, phi);
+                return Automata.ComputePreImage(inoutVarBdd, nxtAtomsBdd, trRel, now2nxt, phi);
             }
         }
 
@@ -606,7 +606,7 @@ namespace Cyvenia.Analysis
 
             public override int Invoke(int phi)
             {
-                return Automata.ComputeSafeRelationStep(inoutVarBdd, nxtAtomsBdd, safeTrRel, now2nxt, phi);
+                return Automata.ComputePreImage(inoutVarBdd, nxtAtomsBdd, safeTrRel, now2nxt, phi);
             }
         }
 

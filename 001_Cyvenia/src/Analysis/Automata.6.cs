@@ -16,7 +16,7 @@ namespace Cyvenia.Analysis
     /// one shared table; copying the contents out would break that sharing.
     /// </summary>
     [Serializable]
-    internal sealed class TransRelEnumerationClosure<input,state> : FSharpFunc<IEnumerable<FSharpSet<Tuple<state,state>>>,Microsoft.FSharp.Core.Unit>
+    internal sealed partial class TransRelEnumerationClosure<input,state> : FSharpFunc<IEnumerable<FSharpSet<Tuple<state,state>>>,Microsoft.FSharp.Core.Unit>
     {
       /// <summary>
       /// This is the generic composition function, stored untyped as a type function and

@@ -10,6 +10,8 @@ namespace Cyvenia.Core
 {
   public static partial class Expressions
   {
+    [Serializable]
+    [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public abstract partial class BoolExpr : IEquatable<BoolExpr>, IStructuralEquatable, IComparable<BoolExpr>, IComparable, IStructuralComparable
     {
       [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicNestedTypes | DynamicallyAccessedMemberTypes.NonPublicNestedTypes | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(BoolExpr))]

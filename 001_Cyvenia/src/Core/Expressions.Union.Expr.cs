@@ -10,6 +10,8 @@ namespace Cyvenia.Core
 {
   public static partial class Expressions
   {
+    [Serializable]
+    [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public abstract partial class Expr : IEquatable<Expr>, IStructuralEquatable, IComparable<Expr>, IComparable, IStructuralComparable
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]

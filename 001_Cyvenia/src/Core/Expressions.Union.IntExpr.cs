@@ -10,6 +10,8 @@ namespace Cyvenia.Core
 {
   public static partial class Expressions
   {
+    [Serializable]
+    [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public abstract partial class IntExpr : IEquatable<IntExpr>, IStructuralEquatable, IComparable<IntExpr>, IComparable, IStructuralComparable
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -10,6 +10,8 @@ namespace Cyvenia.Core
 {
   public static partial class Expressions
   {
+    [Serializable]
+    [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public abstract partial class RealExpr : IEquatable<RealExpr>, IStructuralEquatable, IComparable<RealExpr>, IComparable, IStructuralComparable
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]

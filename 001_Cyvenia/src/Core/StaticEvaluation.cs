@@ -1207,6 +1207,8 @@ public static partial class StaticEvaluation
         {
             this.Text = s;
         }
+
+        public override Unit Invoke(FSharpFunc<string, Unit> strFn) => strFn.Invoke(this.Text);
     }
 
     [Serializable]
@@ -1220,6 +1222,8 @@ public static partial class StaticEvaluation
         {
             this.Text = s;
         }
+
+        public override Unit Invoke(FSharpFunc<string, Unit> strFn) => strFn.Invoke(this.Text);
     }
 
     [Serializable]
@@ -1233,6 +1237,8 @@ public static partial class StaticEvaluation
         {
             this.Printer = prnFn;
         }
+
+        public override FSharpFunc<FSharpFunc<string, Unit>, Unit> Invoke(int precOut) => this.Printer;
     }
 
     [Serializable]
@@ -1246,6 +1252,8 @@ public static partial class StaticEvaluation
         {
             this.Text = s;
         }
+
+        public override Unit Invoke(FSharpFunc<string, Unit> strFn) => strFn.Invoke(this.Text);
     }
 
     [Serializable]
@@ -1259,6 +1267,8 @@ public static partial class StaticEvaluation
         {
             this.Printer = prnFn;
         }
+
+        public override FSharpFunc<FSharpFunc<string, Unit>, Unit> Invoke(int precOut) => this.Printer;
     }
 
     [Serializable]
@@ -1272,6 +1282,8 @@ public static partial class StaticEvaluation
         {
             this.Text = s;
         }
+
+        public override Unit Invoke(FSharpFunc<string, Unit> strFn) => strFn.Invoke(this.Text);
     }
 
     [Serializable]
@@ -1285,5 +1297,7 @@ public static partial class StaticEvaluation
         {
             this.Printer = prnFn;
         }
+
+        public override FSharpFunc<FSharpFunc<string, Unit>, Unit> Invoke(int precOut) => this.Printer;
     }
 }

@@ -230,6 +230,12 @@ namespace Cyvenia.MiniC
       internal InvariantFormatter()
       {
       }
+
+      public override string Invoke(b x)
+      {
+        object o = x;
+        return o is IFormattable f ? f.ToString(null, System.Globalization.CultureInfo.InvariantCulture) : (o == null ? "" : o.ToString());
+      }
     }
   }
 }

@@ -176,6 +176,11 @@ namespace Cyvenia.MiniC
             {
                 this.Value = value;
             }
+
+            public override Tuple<T, T> Invoke(T other)
+            {
+                return new Tuple<T, T>(this.Value, other);
+            }
         }
 
         [Serializable]
@@ -364,6 +369,11 @@ namespace Cyvenia.MiniC
             {
                 this.colorMap = colorMap;
             }
+
+            public override int Invoke(TNode node)
+            {
+                return MapModule.Find<TNode, int>(node, this.colorMap);
+            }
         }
 
         [Serializable]
@@ -422,6 +432,12 @@ namespace Cyvenia.MiniC
             [DebuggerNonUserCode]
             internal ColorStateFolder()
             {
+            }
+
+            public override Tuple<int, FSharpMap<string, int>> Invoke(Tuple<int, FSharpMap<string, int>> tupledArg, Tuple<string, Types.TypeC> decl)
+            {
+                // The variable gets the current address; the next one starts after its size.
+                return new Tuple<int, FSharpMap<string, int>>(checked(tupledArg.Item1 + decl.Item2.Size()), tupledArg.Item2.Add(decl.Item1, tupledArg.Item1));
             }
 
             internal static readonly CodeGenAbacus.ColorStateFolder Instance = new CodeGenAbacus.ColorStateFolder();
@@ -490,6 +506,12 @@ namespace Cyvenia.MiniC
             [DebuggerNonUserCode]
             internal LocalAllocator()
             {
+            }
+
+            public override Tuple<int, FSharpMap<string, int>> Invoke(Tuple<int, FSharpMap<string, int>> tupledArg, Tuple<string, Types.TypeC> decl)
+            {
+                // The variable gets the current address; the next one starts after its size.
+                return new Tuple<int, FSharpMap<string, int>>(checked(tupledArg.Item1 + decl.Item2.Size()), tupledArg.Item2.Add(decl.Item1, tupledArg.Item1));
             }
 
             internal static readonly CodeGenAbacus.LocalAllocator Instance = new CodeGenAbacus.LocalAllocator();

@@ -379,7 +379,7 @@ namespace Cyvenia.MiniC
                 {
                   // A memory source is read in two steps: first put its address in register 0,
                   // then load through that address.
-                  nqc(progAbc, progAbcLine, true, 0, src.Item3);
+                  EmitLoadConstant(progAbc, progAbcLine, true, 0, src.Item3);
                   AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcLoadI(reg, 0, 0));
                 }
               }
@@ -387,14 +387,14 @@ namespace Cyvenia.MiniC
               {
                 // Anything that is not a variable name is taken as an integer literal. int.Parse
                 // throws if the text is not a number.
-                nqc(progAbc, progAbcLine, false, reg, int.Parse(x));
+                EmitLoadConstant(progAbc, progAbcLine, false, reg, int.Parse(x));
               }
 
               if (inReg)
                 return null;
               // Register 0 holds the destination address for the indirect store. This is safe
               // because the value being stored is in reg, which is never register 0 on this path.
-              nqc(progAbc, progAbcLine, true, 0, dst.Item3);
+              EmitLoadConstant(progAbc, progAbcLine, true, 0, dst.Item3);
               AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcStoreI(reg, 0, 0));
               return null;
             }
@@ -434,7 +434,7 @@ namespace Cyvenia.MiniC
               // A memory overflow target is staged in register 7, then stored through the address
               // held in register 0.
               AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcOvf(7));
-              nqc(progAbc, progAbcLine, true, 0, ovf.Item3);
+              EmitLoadConstant(progAbc, progAbcLine, true, 0, ovf.Item3);
               AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcStoreI(7, 0, 0));
               return null;
             }
@@ -454,7 +454,7 @@ namespace Cyvenia.MiniC
               // Arrays are always looked up in the memory map, so an array name that is missing
               // from memMap throws here.
               int baseAddr = Microsoft.FSharp.Collections.MapModule.Find(arr, memMap);
-              nqc(progAbc, progAbcLine, true, 7, baseAddr);
+              EmitLoadConstant(progAbc, progAbcLine, true, 7, baseAddr);
 
               var dst = LookupRegOrMem(regMap, memMap, r);
               bool inReg = dst.Item1;
@@ -465,7 +465,7 @@ namespace Cyvenia.MiniC
 
               if (inReg)
                 return null;
-              nqc(progAbc, progAbcLine, true, 0, dst.Item3);
+              EmitLoadConstant(progAbc, progAbcLine, true, 0, dst.Item3);
               AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcStoreI(7, 0, 0));
               return null;
             }
@@ -480,7 +480,7 @@ namespace Cyvenia.MiniC
 
               int idxReg = LoadOperandToReg(regMap, memMap, progAbc, progAbcLine, true, idx);
               int baseAddr = Microsoft.FSharp.Collections.MapModule.Find(arr, memMap);
-              nqc(progAbc, progAbcLine, true, 7, baseAddr);
+              EmitLoadConstant(progAbc, progAbcLine, true, 7, baseAddr);
 
               var src = LookupRegOrMem(regMap, memMap, x);
               if (src.Item1)
@@ -491,7 +491,7 @@ namespace Cyvenia.MiniC
               // The source is in memory, so the element address base+idx is computed into register
               // 0 first. That frees register 7 to hold the source's address and then its value.
               AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcAddU(0, 7, idxReg));
-              nqc(progAbc, progAbcLine, true, 7, src.Item3);
+              EmitLoadConstant(progAbc, progAbcLine, true, 7, src.Item3);
               // Replaces the address held in register 7 with the value stored there. The store
               // then writes it to the element address kept in register 0.
               AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcLoadI(7, 7, 0));
@@ -530,7 +530,7 @@ namespace Cyvenia.MiniC
 
               if (inReg)
                 return null;
-              nqc(progAbc, progAbcLine, false, 0, dst.Item3);
+              EmitLoadConstant(progAbc, progAbcLine, false, 0, dst.Item3);
               AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcStoreI(7, 0, 0));
               return null;
             }
@@ -559,7 +559,7 @@ namespace Cyvenia.MiniC
                 AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcBnz(cnd.Item2, label));
                 return null;
               }
-              nqc(progAbc, progAbcLine, true, 0, cnd.Item3);
+              EmitLoadConstant(progAbc, progAbcLine, true, 0, cnd.Item3);
               // The condition is fetched into register 0 because the branch can only test a
               // register.
               AppendInstr(progAbc, progAbcLine, Types.AbacusInstr.NewAbcLoadI(0, 0, 0));
@@ -611,21 +611,21 @@ namespace Cyvenia.MiniC
         {
           case AbacusTag.AbcBez:
             {
-              var tup = ((Types.AbacusInstr.AbcBez)abcI);
+              var tup = ((Types.AbacusInstr.BranchIfZeroInstruction)abcI);
               int r1 = tup.item1;
               int l1 = tup.item2;
               return Types.AbacusInstr.NewAbcBez(r1, checked(Microsoft.FSharp.Collections.MapModule.Find(l1, linemap.contents) - abcl));
             }
           case AbacusTag.AbcBnz:
             {
-              var tup = ((Types.AbacusInstr.AbcBnz)abcI);
+              var tup = ((Types.AbacusInstr.BranchIfNonZeroInstruction)abcI);
               int r1 = tup.item1;
               int l1 = tup.item2;
               return Types.AbacusInstr.NewAbcBnz(r1, checked(Microsoft.FSharp.Collections.MapModule.Find(l1, linemap.contents) - abcl));
             }
           case AbacusTag.AbcJ:
             {
-              var tup = ((Types.AbacusInstr.AbcJ)abcI);
+              var tup = ((Types.AbacusInstr.JumpInstr)abcI);
               var l1 = tup.item;
               return Types.AbacusInstr.NewAbcJ(checked(Microsoft.FSharp.Collections.MapModule.Find(l1, linemap.contents) - abcl));
             }

@@ -7,7 +7,6 @@ using Microsoft.FSharp.Collections;
 
 public static partial class CodeGenAbacus {
 
-  [Serializable]
   internal sealed partial class LocalVarPrinter : FSharpFunc<string, Unit> {
     /// <summary>
     /// The format ends with a newline after a space, so each local variable takes its own line as

@@ -8,7 +8,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
 using static Types;
-using GlobalVars;
+using static GlobalVars;
 
 public static partial class CodeGenAbacus {
 
@@ -33,7 +33,7 @@ public static partial class CodeGenAbacus {
       {
         FSharpSet<string> result;
         try { result = MapModule.Find(l_, mayVarMap.contents); } catch (Exception e) { result = SetModule.Empty<string>(); }
-        return result;
+        return result - Types.WrittenByCmd(MapModule.Find(line, cmdp));
       }); // end of lambda abstraction
     return res;
   }
@@ -44,7 +44,7 @@ public static partial class CodeGenAbacus {
       {
         FSharpSet<string> result;
         try { result = MapModule.Find(l_, mstVarMap.contents); } catch (Exception e) { result = SetModule.Empty<string>(); }
-        return result;
+        return result - Types.WrittenByCmd(MapModule.Find(line, cmdp));
       }); // end of lambda abstraction
     return res;
   }
@@ -248,16 +248,16 @@ public static partial class CodeGenAbacus {
           {
             return new Lambda<A, FSharpSet<Tuple<string, string>>>(item => {
               FSharpSet<Tuple<string, string>> addvar = SetModule.Empty<Tuple<string, string>>();
-              FSharpSet<string> lv = liveVars.ContainsKey(line) ? liveVars[line] : FSharpSet<string>.Empty;
-              FSharpSet<string> uv = usedVars.ContainsKey(line) ? usedVars[line] : FSharpSet<string>.Empty;
-              IEnumerator<string> enumerator1 = lv.GetEnumerator();
+              FSharpSet<string> lv = liveVars.ContainsKey(line) ? liveVars[line] : SetModule.Empty<string>();
+              FSharpSet<string> uv = usedVars.ContainsKey(line) ? usedVars[line] : SetModule.Empty<string>();
+              IEnumerator<string> enumerator1 = ((IEnumerable<string>)lv).GetEnumerator();
               try {
                 while (enumerator1.MoveNext())
                 {
                   var liveVar = enumerator1.Current;
                   {
                     string l_1 = liveVar;
-                    IEnumerator<string> enumerator2 = uv.GetEnumerator();
+                    IEnumerator<string> enumerator2 = ((IEnumerable<string>)uv).GetEnumerator();
                     try {
                       while (enumerator2.MoveNext())
                       {
@@ -429,7 +429,7 @@ public static partial class CodeGenAbacus {
             TypeC typ = decl.Item2;
             // The name is stored at the address before the size is added, so each entry points to
             // the start of its block.
-            return new Tuple<int, FSharpMap<string, int>>(checked(addr + (int)Cyvenia.MiniC.Utilities.getSize(typ)), memMap.Add(name, addr));
+            return new Tuple<int, FSharpMap<string, int>>(checked(addr + (int)typ.Size()), memMap.Add(name, addr));
         }); // end of lambda abstraction
         return res;
     }); // end of lambda abstraction

@@ -455,7 +455,7 @@ public static partial class CodeGenSCAD
     }
 
     [System.Serializable]
-    internal sealed partial class FirstTypeFunc<T> : Microsoft.FSharp.Core.FSharpTypeFunc
+    internal sealed partial class FirstTypeFunc<a> : Microsoft.FSharp.Core.FSharpTypeFunc
     {
         /// <summary>
         /// Holds the TypeFunc that created this specialization.

@@ -22,13 +22,13 @@ namespace Cyvenia.MiniC{
     internal sealed class SecondTypeFunc<a, b> : FSharpTypeFunc
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public dpg Network;
+      public TypeFunc Network;
 
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public FirstTypeFunc<a> Outer;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal SecondTypeFunc(dpg network, FirstTypeFunc<a> outer)
+      internal SecondTypeFunc(TypeFunc network, FirstTypeFunc<a> outer)
       {
         Network = network;
         Outer = outer;
@@ -47,7 +47,7 @@ namespace Cyvenia.MiniC{
     internal sealed class ThirdTypeFunc<a, b, c> : FSharpTypeFunc
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public dpg Network;
+      public TypeFunc Network;
 
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public FirstTypeFunc<a> Outer;
@@ -56,7 +56,7 @@ namespace Cyvenia.MiniC{
       public SecondTypeFunc<a, b> Middle;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal ThirdTypeFunc(dpg network, FirstTypeFunc<a> outer, SecondTypeFunc<a, b> middle)
+      internal ThirdTypeFunc(TypeFunc network, FirstTypeFunc<a> outer, SecondTypeFunc<a, b> middle)
       {
         Network = network;
         Outer = outer;
@@ -80,7 +80,7 @@ namespace Cyvenia.MiniC{
     internal sealed class PairSetFunction<a, b, c, d> : FSharpFunc<Tuple<IEnumerable<Tuple<a, b>>, IEnumerable<Tuple<c, d>>>, Tuple<FSharpSet<Tuple<b, a>>, FSharpSet<Tuple<d, c>>>>
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public dpg Network;
+      public TypeFunc Network;
 
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public FirstTypeFunc<a> Outer;
@@ -92,7 +92,7 @@ namespace Cyvenia.MiniC{
       public ThirdTypeFunc<a, b, c> Inner;
       
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal PairSetFunction(dpg network, FirstTypeFunc<a> outer, SecondTypeFunc<a, b> middle, ThirdTypeFunc<a, b, c> inner)
+      internal PairSetFunction(TypeFunc network, FirstTypeFunc<a> outer, SecondTypeFunc<a, b> middle, ThirdTypeFunc<a, b, c> inner)
       {
         Network = network;
         Outer = outer;

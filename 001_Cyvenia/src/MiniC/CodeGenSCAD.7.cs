@@ -5,7 +5,7 @@ namespace Cyvenia.MiniC {
   using Microsoft.FSharp.Collections;
   using Microsoft.FSharp.Control;
   using Microsoft.FSharp.Quotations;
-  using DataflowProcessNetworks;
+  using static DataflowProcessNetworks;
 
   public static partial class CodeGenSCAD {
     internal sealed partial class BufferFilter : FSharpFunc<string,bool> {

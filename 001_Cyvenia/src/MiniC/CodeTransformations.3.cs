@@ -40,7 +40,7 @@ namespace Cyvenia.MiniC
                     var lhsexp = SubstituteLhs(rho, lhse);
                     var exp = SubstituteExpr(rho, e);
                     var stmt_1 = Statement.NewSglAssign(lhsexp, exp);
-                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(FSharpSet<Tuple<string, TypeC>>.Empty, rho, stmt_1);
+                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), rho, stmt_1);
                 }
                 case Statement.Tags.DblAssign: {
                     var stmt_ = (Statement.DblAssign)stmt;
@@ -91,12 +91,12 @@ namespace Cyvenia.MiniC
                     var lhsexp2 = SubstituteLhs(rho, mle2);
                     var exp = SubstituteExpr(rho, e);
                     var stmt_2 = Statement.NewDblAssign(lhsexp1, lhsexp2, exp);
-                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(FSharpSet<Tuple<string, TypeC>>.Empty, rho, stmt_2);
+                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), rho, stmt_2);
                 }
                 case Statement.Tags.AssertMC: {
                     var e = ((Statement.AssertMC)stmt).item;
                     var stmt_3 = Statement.NewAssertMC(SubstituteExpr(rho, e));
-                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(FSharpSet<Tuple<string, TypeC>>.Empty, rho, stmt_3);
+                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), rho, stmt_3);
                 }
                 case Statement.Tags.FunCall: {
                     var stmt_ = (Statement.FunCall)stmt;
@@ -107,7 +107,7 @@ namespace Cyvenia.MiniC
                     // and the call binds no new versions.
                     var apl_ = ArrayModule.Map<ExprC, ExprC>(RenameExpr.Invoke(rho), apl);
                     var stmt_0 = Statement.NewFunCall(x_, apl_);
-                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(FSharpSet<Tuple<string, TypeC>>.Empty, rho, stmt_0);
+                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), rho, stmt_0);
                 }
                 case Statement.Tags.Sequence: {
                     var stmt_ = (Statement.Sequence)stmt;
@@ -204,9 +204,9 @@ namespace Cyvenia.MiniC
                     var y = FreshVariable(abbrvVarIdx, allDeclarations, newDeclarations, TypeC.Cbool);
                     var exp_ = ExprC.NewRhsVar(y);
                     var decs = AssignedVariables(allDeclarations, stmt1);
-                    // Same scheme as the do-while case, but ForLoopRenamer builds the merge for
+                    // Same scheme as the do-while case, with the same merge builder for
                     // the counted loop and its bounds stay as they were.
-                    var tuple_ = FSharpFunc<FSharpSet<Tuple<string, TypeC>>, ExprC>.InvokeFast(new ForLoopRenamer(abbrvVarIdx, allDeclarations, newDeclarations), decs, exp_, MapModule.Empty<string, ExprC>(), rho, rho);
+                    var tuple_ = FSharpFunc<FSharpSet<Tuple<string, TypeC>>, ExprC>.InvokeFast(new DeclarationSetTransformerAlt(abbrvVarIdx, allDeclarations, newDeclarations), decs, exp_, MapModule.Empty<string, ExprC>(), rho, rho);
                     var after1 = tuple_.Item2;
                     var rho_ = tuple_.Item1;
                     var decs1 = ConvertStmt(RenameExpr, abbrvVarIdx, allDeclarations, newDeclarations, rho_, stmt1);
@@ -249,20 +249,20 @@ namespace Cyvenia.MiniC
                     if (e != null) {
                         var e_ = e.Value;
                         var stmt_ = Statement.NewReturn(FSharpOption<ExprC>.Some(SubstituteExpr(rho, e_)));
-                        return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(FSharpSet<Tuple<string, TypeC>>.Empty, rho, stmt_);
+                        return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), rho, stmt_);
                     }
                     {
                         var stmt_ = Statement.NewReturn(null);
-                        return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(FSharpSet<Tuple<string, TypeC>>.Empty, rho, stmt_);
+                        return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), rho, stmt_);
                     }
                 }
                 case Statement.Tags.CSync: {
-                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(FSharpSet<Tuple<string, TypeC>>.Empty, rho, Statement.CSync);
+                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), rho, Statement.CSync);
                 }
                 default:
                     // Any other statement, Nothing included, turns into Nothing with no
                     // assignments and an empty environment.
-                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(FSharpSet<Tuple<string, TypeC>>.Empty, MapModule.Empty<string, ExprC>(), Statement.Nothing);
+                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), MapModule.Empty<string, ExprC>(), Statement.Nothing);
             } //match
         }
         

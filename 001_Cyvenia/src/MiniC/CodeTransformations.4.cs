@@ -101,7 +101,7 @@ namespace Cyvenia.MiniC
                     break;
                 }
                 default:
-                    if (stmt.IsSynchronize)
+                    if (stmt.IsCSync)
                     {
                         ostr.Write("{0}sync();\n", indent);
                     }

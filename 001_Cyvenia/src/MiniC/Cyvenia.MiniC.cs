@@ -147,7 +147,7 @@ public static partial class DataflowProcessNetworks
                 Types.UnaryOp unaryOp = ((DataflowProcess.MonOp)proc).item;
                 switch (unaryOp.Tag)
                 {
-                    case Types.UnaryOp.Tags.Not:
+                    case Types.UnaryOp.Tags.NotB:
                         // This maps 0 to 1 and 1 to 0, but other values are not clamped: 5 gives
                         // -4. With int.MinValue the subtraction overflows, and the
                         // OverflowException is not caught here.

@@ -33,7 +33,7 @@ namespace Cyvenia.MiniC
                 // The wrapped function gets the argument now, not later, so any effect it has at
                 // this stage happens before the caller supplies the rest.
                 global::Microsoft.FSharp.Core.FSharpFunc<string, global::Microsoft.FSharp.Core.FSharpFunc<string, global::Microsoft.FSharp.Core.Unit>> remaining = WrappedCurriedFunc.Invoke(argument);
-                return new global::Cyvenia.MiniC.DataflowProcessNetworks.CurriedStringUnitAdapter(remaining);
+                return new global::Cyvenia.MiniC.DataflowProcessNetworks.CurriedStringUnitAdapter2(remaining);
             }
         }
 

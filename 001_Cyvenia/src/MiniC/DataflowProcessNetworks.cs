@@ -43,7 +43,7 @@ public static partial class DataflowProcessNetworks
       }
         // Select and fire next active node based on sorting of token queue
         var token1 = Microsoft.FSharp.Collections.SetModule.MinElement<DataflowToken>(current);
-        var node_Pos = dpnP[(token1.Node)];
+        var node_Pos = dpnP[(token1.adr)];
         var tokenFilter = new FiringTokenFilter(token1);
         // Partner tokens may sit in either set, so the filter looks at the union. Otherwise a
         // token deferred earlier could never be matched.
@@ -115,7 +115,7 @@ public static partial class DataflowProcessNetworks
         while (!current.Equals((FSharpList<DataflowToken>.Empty), LanguagePrimitives.GenericEqualityComparer))
         {
             var token = current[0];
-            DataflowInstruction node = dpnP[token.Node];
+            DataflowInstruction node = dpnP[token.adr];
             var cons = new SameNodeTokenFilter(token);
             // Partners are looked up in the batch, the rest of the queue, and tokens parked in
             // consumedTokens. Tokens that could not fire earlier can therefore still be matched

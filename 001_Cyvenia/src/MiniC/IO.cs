@@ -72,14 +72,14 @@ namespace Cyvenia.MiniC
 
         /// <summary>
         /// Checks the machine parameters of an Abacus program: the sizes are powers of two, the cache
-        /// holds whole sets of blocks, and the pipeline stages come in their order.
+        /// (CacheSize 0: none) holds whole sets of blocks, and the pipeline stages come in their order.
         /// </summary>
         public static void CheckParameters(TextWriter ostr, AbcParamsType p)
         {
             if (p.dataWidth < 8 || p.dataWidth > 32 || !IsPowerOfTwo(p.dataWidth))
                 ReportProblem<Unit>(ostr, "DataWidth must be 8, 16 or 32\n");
-            if (!IsPowerOfTwo(p.blockSize) || !IsPowerOfTwo(p.setAssoc) || !IsPowerOfTwo(p.cacheSize))
-                ReportProblem<Unit>(ostr, "BlockSize, SetAssoc and CacheSize must be powers of 2\n");
+            if (!IsPowerOfTwo(p.blockSize) || !IsPowerOfTwo(p.setAssoc) || (p.cacheSize != 0 && !IsPowerOfTwo(p.cacheSize)))
+                ReportProblem<Unit>(ostr, "BlockSize, SetAssoc and CacheSize (0: no cache) must be powers of 2\n");
             if (p.cacheSize % checked(p.blockSize * p.setAssoc) != 0)
                 ReportProblem<Unit>(ostr, "CacheSize must be a multiple of BlockSize*SetAssoc\n");
             if (p.memSize <= 0 || p.memSize % p.blockSize != 0)

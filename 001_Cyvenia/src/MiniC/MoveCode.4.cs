@@ -27,7 +27,7 @@ namespace Cyvenia.MiniC
                 // rows, which are then adapted the same way. The relay type used here is not one
                 // of the wrappers defined in this part of the class.
                 FSharpFunc<IEnumerable<Tuple<Tuple<FSharpOption<TargetAddress>, FSharpOption<int>>[], int>>, Unit> next = Continuation.Invoke(sources);
-                return new TargetListRelay(next);
+                return new TargetListTransform(next);
             }
         }
 

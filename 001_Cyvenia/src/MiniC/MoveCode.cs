@@ -62,32 +62,32 @@ namespace Cyvenia.MiniC
                 writes(Tuple.Create(tgt1, checked(valueOf(src1) * valueOf(src2)))));
               break;
             case OpCodeBED.Tags.DIVN:
-              fire(new FiredPuStepBuilder(ps, fired), pu, OpCodeBED.DIVN, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.DIVN, sources(src1, src2),
                 writes(Tuple.Create(tgt1, valueOf(src1) / valueOf(src2))));
               break;
             case OpCodeBED.Tags.MODN:
-              fire(new FiredPuStepFactory(ps, fired), pu, OpCodeBED.MODN, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.MODN, sources(src1, src2),
                 writes(Tuple.Create(tgt1, valueOf(src1) % valueOf(src2))));
               break;
             case OpCodeBED.Tags.EQQN:
-              fire(new FiredUnitStepBinder(ps, fired), pu, OpCodeBED.EQQN, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.EQQN, sources(src1, src2),
                 writes(Tuple.Create(tgt1, truth(valueOf(src1) == valueOf(src2)))));
               break;
             case OpCodeBED.Tags.NEQN:
-              fire(new PortStepOpBinder(ps, fired), pu, OpCodeBED.NEQN, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.NEQN, sources(src1, src2),
                 writes(Tuple.Create(tgt1, truth(valueOf(src1) != valueOf(src2)))));
               break;
             case OpCodeBED.Tags.LESN:
-              fire(new ProcessorFiredContext(ps, fired), pu, OpCodeBED.LESN, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.LESN, sources(src1, src2),
                 writes(Tuple.Create(tgt1, truth(valueOf(src1) < valueOf(src2)))));
               break;
             case OpCodeBED.Tags.LEQN:
-              fire(new StepBinder(ps, fired), pu, OpCodeBED.LEQN, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.LEQN, sources(src1, src2),
                 writes(Tuple.Create(tgt1, truth(valueOf(src1) <= valueOf(src2)))));
               break;
             // On int, the Z variants compute exactly what the N variants do.
             case OpCodeBED.Tags.ADDZ:
-              fire(new StepInvoker(ps, fired), pu, OpCodeBED.ADDZ, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.ADDZ, sources(src1, src2),
                 writes(Tuple.Create(tgt1, checked(valueOf(src1) + valueOf(src2)))));
               break;
             case OpCodeBED.Tags.SUBZ:
@@ -99,15 +99,15 @@ namespace Cyvenia.MiniC
                 writes(Tuple.Create(tgt1, checked(valueOf(src1) * valueOf(src2)))));
               break;
             case OpCodeBED.Tags.DIVZ:
-              fire(new StateStepClosureOne(ps, fired), pu, OpCodeBED.DIVZ, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.DIVZ, sources(src1, src2),
                 writes(Tuple.Create(tgt1, valueOf(src1) / valueOf(src2))));
               break;
             case OpCodeBED.Tags.MODZ:
-              fire(new StateStepClosureTwo(ps, fired), pu, OpCodeBED.MODZ, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.MODZ, sources(src1, src2),
                 writes(Tuple.Create(tgt1, valueOf(src1) % valueOf(src2))));
               break;
             case OpCodeBED.Tags.EQQZ:
-              fire(new StateStepClosureThree(ps, fired), pu, OpCodeBED.EQQZ, sources(src1, src2),
+              fire(new ProcessorTransform(ps, fired), pu, OpCodeBED.EQQZ, sources(src1, src2),
                 writes(Tuple.Create(tgt1, truth(valueOf(src1) == valueOf(src2)))));
               break;
             case OpCodeBED.Tags.NEQZ:

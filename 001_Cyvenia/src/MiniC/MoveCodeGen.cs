@@ -31,7 +31,7 @@ public static partial class MoveCode
             FSharpFunc<TargetSeq, Unit> next = Continuation.Invoke(sources);
             // Wraps the remaining step so the target list passed next is also handed on as a plain
             // sequence; FSharpList implements IEnumerable, so no copy is made here.
-            return new TargetListWrapper(next);
+            return new TargetListTransform(next);
         }
     }
 

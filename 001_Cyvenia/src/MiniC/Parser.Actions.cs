@@ -18,77 +18,16 @@ namespace Cyvenia.MiniC
 
         internal static FSharpFunc<IParseState, object> Act(Func<IParseState, object> f) => FuncConvert.FromFunc(f);
 
+        /// <summary>The type of an operand under the declarations read so far (nat where unknown).</summary>
         internal static Types.TypeC TypeOfExpr(Types.ExprC e)
         {
-            switch (e.Tag)
+            try
             {
-                case Types.ExprC.Tags.RhsVar:
-                {
-                    Types.TypeC t;
-                    return varTypes.TryGetValue(((Types.ExprC.RhsVar)e).item, out t) ? t : Types.TypeC.Cnat;
-                }
-                case Types.ExprC.Tags.ConstB:
-                case Types.ExprC.Tags.Apply1:
-                    return Types.TypeC.Cbool;
-                case Types.ExprC.Tags.ConstZ:
-                    return Types.TypeC.Cint;
-                case Types.ExprC.Tags.Apply2:
-                {
-                    Types.BinaryOp op = ((Types.ExprC.Apply2)e).item1;
-                    switch (op.Tag)
-                    {
-                        case Types.BinaryOp.Tags.AddN: case Types.BinaryOp.Tags.SubN: case Types.BinaryOp.Tags.MulN:
-                        case Types.BinaryOp.Tags.DivN: case Types.BinaryOp.Tags.ModN:
-                            return Types.TypeC.Cnat;
-                        case Types.BinaryOp.Tags.AddZ: case Types.BinaryOp.Tags.SubZ: case Types.BinaryOp.Tags.MulZ:
-                        case Types.BinaryOp.Tags.DivZ: case Types.BinaryOp.Tags.ModZ:
-                            return Types.TypeC.Cint;
-                        default:
-                            return Types.TypeC.Cbool;
-                    }
-                }
-                case Types.ExprC.Tags.CndExpr:
-                    return TypeOfExpr(((Types.ExprC.CndExpr)e).item2);
-                case Types.ExprC.Tags.FunApp:
-                {
-                    Types.TypeC t;
-                    if (varTypes.TryGetValue(((Types.ExprC.FunApp)e).item1, out t) && t is Types.TypeC.Cfun f && f.item2 != null)
-                        return f.item2.Value;
-                    return Types.TypeC.Cnat;
-                }
-                case Types.ExprC.Tags.RhsArrAcc:
-                {
-                    Types.TypeC t = TypeOfLhs(((Types.ExprC.RhsArrAcc)e).item1);
-                    return t is Types.TypeC.Carray a ? a.item1 : Types.TypeC.Cnat;
-                }
-                case Types.ExprC.Tags.RhsTupAcc:
-                {
-                    Types.ExprC.RhsTupAcc acc = (Types.ExprC.RhsTupAcc)e;
-                    Types.TypeC t = TypeOfLhs(acc.item1);
-                    return t is Types.TypeC.Ctuple tup && acc.item2 < tup.item.Length ? tup.item[acc.item2] : Types.TypeC.Cnat;
-                }
-                case Types.ExprC.Tags.ArrNew:
-                {
-                    Types.ExprC[] a = ((Types.ExprC.ArrNew)e).item;
-                    return Types.TypeC.NewCarray(a.Length > 0 ? TypeOfExpr(a[0]) : Types.TypeC.Cnat, a.Length);
-                }
-                case Types.ExprC.Tags.TupNew:
-                    return Types.TypeC.NewCtuple(Array.ConvertAll(((Types.ExprC.TupNew)e).item, TypeOfExpr));
-                default:
-                    return Types.TypeC.Cnat;
+                return Types.TypeOfExprC(MapModule.OfSeq(System.Linq.Enumerable.Select(varTypes, kv => Tuple.Create(kv.Key, kv.Value))), e).Item1;
             }
-        }
-
-        internal static Types.TypeC TypeOfLhs(Types.LhsExprC lhs)
-        {
-            switch (lhs)
+            catch (Types.ExceptionMiniC)
             {
-                case Types.LhsExprC.LhsArrAcc a:
-                    return TypeOfLhs(a.item1) is Types.TypeC.Carray arr ? arr.item1 : Types.TypeC.Cnat;
-                case Types.LhsExprC.LhsTupAcc t:
-                    return TypeOfLhs(t.item1) is Types.TypeC.Ctuple tup && t.item2 < tup.item.Length ? tup.item[t.item2] : Types.TypeC.Cnat;
-                default:
-                    return TypeOfExpr(Types.ExprC.NewRhsVar(((Types.LhsExprC.LhsVar)lhs).item));
+                return Types.TypeC.Cnat;
             }
         }
 

@@ -82,27 +82,27 @@ public static partial class Types
     public static class Tags
     {
       public const int AddN = 0;
-      public const int AddZ = 1;
-      public const int SubN = 2;
-      public const int SubZ = 3;
-      public const int MulN = 4;
-      public const int MulZ = 5;
-      public const int DivN = 6;
-      public const int DivZ = 7;
-      public const int ModN = 8;
-      public const int ModZ = 9;
-      public const int LesN = 10;
-      public const int LesZ = 11;
-      public const int LeqN = 12;
-      public const int LeqZ = 13;
-      public const int EqqB = 14;
-      public const int EqqN = 15;
+      public const int SubN = 1;
+      public const int MulN = 2;
+      public const int DivN = 3;
+      public const int ModN = 4;
+      public const int LesN = 5;
+      public const int LeqN = 6;
+      public const int EqqN = 7;
+      public const int NeqN = 8;
+      public const int AddZ = 9;
+      public const int SubZ = 10;
+      public const int MulZ = 11;
+      public const int DivZ = 12;
+      public const int ModZ = 13;
+      public const int LesZ = 14;
+      public const int LeqZ = 15;
       public const int EqqZ = 16;
-      public const int NeqB = 17;
-      public const int NeqN = 18;
-      public const int NeqZ = 19;
-      public const int AndB = 20;
-      public const int OrB = 21;
+      public const int NeqZ = 17;
+      public const int AndB = 18;
+      public const int OrB = 19;
+      public const int EqqB = 20;
+      public const int NeqB = 21;
     }
 
     internal readonly int _tag;
@@ -118,89 +118,89 @@ public static partial class Types
     public static BinaryOp AddN => _unique_AddN;
     public bool IsAddN => Tag == 0;
 
-    internal static readonly BinaryOp _unique_AddZ = new BinaryOp(1);
-    public static BinaryOp AddZ => _unique_AddZ;
-    public bool IsAddZ => Tag == 1;
-
-    internal static readonly BinaryOp _unique_SubN = new BinaryOp(2);
+    internal static readonly BinaryOp _unique_SubN = new BinaryOp(1);
     public static BinaryOp SubN => _unique_SubN;
-    public bool IsSubN => Tag == 2;
+    public bool IsSubN => Tag == 1;
 
-    internal static readonly BinaryOp _unique_SubZ = new BinaryOp(3);
-    public static BinaryOp SubZ => _unique_SubZ;
-    public bool IsSubZ => Tag == 3;
-
-    internal static readonly BinaryOp _unique_MulN = new BinaryOp(4);
+    internal static readonly BinaryOp _unique_MulN = new BinaryOp(2);
     public static BinaryOp MulN => _unique_MulN;
-    public bool IsMulN => Tag == 4;
+    public bool IsMulN => Tag == 2;
 
-    internal static readonly BinaryOp _unique_MulZ = new BinaryOp(5);
-    public static BinaryOp MulZ => _unique_MulZ;
-    public bool IsMulZ => Tag == 5;
-
-    internal static readonly BinaryOp _unique_DivN = new BinaryOp(6);
+    internal static readonly BinaryOp _unique_DivN = new BinaryOp(3);
     public static BinaryOp DivN => _unique_DivN;
-    public bool IsDivN => Tag == 6;
+    public bool IsDivN => Tag == 3;
 
-    internal static readonly BinaryOp _unique_DivZ = new BinaryOp(7);
-    public static BinaryOp DivZ => _unique_DivZ;
-    public bool IsDivZ => Tag == 7;
-
-    internal static readonly BinaryOp _unique_ModN = new BinaryOp(8);
+    internal static readonly BinaryOp _unique_ModN = new BinaryOp(4);
     public static BinaryOp ModN => _unique_ModN;
-    public bool IsModN => Tag == 8;
+    public bool IsModN => Tag == 4;
 
-    internal static readonly BinaryOp _unique_ModZ = new BinaryOp(9);
-    public static BinaryOp ModZ => _unique_ModZ;
-    public bool IsModZ => Tag == 9;
-
-    internal static readonly BinaryOp _unique_LesN = new BinaryOp(10);
+    internal static readonly BinaryOp _unique_LesN = new BinaryOp(5);
     public static BinaryOp LesN => _unique_LesN;
-    public bool IsLesN => Tag == 10;
+    public bool IsLesN => Tag == 5;
 
-    internal static readonly BinaryOp _unique_LesZ = new BinaryOp(11);
-    public static BinaryOp LesZ => _unique_LesZ;
-    public bool IsLesZ => Tag == 11;
-
-    internal static readonly BinaryOp _unique_LeqN = new BinaryOp(12);
+    internal static readonly BinaryOp _unique_LeqN = new BinaryOp(6);
     public static BinaryOp LeqN => _unique_LeqN;
-    public bool IsLeqN => Tag == 12;
+    public bool IsLeqN => Tag == 6;
 
-    internal static readonly BinaryOp _unique_LeqZ = new BinaryOp(13);
-    public static BinaryOp LeqZ => _unique_LeqZ;
-    public bool IsLeqZ => Tag == 13;
-
-    internal static readonly BinaryOp _unique_EqqB = new BinaryOp(14);
-    public static BinaryOp EqqB => _unique_EqqB;
-    public bool IsEqqB => Tag == 14;
-
-    internal static readonly BinaryOp _unique_EqqN = new BinaryOp(15);
+    internal static readonly BinaryOp _unique_EqqN = new BinaryOp(7);
     public static BinaryOp EqqN => _unique_EqqN;
-    public bool IsEqqN => Tag == 15;
+    public bool IsEqqN => Tag == 7;
+
+    internal static readonly BinaryOp _unique_NeqN = new BinaryOp(8);
+    public static BinaryOp NeqN => _unique_NeqN;
+    public bool IsNeqN => Tag == 8;
+
+    internal static readonly BinaryOp _unique_AddZ = new BinaryOp(9);
+    public static BinaryOp AddZ => _unique_AddZ;
+    public bool IsAddZ => Tag == 9;
+
+    internal static readonly BinaryOp _unique_SubZ = new BinaryOp(10);
+    public static BinaryOp SubZ => _unique_SubZ;
+    public bool IsSubZ => Tag == 10;
+
+    internal static readonly BinaryOp _unique_MulZ = new BinaryOp(11);
+    public static BinaryOp MulZ => _unique_MulZ;
+    public bool IsMulZ => Tag == 11;
+
+    internal static readonly BinaryOp _unique_DivZ = new BinaryOp(12);
+    public static BinaryOp DivZ => _unique_DivZ;
+    public bool IsDivZ => Tag == 12;
+
+    internal static readonly BinaryOp _unique_ModZ = new BinaryOp(13);
+    public static BinaryOp ModZ => _unique_ModZ;
+    public bool IsModZ => Tag == 13;
+
+    internal static readonly BinaryOp _unique_LesZ = new BinaryOp(14);
+    public static BinaryOp LesZ => _unique_LesZ;
+    public bool IsLesZ => Tag == 14;
+
+    internal static readonly BinaryOp _unique_LeqZ = new BinaryOp(15);
+    public static BinaryOp LeqZ => _unique_LeqZ;
+    public bool IsLeqZ => Tag == 15;
 
     internal static readonly BinaryOp _unique_EqqZ = new BinaryOp(16);
     public static BinaryOp EqqZ => _unique_EqqZ;
     public bool IsEqqZ => Tag == 16;
 
-    internal static readonly BinaryOp _unique_NeqB = new BinaryOp(17);
-    public static BinaryOp NeqB => _unique_NeqB;
-    public bool IsNeqB => Tag == 17;
-
-    internal static readonly BinaryOp _unique_NeqN = new BinaryOp(18);
-    public static BinaryOp NeqN => _unique_NeqN;
-    public bool IsNeqN => Tag == 18;
-
-    internal static readonly BinaryOp _unique_NeqZ = new BinaryOp(19);
+    internal static readonly BinaryOp _unique_NeqZ = new BinaryOp(17);
     public static BinaryOp NeqZ => _unique_NeqZ;
-    public bool IsNeqZ => Tag == 19;
+    public bool IsNeqZ => Tag == 17;
 
-    internal static readonly BinaryOp _unique_AndB = new BinaryOp(20);
+    internal static readonly BinaryOp _unique_AndB = new BinaryOp(18);
     public static BinaryOp AndB => _unique_AndB;
-    public bool IsAndB => Tag == 20;
+    public bool IsAndB => Tag == 18;
 
-    internal static readonly BinaryOp _unique_OrB = new BinaryOp(21);
+    internal static readonly BinaryOp _unique_OrB = new BinaryOp(19);
     public static BinaryOp OrB => _unique_OrB;
-    public bool IsOrB => Tag == 21;
+    public bool IsOrB => Tag == 19;
+
+    internal static readonly BinaryOp _unique_EqqB = new BinaryOp(20);
+    public static BinaryOp EqqB => _unique_EqqB;
+    public bool IsEqqB => Tag == 20;
+
+    internal static readonly BinaryOp _unique_NeqB = new BinaryOp(21);
+    public static BinaryOp NeqB => _unique_NeqB;
+    public bool IsNeqB => Tag == 21;
 
     public int CompareTo(BinaryOp obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
 
@@ -1838,6 +1838,7 @@ public static partial class Types
 
     public override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
   }
+
   /// <summary>
   /// Types of MiniC. Tags 0 to 2 are the scalar types (IsScalarType), 5 is the type of a function,
   /// which ExpandFunCallsInMiniC drops from the globals. The data types (all but functions) share
@@ -1931,6 +1932,24 @@ public static partial class Types
       }
       public TypeC[] Item1 => item1;
       public FSharpOption<TypeC> Item2 => item2;
+    }
+
+    /// <summary>The type in MiniC syntax, e.g. "nat[4]" or "(| nat, int |)".</summary>
+    public override string ToString()
+    {
+      switch (_tag)
+      {
+        case 0: return "bool";
+        case 1: return "nat";
+        case 2: return "int";
+        case 3: return ((Carray)this).item1.ToString() + "[" + ((Carray)this).item2.ToString() + "]";
+        case 4: return "(| " + string.Join(", ", Array.ConvertAll(((Ctuple)this).item, t => t.ToString())) + " |)";
+        default:
+        {
+          Cfun f = (Cfun)this;
+          return (f.item2 == null ? "procedure" : f.item2.Value.ToString()) + "(" + string.Join(", ", Array.ConvertAll(f.item1, t => t.ToString())) + ")";
+        }
+      }
     }
 
     /// <summary>Number of memory words a variable of this type takes.</summary>
@@ -2148,4 +2167,71 @@ public static partial class Types
   /// Whether an operand of a command is a variable (it starts with a letter or '_'), not a constant.
   /// </summary>
   public static bool isVarname(string x) => !string.IsNullOrEmpty(x) && (char.IsLetter(x[0]) || x[0] == '_');
+  /// <summary>
+  /// The type of an expression under the declarations decls (with the expression itself); an
+  /// undeclared variable raises ExceptionMiniC.
+  /// </summary>
+  public static Tuple<TypeC, ExprC> TypeOfExprC(FSharpMap<string, TypeC> decls, ExprC e)
+  {
+    TypeC t;
+    switch (e)
+    {
+      case ExprC.RhsVar v:
+        if (!decls.ContainsKey(v.item))
+          throw new ExceptionMiniC("undeclared variable " + v.item);
+        t = decls[v.item];
+        break;
+      case ExprC.ConstB _:
+      case ExprC.Apply1 _:
+        t = TypeC.Cbool;
+        break;
+      case ExprC.ConstN _:
+        t = TypeC.Cnat;
+        break;
+      case ExprC.ConstZ _:
+        t = TypeC.Cint;
+        break;
+      case ExprC.Apply2 a:
+        t = a.item1.Tag <= BinaryOp.Tags.ModN ? TypeC.Cnat : a.item1.Tag >= BinaryOp.Tags.AddZ && a.item1.Tag <= BinaryOp.Tags.ModZ ? TypeC.Cint : TypeC.Cbool;
+        break;
+      case ExprC.CndExpr c:
+        t = TypeOfExprC(decls, c.item2).Item1;
+        break;
+      case ExprC.FunApp f:
+        t = decls.ContainsKey(f.item1) && decls[f.item1] is TypeC.Cfun fun && fun.item2 != null ? fun.item2.Value : TypeC.Cnat;
+        break;
+      case ExprC.RhsArrAcc a:
+        t = TypeOfLhsExprC(decls, LhsExprC.NewLhsArrAcc(a.item1, a.item2)).Item1;
+        break;
+      case ExprC.RhsTupAcc tu:
+        t = TypeOfLhsExprC(decls, LhsExprC.NewLhsTupAcc(tu.item1, tu.item2)).Item1;
+        break;
+      case ExprC.ArrNew a:
+        t = TypeC.NewCarray(a.item.Length > 0 ? TypeOfExprC(decls, a.item[0]).Item1 : TypeC.Cnat, a.item.Length);
+        break;
+      default:
+        t = TypeC.NewCtuple(Array.ConvertAll(((ExprC.TupNew)e).item, x => TypeOfExprC(decls, x).Item1));
+        break;
+    }
+    return Tuple.Create(t, e);
+  }
+
+  /// <summary>The type of a left-hand side under the declarations decls (with the left-hand side).</summary>
+  public static Tuple<TypeC, LhsExprC> TypeOfLhsExprC(FSharpMap<string, TypeC> decls, LhsExprC lhs)
+  {
+    TypeC t;
+    switch (lhs)
+    {
+      case LhsExprC.LhsArrAcc a:
+        t = TypeOfLhsExprC(decls, a.item1).Item1 is TypeC.Carray arr ? arr.item1 : throw new ExceptionMiniC("array access to a non-array");
+        break;
+      case LhsExprC.LhsTupAcc tu:
+        t = TypeOfLhsExprC(decls, tu.item1).Item1 is TypeC.Ctuple tup && tu.item2 < tup.item.Length ? tup.item[tu.item2] : throw new ExceptionMiniC("tuple access to a non-tuple");
+        break;
+      default:
+        t = TypeOfExprC(decls, ExprC.NewRhsVar(((LhsExprC.LhsVar)lhs).item)).Item1;
+        break;
+    }
+    return Tuple.Create(t, lhs);
+  }
 }

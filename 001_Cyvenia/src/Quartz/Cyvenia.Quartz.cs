@@ -2,7 +2,7 @@ using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Cyvenia.Core;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Names;
 
 namespace Cyvenia.Quartz
 {
@@ -154,7 +154,7 @@ namespace Cyvenia.Quartz
             public bool IsUtyModuleCall { get { return this.Tag == 20; } }
 
             ///<summary>A Statement of type utyContFlow</summary>
-            public static UtyStmt NewUtyContFlow(Tuple<int, QName, QName, FSharpList<UtyAction>, FSharpOption<UtyExpr>> item)
+            public static UtyStmt NewUtyContFlow(Tuple<int, QName, QName, FSharpList<UtyStmts.UtyAction>, FSharpOption<UtyExpr>> item)
             {
                 // ContFlow takes two names, a list of actions and an optional expression that may
                 // be None.
@@ -222,7 +222,7 @@ namespace Cyvenia.Quartz
             public bool IsUtyGenChoice { get { return this.Tag == 29; } }
 
             ///<summary>A Statement of type utyGenContFlow</summary>
-            public static UtyStmt NewUtyGenContFlow(Tuple<int, QName, QName, Tuple<QName, UtyExpr, UtyExpr>, FSharpList<UtyAction>, FSharpOption<UtyExpr>> item)
+            public static UtyStmt NewUtyGenContFlow(Tuple<int, QName, QName, Tuple<QName, UtyExpr, UtyExpr>, FSharpList<UtyStmts.UtyAction>, FSharpOption<UtyExpr>> item)
             {
                 // GenContFlow takes ContFlow's fields with the generator triple placed after the
                 // two names.

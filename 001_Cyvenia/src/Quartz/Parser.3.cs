@@ -10,11 +10,11 @@ using FSharp.Text.Parsing;
 using reset = Cyvenia.Core.Types;
 using src = Cyvenia.Core.Declarations;
 using edl = Cyvenia.Core.Specifications;
-using impl = UtyExprs;
-using Cyvenia.Core.Types;
+using impl = Cyvenia.Quartz.UtyExprs;
+using static Cyvenia.Core.Types;
 using Cyvenia.Core;
-using Cyvenia.Core.Declarations;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Declarations;
+using static Cyvenia.Core.Names;
 namespace Cyvenia.Quartz {
     public static partial class Parser 
 {
@@ -28,7 +28,7 @@ namespace Cyvenia.Quartz {
     {
       // Input positions are 1-based over the rule's right-hand side; position 1 is the type and
       // position 2 the flow/name list, so reordering grammar symbols means changing these indices.
-      QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<QType>(parseState.GetInput(1));
+      reset.QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<reset.QType>(parseState.GetInput(1));
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Memorized;
       // Each (flow, name) pair becomes (name, Decl) with the same type and memorized storage; list
@@ -44,9 +44,9 @@ namespace Cyvenia.Quartz {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public Storage store;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    public QType qty;
+    public reset.QType qty;
     [DebuggerNonUserCode]
-    internal StoreTypeDeclMapper(Storage store,QType qty)
+    internal StoreTypeDeclMapper(Storage store,reset.QType qty)
     {
       this.store=store;
       this.qty=qty;
@@ -76,7 +76,7 @@ namespace Cyvenia.Quartz {
       // Position 2 holds the flow/name list, the same slot as in the memorized rule.
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Event;
-      reset.QType qty=QType.Qbool;
+      reset.QType qty=reset.QType.Qbool;
       return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new StoreTypeDeclMapper(store,qty),flowNames);
     }
 
@@ -88,7 +88,7 @@ namespace Cyvenia.Quartz {
     public Storage DeclStorage;
     public reset.QType DeclType;
     [DebuggerNonUserCode]
-    internal StorageTypeDeclMapper(Storage DeclStorage,QType DeclType)
+    internal StorageTypeDeclMapper(Storage DeclStorage,reset.QType DeclType)
     {
       this.DeclStorage=DeclStorage;
       this.DeclType=DeclType;
@@ -196,7 +196,7 @@ namespace Cyvenia.Quartz {
     {
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Event;
-      reset.QType qty=QType.Qbool;
+      reset.QType qty=reset.QType.Qbool;
       return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new EventBoolDeclMapper(store,qty),flowNames);
     }
 

@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
-using UtyExpr = UtyExprs.UtyExpr;
+using UtyExpr = Cyvenia.Quartz.UtyExprs.UtyExpr;
 using QName = Cyvenia.Core.Names.QName;
 
 using Parser = Cyvenia.Quartz.Parser;
@@ -34,7 +34,7 @@ namespace Cyvenia.Quartz
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
         // Takes no input from the parse stack. Every use of this rule yields a variable node for
         // the basic name "time", interned through InsertName.
-        return UtyExpr.NewUtyVar(QName.NewBasicName(global::Cyvenia.Core.Names.InsertName("time")));
+        return UtyExprs.UtyExpr.NewUtyVar(QName.NewBasicName(global::Cyvenia.Core.Names.InsertName("time")));
       }
       static TimeVarAction() {
         Parser.TimeVarAction.Instance = new Parser.TimeVarAction();
@@ -49,7 +49,7 @@ namespace Cyvenia.Quartz
         // Position 1 is the first symbol of the rule and must already hold a QName. The unbox
         // fails if the grammar ever puts another type in that slot.
         QName name = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<QName>(parseState.GetInput(1));
-        return UtyExpr.NewUtyVar(name);
+        return UtyExprs.UtyExpr.NewUtyVar(name);
       }
       static NamedVarAction() {
         Parser.NamedVarAction.Instance = new Parser.NamedVarAction();
@@ -63,9 +63,9 @@ namespace Cyvenia.Quartz
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
         // Binary rules of the form "left op right" read positions 1 and 3, skipping the operator
         // token at 2. Changing the rule's symbol order means changing these indices.
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyEqv(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyEqv(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static EquivalenceAction() {
         Parser.EquivalenceAction.Instance = new Parser.EquivalenceAction();
@@ -77,11 +77,11 @@ namespace Cyvenia.Quartz
       internal NonEquivalenceAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
         // Non-equivalence is stored as the negation of an equivalence node instead of a node of
         // its own. Code that matches on negation will also meet this form.
-        return UtyExpr.NewUtyNeg(UtyExpr.NewUtyEqv(new global::System.Tuple<UtyExpr,UtyExpr>(left,right)));
+        return UtyExprs.UtyExpr.NewUtyNeg(UtyExprs.UtyExpr.NewUtyEqv(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right)));
       }
       static NonEquivalenceAction() {
         Parser.NonEquivalenceAction.Instance = new Parser.NonEquivalenceAction();
@@ -93,9 +93,9 @@ namespace Cyvenia.Quartz
       internal ImplicationAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyImpl(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyImpl(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static ImplicationAction() {
         Parser.ImplicationAction.Instance = new Parser.ImplicationAction();
@@ -107,9 +107,9 @@ namespace Cyvenia.Quartz
       internal DisjunctionAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyDisj(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyDisj(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static DisjunctionAction() {
         Parser.DisjunctionAction.Instance = new Parser.DisjunctionAction();
@@ -121,9 +121,9 @@ namespace Cyvenia.Quartz
       internal ConjunctionAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyConj(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyConj(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static ConjunctionAction() {
         Parser.ConjunctionAction.Instance = new Parser.ConjunctionAction();
@@ -137,8 +137,8 @@ namespace Cyvenia.Quartz
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
         // Position 1 is the operator token, so the operand is at 2. The same layout holds for
         // unary plus and minus.
-        UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(2));
-        return UtyExpr.NewUtyNeg(operand);
+        UtyExprs.UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(2));
+        return UtyExprs.UtyExpr.NewUtyNeg(operand);
       }
       static NegationAction() {
         Parser.NegationAction.Instance = new Parser.NegationAction();
@@ -150,9 +150,9 @@ namespace Cyvenia.Quartz
       internal LessThanAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyLes(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyLes(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static LessThanAction() {
         Parser.LessThanAction.Instance = new Parser.LessThanAction();
@@ -164,9 +164,9 @@ namespace Cyvenia.Quartz
       internal LessOrEqualAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyLeq(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyLeq(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static LessOrEqualAction() {
         Parser.LessOrEqualAction.Instance = new Parser.LessOrEqualAction();
@@ -178,11 +178,11 @@ namespace Cyvenia.Quartz
       internal GreaterThanAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
         // There is no greater-than node. The operands are swapped into a less-than node, so "a >
         // b" is stored as less-than(b, a). A later pass cannot tell the two source forms apart.
-        return UtyExpr.NewUtyLes(new global::System.Tuple<UtyExpr,UtyExpr>(right,left));
+        return UtyExprs.UtyExpr.NewUtyLes(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(right,left));
       }
       static GreaterThanAction() {
         Parser.GreaterThanAction.Instance = new Parser.GreaterThanAction();
@@ -194,11 +194,11 @@ namespace Cyvenia.Quartz
       internal GreaterOrEqualAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
         // In the same way, greater-or-equal is stored as less-or-equal with the operands swapped,
         // so "a >= b" becomes less-or-equal(b, a).
-        return UtyExpr.NewUtyLeq(new global::System.Tuple<UtyExpr,UtyExpr>(right,left));
+        return UtyExprs.UtyExpr.NewUtyLeq(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(right,left));
       }
       static GreaterOrEqualAction() {
         Parser.GreaterOrEqualAction.Instance = new Parser.GreaterOrEqualAction();
@@ -210,9 +210,9 @@ namespace Cyvenia.Quartz
       internal EqualityAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyEqu(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyEqu(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static EqualityAction() {
         Parser.EqualityAction.Instance = new Parser.EqualityAction();
@@ -224,11 +224,11 @@ namespace Cyvenia.Quartz
       internal InequalityAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
         // Inequality is built as the negation of an equality node, like non-equivalence. "a != b"
         // and "!(a == b)" give the same tree.
-        return UtyExpr.NewUtyNeg(UtyExpr.NewUtyEqu(new global::System.Tuple<UtyExpr,UtyExpr>(left,right)));
+        return UtyExprs.UtyExpr.NewUtyNeg(UtyExprs.UtyExpr.NewUtyEqu(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right)));
       }
       static InequalityAction() {
         Parser.InequalityAction.Instance = new Parser.InequalityAction();
@@ -240,9 +240,9 @@ namespace Cyvenia.Quartz
       internal SubtractionAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtySub(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtySub(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static SubtractionAction() {
         Parser.SubtractionAction.Instance = new Parser.SubtractionAction();
@@ -254,9 +254,9 @@ namespace Cyvenia.Quartz
       internal AdditionAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyAdd(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyAdd(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static AdditionAction() {
         Parser.AdditionAction.Instance = new Parser.AdditionAction();
@@ -268,9 +268,9 @@ namespace Cyvenia.Quartz
       internal ModuloAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyMod(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyMod(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static ModuloAction() {
         Parser.ModuloAction.Instance = new Parser.ModuloAction();
@@ -282,9 +282,9 @@ namespace Cyvenia.Quartz
       internal DivisionAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyDiv(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyDiv(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static DivisionAction() {
         Parser.DivisionAction.Instance = new Parser.DivisionAction();
@@ -296,9 +296,9 @@ namespace Cyvenia.Quartz
       internal MultiplicationAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyMul(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyMul(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static MultiplicationAction() {
         Parser.MultiplicationAction.Instance = new Parser.MultiplicationAction();
@@ -310,11 +310,11 @@ namespace Cyvenia.Quartz
       internal UnaryPlusAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(2));
+        UtyExprs.UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(2));
         // Unary plus is encoded as an addition with an integer constant on the left, built from
         // the single bit list [false], so no separate node kind is needed for it. Any rewrite that
         // folds additions will therefore also see every unary plus.
-        return UtyExpr.NewUtyAdd(new global::System.Tuple<UtyExpr,UtyExpr>(UtyExpr.NewUtyIntConst(FSharpList<bool>.Cons(false,FSharpList<bool>.Empty)),operand));
+        return UtyExprs.UtyExpr.NewUtyAdd(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(UtyExprs.UtyExpr.NewUtyIntConst(FSharpList<bool>.Cons(false,FSharpList<bool>.Empty)),operand));
       }
       static UnaryPlusAction() {
         Parser.UnaryPlusAction.Instance = new Parser.UnaryPlusAction();
@@ -326,11 +326,11 @@ namespace Cyvenia.Quartz
       internal UnaryMinusAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(2));
+        UtyExprs.UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(2));
         // Unary minus is encoded as a subtraction from the same single-bit integer constant used
         // for unary plus, rather than as its own negation node. The constant must stay the left
         // operand, because swapping the operands changes the meaning.
-        return UtyExpr.NewUtySub(new global::System.Tuple<UtyExpr,UtyExpr>(UtyExpr.NewUtyIntConst(FSharpList<bool>.Cons(false,FSharpList<bool>.Empty)),operand));
+        return UtyExprs.UtyExpr.NewUtySub(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(UtyExprs.UtyExpr.NewUtyIntConst(FSharpList<bool>.Cons(false,FSharpList<bool>.Empty)),operand));
       }
       static UnaryMinusAction() {
         Parser.UnaryMinusAction.Instance = new Parser.UnaryMinusAction();
@@ -344,8 +344,8 @@ namespace Cyvenia.Quartz
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
         // Functional forms read their single argument at position 3. This suggests a keyword and
         // an opening bracket come before it, so the rule must keep that layout.
-        UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyAbs(operand);
+        UtyExprs.UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyAbs(operand);
       }
       static AbsoluteAction() {
         Parser.AbsoluteAction.Instance = new Parser.AbsoluteAction();
@@ -359,9 +359,9 @@ namespace Cyvenia.Quartz
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
         // The two arguments sit at positions 3 and 6, leaving two separator symbols between them.
         // Left and right keep the source order.
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(6));
-        return UtyExpr.NewUtySat(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(6));
+        return UtyExprs.UtyExpr.NewUtySat(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static SatisfiesAction() {
         Parser.SatisfiesAction.Instance = new Parser.SatisfiesAction();
@@ -373,8 +373,8 @@ namespace Cyvenia.Quartz
       internal DerivativeAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyDrv(operand);
+        UtyExprs.UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyDrv(operand);
       }
       static DerivativeAction() {
         Parser.DerivativeAction.Instance = new Parser.DerivativeAction();
@@ -386,10 +386,10 @@ namespace Cyvenia.Quartz
       internal NotPresentAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
+        UtyExprs.UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
         // Non-presence is the negation wrapped around a presence node, so it shares the presence
         // node kind with PresentAction.
-        return UtyExpr.NewUtyNeg(UtyExpr.NewUtyPresent(operand));
+        return UtyExprs.UtyExpr.NewUtyNeg(UtyExprs.UtyExpr.NewUtyPresent(operand));
       }
       static NotPresentAction() {
         Parser.NotPresentAction.Instance = new Parser.NotPresentAction();
@@ -401,8 +401,8 @@ namespace Cyvenia.Quartz
       internal PresentAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyPresent(operand);
+        UtyExprs.UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyPresent(operand);
       }
       static PresentAction() {
         Parser.PresentAction.Instance = new Parser.PresentAction();
@@ -414,8 +414,8 @@ namespace Cyvenia.Quartz
       internal ContinuousAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyCont(operand);
+        UtyExprs.UtyExpr operand = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyCont(operand);
       }
       static ContinuousAction() {
         Parser.ContinuousAction.Instance = new Parser.ContinuousAction();
@@ -427,11 +427,11 @@ namespace Cyvenia.Quartz
       internal BitOfBitvectorAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
         // The bit vector is the left operand and the bit index is the right one. That order is
         // passed unchanged into the node.
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyBitOfBtv(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyBitOfBtv(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static BitOfBitvectorAction() {
         Parser.BitOfBitvectorAction.Instance = new Parser.BitOfBitvectorAction();
@@ -445,9 +445,9 @@ namespace Cyvenia.Quartz
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
         // Operands are kept in source order. Append is not treated as symmetric here, so swapping
         // them would change the result.
-        UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        return UtyExpr.NewUtyAppend(new global::System.Tuple<UtyExpr,UtyExpr>(left,right));
+        UtyExprs.UtyExpr left = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr right = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        return UtyExprs.UtyExpr.NewUtyAppend(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr>(left,right));
       }
       static AppendAction() {
         Parser.AppendAction.Instance = new Parser.AppendAction();
@@ -461,10 +461,10 @@ namespace Cyvenia.Quartz
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
         // The three bounds are read from the odd positions 1, 3 and 5, with a separator token
         // between each pair, and are stored in source order.
-        UtyExpr first = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr second = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
-        UtyExpr third = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(5));
-        return UtyExpr.NewUtySegment(new global::System.Tuple<UtyExpr,UtyExpr,UtyExpr>(first,second,third));
+        UtyExprs.UtyExpr first = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr second = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
+        UtyExprs.UtyExpr third = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(5));
+        return UtyExprs.UtyExpr.NewUtySegment(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr,UtyExprs.UtyExpr>(first,second,third));
       }
       static SegmentAction() {
         Parser.SegmentAction.Instance = new Parser.SegmentAction();
@@ -476,13 +476,13 @@ namespace Cyvenia.Quartz
       internal ZeroNatSegmentAction() {
       }
       public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState) {
-        UtyExpr first = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(1));
-        UtyExpr second = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExpr>(parseState.GetInput(3));
+        UtyExprs.UtyExpr first = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(1));
+        UtyExprs.UtyExpr second = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(3));
         // Fills the third segment bound with a natural-number constant built from the single bit
         // list [false], so a two-bound rule yields the same three-field segment node as
         // SegmentAction. Passes and tools after the parser see only three-field segments and do
         // not need to handle a shorter shape.
-        return UtyExpr.NewUtySegment(new global::System.Tuple<UtyExpr,UtyExpr,UtyExpr>(first,second,UtyExpr.NewUtyNatConst(FSharpList<bool>.Cons(false,FSharpList<bool>.Empty))));
+        return UtyExprs.UtyExpr.NewUtySegment(new global::System.Tuple<UtyExprs.UtyExpr,UtyExprs.UtyExpr,UtyExprs.UtyExpr>(first,second,UtyExprs.UtyExpr.NewUtyNatConst(FSharpList<bool>.Cons(false,FSharpList<bool>.Empty))));
       }
       static ZeroNatSegmentAction() {
         Parser.ZeroNatSegmentAction.Instance = new Parser.ZeroNatSegmentAction();

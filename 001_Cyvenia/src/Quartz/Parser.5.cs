@@ -4,7 +4,7 @@ using FSharp.Text.Parsing;
 using System.Numerics;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Names;
 
 namespace Cyvenia.Quartz
 {
@@ -24,12 +24,12 @@ namespace Cyvenia.Quartz
             // GetInput positions are 1-based indices of the symbols in the grammar rule. Positions
             // that are never read belong to tokens such as brackets and keywords. These indices
             // must be changed whenever the rule's symbol order changes.
-            UtyExpr list = ((UtyExpr)(parseState.GetInput(1)));
+            UtyExprs.UtyExpr list = ((UtyExprs.UtyExpr)(parseState.GetInput(1)));
 // The upper bound is SizeOf(list) minus the constant built from the one-bit list [true], which is
 // 1 in either bit order, so it is the last valid position. The segment runs from there down to
 // idx: for a list of size 8 and idx 3 it covers positions 7 down to 3. Only idx comes from the
 // source text; the upper bound is always derived.
-UtyExpr idx = ((UtyExpr)(parseState.GetInput(4))); return UtyExpr.NewUtySegment(new Tuple<UtyExpr, UtyExpr, UtyExpr>(list, UtyExpr.NewUtySub(new Tuple<UtyExpr, UtyExpr>(UtyExpr.NewUtySizeOf(list), UtyExpr.NewUtyNatConst(FSharpList<bool>.Cons(true, FSharpList<bool>.Empty)))), idx)); 
+UtyExprs.UtyExpr idx = ((UtyExprs.UtyExpr)(parseState.GetInput(4))); return UtyExprs.UtyExpr.NewUtySegment(new Tuple<UtyExprs.UtyExpr, UtyExprs.UtyExpr, UtyExprs.UtyExpr>(list, UtyExprs.UtyExpr.NewUtySub(new Tuple<UtyExprs.UtyExpr, UtyExprs.UtyExpr>(UtyExprs.UtyExpr.NewUtySizeOf(list), UtyExprs.UtyExpr.NewUtyNatConst(FSharpList<bool>.Cons(true, FSharpList<bool>.Empty)))), idx)); 
 
         }
         internal static readonly Parser.SegmentRule Instance;
@@ -45,7 +45,7 @@ UtyExpr idx = ((UtyExpr)(parseState.GetInput(4))); return UtyExpr.NewUtySegment(
         public override Object Invoke(IParseState parseState) {
             // The operand is at position 3, so reversal uses a keyword followed by a bracketed
             // argument.
-            UtyExpr list = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyReverse(list); 
+            UtyExprs.UtyExpr list = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyReverse(list); 
 
         }
         internal static readonly Parser.ReverseRule Instance;
@@ -59,10 +59,10 @@ UtyExpr idx = ((UtyExpr)(parseState.GetInput(4))); return UtyExpr.NewUtySegment(
         [System.Diagnostics.DebuggerNonUserCode]
         internal ReplicateRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr arg = ((UtyExpr)(parseState.GetInput(2)));
+            UtyExprs.UtyExpr arg = ((UtyExprs.UtyExpr)(parseState.GetInput(2)));
 // The replicated expression comes first and the count second; the argument order to
 // NewUtyReplicate depends on this.
-UtyExpr num = ((UtyExpr)(parseState.GetInput(4))); return UtyExpr.NewUtyReplicate(new Tuple<UtyExpr, UtyExpr>(arg, num)); 
+UtyExprs.UtyExpr num = ((UtyExprs.UtyExpr)(parseState.GetInput(4))); return UtyExprs.UtyExpr.NewUtyReplicate(new Tuple<UtyExprs.UtyExpr, UtyExprs.UtyExpr>(arg, num)); 
 
         }
         internal static readonly Parser.ReplicateRule Instance;
@@ -76,9 +76,9 @@ UtyExpr num = ((UtyExpr)(parseState.GetInput(4))); return UtyExpr.NewUtyReplicat
         [System.Diagnostics.DebuggerNonUserCode]
         internal ArrayAccessRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr target = ((UtyExpr)(parseState.GetInput(1)));
+            UtyExprs.UtyExpr target = ((UtyExprs.UtyExpr)(parseState.GetInput(1)));
 // The target is at position 1 and the index at position 3, with the bracket token between them.
-UtyExpr index = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyArrAcc(new Tuple<UtyExpr, UtyExpr>(target, index)); 
+UtyExprs.UtyExpr index = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyArrAcc(new Tuple<UtyExprs.UtyExpr, UtyExprs.UtyExpr>(target, index)); 
 
         }
         internal static readonly Parser.ArrayAccessRule Instance;
@@ -92,11 +92,11 @@ UtyExpr index = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyArrAcc
     /// the element, so a missing element stops the reduction rather than shortening the array.
     /// </summary>
     [Serializable]
-    internal sealed class ExprOptionUnwrap : FSharpFunc<FSharpOption<UtyExpr>,UtyExpr> {
+    internal sealed class ExprOptionUnwrap : FSharpFunc<FSharpOption<UtyExprs.UtyExpr>,UtyExprs.UtyExpr> {
         [System.Diagnostics.DebuggerNonUserCode]
         internal ExprOptionUnwrap() {}
-        public override UtyExpr Invoke(FSharpOption<UtyExpr> option) {
-            return OptionModule.GetValue<UtyExpr>(option);
+        public override UtyExprs.UtyExpr Invoke(FSharpOption<UtyExprs.UtyExpr> option) {
+            return OptionModule.GetValue<UtyExprs.UtyExpr>(option);
         }
         internal static readonly Parser.ExprOptionUnwrap Instance;
         static ExprOptionUnwrap() {
@@ -109,11 +109,11 @@ UtyExpr index = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyArrAcc
         [System.Diagnostics.DebuggerNonUserCode]
         internal ArrayExprRule() {}
         public override Object Invoke(IParseState parseState) {
-            FSharpOption<UtyExpr> e = ((FSharpOption<UtyExpr>)(parseState.GetInput(2)));
+            FSharpOption<UtyExprs.UtyExpr> e = ((FSharpOption<UtyExprs.UtyExpr>)(parseState.GetInput(2)));
 // The first element is put in front of the rest, so the array always has at least one element, and
 // source order is kept. Unwrapping throws if any element is None, so the grammar must supply Some
 // for every position that reaches this rule.
-FSharpList<FSharpOption<UtyExpr>> es = ((FSharpList<FSharpOption<UtyExpr>>)(parseState.GetInput(4))); return UtyExpr.NewUtyArr(ListModule.Map<FSharpOption<UtyExpr>, UtyExpr>(Parser.ExprOptionUnwrap.Instance, FSharpList<FSharpOption<UtyExpr>>.Cons(e, es))); 
+FSharpList<FSharpOption<UtyExprs.UtyExpr>> es = ((FSharpList<FSharpOption<UtyExprs.UtyExpr>>)(parseState.GetInput(4))); return UtyExprs.UtyExpr.NewUtyArr(ListModule.Map<FSharpOption<UtyExprs.UtyExpr>, UtyExprs.UtyExpr>(Parser.ExprOptionUnwrap.Instance, FSharpList<FSharpOption<UtyExprs.UtyExpr>>.Cons(e, es))); 
 
         }
         internal static readonly Parser.ArrayExprRule Instance;
@@ -127,10 +127,10 @@ FSharpList<FSharpOption<UtyExpr>> es = ((FSharpList<FSharpOption<UtyExpr>>)(pars
         [System.Diagnostics.DebuggerNonUserCode]
         internal TupleAccessRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr target = ((UtyExpr)(parseState.GetInput(1)));
+            UtyExprs.UtyExpr target = ((UtyExprs.UtyExpr)(parseState.GetInput(1)));
 // The index is an expression rather than a literal, so any check that it is a constant is left to
 // later stages.
-UtyExpr index = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyTupAcc(new Tuple<UtyExpr, UtyExpr>(target, index)); 
+UtyExprs.UtyExpr index = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyTupAcc(new Tuple<UtyExprs.UtyExpr, UtyExprs.UtyExpr>(target, index)); 
 
         }
         internal static readonly Parser.TupleAccessRule Instance;
@@ -144,11 +144,11 @@ UtyExpr index = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyTupAcc
     /// a separate instance.
     /// </summary>
     [Serializable]
-    internal sealed class TupleOptionUnwrap : FSharpFunc<FSharpOption<UtyExpr>,UtyExpr> {
+    internal sealed class TupleOptionUnwrap : FSharpFunc<FSharpOption<UtyExprs.UtyExpr>,UtyExprs.UtyExpr> {
         [System.Diagnostics.DebuggerNonUserCode]
         internal TupleOptionUnwrap() {}
-        public override UtyExpr Invoke(FSharpOption<UtyExpr> option) {
-            return OptionModule.GetValue<UtyExpr>(option);
+        public override UtyExprs.UtyExpr Invoke(FSharpOption<UtyExprs.UtyExpr> option) {
+            return OptionModule.GetValue<UtyExprs.UtyExpr>(option);
         }
         internal static readonly Parser.TupleOptionUnwrap Instance;
         static TupleOptionUnwrap() {
@@ -161,10 +161,10 @@ UtyExpr index = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyTupAcc
         [System.Diagnostics.DebuggerNonUserCode]
         internal TupleExprRule() {}
         public override Object Invoke(IParseState parseState) {
-            FSharpOption<UtyExpr> e = ((FSharpOption<UtyExpr>)(parseState.GetInput(2)));
+            FSharpOption<UtyExprs.UtyExpr> e = ((FSharpOption<UtyExprs.UtyExpr>)(parseState.GetInput(2)));
 // Same shape as the array rule: at least one element, order kept, and every element must be Some
 // or the unwrap throws.
-FSharpList<FSharpOption<UtyExpr>> es = ((FSharpList<FSharpOption<UtyExpr>>)(parseState.GetInput(4))); return UtyExpr.NewUtyTup(ListModule.Map<FSharpOption<UtyExpr>, UtyExpr>(Parser.TupleOptionUnwrap.Instance, FSharpList<FSharpOption<UtyExpr>>.Cons(e, es))); 
+FSharpList<FSharpOption<UtyExprs.UtyExpr>> es = ((FSharpList<FSharpOption<UtyExprs.UtyExpr>>)(parseState.GetInput(4))); return UtyExprs.UtyExpr.NewUtyTup(ListModule.Map<FSharpOption<UtyExprs.UtyExpr>, UtyExprs.UtyExpr>(Parser.TupleOptionUnwrap.Instance, FSharpList<FSharpOption<UtyExprs.UtyExpr>>.Cons(e, es))); 
 
         }
         internal static readonly Parser.TupleExprRule Instance;
@@ -180,9 +180,9 @@ FSharpList<FSharpOption<UtyExpr>> es = ((FSharpList<FSharpOption<UtyExpr>>)(pars
         public override Object Invoke(IParseState parseState) {
             // Condition, then-branch and else-branch sit at positions 2, 4 and 6. The keyword
             // tokens fill positions 1, 3 and 5.
-            UtyExpr c = ((UtyExpr)(parseState.GetInput(2)));
-UtyExpr t = ((UtyExpr)(parseState.GetInput(4)));
-UtyExpr e = ((UtyExpr)(parseState.GetInput(6))); return UtyExpr.NewUtyITE(new Tuple<UtyExpr, UtyExpr, UtyExpr>(c, t, e)); 
+            UtyExprs.UtyExpr c = ((UtyExprs.UtyExpr)(parseState.GetInput(2)));
+UtyExprs.UtyExpr t = ((UtyExprs.UtyExpr)(parseState.GetInput(4)));
+UtyExprs.UtyExpr e = ((UtyExprs.UtyExpr)(parseState.GetInput(6))); return UtyExprs.UtyExpr.NewUtyITE(new Tuple<UtyExprs.UtyExpr, UtyExprs.UtyExpr, UtyExprs.UtyExpr>(c, t, e)); 
 
         }
         internal static readonly Parser.IfThenElseRule Instance;
@@ -195,11 +195,11 @@ UtyExpr e = ((UtyExpr)(parseState.GetInput(6))); return UtyExpr.NewUtyITE(new Tu
     /// Used only for call arguments. It throws on None in the same way as the other unwrappers.
     /// </summary>
     [Serializable]
-    internal sealed class ApplyOptionUnwrap : FSharpFunc<FSharpOption<UtyExpr>,UtyExpr> {
+    internal sealed class ApplyOptionUnwrap : FSharpFunc<FSharpOption<UtyExprs.UtyExpr>,UtyExprs.UtyExpr> {
         [System.Diagnostics.DebuggerNonUserCode]
         internal ApplyOptionUnwrap() {}
-        public override UtyExpr Invoke(FSharpOption<UtyExpr> option) {
-            return OptionModule.GetValue<UtyExpr>(option);
+        public override UtyExprs.UtyExpr Invoke(FSharpOption<UtyExprs.UtyExpr> option) {
+            return OptionModule.GetValue<UtyExprs.UtyExpr>(option);
         }
         internal static readonly Parser.ApplyOptionUnwrap Instance;
         static ApplyOptionUnwrap() {
@@ -217,7 +217,7 @@ UtyExpr e = ((UtyExpr)(parseState.GetInput(6))); return UtyExpr.NewUtyITE(new Tu
             QName header = ((QName)(parseState.GetInput(1)));
 // Unlike the array and tuple rules there is no separate first element, so an empty argument list
 // gives a call with no arguments. Any None argument throws during unwrapping.
-FSharpList<FSharpOption<UtyExpr>> args = ((FSharpList<FSharpOption<UtyExpr>>)(parseState.GetInput(3))); return UtyExpr.NewUtyApply(new Tuple<QName, FSharpList<UtyExpr>>(header, ListModule.Map<FSharpOption<UtyExpr>, UtyExpr>(Parser.ApplyOptionUnwrap.Instance, args))); 
+FSharpList<FSharpOption<UtyExprs.UtyExpr>> args = ((FSharpList<FSharpOption<UtyExprs.UtyExpr>>)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyApply(new Tuple<QName, FSharpList<UtyExprs.UtyExpr>>(header, ListModule.Map<FSharpOption<UtyExprs.UtyExpr>, UtyExprs.UtyExpr>(Parser.ApplyOptionUnwrap.Instance, args))); 
 
         }
         internal static readonly Parser.ApplyRule Instance;
@@ -232,7 +232,7 @@ FSharpList<FSharpOption<UtyExpr>> args = ((FSharpList<FSharpOption<UtyExpr>>)(pa
         internal NextRule() {}
         public override Object Invoke(IParseState parseState) {
             // Only position 3 is read, so the next-value operand is the third symbol of its rule.
-            UtyExpr v = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyNext(v); 
+            UtyExprs.UtyExpr v = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyNext(v); 
 
         }
         internal static readonly Parser.NextRule Instance;
@@ -246,10 +246,10 @@ FSharpList<FSharpOption<UtyExpr>> args = ((FSharpList<FSharpOption<UtyExpr>>)(pa
         [System.Diagnostics.DebuggerNonUserCode]
         internal Nat2BtvRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3)));
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3)));
 // The value is at position 3 and the target length at position 5; position 4 is the separating
 // token. The order (value, length) must match what NewUtyNat2Btv expects.
-UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyNat2Btv(new Tuple<UtyExpr, UtyExpr>(val, len)); 
+UtyExprs.UtyExpr len = ((UtyExprs.UtyExpr)(parseState.GetInput(5))); return UtyExprs.UtyExpr.NewUtyNat2Btv(new Tuple<UtyExprs.UtyExpr, UtyExprs.UtyExpr>(val, len)); 
 
         }
         internal static readonly Parser.Nat2BtvRule Instance;
@@ -263,9 +263,9 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyNat2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal Int2BtvRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3)));
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3)));
 // The operand layout is the same as in the natural-number conversion: value first, then length.
-UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(new Tuple<UtyExpr, UtyExpr>(val, len)); 
+UtyExprs.UtyExpr len = ((UtyExprs.UtyExpr)(parseState.GetInput(5))); return UtyExprs.UtyExpr.NewUtyInt2Btv(new Tuple<UtyExprs.UtyExpr, UtyExprs.UtyExpr>(val, len)); 
 
         }
         internal static readonly Parser.Int2BtvRule Instance;
@@ -281,7 +281,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         public override Object Invoke(IParseState parseState) {
             // The argument is read as a qualified name, not as an expression, so only a named
             // array can be converted here.
-            QName arr = ((QName)(parseState.GetInput(3))); return UtyExpr.NewUtyArr2Btv(arr); 
+            QName arr = ((QName)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyArr2Btv(arr); 
 
         }
         internal static readonly Parser.Arr2BtvRule Instance;
@@ -296,7 +296,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         internal Tup2BtvRule() {}
         public override Object Invoke(IParseState parseState) {
             // Unlike the array conversion, this takes any expression.
-            UtyExpr tup = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyTup2Btv(tup); 
+            UtyExprs.UtyExpr tup = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyTup2Btv(tup); 
 
         }
         internal static readonly Parser.Tup2BtvRule Instance;
@@ -310,7 +310,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal Btv2NatRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyBtv2Nat(val); 
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyBtv2Nat(val); 
 
         }
         internal static readonly Parser.Btv2NatRule Instance;
@@ -324,7 +324,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal Btv2IntRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyBtv2Int(val); 
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyBtv2Int(val); 
 
         }
         internal static readonly Parser.Btv2IntRule Instance;
@@ -338,7 +338,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal Nat2IntRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyNat2Int(val); 
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyNat2Int(val); 
 
         }
         internal static readonly Parser.Nat2IntRule Instance;
@@ -352,7 +352,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal Nat2RealRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyNat2Real(val); 
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyNat2Real(val); 
 
         }
         internal static readonly Parser.Nat2RealRule Instance;
@@ -366,7 +366,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal Int2RealRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyInt2Real(val); 
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyInt2Real(val); 
 
         }
         internal static readonly Parser.Int2RealRule Instance;
@@ -380,7 +380,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal SinRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtySin(val); 
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtySin(val); 
 
         }
         internal static readonly Parser.SinRule Instance;
@@ -394,7 +394,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal CosRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyCos(val); 
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyCos(val); 
 
         }
         internal static readonly Parser.CosRule Instance;
@@ -408,7 +408,7 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal Log2Rule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr val = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyLog2(val); 
+            UtyExprs.UtyExpr val = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyLog2(val); 
 
         }
         internal static readonly Parser.Log2Rule Instance;
@@ -422,10 +422,10 @@ UtyExpr len = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyInt2Btv(
         [System.Diagnostics.DebuggerNonUserCode]
         internal ExpRule() {}
         public override Object Invoke(IParseState parseState) {
-            UtyExpr arg = ((UtyExpr)(parseState.GetInput(3)));
+            UtyExprs.UtyExpr arg = ((UtyExprs.UtyExpr)(parseState.GetInput(3)));
 // NewUtyExp takes its two operands as separate arguments rather than as one tuple. The base comes
 // before the exponent.
-UtyExpr pow = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyExp(arg, pow); 
+UtyExprs.UtyExpr pow = ((UtyExprs.UtyExpr)(parseState.GetInput(5))); return UtyExprs.UtyExpr.NewUtyExp(arg, pow); 
 
         }
         internal static readonly Parser.ExpRule Instance;
@@ -440,7 +440,7 @@ UtyExpr pow = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyExp(arg,
         internal SizeOfRule() {}
         public override Object Invoke(IParseState parseState) {
             // SizeOf is the same node that the segment rule builds to derive its upper bound.
-            UtyExpr arg = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtySizeOf(arg); 
+            UtyExprs.UtyExpr arg = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtySizeOf(arg); 
 
         }
         internal static readonly Parser.SizeOfRule Instance;
@@ -457,8 +457,8 @@ UtyExpr pow = ((UtyExpr)(parseState.GetInput(5))); return UtyExpr.NewUtyExp(arg,
             // The binder tuple carries an int in Item1 that is dropped here. Only the name and the
             // two bounding expressions are passed on, in their original order, followed by the
             // body expression read from the next position.
-            Tuple<int, QName, UtyExpr, UtyExpr> bindArg = ((Tuple<int, QName, UtyExpr, UtyExpr>)(parseState.GetInput(2)));
-UtyExpr list = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyListConj(new Tuple<QName, UtyExpr, UtyExpr, UtyExpr>(bindArg.Item2, bindArg.Item3, bindArg.Item4, list)); 
+            Tuple<int, QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr> bindArg = ((Tuple<int, QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr>)(parseState.GetInput(2)));
+UtyExprs.UtyExpr list = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyListConj(new Tuple<QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr, UtyExprs.UtyExpr>(bindArg.Item2, bindArg.Item3, bindArg.Item4, list)); 
 
         }
         internal static readonly Parser.ListConjRule Instance;
@@ -474,8 +474,8 @@ UtyExpr list = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyListCon
         public override Object Invoke(IParseState parseState) {
             // Same binder layout as the conjunction rule. Item1 is dropped, and Item2 to Item4 are
             // kept in order ahead of the body.
-            Tuple<int, QName, UtyExpr, UtyExpr> bindArg = ((Tuple<int, QName, UtyExpr, UtyExpr>)(parseState.GetInput(2)));
-UtyExpr list = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyListDisj(new Tuple<QName, UtyExpr, UtyExpr, UtyExpr>(bindArg.Item2, bindArg.Item3, bindArg.Item4, list)); 
+            Tuple<int, QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr> bindArg = ((Tuple<int, QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr>)(parseState.GetInput(2)));
+UtyExprs.UtyExpr list = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyListDisj(new Tuple<QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr, UtyExprs.UtyExpr>(bindArg.Item2, bindArg.Item3, bindArg.Item4, list)); 
 
         }
         internal static readonly Parser.ListDisjRule Instance;
@@ -491,8 +491,8 @@ UtyExpr list = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyListDis
         public override Object Invoke(IParseState parseState) {
             // Same binder layout as the conjunction rule. Item1 is dropped, and Item2 to Item4 are
             // kept in order ahead of the body.
-            Tuple<int, QName, UtyExpr, UtyExpr> bindArg = ((Tuple<int, QName, UtyExpr, UtyExpr>)(parseState.GetInput(2)));
-UtyExpr list = ((UtyExpr)(parseState.GetInput(3))); return UtyExpr.NewUtyListSum(new Tuple<QName, UtyExpr, UtyExpr, UtyExpr>(bindArg.Item2, bindArg.Item3, bindArg.Item4, list)); 
+            Tuple<int, QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr> bindArg = ((Tuple<int, QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr>)(parseState.GetInput(2)));
+UtyExprs.UtyExpr list = ((UtyExprs.UtyExpr)(parseState.GetInput(3))); return UtyExprs.UtyExpr.NewUtyListSum(new Tuple<QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr, UtyExprs.UtyExpr>(bindArg.Item2, bindArg.Item3, bindArg.Item4, list)); 
 
         }
         internal static readonly Parser.ListSumRule Instance;

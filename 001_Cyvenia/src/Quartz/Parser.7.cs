@@ -14,10 +14,10 @@ public static partial class Parser
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(2));
             global::Cyvenia.Core.Types.QType item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Types.QType>(parseState.GetInput(4));
-            global::UtyExprs.UtyExpr item3 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(6));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item3 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(6));
             // The tuple order is name, type, body, which is the shape NewUtyForall expects.
             // Swapping items changes the tuple type and will not compile.
-            return global::UtyExprs.UtyExpr.NewUtyForall(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::Cyvenia.Core.Types.QType, global::UtyExprs.UtyExpr>(item1, item2, item3));
+            return global::Cyvenia.Quartz.UtyExprs.UtyExpr.NewUtyForall(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::Cyvenia.Core.Types.QType, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, item2, item3));
         }
 
         /// <summary>
@@ -43,8 +43,8 @@ public static partial class Parser
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(2));
             global::Cyvenia.Core.Types.QType item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Types.QType>(parseState.GetInput(4));
-            global::UtyExprs.UtyExpr item3 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(6));
-            return global::UtyExprs.UtyExpr.NewUtyExists(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::Cyvenia.Core.Types.QType, global::UtyExprs.UtyExpr>(item1, item2, item3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item3 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(6));
+            return global::Cyvenia.Quartz.UtyExprs.UtyExpr.NewUtyExists(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::Cyvenia.Core.Types.QType, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, item2, item3));
         }
 
         internal static readonly ExistsRule ExistsRuleInstance = new global::Cyvenia.Quartz.Parser.ExistsRule();
@@ -64,7 +64,7 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            return global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(2));
+            return global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(2));
         }
 
         internal static readonly ExprRule ExprRuleInstance = new global::Cyvenia.Quartz.Parser.ExprRule();
@@ -84,8 +84,8 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
-            return global::UtyStmts.UtyAction.NewUtyAssignNow(new global::System.Tuple<global::UtyExprs.UtyExpr, global::UtyExprs.UtyExpr>(item1, global::UtyExprs.UtyExpr.UtyTrue));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssignNow(new global::System.Tuple<global::Cyvenia.Quartz.UtyExprs.UtyExpr, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, global::Cyvenia.Quartz.UtyExprs.UtyExpr.UtyTrue));
         }
 
         internal static readonly AssignNowTrueRule AssignNowTrueRuleInstance = new global::Cyvenia.Quartz.Parser.AssignNowTrueRule();
@@ -105,8 +105,8 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(4));
-            return global::UtyStmts.UtyAction.NewUtyAssignNxt(new global::System.Tuple<global::UtyExprs.UtyExpr, global::UtyExprs.UtyExpr>(item1, global::UtyExprs.UtyExpr.UtyTrue));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(4));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssignNxt(new global::System.Tuple<global::Cyvenia.Quartz.UtyExprs.UtyExpr, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, global::Cyvenia.Quartz.UtyExprs.UtyExpr.UtyTrue));
         }
 
         internal static readonly AssignNextTrueRule AssignNextTrueRuleInstance = new global::Cyvenia.Quartz.Parser.AssignNextTrueRule();
@@ -126,9 +126,9 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
-            return global::UtyStmts.UtyAction.NewUtyAssignNow(new global::System.Tuple<global::UtyExprs.UtyExpr, global::UtyExprs.UtyExpr>(item1, item2));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(1));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssignNow(new global::System.Tuple<global::Cyvenia.Quartz.UtyExprs.UtyExpr, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, item2));
         }
 
         internal static readonly AssignNowRule AssignNowRuleInstance = new global::Cyvenia.Quartz.Parser.AssignNowRule();
@@ -149,9 +149,9 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(6));
-            return global::UtyStmts.UtyAction.NewUtyAssignNxt(new global::System.Tuple<global::UtyExprs.UtyExpr, global::UtyExprs.UtyExpr>(item1, item2));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(6));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssignNxt(new global::System.Tuple<global::Cyvenia.Quartz.UtyExprs.UtyExpr, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, item2));
         }
 
         internal static readonly AssignNextRule AssignNextRuleInstance = new global::Cyvenia.Quartz.Parser.AssignNextRule();
@@ -171,8 +171,8 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
-            return global::UtyStmts.UtyAction.NewUtyAssume(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssumeName(), item1));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssume(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssumeName(), item1));
         }
 
         internal static readonly AssumeAnonymousRule AssumeAnonymousRuleInstance = new global::Cyvenia.Quartz.Parser.AssumeAnonymousRule();
@@ -192,8 +192,8 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
-            return global::UtyStmts.UtyAction.NewUtyAssert(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), item1));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssert(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), item1));
         }
 
         internal static readonly AssertAnonymousRule AssertAnonymousRuleInstance = new global::Cyvenia.Quartz.Parser.AssertAnonymousRule();
@@ -214,8 +214,8 @@ public static partial class Parser
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(5));
-            return global::UtyStmts.UtyAction.NewUtyAssume(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::UtyExprs.UtyExpr>(item1, item2));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(5));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssume(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, item2));
         }
 
         internal static readonly AssumeNamedRule AssumeNamedRuleInstance = new global::Cyvenia.Quartz.Parser.AssumeNamedRule();
@@ -236,8 +236,8 @@ public static partial class Parser
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(5));
-            return global::UtyStmts.UtyAction.NewUtyAssert(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::UtyExprs.UtyExpr>(item1, item2));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(5));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssert(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, item2));
         }
 
         internal static readonly AssertNamedRule AssertNamedRuleInstance = new global::Cyvenia.Quartz.Parser.AssertNamedRule();
@@ -257,9 +257,9 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
-            return global::UtyStmts.UtyAction.NewUtyAssignFlw(new global::System.Tuple<global::UtyExprs.UtyExpr, global::UtyExprs.UtyExpr>(item1, item2));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(1));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssignFlw(new global::System.Tuple<global::Cyvenia.Quartz.UtyExprs.UtyExpr, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, item2));
         }
 
         internal static readonly AssignFlowRule AssignFlowRuleInstance = new global::Cyvenia.Quartz.Parser.AssignFlowRule();
@@ -279,9 +279,9 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(6));
-            return global::UtyStmts.UtyAction.NewUtyAssignDrv(new global::System.Tuple<global::UtyExprs.UtyExpr, global::UtyExprs.UtyExpr>(item1, item2));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(6));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyAssignDrv(new global::System.Tuple<global::Cyvenia.Quartz.UtyExprs.UtyExpr, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, item2));
         }
 
         internal static readonly AssignDriveRule AssignDriveRuleInstance = new global::Cyvenia.Quartz.Parser.AssignDriveRule();
@@ -299,11 +299,11 @@ public static partial class Parser
         {
             // The constrained expression is the third symbol of the production. The anonymous
             // constraint rules only differ in the flag tuple they build.
-            global::UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
             // Only the first flag is set here, the second and third are false. The flag order
             // matches the First, Second and Third parts of the class names, so each of the
             // fourteen constraint rules sets a different pattern.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(true, false, false), item));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(true, false, false), item));
         }
 
         internal static readonly ConstrainAnonymousFirstRule ConstrainAnonymousFirstRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainAnonymousFirstRule();
@@ -319,9 +319,9 @@ public static partial class Parser
 
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
             // The pattern here is (false, true, false): only the second flag is set.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(false, true, false), item));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(false, true, false), item));
         }
 
         internal static readonly ConstrainAnonymousSecondRule ConstrainAnonymousSecondRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainAnonymousSecondRule();
@@ -337,9 +337,9 @@ public static partial class Parser
 
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
             // The pattern here is (false, false, true): only the third flag is set.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(false, false, true), item));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(false, false, true), item));
         }
 
         internal static readonly ConstrainAnonymousThirdRule ConstrainAnonymousThirdRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainAnonymousThirdRule();
@@ -355,9 +355,9 @@ public static partial class Parser
 
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
             // The pattern here is (true, true, false): the first and second flags are set.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(true, true, false), item));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(true, true, false), item));
         }
 
         internal static readonly ConstrainAnonymousFirstSecondRule ConstrainAnonymousFirstSecondRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainAnonymousFirstSecondRule();
@@ -373,10 +373,10 @@ public static partial class Parser
 
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
             // The pattern here is (true, false, true): the first and third flags are set, and the
             // middle one is false.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(true, false, true), item));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(true, false, true), item));
         }
 
         internal static readonly ConstrainAnonymousFirstThirdRule ConstrainAnonymousFirstThirdRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainAnonymousFirstThirdRule();
@@ -392,9 +392,9 @@ public static partial class Parser
 
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
             // The pattern here is (false, true, true): the second and third flags are set.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(false, true, true), item));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(false, true, true), item));
         }
 
         internal static readonly ConstrainAnonymousSecondThirdRule ConstrainAnonymousSecondThirdRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainAnonymousSecondThirdRule();
@@ -410,10 +410,10 @@ public static partial class Parser
 
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(3));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(3));
             // All three flags are set. Any rule whose flags are all false must be built somewhere
             // other than these rules.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(true, true, true), item));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(global::Cyvenia.Core.Names.NewAssertName(), new global::System.Tuple<bool, bool, bool>(true, true, true), item));
         }
 
         internal static readonly ConstrainAnonymousAllRule ConstrainAnonymousAllRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainAnonymousAllRule();
@@ -433,10 +433,10 @@ public static partial class Parser
             // to 4 only carry syntax. The anonymous forms read their expression from symbol 3
             // instead, so the two kinds cannot share index constants.
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(5));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(5));
             // The flags here match ConstrainAnonymousFirstRule. The only difference is that the
             // name comes from the source text instead of a generated name.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(true, false, false), item2));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(true, false, false), item2));
         }
 
         internal static readonly ConstrainNamedFirstRule ConstrainNamedFirstRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainNamedFirstRule();
@@ -453,10 +453,10 @@ public static partial class Parser
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(5));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(5));
             // This uses the same second-flag-only pattern as the anonymous rule, with a name from
             // the source text.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(false, true, false), item2));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(false, true, false), item2));
         }
 
         internal static readonly ConstrainNamedSecondRule ConstrainNamedSecondRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainNamedSecondRule();
@@ -473,10 +473,10 @@ public static partial class Parser
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(5));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(5));
             // This uses the same third-flag-only pattern as the anonymous rule, with a name from
             // the source text.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(false, false, true), item2));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(false, false, true), item2));
         }
 
         internal static readonly ConstrainNamedThirdRule ConstrainNamedThirdRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainNamedThirdRule();
@@ -493,10 +493,10 @@ public static partial class Parser
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(5));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(5));
             // This uses the same first-and-second pattern as the anonymous rule, with a name from
             // the source text.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(true, true, false), item2));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(true, true, false), item2));
         }
 
         internal static readonly ConstrainNamedFirstSecondRule ConstrainNamedFirstSecondRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainNamedFirstSecondRule();
@@ -513,10 +513,10 @@ public static partial class Parser
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(5));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(5));
             // This uses the same first-and-third pattern as the anonymous rule, with a name from
             // the source text.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(true, false, true), item2));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(true, false, true), item2));
         }
 
         internal static readonly ConstrainNamedFirstThirdRule ConstrainNamedFirstThirdRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainNamedFirstThirdRule();
@@ -533,10 +533,10 @@ public static partial class Parser
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(5));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(5));
             // This uses the same second-and-third pattern as the anonymous rule, with a name from
             // the source text.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(false, true, true), item2));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(false, true, true), item2));
         }
 
         internal static readonly ConstrainNamedSecondThirdRule ConstrainNamedSecondThirdRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainNamedSecondThirdRule();
@@ -553,10 +553,10 @@ public static partial class Parser
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
             global::Cyvenia.Core.Names.QName item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Core.Names.QName>(parseState.GetInput(1));
-            global::UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyExprs.UtyExpr>(parseState.GetInput(5));
+            global::Cyvenia.Quartz.UtyExprs.UtyExpr item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyExprs.UtyExpr>(parseState.GetInput(5));
             // This uses the same all-flags pattern as the anonymous rule, with a name from the
             // source text.
-            return global::UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(true, true, true), item2));
+            return global::Cyvenia.Quartz.UtyStmts.UtyAction.NewUtyConstrain(new global::System.Tuple<global::Cyvenia.Core.Names.QName, global::System.Tuple<bool, bool, bool>, global::Cyvenia.Quartz.UtyExprs.UtyExpr>(item1, new global::System.Tuple<bool, bool, bool>(true, true, true), item2));
         }
 
         internal static readonly ConstrainNamedAllRule ConstrainNamedAllRuleInstance = new global::Cyvenia.Quartz.Parser.ConstrainNamedAllRule();
@@ -576,7 +576,7 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            return global::Microsoft.FSharp.Collections.FSharpList<global::UtyStmts.UtyAction>.Empty;
+            return global::Microsoft.FSharp.Collections.FSharpList<global::Cyvenia.Quartz.UtyStmts.UtyAction>.Empty;
         }
 
         internal static readonly EmptyActionListRule EmptyActionListRuleInstance = new global::Cyvenia.Quartz.Parser.EmptyActionListRule();
@@ -597,9 +597,9 @@ public static partial class Parser
         /// </summary>
         public override object Invoke(global::FSharp.Text.Parsing.IParseState parseState)
         {
-            global::UtyStmts.UtyAction item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::UtyStmts.UtyAction>(parseState.GetInput(1));
-            global::Microsoft.FSharp.Collections.FSharpList<global::UtyStmts.UtyAction> item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::UtyStmts.UtyAction>>(parseState.GetInput(3));
-            return global::Microsoft.FSharp.Collections.FSharpList<global::UtyStmts.UtyAction>.Cons(item1, item2);
+            global::Cyvenia.Quartz.UtyStmts.UtyAction item1 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Cyvenia.Quartz.UtyStmts.UtyAction>(parseState.GetInput(1));
+            global::Microsoft.FSharp.Collections.FSharpList<global::Cyvenia.Quartz.UtyStmts.UtyAction> item2 = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Microsoft.FSharp.Collections.FSharpList<global::Cyvenia.Quartz.UtyStmts.UtyAction>>(parseState.GetInput(3));
+            return global::Microsoft.FSharp.Collections.FSharpList<global::Cyvenia.Quartz.UtyStmts.UtyAction>.Cons(item1, item2);
         }
 
         internal static readonly ActionListConsRule ActionListConsRuleInstance = new global::Cyvenia.Quartz.Parser.ActionListConsRule();
@@ -621,7 +621,7 @@ public static partial class Parser
         {
             // The element type must match what the cons action for case pairs unboxes. Otherwise
             // the cast will fail when the pair list is extended.
-            return global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<global::UtyExprs.UtyExpr, global::UtyStmts.UtyStmt>>.Empty;
+            return global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<global::Cyvenia.Quartz.UtyExprs.UtyExpr, global::Cyvenia.Quartz.UtyStmts.UtyStmt>>.Empty;
         }
 
         internal static readonly EmptyPairListRule EmptyPairListRuleInstance = new global::Cyvenia.Quartz.Parser.EmptyPairListRule();

@@ -7,9 +7,9 @@ using Cyvenia.Core;
 
 using QName = Cyvenia.Core.Names.QName;
 using Decl = Cyvenia.Core.Declarations.Decl;
-using ST = UtyStmts.UtyStmt;
-using AC = UtyStmts.UtyAction;
-using EX = UtyExprs.UtyExpr;
+using ST = Cyvenia.Quartz.UtyStmts.UtyStmt;
+using AC = Cyvenia.Quartz.UtyStmts.UtyAction;
+using EX = Cyvenia.Quartz.UtyExprs.UtyExpr;
 using val = Microsoft.FSharp.Core;
 
 namespace Cyvenia.Quartz

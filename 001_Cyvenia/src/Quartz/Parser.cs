@@ -1026,12 +1026,12 @@ namespace Cyvenia.Quartz {
     
     /// <summary>
     /// Number of parser states; the row-offset tables below are expected to hold one row for each
-    /// of these 833 states, so this count and the tables change together.
+    /// of these 859 states, so this count and the tables change together.
     /// </summary>
     public static int _fsyacc_action_rows {
       [System.Diagnostics.DebuggerNonUserCode]
       get {
-        return 833;
+        return 859;
       }
     }
     

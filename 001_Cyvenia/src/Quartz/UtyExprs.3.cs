@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Names;
 using Microsoft.FSharp.Core;
 
 namespace Cyvenia.Quartz

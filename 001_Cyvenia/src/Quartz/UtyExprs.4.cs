@@ -3,7 +3,7 @@ using System.Collections;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.FSharp.Core;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Names;
 
 namespace Cyvenia.Quartz
 {
@@ -45,7 +45,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(ListDisjCase))]
             public class UtyListDisj : UtyExpr
             {
                 /// <summary>
@@ -84,7 +83,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(ListSumCase))]
             public class UtyListSum : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -112,7 +110,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(NextCase))]
             public class UtyNext : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -139,7 +136,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(AlwaysCase))]
             public class UtyAlways : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -163,7 +159,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(EventualCase))]
             public class UtyEventual : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -188,7 +183,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(StrongUntilCase))]
             public class UtyStrongUntil : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -215,7 +209,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(StrongBeforeCase))]
             public class UtyStrongBefore : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -239,7 +232,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(StrongWhenCase))]
             public class UtyStrongWhen : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -265,7 +257,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(WeakUntilCase))]
             public class UtyWeakUntil : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -289,7 +280,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(WeakBeforeCase))]
             public class UtyWeakBefore : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -313,7 +303,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(WeakWhenCase))]
             public class UtyWeakWhen : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -338,7 +327,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(PastAlwaysCase))]
             public class UtyPastAlways : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -362,7 +350,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(PastEventualCase))]
             public class UtyPastEventual : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -386,7 +373,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(PastStrongNextCase))]
             public class UtyPastStrongNext : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -411,7 +397,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(PastStrongUntilCase))]
             public class UtyPastStrongUntil : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -435,7 +420,6 @@ namespace Cyvenia.Quartz
             /// </summary>
             [Serializable]
             [DebuggerDisplay("{__DebugDisplay(),nq}")]
-            [DebuggerTypeProxy(typeof(PastStrongBeforeCase))]
             public class UtyPastStrongBefore : UtyExpr
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]

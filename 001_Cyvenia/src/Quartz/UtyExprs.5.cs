@@ -1,5 +1,5 @@
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Specifications;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;

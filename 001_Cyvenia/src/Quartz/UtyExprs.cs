@@ -1,9 +1,9 @@
 using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Specifications;
-using Cyvenia.Core.Types;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Types;
 
 namespace Cyvenia.Quartz
 {

@@ -5,8 +5,8 @@ namespace Cyvenia.Quartz
     using System.Diagnostics;
     using System.Diagnostics.CodeAnalysis;
     using System.Runtime.CompilerServices;
-    using Cyvenia.Core.Names;
-    using Cyvenia.Core.Specifications;
+    using static Cyvenia.Core.Names;
+    using static Cyvenia.Core.Specifications;
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Core;
 

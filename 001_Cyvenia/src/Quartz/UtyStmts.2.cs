@@ -3,7 +3,7 @@ using System.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Names;
 
 namespace Cyvenia.Quartz
 {

@@ -2,9 +2,9 @@ namespace Cyvenia.Quartz;
 
 using System;
 using System.Collections;
-using Cyvenia.Core.Declarations;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Declarations;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Specifications;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 

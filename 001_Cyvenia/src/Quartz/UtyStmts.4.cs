@@ -3,7 +3,7 @@ using System;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Names;
 
 using static Cyvenia.Quartz.UtyExprs;
 

@@ -1,7 +1,7 @@
 namespace Cyvenia.Quartz {
     using Core;
-    using Core.Declarations;
-    using Core.Names;
+    using static Core.Declarations;
+    using static Core.Names;
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Core;
     using System;

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Reflection;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Names;
 
 namespace Cyvenia.Quartz
 {

@@ -3,16 +3,16 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
 using Cyvenia.Core;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Names;
 
-using Aif;
+using static Cyvenia.Systems.Aif;
 
 using Action = Cyvenia.Core.Actions.Action;
 
 namespace Cyvenia.Systems
 {
-    public static partial class AifIO
+    public static partial class AifPrinter
     {
         /// <summary>
         /// print a guarded action given as a tuple

@@ -1,4 +1,4 @@
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using StrFn = Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>;

@@ -1,10 +1,9 @@
 using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Identifiers;
-using Cyvenia.Core.Types;
-using Cyvenia.Core.Declarations;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Types;
+using static Cyvenia.Core.Declarations;
+using static Cyvenia.Core.Expressions;
 using Cyvenia.Core;
 using Printer = Cyvenia.Core.Printer;
 namespace Cyvenia.Systems

@@ -2,7 +2,7 @@ using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Cyvenia.Core;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 
 namespace Cyvenia.Systems;
 

@@ -4,9 +4,9 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
 using Cyvenia.Core;
-using Cyvenia.Core.Types;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Types;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Expressions;
 
 namespace Cyvenia.Systems
 {

@@ -3,7 +3,7 @@ using Cyvenia;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Cyvenia.Core;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 namespace Cyvenia.Systems
 {
   public static partial class AifPrinter
@@ -134,12 +134,12 @@ namespace Cyvenia.Systems
       }
     }
 
-    internal sealed class SurfaceCallPrinter : FSharpFunc<DepthCallPrinters.SurfaceCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>>
+    internal sealed class SurfaceCallPrinter : FSharpFunc<Aif.SurfaceCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>>
     {
       internal SurfaceCallPrinter()
       {
       }
-      public override FSharpFunc<FSharpFunc<string, Unit>, Unit> Invoke(DepthCallPrinters.SurfaceCall c)
+      public override FSharpFunc<FSharpFunc<string, Unit>, Unit> Invoke(Aif.SurfaceCall c)
       {
         return AifPrinter.PrnXMLSurfaceCall(c);
       }
@@ -153,9 +153,9 @@ namespace Cyvenia.Systems
 
     internal sealed class SurfaceCallList : FSharpFunc<FSharpFunc<string, Unit>, Unit>
     {
-      public FSharpList<DepthCallPrinters.SurfaceCall> surfaceCalls;
-      public FSharpFunc<DepthCallPrinters.SurfaceCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>> Printer;
-      internal SurfaceCallList(FSharpList<DepthCallPrinters.SurfaceCall> surfaceCalls, FSharpFunc<DepthCallPrinters.SurfaceCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>> prnFn)
+      public FSharpList<Aif.SurfaceCall> surfaceCalls;
+      public FSharpFunc<Aif.SurfaceCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>> Printer;
+      internal SurfaceCallList(FSharpList<Aif.SurfaceCall> surfaceCalls, FSharpFunc<Aif.SurfaceCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>> prnFn)
       {
         this.surfaceCalls = surfaceCalls;
         this.Printer = prnFn;
@@ -169,12 +169,12 @@ namespace Cyvenia.Systems
       }
     }
 
-    internal sealed class DepthCallPrinter : FSharpFunc<DepthCallPrinters.DepthCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>>
+    internal sealed class DepthCallPrinter : FSharpFunc<Aif.DepthCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>>
     {
       internal DepthCallPrinter()
       {
       }
-      public override FSharpFunc<FSharpFunc<string, Unit>, Unit> Invoke(DepthCallPrinters.DepthCall c)
+      public override FSharpFunc<FSharpFunc<string, Unit>, Unit> Invoke(Aif.DepthCall c)
       {
         return AifPrinter.PrnXMLDepthCall(c);
       }
@@ -188,9 +188,9 @@ namespace Cyvenia.Systems
 
     internal sealed class DepthCallList : FSharpFunc<FSharpFunc<string, Unit>, Unit>
     {
-      public FSharpList<DepthCallPrinters.DepthCall> DepthCalls;
-      public FSharpFunc<DepthCallPrinters.DepthCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>> Printer;
-      internal DepthCallList(FSharpList<DepthCallPrinters.DepthCall> dpthCD, FSharpFunc<DepthCallPrinters.DepthCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>> prnFn)
+      public FSharpList<Aif.DepthCall> DepthCalls;
+      public FSharpFunc<Aif.DepthCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>> Printer;
+      internal DepthCallList(FSharpList<Aif.DepthCall> dpthCD, FSharpFunc<Aif.DepthCall, FSharpFunc<FSharpFunc<string, Unit>, Unit>> prnFn)
       {
         this.DepthCalls = dpthCD;
         this.Printer = prnFn;
@@ -338,8 +338,6 @@ namespace Cyvenia.Systems
 
     internal sealed partial class ElementData : FSharpFunc<FSharpFunc<string, Unit>, Unit>
     {
-      public FSharpList<Tuple<string, string>> attributes;
-      public FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>> childs;
     }
 
   }

@@ -13,7 +13,7 @@ namespace Cyvenia.Systems
     {
         // prints a "strg" element
         [Serializable]
-        internal sealed class ElementData : FSharpFunc<FSharpFunc<string, Unit>, Unit>
+        internal sealed partial class ElementData : FSharpFunc<FSharpFunc<string, Unit>, Unit>
         {
             /// <summary>
             /// Name and value pairs for the element, in list order. They are read only when the

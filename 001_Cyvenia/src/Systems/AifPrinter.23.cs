@@ -4,8 +4,8 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
 using Cyvenia.Core;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Specifications;
 
 namespace Cyvenia.Systems {
 
@@ -16,11 +16,11 @@ namespace Cyvenia.Systems {
         /// is invoked with a string sink.
         /// </summary>
         [Serializable]
-        internal sealed class TransferItemPrinter : FSharpFunc<DepthCallPrinters.Transfer,FSharpFunc<FSharpFunc<string,Unit>,Unit>> {
+        internal sealed class TransferItemPrinter : FSharpFunc<Aif.Transfer,FSharpFunc<FSharpFunc<string,Unit>,Unit>> {
             [DebuggerNonUserCode]
             internal TransferItemPrinter() {
             }
-            public override FSharpFunc<FSharpFunc<string,Unit>,Unit> Invoke(DepthCallPrinters.Transfer tf) {
+            public override FSharpFunc<FSharpFunc<string,Unit>,Unit> Invoke(Aif.Transfer tf) {
                 return AifPrinter.PrnXMLTransfer(tf);
             }
             /// <summary>
@@ -35,10 +35,10 @@ namespace Cyvenia.Systems {
         /// </summary>
         [Serializable]
         internal sealed class TransferListPrinter : FSharpFunc<FSharpFunc<string,Unit>,Unit> {
-            public FSharpList<DepthCallPrinters.Transfer> transfers;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)] public FSharpFunc<DepthCallPrinters.Transfer,FSharpFunc<FSharpFunc<string,Unit>,Unit>> PrintFn;
+            public FSharpList<Aif.Transfer> transfers;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] public FSharpFunc<Aif.Transfer,FSharpFunc<FSharpFunc<string,Unit>,Unit>> PrintFn;
             [DebuggerNonUserCode]
-            internal TransferListPrinter(FSharpList<DepthCallPrinters.Transfer> transfers, FSharpFunc<DepthCallPrinters.Transfer,FSharpFunc<FSharpFunc<string,Unit>,Unit>> prnFn) {
+            internal TransferListPrinter(FSharpList<Aif.Transfer> transfers, FSharpFunc<Aif.Transfer,FSharpFunc<FSharpFunc<string,Unit>,Unit>> prnFn) {
                 this.transfers = transfers;
                 this.PrintFn = prnFn;
             }
@@ -47,7 +47,7 @@ namespace Cyvenia.Systems {
             /// assigned to them later is what gets printed.
             /// </summary>
             public override Unit Invoke(FSharpFunc<string,Unit> strFn) {
-                Printer.PrnApp<DepthCallPrinters.Transfer>(PrintFn, transfers, strFn);
+                Printer.PrnApp<Aif.Transfer>(PrintFn, transfers, strFn);
                 // F# represents the unit value as null at runtime, so null is the result an F#
                 // caller expects here.
                 return null;
@@ -219,11 +219,11 @@ namespace Cyvenia.Systems {
         /// Instance is used.
         /// </summary>
         [Serializable]
-        internal sealed class SystemPartXmlPrinter : FSharpFunc<DepthCallPrinters.SystemPart,FSharpFunc<FSharpFunc<string,Unit>,Unit>> {
+        internal sealed class SystemPartXmlPrinter : FSharpFunc<Aif.SystemPart,FSharpFunc<FSharpFunc<string,Unit>,Unit>> {
             [DebuggerNonUserCode]
             internal SystemPartXmlPrinter() {
             }
-            public override FSharpFunc<FSharpFunc<string,Unit>,Unit> Invoke(DepthCallPrinters.SystemPart part) {
+            public override FSharpFunc<FSharpFunc<string,Unit>,Unit> Invoke(Aif.SystemPart part) {
                 return AifPrinter.PrnXMLSystemPart(part);
             }
             internal static readonly SystemPartXmlPrinter Instance = new SystemPartXmlPrinter();
@@ -234,15 +234,15 @@ namespace Cyvenia.Systems {
         /// </summary>
         [Serializable]
         internal sealed class SystemPartListPrinter : FSharpFunc<FSharpFunc<string,Unit>,Unit> {
-            public FSharpList<DepthCallPrinters.SystemPart> driverL;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)] public FSharpFunc<DepthCallPrinters.SystemPart,FSharpFunc<FSharpFunc<string,Unit>,Unit>> PrintFn;
+            public FSharpList<Aif.SystemPart> driverL;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] public FSharpFunc<Aif.SystemPart,FSharpFunc<FSharpFunc<string,Unit>,Unit>> PrintFn;
             [DebuggerNonUserCode]
-            internal SystemPartListPrinter(FSharpList<DepthCallPrinters.SystemPart> driverL, FSharpFunc<DepthCallPrinters.SystemPart,FSharpFunc<FSharpFunc<string,Unit>,Unit>> prnFn) {
+            internal SystemPartListPrinter(FSharpList<Aif.SystemPart> driverL, FSharpFunc<Aif.SystemPart,FSharpFunc<FSharpFunc<string,Unit>,Unit>> prnFn) {
                 this.driverL = driverL;
                 this.PrintFn = prnFn;
             }
             public override Unit Invoke(FSharpFunc<string,Unit> strFn) {
-                Printer.PrnApp<DepthCallPrinters.SystemPart>(PrintFn, driverL, strFn);
+                Printer.PrnApp<Aif.SystemPart>(PrintFn, driverL, strFn);
                 return null;
             }
         }
@@ -361,11 +361,11 @@ namespace Cyvenia.Systems {
         /// Instance is used.
         /// </summary>
         [Serializable]
-        internal sealed class SpecificationXmlPrinter : FSharpFunc<DepthCallPrinters.Specification,FSharpFunc<FSharpFunc<string,Unit>,Unit>> {
+        internal sealed class SpecificationXmlPrinter : FSharpFunc<Aif.Specification,FSharpFunc<FSharpFunc<string,Unit>,Unit>> {
             [DebuggerNonUserCode]
             internal SpecificationXmlPrinter() {
             }
-            public override FSharpFunc<FSharpFunc<string,Unit>,Unit> Invoke(DepthCallPrinters.Specification spec) {
+            public override FSharpFunc<FSharpFunc<string,Unit>,Unit> Invoke(Aif.Specification spec) {
                 return AifPrinter.PrnXMLSpecification(spec);
             }
             internal static readonly SpecificationXmlPrinter Instance = new SpecificationXmlPrinter();
@@ -376,15 +376,15 @@ namespace Cyvenia.Systems {
         /// </summary>
         [Serializable]
         internal sealed class SpecificationListPrinter : FSharpFunc<FSharpFunc<string,Unit>,Unit> {
-            public FSharpList<DepthCallPrinters.Specification> specL;
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)] public FSharpFunc<DepthCallPrinters.Specification,FSharpFunc<FSharpFunc<string,Unit>,Unit>> PrintFn;
+            public FSharpList<Aif.Specification> specL;
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)] public FSharpFunc<Aif.Specification,FSharpFunc<FSharpFunc<string,Unit>,Unit>> PrintFn;
             [DebuggerNonUserCode]
-            internal SpecificationListPrinter(FSharpList<DepthCallPrinters.Specification> specL, FSharpFunc<DepthCallPrinters.Specification,FSharpFunc<FSharpFunc<string,Unit>,Unit>> prnFn) {
+            internal SpecificationListPrinter(FSharpList<Aif.Specification> specL, FSharpFunc<Aif.Specification,FSharpFunc<FSharpFunc<string,Unit>,Unit>> prnFn) {
                 this.specL = specL;
                 this.PrintFn = prnFn;
             }
             public override Unit Invoke(FSharpFunc<string,Unit> strFn) {
-                Printer.PrnApp<DepthCallPrinters.Specification>(PrintFn, specL, strFn);
+                Printer.PrnApp<Aif.Specification>(PrintFn, specL, strFn);
                 return null;
             }
         }

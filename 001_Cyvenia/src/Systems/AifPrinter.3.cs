@@ -2,7 +2,7 @@ namespace Cyvenia.Systems;
 
 using System;
 using Cyvenia.Core;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 

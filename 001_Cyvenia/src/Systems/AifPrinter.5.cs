@@ -7,7 +7,7 @@ namespace Cyvenia.Systems
     public static partial class AifPrinter
     {
         // printing functions (XML)
-        public static Block PrnXMLSurfaceCall(DepthCallPrinters.SurfaceCall c)
+        public static Block PrnXMLSurfaceCall(Aif.SurfaceCall c)
         {
             // Surface and depth calls both use the element name "call", so only their children
             // tell them apart.
@@ -43,7 +43,7 @@ namespace Cyvenia.Systems
             return Cyvenia.Core.Printer.PrnXMLElemBlock(name, attribs, ListModule.OfArray(subblocks));
         }
 
-        public static Block PrnXMLDepthCall(DepthCallPrinters.DepthCall c)
+        public static Block PrnXMLDepthCall(Aif.DepthCall c)
         {
             string name = "call";
             Attribs attribs = Attribs.Empty;
@@ -89,7 +89,7 @@ namespace Cyvenia.Systems
             return Cyvenia.Core.Printer.PrnXMLElemBlock(name, attribs, ListModule.OfArray(subblocks));
         }
 
-        public static Block PrnXMLSurfaceCalls(FSharpList<DepthCallPrinters.SurfaceCall> surfaceCalls)
+        public static Block PrnXMLSurfaceCalls(FSharpList<Aif.SurfaceCall> surfaceCalls)
         {
             string name = "srfcC";
             Attribs attribs = Attribs.Empty;
@@ -100,7 +100,7 @@ namespace Cyvenia.Systems
             return Cyvenia.Core.Printer.PrnXMLElemBlock(name, attribs, ListModule.OfArray(subblocks));
         }
 
-        public static Block PrnXMLDepthCalls(FSharpList<DepthCallPrinters.DepthCall> dpthCD)
+        public static Block PrnXMLDepthCalls(FSharpList<Aif.DepthCall> dpthCD)
         {
             string name = "dpthC";
             Attribs attribs = Attribs.Empty;

@@ -9,7 +9,7 @@ namespace Cyvenia.Systems {
     /// Builds the printer for a "compileContext" element. Each field of the context is read when
     /// this runs, but output comes only when the returned function is called with a string sink.
     /// </summary>
-    public static FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLContext(DepthCallPrinters.CompileContext c) {
+    public static FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLContext(Aif.CompileContext c) {
       // One empty attribute list, shared by every wrapped child element below.
       FSharpList<Tuple<string, string>> noAttributes = FSharpList<Tuple<string, string>>.Empty;
       // Makes a one-element F# list. Every wrapper and element here takes a list, even when it

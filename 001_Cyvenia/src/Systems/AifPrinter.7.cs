@@ -2,10 +2,10 @@ using System;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Cyvenia.Core;
-using Cyvenia.Core.Actions;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Actions;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Specifications;
 using Action = Cyvenia.Core.Actions.Action;
 
 namespace Cyvenia.Systems
@@ -108,7 +108,7 @@ namespace Cyvenia.Systems
         /// <summary>
         /// Serialisation of an absence-reaction constraint in AIF format
         /// </summary>
-        public static FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLAbsenceReaction(DepthCallPrinters.AbsReaction a)
+        public static FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLAbsenceReaction(Aif.AbsReaction a)
         {
             FSharpList<Tuple<string, string>> rc1a = FSharpList<Tuple<string, string>>.Empty;
 
@@ -131,7 +131,7 @@ namespace Cyvenia.Systems
         /// <summary>
         /// Serialisation of a list of AIF absence-reaction constraints in AIF format
         /// </summary>
-        public static FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLAbsenceReactions(FSharpList<DepthCallPrinters.AbsReaction> arL)
+        public static FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLAbsenceReactions(FSharpList<Aif.AbsReaction> arL)
         {
             FSharpList<Tuple<string, string>> rc1a = FSharpList<Tuple<string, string>>.Empty;
 
@@ -162,7 +162,7 @@ namespace Cyvenia.Systems
         /// <summary>
         /// Serialisation of a data transfer in AIF format
         /// </summary>
-        public static FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLTransfer(DepthCallPrinters.Transfer tf)
+        public static FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLTransfer(Aif.Transfer tf)
         {
             // storage, taken from vii, is the only attribute; everything else about the transfer
             // is a child element.
@@ -188,7 +188,7 @@ namespace Cyvenia.Systems
         /// <summary>
         /// Serialisation of a list of AIF data transfers in AIF format
         /// </summary>
-        public static FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLTransfers(FSharpList<DepthCallPrinters.Transfer> transfers)
+        public static FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLTransfers(FSharpList<Aif.Transfer> transfers)
         {
             // This has the same shape as the other section printers, built inline: no attributes
             // and one child that prints every transfer.

@@ -2,9 +2,9 @@ using System;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Cyvenia.Core;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Types;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Types;
 using XmlPrinter = Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>;
 
 namespace Cyvenia.Systems {

@@ -6,13 +6,13 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Reflection;
 using Cyvenia.Core;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Expressions;
 using Cyvenia.Systems;
 
 namespace Cyvenia.Systems
 {
-    public static partial class DepthCallPrinters
+    public static partial class Aif
     {
         public sealed partial class DepthCall : IEquatable<DepthCall>, IStructuralEquatable, IComparable<DepthCall>, IComparable, IStructuralComparable
         {
@@ -113,7 +113,7 @@ namespace Cyvenia.Systems
             {
                 if (this != null)
                 {
-                    return DepthCallPrinters.vez(this, obj, null);
+                    return Aif.vez(this, obj, null);
                 }
                 else
                 {
@@ -188,7 +188,7 @@ namespace Cyvenia.Systems
             }
             public override FSharpFunc<FSharpFunc<string, Unit>, Unit> Invoke(FSharpOption<Tuple<Expr, BoolExpr>> arg)
             {
-                return DepthCallPrinters.PrnArgument(arg);
+                return Aif.PrnArgument(arg);
             }
             internal static readonly ArgumentPrinter Instance = new ArgumentPrinter();
         }

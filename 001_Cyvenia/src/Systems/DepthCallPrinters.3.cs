@@ -8,7 +8,7 @@ using BoolExpr = Cyvenia.Core.Expressions.BoolExpr;
 
 namespace Cyvenia.Systems;
 
-public static partial class DepthCallPrinters
+public static partial class Aif
 {
     /// <summary>
     /// Prints its captured children under the "interface" label through the output function it is

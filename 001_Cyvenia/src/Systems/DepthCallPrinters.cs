@@ -8,10 +8,10 @@ namespace Cyvenia.Systems
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Core;
     using Cyvenia.Core;
-    using Cyvenia.Core.Expressions;
-    using Cyvenia.Core.Names;
+    using static Cyvenia.Core.Expressions;
+    using static Cyvenia.Core.Names;
 
-    public static partial class DepthCallPrinters
+    public static partial class Aif
     {
         [CompilationMapping(SourceConstructFlags.RecordType)]
         [Serializable]
@@ -173,7 +173,7 @@ namespace Cyvenia.Systems
                         {
                             return a;
                         }
-                        return DepthCallPrinters.veu(this, obj, null);
+                        return Aif.veu(this, obj, null);
                     }
                     else
                     {
@@ -226,7 +226,7 @@ namespace Cyvenia.Systems
                         {
                             return a;
                         }
-                        return DepthCallPrinters.vew(comp, this, obj3, null);
+                        return Aif.vew(comp, this, obj3, null);
                     }
                     else
                     {
@@ -250,7 +250,7 @@ namespace Cyvenia.Systems
             {
                 if (this != null)
                 {
-                    return DepthCallPrinters.vex(comp, this, null);
+                    return Aif.vex(comp, this, null);
                 }
                 else
                 {
@@ -288,7 +288,7 @@ namespace Cyvenia.Systems
                             b = obj.ClockName;
                             if (a.Equals(b, comp))
                             {
-                                return DepthCallPrinters.vey(this, obj, comp, null);
+                                return Aif.vey(this, obj, comp, null);
                             }
                             else
                             {

@@ -6,9 +6,9 @@ using System.IO;
 using System.Collections.Specialized;
 using System.Diagnostics;
 using Cyvenia.Core;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Cyvenia.Analysis;
-using Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Specifications;
 using Cyvenia.Quartz;
 using static Cyvenia.Core.Names;
 

@@ -188,7 +188,7 @@ namespace Cyvenia.TeachingTools
       {
         r = r + product;
       }
-      ngf(quiet, "<li>(" + string.Join(",", x) + ") decodes to " + string.Join(" + ", ArrayModule.Map2<BigInteger, BigInteger, string>(FuncConvert.FromFunc<BigInteger, BigInteger, string>((xi, ui) => xi + "*" + ui), x, units)) + " mod " + product + " = " + r + "</li>\n");
+      ngf(quiet, "<li>(" + string.Join(",", x) + ") decodes to (" + string.Join(" + ", ArrayModule.Map2<BigInteger, BigInteger, string>(FuncConvert.FromFunc<BigInteger, BigInteger, string>((xi, ui) => xi + "*" + ui), x, units)) + ") mod " + product + " = " + r + "</li>\n");
       return r;
     }
 

@@ -78,6 +78,38 @@ namespace Cyvenia.TeachingTools
       }
     }
 
+    /// <summary>
+    /// Writes the graph of the successor map in suc as dot graph: its keys are the nodes, and an
+    /// undirected graph has each edge once.
+    /// </summary>
+    internal static void lgi(Boolean directed, FSharpRef<FSharpMap<String, FSharpSet<String>>> suc, System.IO.TextWriter ostr)
+    {
+      Func<String, String> id = s => "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+      ostr.Write(directed ? "digraph G {\n" : "graph G {\n");
+      ostr.Write("  node [shape=circle,fontname=Courier,fontsize=10,style=filled,fillcolor=bisque];\n");
+      FSharpSet<System.Tuple<String, String>> undirectedEdges = SetModule.Empty<System.Tuple<String, String>>();
+      foreach (System.Collections.Generic.KeyValuePair<String, FSharpSet<String>> kv in suc.contents)
+      {
+        ostr.Write("  " + id(kv.Key) + ";\n");
+        foreach (String t in kv.Value)
+        {
+          if (directed)
+          {
+            ostr.Write("  " + id(kv.Key) + " -> " + id(t) + ";\n");
+          }
+          else
+          {
+            undirectedEdges = undirectedEdges.Add(string.CompareOrdinal(kv.Key, t) <= 0 ? new System.Tuple<String, String>(kv.Key, t) : new System.Tuple<String, String>(t, kv.Key));
+          }
+        }
+      }
+      foreach (System.Tuple<String, String> e in undirectedEdges)
+      {
+        ostr.Write("  " + id(e.Item1) + " -- " + id(e.Item2) + ";\n");
+      }
+      ostr.Write("}\n");
+    }
+
     internal static System.Tuple<String, String> ParseEdge(String s)
     {
       // Splits on commas and both parentheses and drops empty pieces, so "(a,b)", "a,b" and " ( a
@@ -149,6 +181,24 @@ namespace Cyvenia.TeachingTools
       internal DirectedGraphBuilder(bool directed)
       {
         this.directed = directed;
+      }
+
+      /// <summary>
+      /// Prints the graph with the given nodes and successor map as SVG drawn by dot; a node
+      /// without edges is drawn as well.
+      /// </summary>
+      public override Microsoft.FSharp.Core.Unit Invoke(System.Collections.Generic.IEnumerable<String> nodes, FSharpMap<String, FSharpSet<String>> suc)
+      {
+        FSharpMap<String, FSharpSet<String>> graph = suc;
+        foreach (String n in nodes)
+        {
+          if (!graph.ContainsKey(n))
+          {
+            graph = graph.Add(n, SetModule.Empty<String>());
+          }
+        }
+        Console.Out.Write(Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new GraphWriterClosure(directed, new FSharpRef<FSharpMap<String, FSharpSet<String>>>(graph))) + "\n");
+        return null;
       }
     }
 

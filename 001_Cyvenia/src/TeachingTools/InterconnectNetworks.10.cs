@@ -43,6 +43,11 @@ namespace Cyvenia.TeachingTools
         this.x = x;
         this.k = k;
       }
+
+      public override int Invoke(int i)
+      {
+        return lxk(this.x, i, this.n, this.k);
+      }
     }
 
     [Serializable]

@@ -305,6 +305,11 @@ namespace Cyvenia.TeachingTools
       internal BoolExprToStringMapper()
       {
       }
+
+      public override string Invoke(global::Cyvenia.Core.Expressions.BoolExpr condition)
+      {
+        return condition.ToString();
+      }
       /// <summary>
       /// The mapper has no fields, so one shared instance serves every caller. The formatter below
       /// uses it for each condition.
@@ -331,6 +336,17 @@ namespace Cyvenia.TeachingTools
       /// </summary>
       internal static readonly BoolSetConjunctionFormatter Instance = new BoolSetConjunctionFormatter();
     }
+    // lyo p is the first and lys p the second line of the link p
+    internal static T lyo<T>(global::System.Tuple<T, T> pair)
+    {
+      return pair.Item1;
+    }
+
+    internal static T lys<T>(global::System.Tuple<T, T> pair)
+    {
+      return pair.Item2;
+    }
+
     [global::System.Serializable]
     internal class GenericPairFunctionFactory : FSharpTypeFunc
     {

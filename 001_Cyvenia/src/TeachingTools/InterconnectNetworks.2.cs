@@ -147,6 +147,83 @@ namespace Cyvenia.TeachingTools
         }
 
         /// <summary>
+        /// Configures a banyan network for the routing request p, with the switch states of
+        /// ConfigureInverseBanyanButterfly. A single switch decides by the wanted outputs: when
+        /// both inputs want the same output, the upper input decides.
+        /// </summary>
+        public static FSharpOption<int>[,] ConfigureBanyan(FSharpOption<int>[] p, Unit unitVar)
+        {
+            if (p.Length != 2)
+            {
+                return InterconnectNetworks.ConfigureInverseBanyanButterfly(p);
+            }
+            FSharpOption<int> a = p[0];
+            FSharpOption<int> b = p[1];
+            FSharpOption<int> state;
+            if (a == null)
+                state = (b == null) ? null : FSharpOption<int>.Some(b.Value >= 1 ? 4 : 5);
+            else if (b == null)
+                state = FSharpOption<int>.Some(a.Value >= 1 ? 3 : 2);
+            else if (a.Value < 1 && b.Value >= 1)
+                state = FSharpOption<int>.Some(0);
+            else if (b.Value < 1 && a.Value >= 1)
+                state = FSharpOption<int>.Some(1);
+            else
+                state = FSharpOption<int>.Some(a.Value >= 1 ? 3 : 2);
+            return Array2DModule.CreateBased<FSharpOption<int>>(0, 0, 1, 1, state);
+        }
+
+        /// <summary>
+        /// The number of stages of a network with n lines: the exponent of the largest power of
+        /// two not above n, e.g. 3 for 8.
+        /// </summary>
+        internal static int LastPowerOfTwo(int n)
+        {
+            return InterconnectNetworks.Log2(n);
+        }
+
+        /// <summary>
+        /// The output line of the first column that input i takes with the switch states of
+        /// column 0 of c, or None if its switch is unused. Crossed states (1, 3, 5) swap the lines;
+        /// an unused input of a switch takes the line its partner leaves free.
+        /// </summary>
+        internal static FSharpOption<int> StateAt(FSharpOption<int>[,] c, int i)
+        {
+            int sw = i / 2;
+            FSharpOption<int> state = c[sw, 0];
+            if (state == null)
+                return null;
+            bool crossed = state.Value == 1 || state.Value == 3 || state.Value == 5;
+            bool upper = i % 2 == 0;
+            return FSharpOption<int>.Some(checked(2 * sw + ((upper == crossed) ? 1 : 0)));
+        }
+
+        /// <summary>
+        /// The input of the next stage that output line adr of the first column is wired to: even
+        /// lines go to the upper subnetwork and odd ones to the lower one (of bound inputs each),
+        /// at the position given by the wiring drawn by InverseShuffleIndex.
+        /// </summary>
+        internal static int findWherePathContinues(int bound, int adr)
+        {
+            int sw = adr / 2;
+            int half = adr % 2;
+            int w = InterconnectNetworks.Log2(bound);
+            int pos = w == 0 ? 0 : (checked(sw * 2) % bound) + sw / InterconnectNetworks.PowerOfTwo(w - 1);
+            return checked(half * bound + pos);
+        }
+
+        /// <summary>
+        /// Makes a wanted output of the lower subnetwork relative to it: Some v becomes Some
+        /// (v - bound), None stays None.
+        /// </summary>
+        internal static FSharpOption<int> reverser(int bound, FSharpOption<int> x)
+        {
+            if (x == null)
+                return null;
+            return FSharpOption<int>.Some(checked(x.Value - bound));
+        }
+
+        /// <summary>
         /// Swaps bit 0 of adr with bit w. For example, with w=2, adr 1 maps to 4 and adr 4 maps to
         /// 1. Addresses whose two bits are equal are unchanged. This is the wire permutation drawn
         /// between adjacent stages.

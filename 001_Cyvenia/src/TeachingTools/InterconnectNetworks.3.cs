@@ -283,6 +283,29 @@ namespace Cyvenia.TeachingTools
             return ArrayModule.Append<Tuple<int, int>[]>(array3, array6);
         }
 
+        /// <summary>
+        /// The stage joining two banyan halves: line i of the first half with line i of the
+        /// second, each link with its smaller line first, in ascending order.
+        /// </summary>
+        internal static Tuple<int, int>[][] BanyanOuterStages(int[] x, int[] y)
+        {
+            return new Tuple<int, int>[][] { ArrayModule.Sort(ArrayModule.Map(FuncConvert.FromFunc<Tuple<int, int>, Tuple<int, int>>(TransformPair<int>), ArrayModule.Zip(x, y))) };
+        }
+
+        /// <summary>
+        /// The stage joining two halves of len lines each: line i of the first half with line
+        /// len-1-i of the second, each link with its greater line first, in ascending order.
+        /// </summary>
+        internal static Tuple<int, int>[][] BaseOuterStages(int len, int[] x, int[] y)
+        {
+            Tuple<int, int>[] links = new Tuple<int, int>[len];
+            for (int i = 0; i < len; i++)
+            {
+                links[i] = TransformPairB<int>(new Tuple<int, int>(x[i], y[checked(len - 1 - i)]));
+            }
+            return new Tuple<int, int>[][] { ArrayModule.Sort(links) };
+        }
+
         internal static int TwoPower(int n)
         {
             if (n == 0)

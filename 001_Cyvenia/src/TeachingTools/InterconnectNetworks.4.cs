@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
@@ -240,6 +241,77 @@ public static partial class InterconnectNetworks
         }
     }
     /// <summary>
+    /// Sorting networks of small depth: 0 or 1 wires need no comparator, 2 wires one, and n
+    /// wires sort the lower n/2 and the upper n-n/2 wires in parallel and merge them with
+    /// MkMergeNetwork.
+    /// </summary>
+    public static Tuple<int, int>[][] BestDepthNetwork(int n)
+    {
+        if (n < 2)
+            return Array.Empty<Tuple<int, int>[]>();
+        if (n == 2)
+            return new Tuple<int, int>[][] { new[] { new Tuple<int, int>(0, 1) } };
+        int a = n / 2;
+        int b = checked(n - a);
+        Tuple<int, int>[][] lower = BestDepthNetwork(a);
+        Tuple<int, int>[][] upper = ShiftNetwork(a, BestDepthNetwork(b));
+        int depth = Math.Max(lower.Length, upper.Length);
+        Tuple<int, int>[][] paddedLower = ArrayModule.Append(ArrayModule.Create(depth - lower.Length, Array.Empty<Tuple<int, int>>()), lower);
+        Tuple<int, int>[][] paddedUpper = ArrayModule.Append(ArrayModule.Create(depth - upper.Length, Array.Empty<Tuple<int, int>>()), upper);
+        return ArrayModule.Append(ArrayModule.Map2(FuncConvert.FromFunc<Tuple<int, int>[], Tuple<int, int>[], Tuple<int, int>[]>((x, y) => ArrayModule.Append(x, y)), paddedLower, paddedUpper), MkMergeNetwork(a, b));
+    }
+
+    /// <summary>
+    /// Batcher's odd-even merge of the sorted wires 0..a-1 with the sorted wires a..a+b-1.
+    /// </summary>
+    public static Tuple<int, int>[][] MkMergeNetwork(int a, int b)
+    {
+        int[] x = new int[a];
+        for (int i = 0; i < a; i++) x[i] = i;
+        int[] y = new int[b];
+        for (int i = 0; i < b; i++) y[i] = checked(a + i);
+        return MergeWires(x, y);
+    }
+
+    /// <summary>
+    /// Merges the sorted wires x with the sorted wires y, so that the values end sorted along x
+    /// followed by y: the odd- and even-indexed wires are merged in parallel, then one layer
+    /// compares the i-th wire of the even merge with the (i+1)-th of the odd merge.
+    /// </summary>
+    internal static Tuple<int, int>[][] MergeWires(int[] x, int[] y)
+    {
+        if (x.Length == 0 || y.Length == 0)
+            return Array.Empty<Tuple<int, int>[]>();
+        if (x.Length == 1 && y.Length == 1)
+            return new Tuple<int, int>[][] { new[] { new Tuple<int, int>(x[0], y[0]) } };
+        int[] xOdd = x.Where((w, i) => i % 2 == 0).ToArray();
+        int[] xEven = x.Where((w, i) => i % 2 == 1).ToArray();
+        int[] yOdd = y.Where((w, i) => i % 2 == 0).ToArray();
+        int[] yEven = y.Where((w, i) => i % 2 == 1).ToArray();
+        Tuple<int, int>[][] odd = MergeWires(xOdd, yOdd);
+        Tuple<int, int>[][] even = MergeWires(xEven, yEven);
+        int depth = Math.Max(odd.Length, even.Length);
+        var layers = new System.Collections.Generic.List<Tuple<int, int>[]>();
+        for (int i = 0; i < depth; i++)
+            layers.Add(ArrayModule.Append(i < odd.Length ? odd[i] : Array.Empty<Tuple<int, int>>(), i < even.Length ? even[i] : Array.Empty<Tuple<int, int>>()));
+        int[] v = ArrayModule.Append(xOdd, yOdd);
+        int[] w = ArrayModule.Append(xEven, yEven);
+        var last = new System.Collections.Generic.List<Tuple<int, int>>();
+        for (int i = 0; i < w.Length && i + 1 < v.Length; i++)
+            last.Add(new Tuple<int, int>(Math.Min(w[i], v[i + 1]), Math.Max(w[i], v[i + 1])));
+        if (last.Count > 0)
+            layers.Add(last.ToArray());
+        return layers.ToArray();
+    }
+
+    // the networks for 19 to 23 wires
+    internal static Tuple<int, int>[][] lxv(Unit unitVar) { return BestDepthNetwork(19); }
+    internal static Tuple<int, int>[][] lxw(Unit unitVar) { return BestDepthNetwork(20); }
+    internal static Tuple<int, int>[][] lxx(Unit unitVar) { return BestDepthNetwork(21); }
+    internal static Tuple<int, int>[][] lxy(Unit unitVar) { return BestDepthNetwork(22); }
+    internal static Tuple<int, int>[][] lxz(Unit unitVar) { return BestDepthNetwork(23); }
+
+    /// <summary>
     /// Returns None, which is null in F#, when s is not a valid int, so callers can match on the
     /// option.
     /// </summary>
@@ -343,7 +415,7 @@ public static partial class InterconnectNetworks
     }
     internal static FSharpFunc<Tuple<int, T, int>, FSharpFunc<FSharpSet<Tuple<int, int, int>>, Unit>> GetStateUpdater<T>()
     {
-        return InterconnectNetworks.UpdateFunctions<T>.maq;
+        return InterconnectNetworks.UpdateFunctions<T>.WriterInstance;
     }
     }
 }

@@ -58,7 +58,7 @@ namespace Cyvenia.TeachingTools
             int n1 = n / r1;
             int n3 = n / r3;
             FSharpFunc<string, Unit> inline_rad =
-              InterconnectNetworks.ConsoleStringWriter.mao;
+              InterconnectNetworks.ConsoleStringWriter.PreWriterInstance;
             PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<h2>Configuration of Clos Network</h2>\n"));
             PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<p>\n"));
             PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("The specified Clos network has the following kinds of switches:\n"));

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Collections.Specialized;
 using System.Globalization;
 using Cyvenia.Core;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 

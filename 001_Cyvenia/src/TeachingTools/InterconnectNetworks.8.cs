@@ -97,6 +97,38 @@ namespace Cyvenia.TeachingTools
             internal static readonly TupleArrayJoinClosure Instance = new TupleArrayJoinClosure();
         }
         /// <summary>
+        /// A link with its smaller end first: (3,1) becomes (1,3).
+        /// </summary>
+        internal static Tuple<T, T> TransformPair<T>(Tuple<T, T> p)
+        {
+            return LanguagePrimitives.HashCompare.GenericLessThanIntrinsic(p.Item2, p.Item1) ? new Tuple<T, T>(p.Item2, p.Item1) : p;
+        }
+
+        /// <summary>
+        /// A link with its greater end first: (1,3) becomes (3,1).
+        /// </summary>
+        internal static Tuple<T, T> TransformPairB<T>(Tuple<T, T> p)
+        {
+            return LanguagePrimitives.HashCompare.GenericLessThanIntrinsic(p.Item1, p.Item2) ? new Tuple<T, T>(p.Item2, p.Item1) : p;
+        }
+
+        /// <summary>
+        /// The first end of a link.
+        /// </summary>
+        internal static T ProjectElement<T>(Tuple<T, T> p)
+        {
+            return p.Item1;
+        }
+
+        /// <summary>
+        /// The second end of a link.
+        /// </summary>
+        internal static T SelectElement<T>(Tuple<T, T> p)
+        {
+            return p.Item2;
+        }
+
+        /// <summary>
         /// Generic factory for a function that reduces a pair to one element through SelectElement.
         /// </summary>
         [Serializable]

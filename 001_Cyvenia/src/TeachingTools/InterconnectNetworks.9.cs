@@ -4,12 +4,56 @@ using System.Diagnostics;
 using System.IO;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Cyvenia.Analysis;
 namespace Cyvenia.TeachingTools
 {
     public static partial class InterconnectNetworks
     {
+        // lwu x is the number of different lines in x, lxb x the number of lines 0..max x
+        internal static int lwu(int[] x)
+        {
+            return SetModule.OfArray(x).Count;
+        }
+
+        internal static int lxb(int[] x)
+        {
+            return checked(ArrayMaxOrDefault(x) + 1);
+        }
+
+        // lxa p is the greater line of the link p
+        internal static T lxa<T>(Tuple<T, T> p)
+        {
+            return LanguagePrimitives.HashCompare.GenericLessThanIntrinsic(p.Item1, p.Item2) ? p.Item2 : p.Item1;
+        }
+
+        // lwx dnf1 dnf2 is the product of the two families of sets
+        internal static FSharpFunc<IEnumerable<FSharpSet<T>>, FSharpSet<FSharpSet<T>>> lwx<T>(IEnumerable<FSharpSet<T>> dnf1)
+        {
+            return new SetFamilyHolder<T>(dnf1);
+        }
+
+        // lxg xBDD yBDD xVars level maps each line to its BDD after the comparator level
+        internal static FSharpFunc<int, int> lxg(FSharpList<int> xBDD, FSharpList<int> yBDD, int xVars, IEnumerable<Tuple<int, int>> level)
+        {
+            return new BddLevelFunction(xBDD, yBDD, xVars, level);
+        }
+
+        // lxk values i upper lower: the comparator (lower, upper) puts the conjunction (the
+        // minimum) of its lines on line lower and their disjunction on line upper
+        internal static int lxk(int[] values, int i, int upper, int lower)
+        {
+            if (i == lower)
+            {
+                return BDD.Apply(BDD.BinBoolOps.CONJ, values[lower], values[upper]);
+            }
+            if (i == upper)
+            {
+                return BDD.Apply(BDD.BinBoolOps.DISJ, values[lower], values[upper]);
+            }
+            return values[i];
+        }
+
         [Serializable]
         internal sealed class CountOfPairsFunction : FSharpFunc<Tuple<int, int>[], int>
         {
@@ -41,6 +85,23 @@ namespace Cyvenia.TeachingTools
             internal SetFamilyHolder(IEnumerable<FSharpSet<T>> sets)
             {
                 this.sets = sets;
+            }
+
+            /// <summary>
+            /// The product of the two families: the unions of a set of each, without the unions
+            /// that contain another one.
+            /// </summary>
+            public override FSharpSet<FSharpSet<T>> Invoke(IEnumerable<FSharpSet<T>> sets2)
+            {
+                FSharpSet<FSharpSet<T>> product = SetModule.Empty<FSharpSet<T>>();
+                foreach (FSharpSet<T> a in sets)
+                {
+                    foreach (FSharpSet<T> b in sets2)
+                    {
+                        product = product.Add(a + b);
+                    }
+                }
+                return SetModule.Filter(new NotCoveredTest<T>(product), product);
             }
         }
 
@@ -452,6 +513,12 @@ namespace Cyvenia.TeachingTools
             {
             }
 
+            public override Unit Invoke(int i, bool sorted)
+            {
+                Console.Out.Write("output " + i + (sorted ? " is" : " is not") + " sorted\n");
+                return null;
+            }
+
             internal static readonly BoolIntActionFunction Instance = new BoolIntActionFunction();
         }
 
@@ -478,6 +545,24 @@ namespace Cyvenia.TeachingTools
                 this.yBDD = yBDD;
                 this.xVars = xVars;
                 this.level = level;
+            }
+
+            /// <summary>
+            /// The BDD on line i after the comparators of level: lines 0..xVars-1 are those of
+            /// xBDD, the others those of yBDD; a comparator (i,j) puts the conjunction on its first
+            /// and the disjunction on its second line.
+            /// </summary>
+            public override int Invoke(int i)
+            {
+                int[] values = ArrayModule.Append(ListModule.ToArray(xBDD), ListModule.ToArray(yBDD));
+                foreach (Tuple<int, int> c in level)
+                {
+                    if (c.Item1 == i || c.Item2 == i)
+                    {
+                        return lxk(values, i, c.Item2, c.Item1);
+                    }
+                }
+                return values[i];
             }
         }
 

@@ -191,6 +191,81 @@ namespace Cyvenia.TeachingTools
       return new Tuple<int[], int>(maxperm, maxres);
     }
 
+    /* luu c t is the line on which input t leaves the first column of switches c */
+    internal static int luu(bool[,] c, int t)
+    {
+      return c[t / 2, 0] ? GetPartnerIndex(t) : t;
+    }
+
+    /* lyd p holds if the defined values of the partial permutation p are distinct and in 0..|p|-1 */
+    internal static bool lyd(FSharpOption<int>[] p)
+    {
+      FSharpOption<int>[] defined = p.Where(x => x != null).ToArray();
+      return defined.All(x => 0 <= x.Value && x.Value < p.Length)
+        && defined.Select(x => x.Value).Distinct().Count() == defined.Length;
+    }
+
+    /* This is Paull's algorithm that configures the Clos network with r1 left, r2 middle and r3
+       right switches for the partial permutation perm: it returns the routes (left, middle, right),
+       one for each defined input. A route that finds no middle switch free at both of its ends
+       swaps a middle switch mA free at its left end with a middle switch mB free at its right end
+       along the chain of routes that use them. Each step is written to log, and after each input
+       the Paull matrix is handed to showState. */
+    public static FSharpSet<Tuple<int, int, int>> ConfigureClos(FSharpFunc<Tuple<int, int, int>, FSharpFunc<FSharpSet<Tuple<int, int, int>>, Unit>> showState, FSharpFunc<string, Unit> log, int r1, int r2, int r3, FSharpOption<int>[] perm)
+    {
+      int n = perm.Length;
+      int n1 = n / r1;
+      int n3 = n / r3;
+      FSharpSet<Tuple<int, int, int>> edges = SetModule.Empty<Tuple<int, int, int>>();
+      Func<int, int, bool> usedLeft = (a, m) => edges.Any(e => e.Item1 == a && e.Item2 == m);
+      Func<int, int, bool> usedRight = (m, b) => edges.Any(e => e.Item2 == m && e.Item3 == b);
+      for (int j = 0; j < n; j++)
+      {
+        if (perm[j] == null)
+          continue;
+        int a = j / n1;
+        int b = perm[j].Value / n3;
+        int[] free = Enumerable.Range(0, r2).Where(m => !usedLeft(a, m) && !usedRight(m, b)).ToArray();
+        if (free.Length > 0)
+        {
+          edges = edges.Add(new Tuple<int, int, int>(a, free[0], b));
+          log.Invoke($"<p>input {j}: route from left switch {a} to right switch {b} through middle switch {free[0]}</p>");
+        }
+        else
+        {
+          int[] freeA = Enumerable.Range(0, r2).Where(m => !usedLeft(a, m)).ToArray();
+          int[] freeB = Enumerable.Range(0, r2).Where(m => !usedRight(m, b)).ToArray();
+          if (freeA.Length == 0 || freeB.Length == 0)
+            throw new Global.TeachingToolFailure("not enough middle switches for the Clos network");
+          int mA = freeA[0];
+          int mB = freeB[0];
+          log.Invoke($"<p>input {j}: no middle switch is free for left switch {a} and right switch {b}; middle switch {mA} is free at the left, {mB} at the right, so routes are moved between {mA} and {mB}:</p>");
+          // the chain: (c, mA, d) becomes (c, mB, d), then (c, mB, d') becomes (c, mA, d'), ...
+          int right = b;
+          int left = -1;
+          while (true)
+          {
+            Tuple<int, int, int> e1 = edges.FirstOrDefault(e => e.Item2 == mA && e.Item3 == right && e.Item1 != left);
+            if (e1 == null)
+              break;
+            edges = edges.Remove(e1).Add(new Tuple<int, int, int>(e1.Item1, mB, e1.Item3));
+            log.Invoke($"<p>route ({e1.Item1},{mA},{e1.Item3}) is moved to middle switch {mB}</p>");
+            left = e1.Item1;
+            Tuple<int, int, int> e2 = edges.FirstOrDefault(e => e.Item1 == left && e.Item2 == mB && e.Item3 != e1.Item3);
+            if (e2 == null)
+              break;
+            edges = edges.Remove(e2).Add(new Tuple<int, int, int>(e2.Item1, mA, e2.Item3));
+            log.Invoke($"<p>route ({e2.Item1},{mB},{e2.Item3}) is moved to middle switch {mA}</p>");
+            right = e2.Item3;
+          }
+          edges = edges.Add(new Tuple<int, int, int>(a, mA, b));
+          log.Invoke($"<p>input {j}: route from left switch {a} to right switch {b} through middle switch {mA}</p>");
+        }
+        showState.Invoke(new Tuple<int, int, int>(r1, r2, r3)).Invoke(edges);
+      }
+      return edges;
+    }
+
     internal static int GetPartnerIndex(int n)
     {
       // Pairs 2k with 2k+1, which are the two ports of the same 2x2 switch. For example, 4 gives 5

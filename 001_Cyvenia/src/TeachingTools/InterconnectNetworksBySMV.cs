@@ -28,12 +28,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.UseSubsumption;
+      return BoolExprCache.UseSubsumption;
     }
 
     set
     {
-      Caches.BoolExprCache.UseSubsumption = value;
+      BoolExprCache.UseSubsumption = value;
     }
   }
 
@@ -42,12 +42,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.TraceEnabled;
+      return BoolExprCache.TraceEnabled;
     }
 
     set
     {
-      Caches.BoolExprCache.TraceEnabled = value;
+      BoolExprCache.TraceEnabled = value;
     }
   }
 
@@ -56,12 +56,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.ReachabilityComputed;
+      return BoolExprCache.ReachabilityComputed;
     }
 
     set
     {
-      Caches.BoolExprCache.ReachabilityComputed = value;
+      BoolExprCache.ReachabilityComputed = value;
     }
   }
 
@@ -70,12 +70,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.ProofFound;
+      return BoolExprCache.ProofFound;
     }
 
     set
     {
-      Caches.BoolExprCache.ProofFound = value;
+      BoolExprCache.ProofFound = value;
     }
   }
 
@@ -84,12 +84,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.CheckingEnabled;
+      return BoolExprCache.CheckingEnabled;
     }
 
     set
     {
-      Caches.BoolExprCache.CheckingEnabled = value;
+      BoolExprCache.CheckingEnabled = value;
     }
   }
 
@@ -98,12 +98,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.Minimized;
+      return BoolExprCache.Minimized;
     }
 
     set
     {
-      Caches.BoolExprCache.Minimized = value;
+      BoolExprCache.Minimized = value;
     }
   }
 
@@ -112,12 +112,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.CurrentDepth;
+      return BoolExprCache.CurrentDepth;
     }
 
     set
     {
-      Caches.BoolExprCache.CurrentDepth = value;
+      BoolExprCache.CurrentDepth = value;
     }
   }
 
@@ -126,12 +126,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.IsBoundReached;
+      return BoolExprCache.IsBoundReached;
     }
 
     set
     {
-      Caches.BoolExprCache.IsBoundReached = value;
+      BoolExprCache.IsBoundReached = value;
     }
   }
 
@@ -140,12 +140,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.HasCounterexample;
+      return BoolExprCache.HasCounterexample;
     }
 
     set
     {
-      Caches.BoolExprCache.HasCounterexample = value;
+      BoolExprCache.HasCounterexample = value;
     }
   }
 
@@ -159,12 +159,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.TripleResultCache;
+      return BoolExprCache.TripleResultCache;
     }
 
     set
     {
-      Caches.BoolExprCache.TripleResultCache = value;
+      BoolExprCache.TripleResultCache = value;
     }
   }
 
@@ -173,12 +173,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.PairSetCache;
+      return BoolExprCache.PairSetCache;
     }
 
     set
     {
-      Caches.BoolExprCache.PairSetCache = value;
+      BoolExprCache.PairSetCache = value;
     }
   }
 
@@ -187,12 +187,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.PendingExprs;
+      return BoolExprCache.PendingExprs;
     }
 
     set
     {
-      Caches.BoolExprCache.PendingExprs = value;
+      BoolExprCache.PendingExprs = value;
     }
   }
 
@@ -201,12 +201,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.ProcessedExprs;
+      return BoolExprCache.ProcessedExprs;
     }
 
     set
     {
-      Caches.BoolExprCache.ProcessedExprs = value;
+      BoolExprCache.ProcessedExprs = value;
     }
   }
 
@@ -219,12 +219,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.BoolExprBuffer;
+      return BoolExprCache.BoolExprBuffer;
     }
 
     set
     {
-      Caches.BoolExprCache.BoolExprBuffer = value;
+      BoolExprCache.BoolExprBuffer = value;
     }
   }
 
@@ -233,12 +233,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.BoolExprRows;
+      return BoolExprCache.BoolExprRows;
     }
 
     set
     {
-      Caches.BoolExprCache.BoolExprRows = value;
+      BoolExprCache.BoolExprRows = value;
     }
   }
 
@@ -250,12 +250,12 @@ public static partial class InterconnectNetworksBySMV
   {
     get
     {
-      return Caches.BoolExprCache.BoolExprCubes;
+      return BoolExprCache.BoolExprCubes;
     }
 
     set
     {
-      Caches.BoolExprCache.BoolExprCubes = value;
+      BoolExprCache.BoolExprCubes = value;
     }
   }
 
@@ -782,6 +782,83 @@ public static partial class InterconnectNetworksBySMV
       result = 0;
     }
     return result;
+  }
+
+  /// <summary>
+  /// The number of wires a comparator (i, j) needs: the greater of its wires.
+  /// </summary>
+  internal static int ComputeBoundValue(int i, int j)
+  {
+    return Math.Max(i, j);
+  }
+
+  /// <summary>
+  /// Writes the SMV model of the search for a sorting network with n wires and d levels: the
+  /// comparator g_i_j_k (wires i &lt; j, level k) is a frozen variable unless casMap fixes it, the
+  /// inputs x_i are free in every step, y_i_k is wire i after k levels, a wire is in one comparator
+  /// per level at most (and wffConstr and halfOfConstr hold), and the specification claims that no
+  /// choice of comparators sorts all inputs, so that a counterexample is a sorting network.
+  /// </summary>
+  internal static void WriteSMV(TextWriter ostr, int n, int d)
+  {
+    Func<int, int, int, string> g = (i, j, k) => string.Format(CultureInfo.InvariantCulture, "g_{0}_{1}_{2}", i, j, k);
+    Func<int, int, string> y = (i, k) => string.Format(CultureInfo.InvariantCulture, "y_{0}_{1}", i, k);
+    ostr.Write("MODULE main\n");
+    if (!noComments)
+    {
+      ostr.Write(string.Format(CultureInfo.InvariantCulture, "-- sorting networks with {0} wires and {1} levels\n", n, d));
+    }
+    ostr.Write("FROZENVAR\n");
+    for (int k = 0; k < d; k++)
+      for (int i = 0; i < n; i++)
+        for (int j = i + 1; j < n; j++)
+          if (!casMap.ContainsKey(new global::System.Tuple<int, int, int>(i, j, k)))
+            ostr.Write("  " + g(i, j, k) + " : boolean;\n");
+    ostr.Write("VAR\n");
+    for (int i = 0; i < n; i++)
+      ostr.Write(string.Format(CultureInfo.InvariantCulture, "  x_{0} : boolean;\n", i));
+    ostr.Write("DEFINE\n");
+    foreach (var entry in casMap)
+    {
+      if (entry.Key.Item1 < n && entry.Key.Item2 < n && entry.Key.Item3 < d)
+        ostr.Write("  " + g(entry.Key.Item1, entry.Key.Item2, entry.Key.Item3) + " := " + (entry.Value ? "TRUE" : "FALSE") + ";\n");
+    }
+    for (int i = 0; i < n; i++)
+      ostr.Write(string.Format(CultureInfo.InvariantCulture, "  {0} := x_{1};\n", y(i, 0), i));
+    for (int k = 0; k < d; k++)
+    {
+      for (int i = 0; i < n; i++)
+      {
+        ostr.Write("  " + y(i, k + 1) + " := case\n");
+        for (int j = 0; j < n; j++)
+        {
+          if (j > i)
+            ostr.Write("    " + g(i, j, k) + " : " + y(i, k) + " & " + y(j, k) + ";\n");
+          else if (j < i)
+            ostr.Write("    " + g(j, i, k) + " : " + y(j, k) + " | " + y(i, k) + ";\n");
+        }
+        ostr.Write("    TRUE : " + y(i, k) + ";\n  esac;\n");
+      }
+    }
+    for (int k = 0; k < d; k++)
+    {
+      for (int i = 0; i < n; i++)
+      {
+        var touching = new global::System.Collections.Generic.List<string>();
+        for (int j = 0; j < n; j++)
+          if (j != i)
+            touching.Add(j > i ? g(i, j, k) : g(j, i, k));
+        for (int a = 0; a < touching.Count; a++)
+          for (int b = a + 1; b < touching.Count; b++)
+            ostr.Write("INVAR !(" + touching[a] + " & " + touching[b] + ")\n");
+      }
+    }
+    foreach (BoolExpr c in ListModule.Append(wffConstr, halfOfConstr))
+      ostr.Write("INVAR " + c.ToString() + "\n");
+    var sorted = new global::System.Collections.Generic.List<string>();
+    for (int i = 0; i + 1 < n; i++)
+      sorted.Add("!(" + y(i, d) + " & !" + y(i + 1, d) + ")");
+    ostr.Write("SPEC !AG(" + (sorted.Count == 0 ? "TRUE" : string.Join(" & ", sorted)) + ")\n");
   }
 
   /// <summary>

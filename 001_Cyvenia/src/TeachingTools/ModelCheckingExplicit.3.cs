@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 using Microsoft.FSharp.Core;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Types;
-using Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Types;
+using static Cyvenia.Core.Specifications;
 using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace Cyvenia.TeachingTools

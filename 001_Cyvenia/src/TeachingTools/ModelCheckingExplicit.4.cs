@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Specifications;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Unit = Microsoft.FSharp.Core.Unit;

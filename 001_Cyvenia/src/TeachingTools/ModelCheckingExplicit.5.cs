@@ -1,8 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Specifications;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Specifications;
 using static Cyvenia.Core.Names;
 using Cyvenia.Core;
 using Microsoft.FSharp.Collections;

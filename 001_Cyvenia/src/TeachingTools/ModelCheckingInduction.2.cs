@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Cyvenia.Analysis;
 
 namespace Cyvenia.TeachingTools

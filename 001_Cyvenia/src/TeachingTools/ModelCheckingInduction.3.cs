@@ -7,9 +7,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 
 using Cyvenia.Analysis;
-using Cyvenia.Utilities;
-using Cyvenia.Core.Semantics;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 
 namespace Cyvenia.TeachingTools {
   public static partial class ModelCheckingInduction {

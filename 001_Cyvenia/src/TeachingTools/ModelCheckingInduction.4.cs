@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Cyvenia.Analysis;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 

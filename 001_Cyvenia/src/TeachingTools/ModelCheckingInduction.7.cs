@@ -5,7 +5,7 @@ namespace Cyvenia.TeachingTools
   using System;
   using System.Globalization;
   using Microsoft.FSharp.Collections;
-  using Cyvenia.Core.Expressions;
+  using static Cyvenia.Core.Expressions;
   using BEnc = Cyvenia.Analysis.BDD;
 
   public static partial class ModelCheckingInduction

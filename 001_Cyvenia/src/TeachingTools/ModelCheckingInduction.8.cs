@@ -1,7 +1,7 @@
 namespace Cyvenia.TeachingTools
 {
     using Cyvenia.Core;
-    using Cyvenia.Core.Expressions;
+    using static Cyvenia.Core.Expressions;
     using Cyvenia.Quartz;
     using Cyvenia.Analysis;
     using System;

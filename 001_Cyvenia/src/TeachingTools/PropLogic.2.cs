@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Cyvenia.Quartz;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;

@@ -2,7 +2,7 @@
 
 using System;
 using Cyvenia.Analysis;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 

@@ -6,7 +6,7 @@ using System.Globalization;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using static KripkeStructures;
+using static Cyvenia.TeachingTools.KripkeStructures;
 
 namespace Cyvenia.TeachingTools
 {

@@ -18,7 +18,7 @@ namespace Cyvenia.TeachingTools {
 			/// </summary>
 			public override FSharpFunc<int,FSharpFunc<int,FSharpFunc<string,Unit>>> Invoke(int value) {
 				FSharpFunc<int,FSharpFunc<int,FSharpFunc<string,Unit>>> next = this.Inner.Invoke(value);
-				return new CurryBind3(next);
+				return new CurryBind4Str(next);
 			}
 		}
 		[Serializable]

@@ -12,7 +12,7 @@ using AddCircuit = Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Collections
 
 namespace Cyvenia.Transform
 {
-	using Cyvenia.Core.Expressions;
+	using static Cyvenia.Core.Expressions;
 
 	public static partial class CircuitSynthesis
 	{

@@ -5,7 +5,7 @@ namespace Cyvenia.Transform
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
-    using Cyvenia.Core.Expressions;
+    using static Cyvenia.Core.Expressions;
     using FSharpFunc2 = Microsoft.FSharp.Core.FSharpFunc<
         Microsoft.FSharp.Core.FSharpFunc<
             System.Tuple<System.Tuple<Cyvenia.Core.Expressions.BoolExpr, Cyvenia.Core.Expressions.BoolExpr>, System.Tuple<Cyvenia.Core.Expressions.BoolExpr, Cyvenia.Core.Expressions.BoolExpr>>,

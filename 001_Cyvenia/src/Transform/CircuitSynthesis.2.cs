@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;

@@ -1,4 +1,4 @@
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Microsoft.FSharp.Collections;
 
 namespace Cyvenia.Transform;

@@ -1,5 +1,5 @@
 using System.Diagnostics;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Cyvenia.Transform;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using Microsoft.FSharp.Core;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 
 namespace Cyvenia.Transform
 {

@@ -1,7 +1,7 @@
 using System.IO;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 
 namespace Cyvenia.Transform
 {

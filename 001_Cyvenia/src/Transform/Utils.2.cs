@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Names;
 
 namespace Cyvenia.Transform
 {

@@ -5,11 +5,9 @@ using System.Numerics;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using Cyvenia.Core.Global;
-using Cyvenia.Core.Types;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Visitor;
-using Cyvenia.Core.Machines;
+using static Cyvenia.Core.Global;
+using static Cyvenia.Core.Types;
+using static Cyvenia.Core.Expressions;
 
 namespace Cyvenia.Transform
 {

@@ -13,7 +13,11 @@ namespace App.Configuration.Startup.MiniC
   {
     internal static readonly Lazy<FSharpFunc<IParseState, object>[]> reductions = new Lazy<FSharpFunc<IParseState, object>[]>(Cyvenia.MiniC.Parser.MakeReductions);
 
-    internal static readonly Dictionary<string, Cyvenia.MiniC.Types.TypeC> varTypes = new Dictionary<string, Cyvenia.MiniC.Types.TypeC>();
+    // One per thread, so that parses on different threads do not mix their declarations.
+    [ThreadStatic]
+    private static Dictionary<string, Cyvenia.MiniC.Types.TypeC> _varTypes;
+
+    internal static Dictionary<string, Cyvenia.MiniC.Types.TypeC> varTypes => _varTypes ??= new Dictionary<string, Cyvenia.MiniC.Types.TypeC>();
 
     // Built on first use, after the table arrays of the other part of this class.
     internal static Tables<Cyvenia.MiniC.Parser.token> tables => _tables.Value;

@@ -1,4 +1,4 @@
-// Parse tables written by stubs/FSharp.Text/tables-from-bison.py from /work/main/001_Cyvenia/src/MiniC/MiniC.y
+// Parse tables written by stubs/FSharp.Text/tables-from-bison.py from 001_Cyvenia/src/MiniC/MiniC.y
 // (bison --xml); do not edit by hand.
 namespace App.Configuration.Startup.MiniC
 {

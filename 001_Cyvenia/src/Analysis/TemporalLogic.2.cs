@@ -1,0 +1,430 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Specifications;
+using System.IO;
+using Cyvenia.Core;
+using App.Configuration;
+
+namespace Cyvenia.Analysis
+{
+    public static partial class TemporalLogic
+    {
+        /// <summary>
+        /// True if phi holding on a path makes it hold on every suffix of the path: G formulas,
+        /// constants, and conjunctions and disjunctions of such.
+        /// </summary>
+        public static bool IsSuffixClosed(SpecExpr phi)
+        {
+            switch (phi.Tag)
+            {
+                case SpecExpr.Tags.Always:
+                    return true;
+                case SpecExpr.Tags.Atom:
+                    return ((SpecExpr.Atom)phi).Item is BoolExpr.BoolConst;
+                case SpecExpr.Tags.SpecConj:
+                    return IsSuffixClosed(((SpecExpr.SpecConj)phi).Item.Item1) && IsSuffixClosed(((SpecExpr.SpecConj)phi).Item.Item2);
+                case SpecExpr.Tags.SpecDisj:
+                    return IsSuffixClosed(((SpecExpr.SpecDisj)phi).Item.Item1) && IsSuffixClosed(((SpecExpr.SpecDisj)phi).Item.Item2);
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>e one step later: next applied to its variables.</summary>
+        internal static BoolExpr MkNext(BoolExpr e)
+        {
+            switch (e)
+            {
+                case BoolExpr.BoolConst _: return e;
+                case BoolExpr.BoolNeg n: return MkBoolNeg(MkNext(n.Item));
+                case BoolExpr.BoolConj c: return MkBoolConj(MkNext(c.Item1), MkNext(c.Item2));
+                case BoolExpr.BoolDisj c: return MkBoolDisj(MkNext(c.Item1), MkNext(c.Item2));
+                case BoolExpr.BoolImpl c: return MkBoolImpl(MkNext(c.Item1), MkNext(c.Item2));
+                case BoolExpr.BoolEqu c: return MkBoolEqu(MkNext(c.Item1), MkNext(c.Item2));
+                case BoolExpr.BoolIte c: return MkBoolIte(MkNext(c.Item1), MkNext(c.Item2), MkNext(c.Item3));
+                default: return BoolExpr.NewBoolNext(e);
+            }
+        }
+
+        internal static SpecExpr Pair(Func<Tuple<SpecExpr, SpecExpr>, SpecExpr> mk, SpecExpr a, SpecExpr b) => mk(new Tuple<SpecExpr, SpecExpr>(a, b));
+
+        /// <summary>
+        /// The propositional abbreviation of phi: each temporal subformula becomes a state
+        /// variable _q&lt;n&gt; whose constraint (kept in TemporalCache.ConstraintsByFormula) is a
+        /// transition equation q &lt;-&gt; (fixpoint step) and a fairness condition that holds
+        /// infinitely often on runs where q tells the truth; an eventuality (least fixpoint) is a
+        /// liveness, an invariance (greatest fixpoint) a safety constraint.
+        /// </summary>
+        internal static BoolExpr Abbreviate(SpecExpr phi)
+        {
+            switch (phi.Tag)
+            {
+                case SpecExpr.Tags.Atom: return ((SpecExpr.Atom)phi).Item;
+                case SpecExpr.Tags.SpecNeg: return MkBoolNeg(Abbreviate(((SpecExpr.SpecNeg)phi).Item));
+                case SpecExpr.Tags.SpecConj: { var t = ((SpecExpr.SpecConj)phi).Item; return MkBoolConj(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
+                case SpecExpr.Tags.SpecDisj: { var t = ((SpecExpr.SpecDisj)phi).Item; return MkBoolDisj(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
+                case SpecExpr.Tags.SpecImpl: { var t = ((SpecExpr.SpecImpl)phi).Item; return MkBoolImpl(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
+                case SpecExpr.Tags.SpecEqv: { var t = ((SpecExpr.SpecEqv)phi).Item; return MkBoolEqu(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
+                case SpecExpr.Tags.StrongBefore: { var t = ((SpecExpr.StrongBefore)phi).Item; return Abbreviate(Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, SpecExpr.NewSpecNeg(t.Item2)))); }
+                case SpecExpr.Tags.WeakBefore: { var t = ((SpecExpr.WeakBefore)phi).Item; return Abbreviate(Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, SpecExpr.NewSpecNeg(t.Item2)))); }
+                case SpecExpr.Tags.StrongWhen: { var t = ((SpecExpr.StrongWhen)phi).Item; return Abbreviate(Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, t.Item2))); }
+                case SpecExpr.Tags.WeakWhen: { var t = ((SpecExpr.WeakWhen)phi).Item; return Abbreviate(Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, t.Item2))); }
+            }
+            FSharpOption<FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>> known = TemporalCache.ConstraintsByFormula.TryFind(phi);
+            if (known != null)
+            {
+                return known.Value.Head.Item3;
+            }
+            BoolExpr a, b;
+            switch (phi.Tag)
+            {
+                case SpecExpr.Tags.Next:
+                    a = Abbreviate(((SpecExpr.Next)phi).Item);
+                    return AddStateVar(phi, q => MkNext(a), q => BoolExpr.NewBoolConst(true), ConstraintType.Safety);
+                case SpecExpr.Tags.Always:
+                    a = Abbreviate(((SpecExpr.Always)phi).Item);
+                    return AddStateVar(phi, q => MkBoolConj(a, BoolExpr.NewBoolNext(q)), q => MkBoolDisj(q, MkBoolNeg(a)), ConstraintType.Safety);
+                case SpecExpr.Tags.Eventual:
+                    a = Abbreviate(((SpecExpr.Eventual)phi).Item);
+                    return AddStateVar(phi, q => MkBoolDisj(a, BoolExpr.NewBoolNext(q)), q => MkBoolDisj(MkBoolNeg(q), a), ConstraintType.Liveness);
+                case SpecExpr.Tags.StrongUntil:
+                    a = Abbreviate(((SpecExpr.StrongUntil)phi).Item.Item1);
+                    b = Abbreviate(((SpecExpr.StrongUntil)phi).Item.Item2);
+                    return AddStateVar(phi, q => MkBoolDisj(b, MkBoolConj(a, BoolExpr.NewBoolNext(q))), q => MkBoolDisj(MkBoolNeg(q), b), ConstraintType.Liveness);
+                case SpecExpr.Tags.WeakUntil:
+                    a = Abbreviate(((SpecExpr.WeakUntil)phi).Item.Item1);
+                    b = Abbreviate(((SpecExpr.WeakUntil)phi).Item.Item2);
+                    return AddStateVar(phi, q => MkBoolDisj(b, MkBoolConj(a, BoolExpr.NewBoolNext(q))), q => MkBoolDisj(MkBoolDisj(q, MkBoolNeg(a)), b), ConstraintType.Safety);
+                default:
+                    throw new Cyvenia.Core.Global.InternalException("LTL2Omega: no future LTL formula: " + phi.ToString());
+            }
+        }
+
+        internal static BoolExpr AddStateVar(SpecExpr phi, Func<BoolExpr, BoolExpr> step, Func<BoolExpr, BoolExpr> fair, ConstraintType kind)
+        {
+            int id = Names.InsertName("_q" + TemporalCache.NextId.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            TemporalCache.NextId = TemporalCache.NextId + 1;
+            BoolExpr q = BoolExpr.NewBoolVar(Names.QName.NewBasicName(id));
+            Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType> c = new Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>(kind.IsLiveness, id, q, MkBoolEqu(q, step(q)), fair(q), kind);
+            TemporalCache.ConstraintsByFormula = TemporalCache.ConstraintsByFormula.Add(phi, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>.Cons(c, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>.Empty));
+            TemporalCache.PendingStates = TemporalCache.PendingStates.Add(new Tuple<int, BoolExpr>(id, q));
+            return q;
+        }
+
+        internal static void CollectVars(BoolExpr e, HashSet<BoolExpr> vars)
+        {
+            switch (e)
+            {
+                case BoolExpr.BoolConst _: return;
+                case BoolExpr.BoolNeg n: CollectVars(n.Item, vars); return;
+                case BoolExpr.BoolConj c: CollectVars(c.Item1, vars); CollectVars(c.Item2, vars); return;
+                case BoolExpr.BoolDisj c: CollectVars(c.Item1, vars); CollectVars(c.Item2, vars); return;
+                case BoolExpr.BoolImpl c: CollectVars(c.Item1, vars); CollectVars(c.Item2, vars); return;
+                case BoolExpr.BoolEqu c: CollectVars(c.Item1, vars); CollectVars(c.Item2, vars); return;
+                case BoolExpr.BoolIte c: CollectVars(c.Item1, vars); CollectVars(c.Item2, vars); CollectVars(c.Item3, vars); return;
+                case BoolExpr.BoolNext n: CollectVars(n.Item, vars); return;
+                default: vars.Add(e); return;
+            }
+        }
+
+        /// <summary>
+        /// The symbolic omega-automaton of a future LTL formula: its state variables abbreviate
+        /// the temporal subformulas, it starts where the abbreviated formula holds, moves by their
+        /// transition equations, and accepts the runs meeting all their fairness conditions
+        /// infinitely often (one condition: GF acceptance; none: every run, G true). With
+        /// newVars the numbering of the state variables starts again at _q0.
+        /// </summary>
+        public static AutomatonSymb LTL2Omega(bool newVars, SpecExpr phi)
+        {
+            if (newVars)
+            {
+                TemporalCache.NextId = 0;
+            }
+            TemporalCache.ConstraintsByFormula = MapModule.Empty<SpecExpr, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>>();
+            TemporalCache.PendingStates = SetModule.Empty<Tuple<int, BoolExpr>>();
+            TemporalCache.Version = TemporalCache.Version + 1;
+            BoolExpr init = Abbreviate(phi);
+            List<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>> cs = TemporalCache.ConstraintsByFormula.SelectMany(kv => kv.Value).OrderBy(c => c.Item2).ToList();
+            HashSet<BoolExpr> vars = new HashSet<BoolExpr>();
+            CollectVars(init, vars);
+            foreach (var c in cs) CollectVars(c.Item4, vars);
+            FSharpSet<BoolExpr> stateVars = SetModule.OfSeq(cs.Select(c => c.Item3));
+            FSharpSet<BoolExpr> inputs = SetModule.OfSeq(vars.Where(v => !stateVars.Contains(v)));
+            BoolExpr trans = MkListConj(ListModule.OfSeq(cs.Select(c => c.Item4)));
+            FSharpSet<BoolExpr> fair = SetModule.OfSeq(cs.Select(c => c.Item5).Where(f => !(f is BoolExpr.BoolConst k && k.Item)));
+            FSharpSet<int> ids = SetModule.OfSeq(cs.Select(c => c.Item2));
+            if (fair.IsEmpty)
+            {
+                return new AutomatonSymb(inputs, SetModule.Empty<BoolExpr>(), ids, init, trans, fair, BoolExpr.NewBoolConst(true), AcceptanceType.G);
+            }
+            if (fair.Count == 1)
+            {
+                return new AutomatonSymb(inputs, SetModule.Empty<BoolExpr>(), ids, init, trans, SetModule.Empty<BoolExpr>(), fair.MinimumElement, AcceptanceType.GF);
+            }
+            return new AutomatonSymb(inputs, SetModule.Empty<BoolExpr>(), ids, init, trans, fair, BoolExpr.NewBoolConst(true), AcceptanceType.GF);
+        }
+
+        /// <summary>The subformula each state variable of the last translation abbreviates, by name index.</summary>
+        public static FSharpMap<int, SpecExpr> ExplainStateVars()
+        {
+            return MapModule.OfSeq(TemporalCache.ConstraintsByFormula.SelectMany(kv => kv.Value.Select(c => new Tuple<int, SpecExpr>(c.Item2, kv.Key))));
+        }
+
+        /// <summary>
+        /// True if phi is a safety formula: G and W (weak until) occur only positively, F and U
+        /// only negatively (under negation, e.g. !F a = G !a), X anywhere.
+        /// </summary>
+        internal static bool IsSafety(SpecExpr phi, bool positive)
+        {
+            switch (phi.Tag)
+            {
+                case SpecExpr.Tags.Atom: return true;
+                case SpecExpr.Tags.SpecNeg: return IsSafety(((SpecExpr.SpecNeg)phi).Item, !positive);
+                case SpecExpr.Tags.SpecConj: return IsSafety(((SpecExpr.SpecConj)phi).Item.Item1, positive) && IsSafety(((SpecExpr.SpecConj)phi).Item.Item2, positive);
+                case SpecExpr.Tags.SpecDisj: return IsSafety(((SpecExpr.SpecDisj)phi).Item.Item1, positive) && IsSafety(((SpecExpr.SpecDisj)phi).Item.Item2, positive);
+                case SpecExpr.Tags.SpecImpl: return IsSafety(((SpecExpr.SpecImpl)phi).Item.Item1, !positive) && IsSafety(((SpecExpr.SpecImpl)phi).Item.Item2, positive);
+                case SpecExpr.Tags.SpecEqv: return IsPropositional(phi);
+                case SpecExpr.Tags.Next: return IsSafety(((SpecExpr.Next)phi).Item, positive);
+                case SpecExpr.Tags.Always: return positive && IsSafety(((SpecExpr.Always)phi).Item, true);
+                case SpecExpr.Tags.WeakUntil: return positive && IsSafety(((SpecExpr.WeakUntil)phi).Item.Item1, true) && IsSafety(((SpecExpr.WeakUntil)phi).Item.Item2, true);
+                case SpecExpr.Tags.Eventual: return !positive && IsSafety(((SpecExpr.Eventual)phi).Item, false);
+                case SpecExpr.Tags.StrongUntil: return !positive && IsSafety(((SpecExpr.StrongUntil)phi).Item.Item1, false) && IsSafety(((SpecExpr.StrongUntil)phi).Item.Item2, false);
+                default: return false;
+            }
+        }
+
+        /// <summary>
+        /// A deterministic automaton of a safety formula phi (see IsSafety), with phi's
+        /// abbreviation: in phi's automaton every state variable of G or W only needs to be true
+        /// where it is used, so its fairness condition can be dropped and every run of the
+        /// transition relation accepted; the subset construction then makes it deterministic.
+        /// </summary>
+        public static Tuple<DetAutomatonSymb, SpecExpr> LTL2DetOmega(SpecExpr phi)
+        {
+            if (!IsSafety(phi, true))
+            {
+                throw new Cyvenia.Core.Global.InternalException("LTL2DetOmega: no safety formula");
+            }
+            AutomatonSymb auto = LTL2Omega(true, phi);
+            AutomatonSymb safe = new AutomatonSymb(auto.complVars, auto.now2nextMap, auto.atomsVars, auto.envConstrs, auto.sysConstrs, SetModule.Empty<BoolExpr>(), BoolExpr.NewBoolConst(true), AcceptanceType.G);
+            int qIdx = Names.InsertName("_qF" + TemporalCache.NextId.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            return new Tuple<DetAutomatonSymb, SpecExpr>(Automata.DeterminizeAutoSymb(qIdx, "_d", "_b", safe), SpecExpr.NewAtom(auto.envConstrs));
+        }
+
+        /// <summary>
+        /// E phi as a CTL formula when phi is one temporal operator on propositional operands;
+        /// otherwise the automaton of phi is returned with E phi.
+        /// </summary>
+        public static Tuple<AutomatonSymb, SpecExpr> LTL2OmegaCTL(bool newVars, SpecExpr phi)
+        {
+            Func<SpecExpr, bool> prop = IsPropositional;
+            bool ctl = false;
+            switch (phi.Tag)
+            {
+                case SpecExpr.Tags.Next: ctl = prop(((SpecExpr.Next)phi).Item); break;
+                case SpecExpr.Tags.Always: ctl = prop(((SpecExpr.Always)phi).Item); break;
+                case SpecExpr.Tags.Eventual: ctl = prop(((SpecExpr.Eventual)phi).Item); break;
+                case SpecExpr.Tags.StrongUntil: ctl = prop(((SpecExpr.StrongUntil)phi).Item.Item1) && prop(((SpecExpr.StrongUntil)phi).Item.Item2); break;
+                case SpecExpr.Tags.WeakUntil: ctl = prop(((SpecExpr.WeakUntil)phi).Item.Item1) && prop(((SpecExpr.WeakUntil)phi).Item.Item2); break;
+            }
+            if (ctl || IsPropositional(phi))
+            {
+                return new Tuple<AutomatonSymb, SpecExpr>(new AutomatonSymb(SetModule.Empty<BoolExpr>(), SetModule.Empty<BoolExpr>(), SetModule.Empty<int>(), BoolExpr.NewBoolConst(true), BoolExpr.NewBoolConst(true), SetModule.Empty<BoolExpr>(), BoolExpr.NewBoolConst(true), AcceptanceType.G), SpecExpr.NewExistsPath(phi));
+            }
+            return new Tuple<AutomatonSymb, SpecExpr>(LTL2Omega(newVars, phi), SpecExpr.NewExistsPath(phi));
+        }
+
+        internal static bool IsPropositional(SpecExpr phi)
+        {
+            switch (phi.Tag)
+            {
+                case SpecExpr.Tags.Atom: return true;
+                case SpecExpr.Tags.SpecNeg: return IsPropositional(((SpecExpr.SpecNeg)phi).Item);
+                case SpecExpr.Tags.SpecConj: return IsPropositional(((SpecExpr.SpecConj)phi).Item.Item1) && IsPropositional(((SpecExpr.SpecConj)phi).Item.Item2);
+                case SpecExpr.Tags.SpecDisj: return IsPropositional(((SpecExpr.SpecDisj)phi).Item.Item1) && IsPropositional(((SpecExpr.SpecDisj)phi).Item.Item2);
+                case SpecExpr.Tags.SpecImpl: return IsPropositional(((SpecExpr.SpecImpl)phi).Item.Item1) && IsPropositional(((SpecExpr.SpecImpl)phi).Item.Item2);
+                case SpecExpr.Tags.SpecEqv: return IsPropositional(((SpecExpr.SpecEqv)phi).Item.Item1) && IsPropositional(((SpecExpr.SpecEqv)phi).Item.Item2);
+                default: return false;
+            }
+        }
+
+        /// <summary>
+        /// Simplifies bottom up: double negation, constants in the connectives and under the
+        /// temporal operators, and G G, F F, G F G, F G F collapse.
+        /// </summary>
+        public static SpecExpr SimplifyLTL(SpecExpr phi)
+        {
+            Func<SpecExpr, bool?> constant = f => f is SpecExpr.Atom at && at.Item is BoolExpr.BoolConst c ? c.Item : (bool?)null;
+            SpecExpr T = SpecExpr.NewAtom(BoolExpr.NewBoolConst(true)), F = SpecExpr.NewAtom(BoolExpr.NewBoolConst(false));
+            switch (phi.Tag)
+            {
+                case SpecExpr.Tags.SpecNeg:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.SpecNeg)phi).Item);
+                    if (a is SpecExpr.SpecNeg n) return n.Item;
+                    if (constant(a) != null) return constant(a).Value ? F : T;
+                    return SpecExpr.NewSpecNeg(a);
+                }
+                case SpecExpr.Tags.SpecConj:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.SpecConj)phi).Item.Item1), b = SimplifyLTL(((SpecExpr.SpecConj)phi).Item.Item2);
+                    if (constant(a) == false || constant(b) == false) return F;
+                    if (constant(a) == true || a.Equals(b)) return b;
+                    if (constant(b) == true) return a;
+                    return Pair(SpecExpr.NewSpecConj, a, b);
+                }
+                case SpecExpr.Tags.SpecDisj:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.SpecDisj)phi).Item.Item1), b = SimplifyLTL(((SpecExpr.SpecDisj)phi).Item.Item2);
+                    if (constant(a) == true || constant(b) == true) return T;
+                    if (constant(a) == false || a.Equals(b)) return b;
+                    if (constant(b) == false) return a;
+                    return Pair(SpecExpr.NewSpecDisj, a, b);
+                }
+                case SpecExpr.Tags.SpecImpl:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.SpecImpl)phi).Item.Item1), b = SimplifyLTL(((SpecExpr.SpecImpl)phi).Item.Item2);
+                    if (constant(a) == false || constant(b) == true || a.Equals(b)) return T;
+                    if (constant(a) == true) return b;
+                    if (constant(b) == false) return SimplifyLTL(SpecExpr.NewSpecNeg(a));
+                    return Pair(SpecExpr.NewSpecImpl, a, b);
+                }
+                case SpecExpr.Tags.SpecEqv:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.SpecEqv)phi).Item.Item1), b = SimplifyLTL(((SpecExpr.SpecEqv)phi).Item.Item2);
+                    if (a.Equals(b)) return T;
+                    if (constant(a) == true) return b;
+                    if (constant(b) == true) return a;
+                    return Pair(SpecExpr.NewSpecEqv, a, b);
+                }
+                case SpecExpr.Tags.Next:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.Next)phi).Item);
+                    return constant(a) != null ? a : SpecExpr.NewNext(a);
+                }
+                case SpecExpr.Tags.Always:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.Always)phi).Item);
+                    if (constant(a) != null || a is SpecExpr.Always) return a;
+                    if (a is SpecExpr.Eventual ev && ev.Item is SpecExpr.Always) return a;
+                    return SpecExpr.NewAlways(a);
+                }
+                case SpecExpr.Tags.Eventual:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.Eventual)phi).Item);
+                    if (constant(a) != null || a is SpecExpr.Eventual) return a;
+                    if (a is SpecExpr.Always al && al.Item is SpecExpr.Eventual) return a;
+                    return SpecExpr.NewEventual(a);
+                }
+                case SpecExpr.Tags.StrongUntil:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.StrongUntil)phi).Item.Item1), b = SimplifyLTL(((SpecExpr.StrongUntil)phi).Item.Item2);
+                    if (constant(b) != null) return b;
+                    if (constant(a) == true) return SpecExpr.NewEventual(b);
+                    if (constant(a) == false) return b;
+                    return Pair(SpecExpr.NewStrongUntil, a, b);
+                }
+                case SpecExpr.Tags.WeakUntil:
+                {
+                    SpecExpr a = SimplifyLTL(((SpecExpr.WeakUntil)phi).Item.Item1), b = SimplifyLTL(((SpecExpr.WeakUntil)phi).Item.Item2);
+                    if (constant(b) == true || constant(a) == true) return T;
+                    if (constant(b) == false) return SimplifyLTL(SpecExpr.NewAlways(a));
+                    if (constant(a) == false) return b;
+                    return Pair(SpecExpr.NewWeakUntil, a, b);
+                }
+                default:
+                    return phi;
+            }
+        }
+
+        internal static string ValueOf(FSharpMap<BoolExpr, bool> m, BoolExpr v) => m.TryFind(v) == null ? "" : m[v] ? "1" : "0";
+
+        /// <summary>The rows of a run table: the inputs, then the state variables with what they abbreviate.</summary>
+        internal static List<Tuple<string, BoolExpr>> RunTableRows(AutomatonSymb aut, Func<int, string> explain)
+        {
+            List<Tuple<string, BoolExpr>> rows = aut.complVars.Select(v => new Tuple<string, BoolExpr>(v.ToString(), v)).ToList();
+            foreach (int i in aut.atomsVars)
+            {
+                BoolExpr q = BoolExpr.NewBoolVar(Names.QName.NewBasicName(i));
+                rows.Add(new Tuple<string, BoolExpr>(q.ToString() + explain(i), q));
+            }
+            return rows;
+        }
+
+        /// <summary>
+        /// Writes an accepting run (initPath, then cyclePath repeated) as a LaTeX array: one row
+        /// per input and state variable (with showS's text for the latter), one column per step,
+        /// the cycle's columns after a double rule.
+        /// </summary>
+        public static void PrintCounterExampleAsLatexTable(TextWriter ostr, AutomatonSymb aut, FSharpMap<int, string> showS, FSharpList<FSharpMap<BoolExpr, bool>> initPath, FSharpList<FSharpMap<BoolExpr, bool>> cyclePath)
+        {
+            List<Tuple<string, BoolExpr>> rows = RunTableRows(aut, i => showS.TryFind(i) == null ? "" : " = " + showS[i]);
+            ostr.Write("\\begin{array}{|l|" + new string('c', initPath.Length) + "||" + new string('c', cyclePath.Length) + "|}\n\\hline\n");
+            ostr.Write(" & " + string.Join(" & ", Enumerable.Range(0, initPath.Length + cyclePath.Length)) + " \\\\\n\\hline\n");
+            foreach (Tuple<string, BoolExpr> row in rows)
+            {
+                ostr.Write(row.Item1 + " & " + string.Join(" & ", initPath.Concat(cyclePath).Select(m => ValueOf(m, row.Item2))) + " \\\\\n");
+            }
+            ostr.Write("\\hline\n\\end{array}\n");
+        }
+
+        /// <summary>Like PrintCounterExampleAsLatexTable, as an HTML table on standard output.</summary>
+        public static void PrintCounterExampleAsHtmlTable(AutomatonSymb aut, FSharpMap<int, SpecExpr> showS, FSharpList<FSharpMap<BoolExpr, bool>> initPath, FSharpList<FSharpMap<BoolExpr, bool>> cyclePath)
+        {
+            TextWriter ostr = Console.Out;
+            List<Tuple<string, BoolExpr>> rows = RunTableRows(aut, i => showS.TryFind(i) == null ? "" : " = " + System.Net.WebUtility.HtmlEncode(showS[i].ToString()));
+            ostr.Write("<table border=\"1\">\n<tr><th></th>");
+            for (int t = 0; t < initPath.Length + cyclePath.Length; t++)
+            {
+                ostr.Write(t < initPath.Length ? "<th>{0}</th>" : "<th style=\"background-color:#ddd\">{0}</th>", t);
+            }
+            ostr.Write("</tr>\n");
+            foreach (Tuple<string, BoolExpr> row in rows)
+            {
+                ostr.Write("<tr><td>" + row.Item1 + "</td>" + string.Concat(initPath.Concat(cyclePath).Select(m => "<td>" + ValueOf(m, row.Item2) + "</td>")) + "</tr>\n");
+            }
+            ostr.Write("</table>\n");
+        }
+
+        /// <summary>How a state variable of a formula's automaton constrains the runs.</summary>
+        [Serializable]
+        public sealed class ConstraintType : IEquatable<ConstraintType>, System.Collections.IStructuralEquatable, IComparable<ConstraintType>, IComparable, System.Collections.IStructuralComparable
+        {
+            public static class Tags
+            {
+                public const int Safety = 0;
+                public const int Liveness = 1;
+            }
+
+            internal readonly int _tag;
+
+            internal ConstraintType(int tag) { _tag = tag; }
+
+            public int Tag => _tag;
+
+            internal static readonly ConstraintType _unique_Safety = new ConstraintType(0);
+            internal static readonly ConstraintType _unique_Liveness = new ConstraintType(1);
+
+            /// <summary>No fairness constraint: the transition equation suffices.</summary>
+            public static ConstraintType Safety => _unique_Safety;
+            /// <summary>The variable must not stay true forever (an eventuality must be met).</summary>
+            public static ConstraintType Liveness => _unique_Liveness;
+
+            public bool IsSafety => _tag == 0;
+            public bool IsLiveness => _tag == 1;
+
+            public int CompareTo(ConstraintType obj) => obj == null ? 1 : _tag.CompareTo(obj._tag);
+            public int CompareTo(object obj) => CompareTo((ConstraintType)obj);
+            public int CompareTo(object obj, System.Collections.IComparer comp) => CompareTo((ConstraintType)obj);
+            public int GetHashCode(System.Collections.IEqualityComparer comp) => _tag;
+            public override int GetHashCode() => _tag;
+            public bool Equals(object obj, System.Collections.IEqualityComparer comp) => Equals(obj as ConstraintType);
+            public bool Equals(ConstraintType obj) => obj != null && _tag == obj._tag;
+            public override bool Equals(object obj) => Equals(obj as ConstraintType);
+        }
+    }
+}

@@ -1,0 +1,377 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Cyvenia.Core;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Types;
+using static Cyvenia.Core.Declarations;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Abbreviations;
+using Action = Cyvenia.Core.Actions.Action;
+using PrnFn = Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>;
+
+namespace Cyvenia.Systems
+{
+    /// <summary>
+    /// The AIF data model (Cyvenia.Systems.Aif): the records that the Quartz compiler produces and
+    /// the printers read. Records compare and hash structurally, field by field in declaration
+    /// order, as F# records do.
+    /// </summary>
+    public static partial class Aif
+    {
+        internal static int CompareFields(IComparer comp, object[] a, object[] b)
+        {
+            for (int i = 0; i < a.Length; i++)
+            {
+                int c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<object>(comp, a[i], b[i]);
+                if (c != 0) return c;
+            }
+            return 0;
+        }
+
+        internal static bool EqualFields(IEqualityComparer comp, object[] a, object[] b)
+        {
+            for (int i = 0; i < a.Length; i++)
+                if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<object>(comp, a[i], b[i])) return false;
+            return true;
+        }
+
+        internal static int HashFields(IEqualityComparer comp, object[] a)
+        {
+            int num = 0;
+            for (int i = a.Length - 1; i >= 0; i--)
+                num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<object>(comp, a[i]) + ((num << 6) + (num >> 2)));
+            return num;
+        }
+
+        /// <summary>
+        /// Base of the AIF records: structural equality, hashing and order over Fields().
+        /// </summary>
+        [Serializable]
+        public abstract class AifRecord<T> : IEquatable<T>, IStructuralEquatable, IComparable<T>, IComparable, IStructuralComparable where T : AifRecord<T>
+        {
+            internal abstract object[] Fields();
+            public int CompareTo(T obj) => obj == null ? 1 : CompareFields(LanguagePrimitives.GenericComparer, Fields(), obj.Fields());
+            public int CompareTo(object obj) => CompareTo((T)obj);
+            public int CompareTo(object obj, IComparer comp) => obj == null ? 1 : CompareFields(comp, Fields(), ((T)obj).Fields());
+            public int GetHashCode(IEqualityComparer comp) => HashFields(comp, Fields());
+            public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+            public bool Equals(object obj, IEqualityComparer comp) => obj is T other && EqualFields(comp, Fields(), other.Fields());
+            public bool Equals(T obj) => obj != null && EqualFields(LanguagePrimitives.GenericEqualityERComparer, Fields(), obj.Fields());
+            public sealed override bool Equals(object obj) => Equals(obj as T);
+        }
+
+        /// <summary>
+        /// The control context of a compiled module: the names of its start, prompt, abort, suspend
+        /// and strong-abort flags (vhe..vhi), its instant, instant-done and termination conditions
+        /// (vhj..vhl), and the surface calls of the step and done parts and the depth calls of its
+        /// module calls (vhm..vho).
+        /// </summary>
+        [Serializable]
+        public sealed class CompileContext : AifRecord<CompileContext>
+        {
+            internal QName StartName, PromptName, AbortName, SuspendName, StrongAbortName;
+            internal BoolExpr InstantCondition, InstantDoneCondition, TerminateCondition;
+            internal FSharpList<SurfaceCall> SurfaceCallsStepList, SurfaceCallsDoneList;
+            internal FSharpList<DepthCall> DepthCallsList;
+            public QName vhe => StartName;
+            public QName vhf => PromptName;
+            public QName vhg => AbortName;
+            public QName vhh => SuspendName;
+            public QName vhi => StrongAbortName;
+            public BoolExpr vhj => InstantCondition;
+            public BoolExpr vhk => InstantDoneCondition;
+            public BoolExpr vhl => TerminateCondition;
+            public FSharpList<SurfaceCall> vhm => SurfaceCallsStepList;
+            public FSharpList<SurfaceCall> vhn => SurfaceCallsDoneList;
+            public FSharpList<DepthCall> vho => DepthCallsList;
+            public CompileContext(QName strt, QName prmt, QName abrt, QName susp, QName strg, BoolExpr inst, BoolExpr insd, BoolExpr term, FSharpList<SurfaceCall> srfcS, FSharpList<SurfaceCall> srfcD, FSharpList<DepthCall> dpthC)
+            {
+                StartName = strt; PromptName = prmt; AbortName = abrt; SuspendName = susp; StrongAbortName = strg;
+                InstantCondition = inst; InstantDoneCondition = insd; TerminateCondition = term;
+                SurfaceCallsStepList = srfcS; SurfaceCallsDoneList = srfcD; DepthCallsList = dpthC;
+            }
+            internal override object[] Fields() => new object[] { StartName, PromptName, AbortName, SuspendName, StrongAbortName, InstantCondition, InstantDoneCondition, TerminateCondition, SurfaceCallsStepList, SurfaceCallsDoneList, DepthCallsList };
+        }
+
+        /// <summary>
+        /// The surface of a module call: callee and instance names, its start and prompt
+        /// conditions, the name of its instant flag and the optional (value, presence) arguments.
+        /// </summary>
+        [Serializable]
+        public sealed class SurfaceCall : AifRecord<SurfaceCall>
+        {
+            internal QName SurfaceName, ClockName, InsideName;
+            internal BoolExpr AbortCondition, SuspendCondition;
+            internal FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> Arguments;
+            public QName nameM => SurfaceName;
+            public QName nameI => ClockName;
+            public BoolExpr strt => AbortCondition;
+            public BoolExpr prmt => SuspendCondition;
+            public QName inst => InsideName;
+            public FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> args => Arguments;
+            public SurfaceCall(QName nameM, QName nameI, BoolExpr strt, BoolExpr prmt, QName inst, FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> args)
+            {
+                SurfaceName = nameM; ClockName = nameI; AbortCondition = strt; SuspendCondition = prmt; InsideName = inst; Arguments = args;
+            }
+            internal override object[] Fields() => new object[] { SurfaceName, ClockName, AbortCondition, SuspendCondition, InsideName, Arguments };
+
+            /// <summary>
+            /// Text form: a "surface call" block with the header "instance : callee", the
+            /// arguments, then the strt, prmt and inst lines.
+            /// </summary>
+            public PrnFn printer
+            {
+                get
+                {
+                    PrnFn header = new NamedHeaderPrinter(ListModule.OfArray(new PrnFn[] { ClockName.pprinter.Invoke(1000), SeparatorPrinter.Instance, SurfaceName.pprinter.Invoke(1000) }));
+                    PrnFn argumentsBlock = new BlockPrinter(Printer.PrnMap<FSharpOption<Tuple<Expr, BoolExpr>>, PrnFn>(ArgumentPrinter.Instance, Arguments));
+                    PrnFn startLabel = FSharpFunc<FSharpFunc<string, Unit>, Unit>.FromConverter(strFn => strFn.Invoke("strt : "));
+                    PrnFn startLine = new IndentedListWriter(ListModule.OfArray(new PrnFn[] { startLabel, AbortCondition.pprinter.Invoke(1000) }));
+                    PrnFn promptLine = new IndentedBodyWriter(ListModule.OfArray(new PrnFn[] { ParamLabelWriter.Instance, SuspendCondition.pprinter.Invoke(1000) }));
+                    PrnFn instLine = new IndentedSequenceWriter(ListModule.OfArray(new PrnFn[] { InstanceLabelWriter.Instance, InsideName.pprinter.Invoke(1000) }));
+                    return new SurfaceCallWriter(ListModule.OfArray(new PrnFn[] { header, argumentsBlock, startLine, promptLine, instLine }));
+                }
+            }
+            public override string ToString() => Printer.Prn2Str(printer);
+        }
+
+        /// <summary>
+        /// The value (via) that a variable takes when it is not assigned in a step (vib).
+        /// </summary>
+        [Serializable]
+        public sealed class AbsReaction : AifRecord<AbsReaction>
+        {
+            internal LhsExpr lhs;
+            internal Expr value;
+            public LhsExpr via => lhs;
+            public Expr vib => value;
+            public AbsReaction(LhsExpr via, Expr vib) { lhs = via; value = vib; }
+            internal override object[] Fields() => new object[] { lhs, value };
+        }
+
+        /// <summary>
+        /// A data transfer of a local variable: its name (vig), type (vih), storage (vii), and the
+        /// guarded copies it takes its value from (vij).
+        /// </summary>
+        [Serializable]
+        public sealed class Transfer : AifRecord<Transfer>
+        {
+            internal QName name;
+            internal QType type;
+            internal Storage storage;
+            internal FSharpList<Tuple<BoolExpr, QName>> selections;
+            public QName vig => name;
+            public QType vih => type;
+            public Storage vii => storage;
+            public FSharpList<Tuple<BoolExpr, QName>> vij => selections;
+            public Transfer(QName vig, QType vih, Storage vii, FSharpList<Tuple<BoolExpr, QName>> vij) { name = vig; type = vih; storage = vii; selections = vij; }
+            internal override object[] Fields() => new object[] { name, type, storage, selections };
+        }
+
+        /// <summary>
+        /// The guarded actions of one flow: those of the surface (vio, the starting instant) and
+        /// those of the depth (vip, the resumed instants).
+        /// </summary>
+        [Serializable]
+        public sealed class GuardedActions : AifRecord<GuardedActions>
+        {
+            internal FSharpList<Tuple<BoolExpr, Action>> surface, depth;
+            public FSharpList<Tuple<BoolExpr, Action>> vio => surface;
+            public FSharpList<Tuple<BoolExpr, Action>> vip => depth;
+            public GuardedActions(FSharpList<Tuple<BoolExpr, Action>> vio, FSharpList<Tuple<BoolExpr, Action>> vip) { surface = vio; depth = vip; }
+            internal override object[] Fields() => new object[] { surface, depth };
+        }
+
+        /// <summary>
+        /// A compiled module: its compile context (vjz), its abbreviation table (vka), and the
+        /// guarded actions of its control flow (vkb) and data flow (vkc).
+        /// </summary>
+        [Serializable]
+        public sealed class AIFModule : AifRecord<AIFModule>
+        {
+            internal CompileContext context;
+            internal AbbrevTable abbrevs;
+            internal GuardedActions controlFlow, dataFlow;
+            public CompileContext vjz => context;
+            public AbbrevTable vka => abbrevs;
+            public GuardedActions vkb => controlFlow;
+            public GuardedActions vkc => dataFlow;
+            public AIFModule(CompileContext vjz, AbbrevTable vka, GuardedActions vkb, GuardedActions vkc) { context = vjz; abbrevs = vka; controlFlow = vkb; dataFlow = vkc; }
+            internal override object[] Fields() => new object[] { context, abbrevs, controlFlow, dataFlow };
+        }
+
+        /// <summary>
+        /// One part of a linked system (a driver or an observer): the name index of the part
+        /// (vix), its interface and local declarations, abbreviations, control flow, data flow,
+        /// assertions and invariant.
+        /// </summary>
+        [Serializable]
+        public sealed class SystemPart : AifRecord<SystemPart>
+        {
+            internal int nameIndex;
+            internal FSharpList<Tuple<QName, Decl>> interfaceDecls, localDecls;
+            internal FSharpList<Tuple<BoolExpr, Action>> abbreviations, controlFlow, dataFlow, assertions;
+            internal BoolExpr invariant;
+            public int vix => nameIndex;
+            public FSharpList<Tuple<QName, Decl>> viy => interfaceDecls;
+            public FSharpList<Tuple<QName, Decl>> viz => localDecls;
+            public FSharpList<Tuple<BoolExpr, Action>> vja => abbreviations;
+            public FSharpList<Tuple<BoolExpr, Action>> vjb => controlFlow;
+            public FSharpList<Tuple<BoolExpr, Action>> vjc => dataFlow;
+            public FSharpList<Tuple<BoolExpr, Action>> vjd => assertions;
+            public BoolExpr vje => invariant;
+            public SystemPart(int vix, FSharpList<Tuple<QName, Decl>> viy, FSharpList<Tuple<QName, Decl>> viz, FSharpList<Tuple<BoolExpr, Action>> vja, FSharpList<Tuple<BoolExpr, Action>> vjb, FSharpList<Tuple<BoolExpr, Action>> vjc, FSharpList<Tuple<BoolExpr, Action>> vjd, BoolExpr vje)
+            {
+                nameIndex = vix; interfaceDecls = viy; localDecls = viz; abbreviations = vja; controlFlow = vjb; dataFlow = vjc; assertions = vjd; invariant = vje;
+            }
+            internal override object[] Fields() => new object[] { nameIndex, interfaceDecls, localDecls, abbreviations, controlFlow, dataFlow, assertions, invariant };
+
+            static PrnFn DeclLine(Tuple<QName, Decl> d) => FSharpFunc<FSharpFunc<string, Unit>, Unit>.FromConverter(strFn =>
+            {
+                Printer.PrnIndent(strFn);
+                d.Item1.pprinter.Invoke(1000).Invoke(strFn);
+                strFn.Invoke(" : ");
+                d.Item2.vxb.pprinter.Invoke(1000).Invoke(strFn);
+                return strFn.Invoke("\n");
+            });
+
+            /// <summary>
+            /// Text form: a parameter block headed by the part's name with the interface, locals,
+            /// abbreviations, control flow, data flow and assertions blocks and the invar line.
+            /// </summary>
+            public PrnFn printer
+            {
+                get
+                {
+                    PrnFn header = FSharpFunc<FSharpFunc<string, Unit>, Unit>.FromConverter(strFn => strFn.Invoke(NameOfIndex(nameIndex)));
+                    FSharpFunc<Tuple<QName, Decl>, PrnFn> declLine = FSharpFunc<Tuple<QName, Decl>, PrnFn>.FromConverter(DeclLine);
+                    FSharpList<PrnFn> parts = ListModule.OfArray(new PrnFn[] {
+                        new InterfaceBlockPrinter(ListModule.Map(declLine, interfaceDecls)),
+                        new LocalsBlockPrinter(ListModule.Map(declLine, localDecls)),
+                        new AbbreviationsBlockPrinter(ListModule.OfArray(new PrnFn[] { new GuardedActionListPrinter(GuardedActionPrinter.Instance, abbreviations) })),
+                        new ControlFlowBlockPrinter(ListModule.OfArray(new PrnFn[] { new GuardedActionListPrinterAlt(GuardedActionPrinterAlt.Instance, controlFlow) })),
+                        new DataFlowBlockPrinter(ListModule.OfArray(new PrnFn[] { new GuardedActionListPrinterSecond(GuardedActionPrinterSecond.Instance, dataFlow) })),
+                        new AssertionsBlockPrinter(ListModule.OfArray(new PrnFn[] { new GuardedActionListPrinterThird(GuardedActionPrinterThird.Instance, assertions) })),
+                        new IndentedListPrinter2(ListModule.OfArray(new PrnFn[] { InvariantHeaderPrinter.Instance, invariant.pprinter.Invoke(1000) }))
+                    });
+                    return new ParameterBlockPrinter(header, parts);
+                }
+            }
+            public override string ToString() => Printer.Prn2Str(printer);
+        }
+
+        /// <summary>
+        /// A linked system: its parts (vku), one per driver.
+        /// </summary>
+        [Serializable]
+        public sealed class AIFSystem : AifRecord<AIFSystem>
+        {
+            internal FSharpList<SystemPart> parts;
+            public FSharpList<SystemPart> vku => parts;
+            public AIFSystem(FSharpList<SystemPart> vku) { parts = vku; }
+            internal override object[] Fields() => new object[] { parts };
+
+            /// <summary>
+            /// Text form: the "drivers" block listing every part.
+            /// </summary>
+            public PrnFn printer => new DriversBlockPrinter(ListModule.OfArray(new PrnFn[] { new SystemPartListPrinter(SystemPartPrinterSelector.Instance, parts) }));
+            public override string ToString() => Printer.Prn2Str(printer);
+        }
+
+        /// <summary>
+        /// A specification: the name of its observer (vjf) and its proof goals (vjg).
+        /// </summary>
+        [Serializable]
+        public sealed class Specification : AifRecord<Specification>
+        {
+            internal QName observer;
+            internal FSharpList<Specifications.ProofGoal> goals;
+            public QName vjf => observer;
+            public FSharpList<Specifications.ProofGoal> vjg => goals;
+            public Specification(QName vjf, FSharpList<Specifications.ProofGoal> vjg) { observer = vjf; goals = vjg; }
+            internal override object[] Fields() => new object[] { observer, goals };
+        }
+
+        // DepthCall's structural order, hash and equality over the fields after its names.
+        static object[] DepthCallRest(DepthCall c) => new object[] { c.ClockName, c.SuspendCondition2, c.AbortCondition2, c.StrongCondition2, c.InsideName2, c.TermName, c.InvariantName, c.Arguments2 };
+        internal static int veu(DepthCall @this, DepthCall obj, Unit unitVar) => CompareFields(LanguagePrimitives.GenericComparer, DepthCallRest(@this), DepthCallRest(obj));
+        internal static int vew(IComparer comp, DepthCall @this, DepthCall obj, Unit unitVar) => CompareFields(comp, DepthCallRest(@this), DepthCallRest(obj));
+        internal static int vex(IEqualityComparer comp, DepthCall @this, Unit unitVar) => HashFields(comp, new object[] { @this.DepthName, @this.ClockName, @this.SuspendCondition2, @this.AbortCondition2, @this.StrongCondition2, @this.InsideName2, @this.TermName, @this.InvariantName, @this.Arguments2 });
+        internal static bool vey(DepthCall @this, DepthCall obj, IEqualityComparer comp, Unit unitVar)
+        {
+            object[] a = DepthCallRest(@this), b = DepthCallRest(obj);
+            return EqualFields(comp, a[1..], b[1..]);
+        }
+        internal static bool vez(DepthCall @this, DepthCall obj, Unit unitVar) =>
+            obj != null && @this.DepthName.Equals(obj.DepthName, LanguagePrimitives.GenericEqualityERComparer) && EqualFields(LanguagePrimitives.GenericEqualityERComparer, DepthCallRest(@this), DepthCallRest(obj));
+
+        /// <summary>
+        /// Text form of one argument of a module call: "expr if presence" on its own line, or "_"
+        /// for an omitted argument.
+        /// </summary>
+        public static PrnFn PrnArgument(FSharpOption<Tuple<Expr, BoolExpr>> arg) => FSharpFunc<FSharpFunc<string, Unit>, Unit>.FromConverter(strFn =>
+        {
+            Printer.PrnIndent(strFn);
+            if (arg == null)
+            {
+                strFn.Invoke("_");
+            }
+            else
+            {
+                arg.Value.Item1.pprinter.Invoke(1000).Invoke(strFn);
+                strFn.Invoke(" if ");
+                arg.Value.Item2.pprinter.Invoke(1000).Invoke(strFn);
+            }
+            return strFn.Invoke("\n");
+        });
+
+        internal sealed partial class EmptyPrintAction
+        {
+            internal static readonly EmptyPrintAction Instance = new EmptyPrintAction();
+        }
+
+        /// <summary>
+        /// The invar line of a depth call: indent, the items, a newline.
+        /// </summary>
+        [Serializable]
+        internal sealed class IndentedListPrinter : FSharpFunc<FSharpFunc<string, Unit>, Unit>
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>> seqL;
+            [DebuggerNonUserCode]
+            internal IndentedListPrinter(FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>> seqL)
+            {
+                this.seqL = seqL;
+            }
+            public override Unit Invoke(FSharpFunc<string, Unit> strFn)
+            {
+                Printer.PrnIndent(strFn);
+                Printer.PrnList(seqL, strFn);
+                return strFn.Invoke("\n");
+            }
+        }
+
+        /// <summary>
+        /// The "depth call" block around the lines of a depth call.
+        /// </summary>
+        [Serializable]
+        internal sealed class LabelledBlockPrinter : FSharpFunc<FSharpFunc<string, Unit>, Unit>
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>> Body;
+            [DebuggerNonUserCode]
+            internal LabelledBlockPrinter(FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>> ch)
+            {
+                this.Body = ch;
+            }
+            public override Unit Invoke(FSharpFunc<string, Unit> strFn)
+            {
+                Printer.PrnLabelledBlock("depth call", this.Body, strFn);
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,91 @@
+namespace CyveniaExe;
+
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Web;
+using global::Cyvenia.TeachingTools;
+
+/* Runs the web tools of Cyvenia.TeachingTools: the tool is chosen by the field TeachingTool of the
+  query, which names the tool's method, e.g. ResidueArithmeticTool. The pages of the tools post to
+  /cgi-bin/TeachingTools.sh, which runs this program as a CGI program; from the command line,
+  'CyveniaExe tool <query string>' prints the page without the CGI header. */
+public static class WebTools
+{
+    /* The web tools by the name the query gives in its field TeachingTool. Each prints the body
+      of its page to standard output. */
+    public static readonly Dictionary<string, Action<NameValueCollection>> Tools = new Dictionary<string, Action<NameValueCollection>>
+    {
+        ["ResidueArithmeticTool"] = ComputerArithmetic.ResidueArithmeticTool,
+        ["RadixBaseConverterTool"] = ComputerArithmetic.RadixBaseConverterTool,
+        ["RadixArithmeticTool"] = ComputerArithmetic.RadixArithmeticTool,
+        ["CyclicRedundancyCheckTool"] = Encodings.CyclicRedundancyCheckTool,
+        ["SurveyQuestionTool"] = SurveyQuestion.SurveyQuestionTool,
+        ["GraphTool"] = Graphs.GraphTool,
+        ["ClosNetworkTool"] = qscoll => InterconnectNetworks.RenderPermutationPage(qscoll, null),
+    };
+
+    /* True when the program was started by a web server as a CGI program. */
+    public static bool IsCgiRequest()
+    {
+        return Environment.GetEnvironmentVariable("GATEWAY_INTERFACE") != null;
+    }
+
+    /* 'CyveniaExe tool <query string>': prints the page of the tool named in the query. */
+    public static int Run(string[] args)
+    {
+        if (args.Length != 2 || args[0] != "tool")
+        {
+            Console.Error.Write("usage: CyveniaExe tool '<query string>'\n");
+            return 2;
+        }
+        return RunTool(HttpUtility.ParseQueryString(args[1]));
+    }
+
+    /* The CGI request: the query is QUERY_STRING, or the posted body for POST. The CGI header
+      comes before the page. */
+    public static int RunCgi()
+    {
+        string query;
+        if (string.Equals(Environment.GetEnvironmentVariable("REQUEST_METHOD"), "POST", StringComparison.OrdinalIgnoreCase))
+        {
+            query = Console.In.ReadToEnd();
+            if (int.TryParse(Environment.GetEnvironmentVariable("CONTENT_LENGTH"), out int length) && length < query.Length)
+                query = query.Substring(0, length);
+        }
+        else
+        {
+            query = Environment.GetEnvironmentVariable("QUERY_STRING") ?? "";
+        }
+        Console.Out.Write("Content-Type: text/html; charset=utf-8\n\n");
+        RunTool(HttpUtility.ParseQueryString(query));
+        return 0;
+    }
+
+    /* Prints the page's opening and then the tool's output; an unknown tool name or a failing
+      tool gives a short message. */
+    internal static int RunTool(NameValueCollection qscoll)
+    {
+        string name = qscoll.Get("TeachingTool") ?? "";
+        Console.Out.Write("<!DOCTYPE html>\n<html>\n<head>\n<meta charset=\"utf-8\">\n");
+        Console.Out.Write("<title>" + WebUtility.HtmlEncode(name) + "</title>\n</head>\n<body>\n");
+        if (!Tools.TryGetValue(name, out Action<NameValueCollection> tool))
+        {
+            Console.Out.Write("<p>Unknown teaching tool: " + WebUtility.HtmlEncode(name) + "</p>\n</body>\n</html>\n");
+            return 1;
+        }
+        try
+        {
+            tool(qscoll);
+        }
+        catch (Exception e)
+        {
+            Console.Out.Write("\n<p>The tool failed on the given input: " + WebUtility.HtmlEncode(e.Message) + "</p>\n");
+            return 1;
+        }
+        Console.Out.Flush();
+        return 0;
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using Cyvenia.MiniC;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace Cyvenia.Tests.MiniC
+{
+    public class MoveCodeTests
+    {
+        [Fact]
+        public void MoveCodeRunsOnTheProcessorModel()
+        {
+            MoveCode.numPU = 2;
+            MoveCode.bufSize = 2;
+            // (mem[5] + 4) * 2: the load/store unit loads mem[5], PU0 adds, PU1 multiplies
+            var ps = MoveCode.InitProcessorState<int>(new[] { FSharpOption<MoveCode.OpCodeBED>.Some(MoveCode.OpCodeBED.ADDN), FSharpOption<MoveCode.OpCodeBED>.Some(MoveCode.OpCodeBED.MULN) },
+                                                       FSharpOption<MoveCode.OpCodeBED>.Some(MoveCode.OpCodeBED.LOAD), 8);
+            ps.mem[5] = 7;
+            var prog = ListModule.OfArray(new[]
+            {
+                new MoveCode.MoveEdge(FSharpOption<int>.Some(5), MoveCode.SrcAdr.LsuOut, MoveCode.TargetAddress.LsuAdr),
+                new MoveCode.MoveEdge(null, MoveCode.SrcAdr.LsuOut, MoveCode.TargetAddress.NewInL(0)),
+                new MoveCode.MoveEdge(FSharpOption<int>.Some(4), MoveCode.SrcAdr.LsuOut, MoveCode.TargetAddress.NewInR(0)),
+                new MoveCode.MoveEdge(null, MoveCode.SrcAdr.NewOutL(0), MoveCode.TargetAddress.NewInL(1)),
+                new MoveCode.MoveEdge(FSharpOption<int>.Some(2), MoveCode.SrcAdr.LsuOut, MoveCode.TargetAddress.NewInR(1)),
+            });
+            Assert.Equal("PU0.outL -> PU1.inL", prog[3].Listing());
+            var run = MoveCode.SimulateMoveCode(prog, ps, 200);
+            Assert.True(run.Item1 < 200);
+            // PU1's output buffer fills up with the results, then everything stalls
+            Assert.Equal(22, ps.puOutL[1][0].Item2.Value);
+            Assert.Equal(22, ps.puOutL[1][1].Item2.Value);
+            Assert.Contains(run.Item2, f => f.Contains(0));
+            MoveCode.numPU = 4;
+            MoveCode.bufSize = 4;
+        }
+    }
+}
