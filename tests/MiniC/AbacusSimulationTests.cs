@@ -73,6 +73,43 @@ namespace Cyvenia.Tests.MiniC
         }
 
         [Fact]
+        public void CompiledStatementsKeepTheirMeaning()
+        {
+            const string src = @"
+nat x, y; int z; nat[3] a; (| nat, int |) t; nat hi, lo;
+function nat twice(nat a1) { return a1 + a1; }
+thread th {
+  nat i, s;
+  x = 2;
+  if (x < 3) { y = twice(x); } else { y = 1; }
+  while (y < 10) { y = y + 3; }
+  z = 5 - 9;
+  s = 0;
+  for (i = 0 .. 2) { a[i] = i * i; s = s + a[i]; }
+  t = (| s, z |);
+  do { s = s - 1; } while (s > 2);
+  hi _ lo = 300 * 300;
+  x = s > 1 ? 7 : 8;
+}";
+            var r = CompileTests.Compile(src);
+            var sw = new StringWriter();
+            CodeGenAbacus.WriteAbacusProgramsToStream(sw, r.Item1, r.Item2, r.Item3);
+            var p = Assemble(sw.ToString());
+            Abacus.SimulationRun run = Abacus.Simulate(p.Item1, p.Item2, 10000);
+            Assert.False(run.error);
+            byte[][] mem = run.states[run.states.Length - 1].main;
+            Func<string, int, long> at = (v, k) => Abacus.Signed(mem[r.Item2[v] + k]);
+            Assert.Equal(7L, at("x", 0));
+            Assert.Equal(10L, at("y", 0));
+            Assert.Equal(-4L, at("z", 0));
+            Assert.Equal(new[] { 0L, 1L, 4L }, new[] { at("a", 0), at("a", 1), at("a", 2) });
+            Assert.Equal(new[] { 5L, -4L }, new[] { at("t", 0), at("t", 1) });
+            // 300 * 300 = 90000 = 1 * 65536 + 24464
+            Assert.Equal(1L, at("hi", 0));
+            Assert.Equal(24464L, Abacus.Unsigned(mem[r.Item2["lo"]]));
+        }
+
+        [Fact]
         public void RandomProgramsHaveTheRequestedLength()
         {
             Types.AbacusInstr[] p = Abacus.RandomAbacusProg(new Random(1), 0.5, 0.2, 0.2, 0.1, 30);

@@ -6,6 +6,7 @@ using Microsoft.FSharp.Collections;
 using static Cyvenia.Core.Names;
 using static Cyvenia.Core.Types;
 using TypedVar = System.Tuple<Cyvenia.Core.Names.QName, Cyvenia.Core.Types.QType>;
+using ExprLeaf = System.Func<Cyvenia.Core.Expressions.Expr, Microsoft.FSharp.Core.FSharpOption<Cyvenia.Core.Expressions.Expr>>;
 
 namespace Cyvenia.Core
 {
@@ -300,23 +301,40 @@ namespace Cyvenia.Core
     internal static LhsExpr ArrRhs2Lhs(ArrExpr a)
     {
       if (a.IsArrVar) { ArrExpr.ArrVar v = (ArrExpr.ArrVar)a; return LhsExpr.NewLhsVar(v.item1, QType.NewQarr(v.item2)); }
-      if (a.IsArrArrAcc) { ArrExpr.ArrArrAcc v = (ArrExpr.ArrArrAcc)a; return LhsExpr.NewLhsArrAcc(ArrRhs2Lhs(v.item1), v.item2); }
-      if (a.IsArrTupAcc) { ArrExpr.ArrTupAcc v = (ArrExpr.ArrTupAcc)a; return LhsExpr.NewLhsTupAcc(TupRhs2Lhs(v.item1), v.item2); }
-      throw new Global.InternalException("Rhs2Lhs: " + a.ToString() + " is no left hand side");
+      if (a.IsArrArrAcc) { ArrExpr.ArrArrAcc v = (ArrExpr.ArrArrAcc)a; LhsExpr l = ArrRhs2Lhs(v.item1); return l == null ? null : LhsExpr.NewLhsArrAcc(l, v.item2); }
+      if (a.IsArrTupAcc) { ArrExpr.ArrTupAcc v = (ArrExpr.ArrTupAcc)a; LhsExpr l = TupRhs2Lhs(v.item1); return l == null ? null : LhsExpr.NewLhsTupAcc(l, v.item2); }
+      return null;
     }
 
     internal static LhsExpr TupRhs2Lhs(TupExpr t)
     {
       if (t.IsTupVar) { TupExpr.TupVar v = (TupExpr.TupVar)t; return LhsExpr.NewLhsVar(v.item1, QType.NewQtup(v.item2)); }
-      if (t.IsTupArrAcc) { TupExpr.TupArrAcc v = (TupExpr.TupArrAcc)t; return LhsExpr.NewLhsArrAcc(ArrRhs2Lhs(v.item1), v.item2); }
-      if (t.IsTupTupAcc) { TupExpr.TupTupAcc v = (TupExpr.TupTupAcc)t; return LhsExpr.NewLhsTupAcc(TupRhs2Lhs(v.item1), v.item2); }
-      throw new Global.InternalException("Rhs2Lhs: " + t.ToString() + " is no left hand side");
+      if (t.IsTupArrAcc) { TupExpr.TupArrAcc v = (TupExpr.TupArrAcc)t; LhsExpr l = ArrRhs2Lhs(v.item1); return l == null ? null : LhsExpr.NewLhsArrAcc(l, v.item2); }
+      if (t.IsTupTupAcc) { TupExpr.TupTupAcc v = (TupExpr.TupTupAcc)t; LhsExpr l = TupRhs2Lhs(v.item1); return l == null ? null : LhsExpr.NewLhsTupAcc(l, v.item2); }
+      return null;
     }
+
+    internal static LhsExpr AccLhs(LhsExpr l, NatExpr i) => l == null ? null : LhsExpr.NewLhsArrAcc(l, i);
+
+    internal static LhsExpr AccLhs(LhsExpr l, int k) => l == null ? null : LhsExpr.NewLhsTupAcc(l, k);
 
     /// <summary>
     /// The left hand side that an expression reads: a variable or an array or tuple access.
     /// </summary>
     public static LhsExpr Rhs2Lhs(Expr e)
+    {
+      LhsExpr lhs = TryRhs2Lhs(e);
+      if (lhs == null)
+      {
+        throw new Global.InternalException("Rhs2Lhs: " + e.ToString() + " is no left hand side");
+      }
+      return lhs;
+    }
+
+    /// <summary>
+    /// As Rhs2Lhs, but null for an expression that is no left hand side.
+    /// </summary>
+    internal static LhsExpr TryRhs2Lhs(Expr e)
     {
       switch (e.Tag)
       {
@@ -324,40 +342,40 @@ namespace Cyvenia.Core
           {
             BoolExpr b = ((Expr.Ebool)e).item;
             if (b.IsBoolVar) return LhsExpr.NewLhsVar(((BoolExpr.BoolVar)b).item, QType.Qbool);
-            if (b.IsBoolArrAcc) { BoolExpr.BoolArrAcc v = (BoolExpr.BoolArrAcc)b; return LhsExpr.NewLhsArrAcc(ArrRhs2Lhs(v.item1), v.item2); }
-            if (b.IsBoolTupAcc) { BoolExpr.BoolTupAcc v = (BoolExpr.BoolTupAcc)b; return LhsExpr.NewLhsTupAcc(TupRhs2Lhs(v.item1), v.item2); }
+            if (b.IsBoolArrAcc) { BoolExpr.BoolArrAcc v = (BoolExpr.BoolArrAcc)b; return AccLhs(ArrRhs2Lhs(v.item1), v.item2); }
+            if (b.IsBoolTupAcc) { BoolExpr.BoolTupAcc v = (BoolExpr.BoolTupAcc)b; return AccLhs(TupRhs2Lhs(v.item1), v.item2); }
             break;
           }
         case Expr.Tags.Ebtv:
           {
             BtvExpr b = ((Expr.Ebtv)e).item;
             if (b.IsBtvVar) { BtvExpr.BtvVar v = (BtvExpr.BtvVar)b; return LhsExpr.NewLhsVar(v.item1, QType.NewQbtv(v.item2)); }
-            if (b.IsBtvArrAcc) { BtvExpr.BtvArrAcc v = (BtvExpr.BtvArrAcc)b; return LhsExpr.NewLhsArrAcc(ArrRhs2Lhs(v.item1), v.item2); }
-            if (b.IsBtvTupAcc) { BtvExpr.BtvTupAcc v = (BtvExpr.BtvTupAcc)b; return LhsExpr.NewLhsTupAcc(TupRhs2Lhs(v.item1), v.item2); }
+            if (b.IsBtvArrAcc) { BtvExpr.BtvArrAcc v = (BtvExpr.BtvArrAcc)b; return AccLhs(ArrRhs2Lhs(v.item1), v.item2); }
+            if (b.IsBtvTupAcc) { BtvExpr.BtvTupAcc v = (BtvExpr.BtvTupAcc)b; return AccLhs(TupRhs2Lhs(v.item1), v.item2); }
             break;
           }
         case Expr.Tags.Enat:
           {
             NatExpr n = ((Expr.Enat)e).item;
             if (n.IsNatVar) { NatExpr.NatVar v = (NatExpr.NatVar)n; return LhsExpr.NewLhsVar(v.item1, QType.NewQnat(v.item2)); }
-            if (n.IsNatArrAcc) { NatExpr.NatArrAcc v = (NatExpr.NatArrAcc)n; return LhsExpr.NewLhsArrAcc(ArrRhs2Lhs(v.item1), v.item2); }
-            if (n.IsNatTupAcc) { NatExpr.NatTupAcc v = (NatExpr.NatTupAcc)n; return LhsExpr.NewLhsTupAcc(TupRhs2Lhs(v.item1), v.item2); }
+            if (n.IsNatArrAcc) { NatExpr.NatArrAcc v = (NatExpr.NatArrAcc)n; return AccLhs(ArrRhs2Lhs(v.item1), v.item2); }
+            if (n.IsNatTupAcc) { NatExpr.NatTupAcc v = (NatExpr.NatTupAcc)n; return AccLhs(TupRhs2Lhs(v.item1), v.item2); }
             break;
           }
         case Expr.Tags.Eint:
           {
             IntExpr i = ((Expr.Eint)e).item;
             if (i.IsIntVar) { IntExpr.IntVar v = (IntExpr.IntVar)i; return LhsExpr.NewLhsVar(v.item1, QType.NewQint(v.item2)); }
-            if (i.IsIntArrAcc) { IntExpr.IntArrAcc v = (IntExpr.IntArrAcc)i; return LhsExpr.NewLhsArrAcc(ArrRhs2Lhs(v.item1), v.item2); }
-            if (i.IsIntTupAcc) { IntExpr.IntTupAcc v = (IntExpr.IntTupAcc)i; return LhsExpr.NewLhsTupAcc(TupRhs2Lhs(v.item1), v.item2); }
+            if (i.IsIntArrAcc) { IntExpr.IntArrAcc v = (IntExpr.IntArrAcc)i; return AccLhs(ArrRhs2Lhs(v.item1), v.item2); }
+            if (i.IsIntTupAcc) { IntExpr.IntTupAcc v = (IntExpr.IntTupAcc)i; return AccLhs(TupRhs2Lhs(v.item1), v.item2); }
             break;
           }
         case Expr.Tags.Ereal:
           {
             RealExpr r = ((Expr.Ereal)e).item;
             if (r.IsRealVar) return LhsExpr.NewLhsVar(((RealExpr.RealVar)r).item, QType.Qreal);
-            if (r.IsRealArrAcc) { RealExpr.RealArrAcc v = (RealExpr.RealArrAcc)r; return LhsExpr.NewLhsArrAcc(ArrRhs2Lhs(v.item1), v.item2); }
-            if (r.IsRealTupAcc) { RealExpr.RealTupAcc v = (RealExpr.RealTupAcc)r; return LhsExpr.NewLhsTupAcc(TupRhs2Lhs(v.item1), v.item2); }
+            if (r.IsRealArrAcc) { RealExpr.RealArrAcc v = (RealExpr.RealArrAcc)r; return AccLhs(ArrRhs2Lhs(v.item1), v.item2); }
+            if (r.IsRealTupAcc) { RealExpr.RealTupAcc v = (RealExpr.RealTupAcc)r; return AccLhs(TupRhs2Lhs(v.item1), v.item2); }
             break;
           }
         case Expr.Tags.Earr:
@@ -367,7 +385,7 @@ namespace Cyvenia.Core
         case Expr.Tags.Elhs:
           return ((Expr.Elhs)e).item;
       }
-      throw new Global.InternalException("Rhs2Lhs: " + e.ToString() + " is no left hand side");
+      return null;
     }
 
     // ------------------------------------------------------------------
@@ -1105,246 +1123,368 @@ namespace Cyvenia.Core
       return lhs.IsLhsVar ? ((LhsExpr.LhsVar)lhs).item1 : x;
     }
 
-    internal static FSharpList<Tuple<BoolExpr, T>> SubstCases<T>(FSharpMap<QName, Expr> rho, FSharpList<Tuple<BoolExpr, T>> cases, Func<FSharpMap<QName, Expr>, T, T> subst)
+    /// <summary>
+    /// The replacement of a variable, array access or tuple access (as an Expr), if any.
+    /// </summary>
+    /// <summary>
+    /// The name of a variable expression, or null.
+    /// </summary>
+    internal static QName VarOfExpr(Expr e)
     {
-      return ListModule.Map(FSharpFunc<Tuple<BoolExpr, T>, Tuple<BoolExpr, T>>.FromConverter(c => new Tuple<BoolExpr, T>(SubstBool(rho, c.Item1), subst(rho, c.Item2))), cases);
+      LhsExpr lhs = TryRhs2Lhs(e);
+      return (lhs != null && lhs.IsLhsVar) ? ((LhsExpr.LhsVar)lhs).item1 : null;
     }
 
-    internal static FSharpList<Expr> SubstExprList(FSharpMap<QName, Expr> rho, FSharpList<Expr> eL)
+    internal static ExprLeaf SubstLeaf(FSharpMap<QName, Expr> rho)
     {
-      return ListModule.Map(FSharpFunc<Expr, Expr>.FromConverter(e => SubstExpr(rho, e)), eL);
+      return e =>
+      {
+        QName x = VarOfExpr(e);
+        return x == null ? null : MapModule.TryFind(x, rho);
+      };
     }
 
-    public static BoolExpr SubstBool(FSharpMap<QName, Expr> rho, BoolExpr b)
+    internal static ExprLeaf RewriteLeaf(FSharpMap<LhsExpr, Expr> m)
     {
+      return e =>
+      {
+        LhsExpr lhs = TryRhs2Lhs(e);
+        return lhs == null ? null : MapModule.TryFind(lhs, m);
+      };
+    }
+
+    /// <summary>
+    /// Inside a quantifier over x, nothing that reads x is replaced.
+    /// </summary>
+    internal static ExprLeaf BindLeaf(ExprLeaf leaf, QName x)
+    {
+      return e => SetModule.Exists(FSharpFunc<TypedVar, bool>.FromConverter(tv => tv.Item1.Equals(x)), FVarsExpr(e)) ? null : leaf(e);
+    }
+
+    internal static BtvExpr MapBoolArr(ExprLeaf leaf, QName x, int n)
+    {
+      FSharpOption<Expr> e = leaf(Expr.NewEarr(ArrExpr.NewArrVar(x, new Tuple<int, QType>(n, QType.Qbool))));
+      if (e == null) return BtvExpr.NewBtvOfBoolArr(x, n);
+      ArrExpr a = GetArr(e.Value);
+      if (a.IsArrVar) return BtvExpr.NewBtvOfBoolArr(((ArrExpr.ArrVar)a).item1, n);
+      if (a.IsArrOfExprL) return BtvExpr.NewBtvOfBoolTup(ListModule.Map(FSharpFunc<Expr, BoolExpr>.FromConverter(GetBool), ((ArrExpr.ArrOfExprL)a).item));
+      throw new Global.InternalException("Subst: " + a.ToString() + " can not replace the Boolean array " + x.ToString());
+    }
+
+    /// <summary>
+    /// Maps a left hand side; null if a part is replaced by an expression that is no left hand side.
+    /// </summary>
+    internal static LhsExpr MapLhs(ExprLeaf leaf, LhsExpr lhs)
+    {
+      switch (lhs.Tag)
+      {
+        default:
+          {
+            FSharpOption<Expr> e = leaf(Expr.NewElhs(lhs));
+            return e == null ? lhs : TryRhs2Lhs(e.Value);
+          }
+        case LhsExpr.Tags.LhsArrAcc:
+          {
+            var v = (LhsExpr.LhsArrAcc)lhs;
+            FSharpOption<Expr> e = leaf(Expr.NewElhs(lhs));
+            if (e != null) return TryRhs2Lhs(e.Value);
+            LhsExpr l = MapLhs(leaf, v.item1);
+            return l == null ? null : LhsExpr.NewLhsArrAcc(l, MapNat(leaf, v.item2));
+          }
+        case LhsExpr.Tags.LhsTupAcc:
+          {
+            var v = (LhsExpr.LhsTupAcc)lhs;
+            FSharpOption<Expr> e = leaf(Expr.NewElhs(lhs));
+            if (e != null) return TryRhs2Lhs(e.Value);
+            LhsExpr l = MapLhs(leaf, v.item1);
+            return l == null ? null : LhsExpr.NewLhsTupAcc(l, v.item2);
+          }
+      }
+    }
+
+    public static BoolExpr SubstBool(FSharpMap<QName, Expr> rho, BoolExpr b) => MapBool(SubstLeaf(rho), b);
+    public static NatExpr SubstNat(FSharpMap<QName, Expr> rho, NatExpr n) => MapNat(SubstLeaf(rho), n);
+    public static IntExpr SubstInt(FSharpMap<QName, Expr> rho, IntExpr i) => MapInt(SubstLeaf(rho), i);
+    public static RealExpr SubstReal(FSharpMap<QName, Expr> rho, RealExpr r) => MapReal(SubstLeaf(rho), r);
+    public static BtvExpr SubstBtv(FSharpMap<QName, Expr> rho, BtvExpr b) => MapBtv(SubstLeaf(rho), b);
+    public static ArrExpr SubstArr(FSharpMap<QName, Expr> rho, ArrExpr a) => MapArr(SubstLeaf(rho), a);
+    public static TupExpr SubstTup(FSharpMap<QName, Expr> rho, TupExpr t) => MapTup(SubstLeaf(rho), t);
+    public static Expr SubstExpr(FSharpMap<QName, Expr> rho, Expr e) => MapExpr(SubstLeaf(rho), e);
+
+    /// <summary>
+    /// Replaces the left hand sides (variables, array and tuple accesses) that m maps.
+    /// </summary>
+    public static BoolExpr RewriteBool(FSharpMap<LhsExpr, Expr> m, BoolExpr b) => MapBool(RewriteLeaf(m), b);
+    public static Expr RewriteExpr(FSharpMap<LhsExpr, Expr> m, Expr e) => MapExpr(RewriteLeaf(m), e);
+
+    internal static FSharpList<Tuple<BoolExpr, T>> MapCases<T>(ExprLeaf leaf, FSharpList<Tuple<BoolExpr, T>> cases, Func<ExprLeaf, T, T> map)
+    {
+      return ListModule.Map(FSharpFunc<Tuple<BoolExpr, T>, Tuple<BoolExpr, T>>.FromConverter(c => new Tuple<BoolExpr, T>(MapBool(leaf, c.Item1), map(leaf, c.Item2))), cases);
+    }
+
+    internal static FSharpList<Expr> MapExprList(ExprLeaf leaf, FSharpList<Expr> eL)
+    {
+      return ListModule.Map(FSharpFunc<Expr, Expr>.FromConverter(e => MapExpr(leaf, e)), eL);
+    }
+
+    internal static BoolExpr MapBool(ExprLeaf leaf, BoolExpr b)
+    {
+      if (b.IsBoolArrAcc || b.IsBoolTupAcc)
+      {
+        FSharpOption<Expr> e = leaf(Expr.NewEbool(b));
+        if (e != null) return GetBool(e.Value);
+      }
       switch (b.Tag)
       {
         default:
           {
-            QName x = ((BoolExpr.BoolVar)b).item;
-            FSharpOption<Expr> e = MapModule.TryFind(x, rho);
+            FSharpOption<Expr> e = leaf(Expr.NewEbool(b));
             return e == null ? b : GetBool(e.Value);
           }
         case BoolExpr.Tags.BoolConst:
           return b;
         case BoolExpr.Tags.BoolNeg:
-          return BoolExpr.NewBoolNeg(SubstBool(rho, ((BoolExpr.BoolNeg)b).item));
-        case BoolExpr.Tags.BoolConj: { var v = (BoolExpr.BoolConj)b; return BoolExpr.NewBoolConj(SubstBool(rho, v.item1), SubstBool(rho, v.item2)); }
-        case BoolExpr.Tags.BoolDisj: { var v = (BoolExpr.BoolDisj)b; return BoolExpr.NewBoolDisj(SubstBool(rho, v.item1), SubstBool(rho, v.item2)); }
-        case BoolExpr.Tags.BoolImpl: { var v = (BoolExpr.BoolImpl)b; return BoolExpr.NewBoolImpl(SubstBool(rho, v.item1), SubstBool(rho, v.item2)); }
-        case BoolExpr.Tags.BoolEqu: { var v = (BoolExpr.BoolEqu)b; return BoolExpr.NewBoolEqu(SubstBool(rho, v.item1), SubstBool(rho, v.item2)); }
-        case BoolExpr.Tags.BtvEqu: { var v = (BoolExpr.BtvEqu)b; return BoolExpr.NewBtvEqu(SubstBtv(rho, v.item1), SubstBtv(rho, v.item2)); }
-        case BoolExpr.Tags.TupEqu: { var v = (BoolExpr.TupEqu)b; return BoolExpr.NewTupEqu(SubstTup(rho, v.item1), SubstTup(rho, v.item2)); }
-        case BoolExpr.Tags.NatEqu: { var v = (BoolExpr.NatEqu)b; return BoolExpr.NewNatEqu(SubstNat(rho, v.item1), SubstNat(rho, v.item2)); }
-        case BoolExpr.Tags.NatLes: { var v = (BoolExpr.NatLes)b; return BoolExpr.NewNatLes(SubstNat(rho, v.item1), SubstNat(rho, v.item2)); }
-        case BoolExpr.Tags.NatLeq: { var v = (BoolExpr.NatLeq)b; return BoolExpr.NewNatLeq(SubstNat(rho, v.item1), SubstNat(rho, v.item2)); }
-        case BoolExpr.Tags.IntEqu: { var v = (BoolExpr.IntEqu)b; return BoolExpr.NewIntEqu(SubstInt(rho, v.item1), SubstInt(rho, v.item2)); }
-        case BoolExpr.Tags.IntLes: { var v = (BoolExpr.IntLes)b; return BoolExpr.NewIntLes(SubstInt(rho, v.item1), SubstInt(rho, v.item2)); }
-        case BoolExpr.Tags.IntLeq: { var v = (BoolExpr.IntLeq)b; return BoolExpr.NewIntLeq(SubstInt(rho, v.item1), SubstInt(rho, v.item2)); }
-        case BoolExpr.Tags.RealEqu: { var v = (BoolExpr.RealEqu)b; return BoolExpr.NewRealEqu(SubstReal(rho, v.item1), SubstReal(rho, v.item2)); }
-        case BoolExpr.Tags.RealLes: { var v = (BoolExpr.RealLes)b; return BoolExpr.NewRealLes(SubstReal(rho, v.item1), SubstReal(rho, v.item2)); }
-        case BoolExpr.Tags.RealLeq: { var v = (BoolExpr.RealLeq)b; return BoolExpr.NewRealLeq(SubstReal(rho, v.item1), SubstReal(rho, v.item2)); }
-        case BoolExpr.Tags.BoolBitOfBtv: { var v = (BoolExpr.BoolBitOfBtv)b; return BoolExpr.NewBoolBitOfBtv(SubstBtv(rho, v.item1), v.item2); }
-        case BoolExpr.Tags.BoolExists: { var v = (BoolExpr.BoolExists)b; return BoolExpr.NewBoolExists(v.item1, v.item2, SubstBool(MapModule.Remove(v.item1, rho), v.item3)); }
-        case BoolExpr.Tags.BoolForall: { var v = (BoolExpr.BoolForall)b; return BoolExpr.NewBoolForall(v.item1, v.item2, SubstBool(MapModule.Remove(v.item1, rho), v.item3)); }
+          return BoolExpr.NewBoolNeg(MapBool(leaf, ((BoolExpr.BoolNeg)b).item));
+        case BoolExpr.Tags.BoolConj: { var v = (BoolExpr.BoolConj)b; return BoolExpr.NewBoolConj(MapBool(leaf, v.item1), MapBool(leaf, v.item2)); }
+        case BoolExpr.Tags.BoolDisj: { var v = (BoolExpr.BoolDisj)b; return BoolExpr.NewBoolDisj(MapBool(leaf, v.item1), MapBool(leaf, v.item2)); }
+        case BoolExpr.Tags.BoolImpl: { var v = (BoolExpr.BoolImpl)b; return BoolExpr.NewBoolImpl(MapBool(leaf, v.item1), MapBool(leaf, v.item2)); }
+        case BoolExpr.Tags.BoolEqu: { var v = (BoolExpr.BoolEqu)b; return BoolExpr.NewBoolEqu(MapBool(leaf, v.item1), MapBool(leaf, v.item2)); }
+        case BoolExpr.Tags.BtvEqu: { var v = (BoolExpr.BtvEqu)b; return BoolExpr.NewBtvEqu(MapBtv(leaf, v.item1), MapBtv(leaf, v.item2)); }
+        case BoolExpr.Tags.TupEqu: { var v = (BoolExpr.TupEqu)b; return BoolExpr.NewTupEqu(MapTup(leaf, v.item1), MapTup(leaf, v.item2)); }
+        case BoolExpr.Tags.NatEqu: { var v = (BoolExpr.NatEqu)b; return BoolExpr.NewNatEqu(MapNat(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case BoolExpr.Tags.NatLes: { var v = (BoolExpr.NatLes)b; return BoolExpr.NewNatLes(MapNat(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case BoolExpr.Tags.NatLeq: { var v = (BoolExpr.NatLeq)b; return BoolExpr.NewNatLeq(MapNat(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case BoolExpr.Tags.IntEqu: { var v = (BoolExpr.IntEqu)b; return BoolExpr.NewIntEqu(MapInt(leaf, v.item1), MapInt(leaf, v.item2)); }
+        case BoolExpr.Tags.IntLes: { var v = (BoolExpr.IntLes)b; return BoolExpr.NewIntLes(MapInt(leaf, v.item1), MapInt(leaf, v.item2)); }
+        case BoolExpr.Tags.IntLeq: { var v = (BoolExpr.IntLeq)b; return BoolExpr.NewIntLeq(MapInt(leaf, v.item1), MapInt(leaf, v.item2)); }
+        case BoolExpr.Tags.RealEqu: { var v = (BoolExpr.RealEqu)b; return BoolExpr.NewRealEqu(MapReal(leaf, v.item1), MapReal(leaf, v.item2)); }
+        case BoolExpr.Tags.RealLes: { var v = (BoolExpr.RealLes)b; return BoolExpr.NewRealLes(MapReal(leaf, v.item1), MapReal(leaf, v.item2)); }
+        case BoolExpr.Tags.RealLeq: { var v = (BoolExpr.RealLeq)b; return BoolExpr.NewRealLeq(MapReal(leaf, v.item1), MapReal(leaf, v.item2)); }
+        case BoolExpr.Tags.BoolBitOfBtv: { var v = (BoolExpr.BoolBitOfBtv)b; return BoolExpr.NewBoolBitOfBtv(MapBtv(leaf, v.item1), v.item2); }
+        case BoolExpr.Tags.BoolExists: { var v = (BoolExpr.BoolExists)b; return BoolExpr.NewBoolExists(v.item1, v.item2, MapBool(BindLeaf(leaf, v.item1), v.item3)); }
+        case BoolExpr.Tags.BoolForall: { var v = (BoolExpr.BoolForall)b; return BoolExpr.NewBoolForall(v.item1, v.item2, MapBool(BindLeaf(leaf, v.item1), v.item3)); }
         case BoolExpr.Tags.BoolPresent:
-          return BoolExpr.NewBoolPresent(SubstLhs(rho, ((BoolExpr.BoolPresent)b).item));
-        case BoolExpr.Tags.BoolIte: { var v = (BoolExpr.BoolIte)b; return BoolExpr.NewBoolIte(SubstBool(rho, v.item1), SubstBool(rho, v.item2), SubstBool(rho, v.item3)); }
-        case BoolExpr.Tags.BoolCase: { var v = (BoolExpr.BoolCase)b; return BoolExpr.NewBoolCase(SubstCases(rho, v.item1, SubstBool), SubstBool(rho, v.item2)); }
+          return BoolExpr.NewBoolPresent(MapLhs(leaf, ((BoolExpr.BoolPresent)b).item) ?? throw new Global.InternalException("present: " + b.ToString() + " is no left hand side after substitution"));
+        case BoolExpr.Tags.BoolIte: { var v = (BoolExpr.BoolIte)b; return BoolExpr.NewBoolIte(MapBool(leaf, v.item1), MapBool(leaf, v.item2), MapBool(leaf, v.item3)); }
+        case BoolExpr.Tags.BoolCase: { var v = (BoolExpr.BoolCase)b; return BoolExpr.NewBoolCase(MapCases(leaf, v.item1, MapBool), MapBool(leaf, v.item2)); }
         case BoolExpr.Tags.BoolNext:
-          return BoolExpr.NewBoolNext(SubstBool(rho, ((BoolExpr.BoolNext)b).item));
+          return BoolExpr.NewBoolNext(MapBool(leaf, ((BoolExpr.BoolNext)b).item));
         case BoolExpr.Tags.BoolCont:
-          return BoolExpr.NewBoolCont(SubstBool(rho, ((BoolExpr.BoolCont)b).item));
-        case BoolExpr.Tags.BoolArrAcc: { var v = (BoolExpr.BoolArrAcc)b; return BoolExpr.NewBoolArrAcc(SubstArr(rho, v.item1), SubstNat(rho, v.item2)); }
-        case BoolExpr.Tags.BoolTupAcc: { var v = (BoolExpr.BoolTupAcc)b; return BoolExpr.NewBoolTupAcc(SubstTup(rho, v.item1), v.item2); }
+          return BoolExpr.NewBoolCont(MapBool(leaf, ((BoolExpr.BoolCont)b).item));
+        case BoolExpr.Tags.BoolArrAcc: { var v = (BoolExpr.BoolArrAcc)b; return BoolExpr.NewBoolArrAcc(MapArr(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case BoolExpr.Tags.BoolTupAcc: { var v = (BoolExpr.BoolTupAcc)b; return BoolExpr.NewBoolTupAcc(MapTup(leaf, v.item1), v.item2); }
       }
     }
 
-    public static NatExpr SubstNat(FSharpMap<QName, Expr> rho, NatExpr n)
+    internal static NatExpr MapNat(ExprLeaf leaf, NatExpr n)
     {
+      if (n.IsNatArrAcc || n.IsNatTupAcc)
+      {
+        FSharpOption<Expr> e = leaf(Expr.NewEnat(n));
+        if (e != null) return GetNat(e.Value);
+      }
       switch (n.Tag)
       {
         default:
           {
-            NatExpr.NatVar v = (NatExpr.NatVar)n;
-            FSharpOption<Expr> e = MapModule.TryFind(v.item1, rho);
+            FSharpOption<Expr> e = leaf(Expr.NewEnat(n));
             return e == null ? n : GetNat(e.Value);
           }
         case NatExpr.Tags.NatConst:
           return n;
         case NatExpr.Tags.NatOfBtv:
-          return NatExpr.NewNatOfBtv(SubstBtv(rho, ((NatExpr.NatOfBtv)n).item));
+          return NatExpr.NewNatOfBtv(MapBtv(leaf, ((NatExpr.NatOfBtv)n).item));
         case NatExpr.Tags.IntAbs:
-          return NatExpr.NewIntAbs(SubstInt(rho, ((NatExpr.IntAbs)n).item));
-        case NatExpr.Tags.NatSat: { var v = (NatExpr.NatSat)n; return NatExpr.NewNatSat(v.item1, SubstNat(rho, v.item2)); }
-        case NatExpr.Tags.NatAdd: { var v = (NatExpr.NatAdd)n; return NatExpr.NewNatAdd(SubstNat(rho, v.item1), SubstNat(rho, v.item2)); }
-        case NatExpr.Tags.NatSub: { var v = (NatExpr.NatSub)n; return NatExpr.NewNatSub(SubstNat(rho, v.item1), SubstNat(rho, v.item2)); }
-        case NatExpr.Tags.NatMul: { var v = (NatExpr.NatMul)n; return NatExpr.NewNatMul(SubstNat(rho, v.item1), SubstNat(rho, v.item2)); }
-        case NatExpr.Tags.NatDiv: { var v = (NatExpr.NatDiv)n; return NatExpr.NewNatDiv(SubstNat(rho, v.item1), SubstNat(rho, v.item2)); }
-        case NatExpr.Tags.NatMod: { var v = (NatExpr.NatMod)n; return NatExpr.NewNatMod(SubstNat(rho, v.item1), SubstNat(rho, v.item2)); }
-        case NatExpr.Tags.NatExp: { var v = (NatExpr.NatExp)n; return NatExpr.NewNatExp(SubstNat(rho, v.item1), SubstNat(rho, v.item2)); }
+          return NatExpr.NewIntAbs(MapInt(leaf, ((NatExpr.IntAbs)n).item));
+        case NatExpr.Tags.NatSat: { var v = (NatExpr.NatSat)n; return NatExpr.NewNatSat(v.item1, MapNat(leaf, v.item2)); }
+        case NatExpr.Tags.NatAdd: { var v = (NatExpr.NatAdd)n; return NatExpr.NewNatAdd(MapNat(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case NatExpr.Tags.NatSub: { var v = (NatExpr.NatSub)n; return NatExpr.NewNatSub(MapNat(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case NatExpr.Tags.NatMul: { var v = (NatExpr.NatMul)n; return NatExpr.NewNatMul(MapNat(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case NatExpr.Tags.NatDiv: { var v = (NatExpr.NatDiv)n; return NatExpr.NewNatDiv(MapNat(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case NatExpr.Tags.NatMod: { var v = (NatExpr.NatMod)n; return NatExpr.NewNatMod(MapNat(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case NatExpr.Tags.NatExp: { var v = (NatExpr.NatExp)n; return NatExpr.NewNatExp(MapNat(leaf, v.item1), MapNat(leaf, v.item2)); }
         case NatExpr.Tags.NatLog2:
-          return NatExpr.NewNatLog2(SubstNat(rho, ((NatExpr.NatLog2)n).item));
-        case NatExpr.Tags.NatIte: { var v = (NatExpr.NatIte)n; return NatExpr.NewNatIte(SubstBool(rho, v.item1), SubstNat(rho, v.item2), SubstNat(rho, v.item3)); }
-        case NatExpr.Tags.NatCase: { var v = (NatExpr.NatCase)n; return NatExpr.NewNatCase(SubstCases(rho, v.item1, SubstNat), SubstNat(rho, v.item2)); }
+          return NatExpr.NewNatLog2(MapNat(leaf, ((NatExpr.NatLog2)n).item));
+        case NatExpr.Tags.NatIte: { var v = (NatExpr.NatIte)n; return NatExpr.NewNatIte(MapBool(leaf, v.item1), MapNat(leaf, v.item2), MapNat(leaf, v.item3)); }
+        case NatExpr.Tags.NatCase: { var v = (NatExpr.NatCase)n; return NatExpr.NewNatCase(MapCases(leaf, v.item1, MapNat), MapNat(leaf, v.item2)); }
         case NatExpr.Tags.NatNext:
-          return NatExpr.NewNatNext(SubstNat(rho, ((NatExpr.NatNext)n).item));
+          return NatExpr.NewNatNext(MapNat(leaf, ((NatExpr.NatNext)n).item));
         case NatExpr.Tags.NatCont:
-          return NatExpr.NewNatCont(SubstNat(rho, ((NatExpr.NatCont)n).item));
-        case NatExpr.Tags.NatArrAcc: { var v = (NatExpr.NatArrAcc)n; return NatExpr.NewNatArrAcc(SubstArr(rho, v.item1), SubstNat(rho, v.item2)); }
-        case NatExpr.Tags.NatTupAcc: { var v = (NatExpr.NatTupAcc)n; return NatExpr.NewNatTupAcc(SubstTup(rho, v.item1), v.item2); }
+          return NatExpr.NewNatCont(MapNat(leaf, ((NatExpr.NatCont)n).item));
+        case NatExpr.Tags.NatArrAcc: { var v = (NatExpr.NatArrAcc)n; return NatExpr.NewNatArrAcc(MapArr(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case NatExpr.Tags.NatTupAcc: { var v = (NatExpr.NatTupAcc)n; return NatExpr.NewNatTupAcc(MapTup(leaf, v.item1), v.item2); }
       }
     }
 
-    public static IntExpr SubstInt(FSharpMap<QName, Expr> rho, IntExpr i)
+    internal static IntExpr MapInt(ExprLeaf leaf, IntExpr i)
     {
+      if (i.IsIntArrAcc || i.IsIntTupAcc)
+      {
+        FSharpOption<Expr> e = leaf(Expr.NewEint(i));
+        if (e != null) return GetInt(e.Value);
+      }
       switch (i.Tag)
       {
         default:
           {
-            IntExpr.IntVar v = (IntExpr.IntVar)i;
-            FSharpOption<Expr> e = MapModule.TryFind(v.item1, rho);
+            FSharpOption<Expr> e = leaf(Expr.NewEint(i));
             return e == null ? i : GetInt(e.Value);
           }
         case IntExpr.Tags.IntConst:
           return i;
         case IntExpr.Tags.IntOfNat:
-          return IntExpr.NewIntOfNat(SubstNat(rho, ((IntExpr.IntOfNat)i).item));
+          return IntExpr.NewIntOfNat(MapNat(leaf, ((IntExpr.IntOfNat)i).item));
         case IntExpr.Tags.IntOfBtv:
-          return IntExpr.NewIntOfBtv(SubstBtv(rho, ((IntExpr.IntOfBtv)i).item));
-        case IntExpr.Tags.IntSat: { var v = (IntExpr.IntSat)i; return IntExpr.NewIntSat(v.item1, SubstInt(rho, v.item2)); }
-        case IntExpr.Tags.IntAdd: { var v = (IntExpr.IntAdd)i; return IntExpr.NewIntAdd(SubstInt(rho, v.item1), SubstInt(rho, v.item2)); }
-        case IntExpr.Tags.IntSub: { var v = (IntExpr.IntSub)i; return IntExpr.NewIntSub(SubstInt(rho, v.item1), SubstInt(rho, v.item2)); }
-        case IntExpr.Tags.IntMul: { var v = (IntExpr.IntMul)i; return IntExpr.NewIntMul(SubstInt(rho, v.item1), SubstInt(rho, v.item2)); }
-        case IntExpr.Tags.IntDiv: { var v = (IntExpr.IntDiv)i; return IntExpr.NewIntDiv(SubstInt(rho, v.item1), SubstInt(rho, v.item2)); }
-        case IntExpr.Tags.IntMod: { var v = (IntExpr.IntMod)i; return IntExpr.NewIntMod(SubstInt(rho, v.item1), SubstInt(rho, v.item2)); }
-        case IntExpr.Tags.IntIte: { var v = (IntExpr.IntIte)i; return IntExpr.NewIntIte(SubstBool(rho, v.item1), SubstInt(rho, v.item2), SubstInt(rho, v.item3)); }
-        case IntExpr.Tags.IntCase: { var v = (IntExpr.IntCase)i; return IntExpr.NewIntCase(SubstCases(rho, v.item1, SubstInt), SubstInt(rho, v.item2)); }
+          return IntExpr.NewIntOfBtv(MapBtv(leaf, ((IntExpr.IntOfBtv)i).item));
+        case IntExpr.Tags.IntSat: { var v = (IntExpr.IntSat)i; return IntExpr.NewIntSat(v.item1, MapInt(leaf, v.item2)); }
+        case IntExpr.Tags.IntAdd: { var v = (IntExpr.IntAdd)i; return IntExpr.NewIntAdd(MapInt(leaf, v.item1), MapInt(leaf, v.item2)); }
+        case IntExpr.Tags.IntSub: { var v = (IntExpr.IntSub)i; return IntExpr.NewIntSub(MapInt(leaf, v.item1), MapInt(leaf, v.item2)); }
+        case IntExpr.Tags.IntMul: { var v = (IntExpr.IntMul)i; return IntExpr.NewIntMul(MapInt(leaf, v.item1), MapInt(leaf, v.item2)); }
+        case IntExpr.Tags.IntDiv: { var v = (IntExpr.IntDiv)i; return IntExpr.NewIntDiv(MapInt(leaf, v.item1), MapInt(leaf, v.item2)); }
+        case IntExpr.Tags.IntMod: { var v = (IntExpr.IntMod)i; return IntExpr.NewIntMod(MapInt(leaf, v.item1), MapInt(leaf, v.item2)); }
+        case IntExpr.Tags.IntIte: { var v = (IntExpr.IntIte)i; return IntExpr.NewIntIte(MapBool(leaf, v.item1), MapInt(leaf, v.item2), MapInt(leaf, v.item3)); }
+        case IntExpr.Tags.IntCase: { var v = (IntExpr.IntCase)i; return IntExpr.NewIntCase(MapCases(leaf, v.item1, MapInt), MapInt(leaf, v.item2)); }
         case IntExpr.Tags.IntNext:
-          return IntExpr.NewIntNext(SubstInt(rho, ((IntExpr.IntNext)i).item));
+          return IntExpr.NewIntNext(MapInt(leaf, ((IntExpr.IntNext)i).item));
         case IntExpr.Tags.IntCont:
-          return IntExpr.NewIntCont(SubstInt(rho, ((IntExpr.IntCont)i).item));
-        case IntExpr.Tags.IntArrAcc: { var v = (IntExpr.IntArrAcc)i; return IntExpr.NewIntArrAcc(SubstArr(rho, v.item1), SubstNat(rho, v.item2)); }
-        case IntExpr.Tags.IntTupAcc: { var v = (IntExpr.IntTupAcc)i; return IntExpr.NewIntTupAcc(SubstTup(rho, v.item1), v.item2); }
+          return IntExpr.NewIntCont(MapInt(leaf, ((IntExpr.IntCont)i).item));
+        case IntExpr.Tags.IntArrAcc: { var v = (IntExpr.IntArrAcc)i; return IntExpr.NewIntArrAcc(MapArr(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case IntExpr.Tags.IntTupAcc: { var v = (IntExpr.IntTupAcc)i; return IntExpr.NewIntTupAcc(MapTup(leaf, v.item1), v.item2); }
       }
     }
 
-    public static RealExpr SubstReal(FSharpMap<QName, Expr> rho, RealExpr r)
+    internal static RealExpr MapReal(ExprLeaf leaf, RealExpr r)
     {
+      if (r.IsRealArrAcc || r.IsRealTupAcc)
+      {
+        FSharpOption<Expr> e = leaf(Expr.NewEreal(r));
+        if (e != null) return GetReal(e.Value);
+      }
       switch (r.Tag)
       {
         default:
           {
-            QName x = ((RealExpr.RealVar)r).item;
-            FSharpOption<Expr> e = MapModule.TryFind(x, rho);
+            FSharpOption<Expr> e = leaf(Expr.NewEreal(r));
             return e == null ? r : GetReal(e.Value);
           }
         case RealExpr.Tags.RealConst:
           return r;
         case RealExpr.Tags.RealOfNat:
-          return RealExpr.NewRealOfNat(SubstNat(rho, ((RealExpr.RealOfNat)r).item));
+          return RealExpr.NewRealOfNat(MapNat(leaf, ((RealExpr.RealOfNat)r).item));
         case RealExpr.Tags.RealOfInt:
-          return RealExpr.NewRealOfInt(SubstInt(rho, ((RealExpr.RealOfInt)r).item));
-        case RealExpr.Tags.RealAdd: { var v = (RealExpr.RealAdd)r; return RealExpr.NewRealAdd(SubstReal(rho, v.item1), SubstReal(rho, v.item2)); }
-        case RealExpr.Tags.RealSub: { var v = (RealExpr.RealSub)r; return RealExpr.NewRealSub(SubstReal(rho, v.item1), SubstReal(rho, v.item2)); }
-        case RealExpr.Tags.RealMul: { var v = (RealExpr.RealMul)r; return RealExpr.NewRealMul(SubstReal(rho, v.item1), SubstReal(rho, v.item2)); }
-        case RealExpr.Tags.RealDiv: { var v = (RealExpr.RealDiv)r; return RealExpr.NewRealDiv(SubstReal(rho, v.item1), SubstReal(rho, v.item2)); }
+          return RealExpr.NewRealOfInt(MapInt(leaf, ((RealExpr.RealOfInt)r).item));
+        case RealExpr.Tags.RealAdd: { var v = (RealExpr.RealAdd)r; return RealExpr.NewRealAdd(MapReal(leaf, v.item1), MapReal(leaf, v.item2)); }
+        case RealExpr.Tags.RealSub: { var v = (RealExpr.RealSub)r; return RealExpr.NewRealSub(MapReal(leaf, v.item1), MapReal(leaf, v.item2)); }
+        case RealExpr.Tags.RealMul: { var v = (RealExpr.RealMul)r; return RealExpr.NewRealMul(MapReal(leaf, v.item1), MapReal(leaf, v.item2)); }
+        case RealExpr.Tags.RealDiv: { var v = (RealExpr.RealDiv)r; return RealExpr.NewRealDiv(MapReal(leaf, v.item1), MapReal(leaf, v.item2)); }
         case RealExpr.Tags.RealDrv:
-          return RealExpr.NewRealDrv(SubstReal(rho, ((RealExpr.RealDrv)r).item));
+          return RealExpr.NewRealDrv(MapReal(leaf, ((RealExpr.RealDrv)r).item));
         case RealExpr.Tags.RealSin:
-          return RealExpr.NewRealSin(SubstReal(rho, ((RealExpr.RealSin)r).item));
+          return RealExpr.NewRealSin(MapReal(leaf, ((RealExpr.RealSin)r).item));
         case RealExpr.Tags.RealCos:
-          return RealExpr.NewRealCos(SubstReal(rho, ((RealExpr.RealCos)r).item));
-        case RealExpr.Tags.RealExp: { var v = (RealExpr.RealExp)r; return RealExpr.NewRealExp(SubstReal(rho, v.item1), SubstReal(rho, v.item2)); }
+          return RealExpr.NewRealCos(MapReal(leaf, ((RealExpr.RealCos)r).item));
+        case RealExpr.Tags.RealExp: { var v = (RealExpr.RealExp)r; return RealExpr.NewRealExp(MapReal(leaf, v.item1), MapReal(leaf, v.item2)); }
         case RealExpr.Tags.RealLog2:
-          return RealExpr.NewRealLog2(SubstReal(rho, ((RealExpr.RealLog2)r).item));
-        case RealExpr.Tags.RealIte: { var v = (RealExpr.RealIte)r; return RealExpr.NewRealIte(SubstBool(rho, v.item1), SubstReal(rho, v.item2), SubstReal(rho, v.item3)); }
-        case RealExpr.Tags.RealCase: { var v = (RealExpr.RealCase)r; return RealExpr.NewRealCase(SubstCases(rho, v.item1, SubstReal), SubstReal(rho, v.item2)); }
+          return RealExpr.NewRealLog2(MapReal(leaf, ((RealExpr.RealLog2)r).item));
+        case RealExpr.Tags.RealIte: { var v = (RealExpr.RealIte)r; return RealExpr.NewRealIte(MapBool(leaf, v.item1), MapReal(leaf, v.item2), MapReal(leaf, v.item3)); }
+        case RealExpr.Tags.RealCase: { var v = (RealExpr.RealCase)r; return RealExpr.NewRealCase(MapCases(leaf, v.item1, MapReal), MapReal(leaf, v.item2)); }
         case RealExpr.Tags.RealNext:
-          return RealExpr.NewRealNext(SubstReal(rho, ((RealExpr.RealNext)r).item));
+          return RealExpr.NewRealNext(MapReal(leaf, ((RealExpr.RealNext)r).item));
         case RealExpr.Tags.RealCont:
-          return RealExpr.NewRealCont(SubstReal(rho, ((RealExpr.RealCont)r).item));
-        case RealExpr.Tags.RealArrAcc: { var v = (RealExpr.RealArrAcc)r; return RealExpr.NewRealArrAcc(SubstArr(rho, v.item1), SubstNat(rho, v.item2)); }
-        case RealExpr.Tags.RealTupAcc: { var v = (RealExpr.RealTupAcc)r; return RealExpr.NewRealTupAcc(SubstTup(rho, v.item1), v.item2); }
+          return RealExpr.NewRealCont(MapReal(leaf, ((RealExpr.RealCont)r).item));
+        case RealExpr.Tags.RealArrAcc: { var v = (RealExpr.RealArrAcc)r; return RealExpr.NewRealArrAcc(MapArr(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case RealExpr.Tags.RealTupAcc: { var v = (RealExpr.RealTupAcc)r; return RealExpr.NewRealTupAcc(MapTup(leaf, v.item1), v.item2); }
       }
     }
 
-    public static BtvExpr SubstBtv(FSharpMap<QName, Expr> rho, BtvExpr b)
+    internal static BtvExpr MapBtv(ExprLeaf leaf, BtvExpr b)
     {
+      if (b.IsBtvArrAcc || b.IsBtvTupAcc)
+      {
+        FSharpOption<Expr> e = leaf(Expr.NewEbtv(b));
+        if (e != null) return GetBtv(e.Value);
+      }
       switch (b.Tag)
       {
         default:
           {
-            BtvExpr.BtvVar v = (BtvExpr.BtvVar)b;
-            FSharpOption<Expr> e = MapModule.TryFind(v.item1, rho);
+            FSharpOption<Expr> e = leaf(Expr.NewEbtv(b));
             return e == null ? b : GetBtv(e.Value);
           }
         case BtvExpr.Tags.BtvConst:
           return b;
-        case BtvExpr.Tags.BtvOfNat: { var v = (BtvExpr.BtvOfNat)b; return BtvExpr.NewBtvOfNat(SubstNat(rho, v.item1), v.item2); }
-        case BtvExpr.Tags.BtvOfInt: { var v = (BtvExpr.BtvOfInt)b; return BtvExpr.NewBtvOfInt(SubstInt(rho, v.item1), v.item2); }
+        case BtvExpr.Tags.BtvOfNat: { var v = (BtvExpr.BtvOfNat)b; return BtvExpr.NewBtvOfNat(MapNat(leaf, v.item1), v.item2); }
+        case BtvExpr.Tags.BtvOfInt: { var v = (BtvExpr.BtvOfInt)b; return BtvExpr.NewBtvOfInt(MapInt(leaf, v.item1), v.item2); }
         case BtvExpr.Tags.BtvOfBoolTup:
-          return BtvExpr.NewBtvOfBoolTup(ListModule.Map(FSharpFunc<BoolExpr, BoolExpr>.FromConverter(x => SubstBool(rho, x)), ((BtvExpr.BtvOfBoolTup)b).item));
-        case BtvExpr.Tags.BtvOfBoolArr: { var v = (BtvExpr.BtvOfBoolArr)b; return BtvExpr.NewBtvOfBoolArr(SubstQName(rho, v.item1), v.item2); }
+          return BtvExpr.NewBtvOfBoolTup(ListModule.Map(FSharpFunc<BoolExpr, BoolExpr>.FromConverter(x => MapBool(leaf, x)), ((BtvExpr.BtvOfBoolTup)b).item));
+        case BtvExpr.Tags.BtvOfBoolArr: { var v = (BtvExpr.BtvOfBoolArr)b; return MapBoolArr(leaf, v.item1, v.item2); }
         case BtvExpr.Tags.BtvNeg:
-          return BtvExpr.NewBtvNeg(SubstBtv(rho, ((BtvExpr.BtvNeg)b).item));
-        case BtvExpr.Tags.BtvConj: { var v = (BtvExpr.BtvConj)b; return BtvExpr.NewBtvConj(SubstBtv(rho, v.item1), SubstBtv(rho, v.item2)); }
-        case BtvExpr.Tags.BtvDisj: { var v = (BtvExpr.BtvDisj)b; return BtvExpr.NewBtvDisj(SubstBtv(rho, v.item1), SubstBtv(rho, v.item2)); }
-        case BtvExpr.Tags.BtvImpl: { var v = (BtvExpr.BtvImpl)b; return BtvExpr.NewBtvImpl(SubstBtv(rho, v.item1), SubstBtv(rho, v.item2)); }
-        case BtvExpr.Tags.BtvEqv: { var v = (BtvExpr.BtvEqv)b; return BtvExpr.NewBtvEqv(SubstBtv(rho, v.item1), SubstBtv(rho, v.item2)); }
-        case BtvExpr.Tags.BtvAppend: { var v = (BtvExpr.BtvAppend)b; return BtvExpr.NewBtvAppend(SubstBtv(rho, v.item1), SubstBtv(rho, v.item2)); }
-        case BtvExpr.Tags.BtvSegment: { var v = (BtvExpr.BtvSegment)b; return BtvExpr.NewBtvSegment(SubstBtv(rho, v.item1), v.item2, v.item3); }
+          return BtvExpr.NewBtvNeg(MapBtv(leaf, ((BtvExpr.BtvNeg)b).item));
+        case BtvExpr.Tags.BtvConj: { var v = (BtvExpr.BtvConj)b; return BtvExpr.NewBtvConj(MapBtv(leaf, v.item1), MapBtv(leaf, v.item2)); }
+        case BtvExpr.Tags.BtvDisj: { var v = (BtvExpr.BtvDisj)b; return BtvExpr.NewBtvDisj(MapBtv(leaf, v.item1), MapBtv(leaf, v.item2)); }
+        case BtvExpr.Tags.BtvImpl: { var v = (BtvExpr.BtvImpl)b; return BtvExpr.NewBtvImpl(MapBtv(leaf, v.item1), MapBtv(leaf, v.item2)); }
+        case BtvExpr.Tags.BtvEqv: { var v = (BtvExpr.BtvEqv)b; return BtvExpr.NewBtvEqv(MapBtv(leaf, v.item1), MapBtv(leaf, v.item2)); }
+        case BtvExpr.Tags.BtvAppend: { var v = (BtvExpr.BtvAppend)b; return BtvExpr.NewBtvAppend(MapBtv(leaf, v.item1), MapBtv(leaf, v.item2)); }
+        case BtvExpr.Tags.BtvSegment: { var v = (BtvExpr.BtvSegment)b; return BtvExpr.NewBtvSegment(MapBtv(leaf, v.item1), v.item2, v.item3); }
         case BtvExpr.Tags.BtvReverse:
-          return BtvExpr.NewBtvReverse(SubstBtv(rho, ((BtvExpr.BtvReverse)b).item));
-        case BtvExpr.Tags.BtvReplicate: { var v = (BtvExpr.BtvReplicate)b; return BtvExpr.NewBtvReplicate(SubstBool(rho, v.item1), v.item2); }
-        case BtvExpr.Tags.BtvZeroAdjust: { var v = (BtvExpr.BtvZeroAdjust)b; return BtvExpr.NewBtvZeroAdjust(v.item1, SubstBtv(rho, v.item2)); }
-        case BtvExpr.Tags.BtvSignAdjust: { var v = (BtvExpr.BtvSignAdjust)b; return BtvExpr.NewBtvSignAdjust(v.item1, SubstBtv(rho, v.item2)); }
-        case BtvExpr.Tags.BtvIte: { var v = (BtvExpr.BtvIte)b; return BtvExpr.NewBtvIte(SubstBool(rho, v.item1), SubstBtv(rho, v.item2), SubstBtv(rho, v.item3)); }
-        case BtvExpr.Tags.BtvCase: { var v = (BtvExpr.BtvCase)b; return BtvExpr.NewBtvCase(SubstCases(rho, v.item1, SubstBtv), SubstBtv(rho, v.item2)); }
+          return BtvExpr.NewBtvReverse(MapBtv(leaf, ((BtvExpr.BtvReverse)b).item));
+        case BtvExpr.Tags.BtvReplicate: { var v = (BtvExpr.BtvReplicate)b; return BtvExpr.NewBtvReplicate(MapBool(leaf, v.item1), v.item2); }
+        case BtvExpr.Tags.BtvZeroAdjust: { var v = (BtvExpr.BtvZeroAdjust)b; return BtvExpr.NewBtvZeroAdjust(v.item1, MapBtv(leaf, v.item2)); }
+        case BtvExpr.Tags.BtvSignAdjust: { var v = (BtvExpr.BtvSignAdjust)b; return BtvExpr.NewBtvSignAdjust(v.item1, MapBtv(leaf, v.item2)); }
+        case BtvExpr.Tags.BtvIte: { var v = (BtvExpr.BtvIte)b; return BtvExpr.NewBtvIte(MapBool(leaf, v.item1), MapBtv(leaf, v.item2), MapBtv(leaf, v.item3)); }
+        case BtvExpr.Tags.BtvCase: { var v = (BtvExpr.BtvCase)b; return BtvExpr.NewBtvCase(MapCases(leaf, v.item1, MapBtv), MapBtv(leaf, v.item2)); }
         case BtvExpr.Tags.BtvNext:
-          return BtvExpr.NewBtvNext(SubstBtv(rho, ((BtvExpr.BtvNext)b).item));
+          return BtvExpr.NewBtvNext(MapBtv(leaf, ((BtvExpr.BtvNext)b).item));
         case BtvExpr.Tags.BtvCont:
-          return BtvExpr.NewBtvCont(SubstBtv(rho, ((BtvExpr.BtvCont)b).item));
-        case BtvExpr.Tags.BtvArrAcc: { var v = (BtvExpr.BtvArrAcc)b; return BtvExpr.NewBtvArrAcc(SubstArr(rho, v.item1), SubstNat(rho, v.item2)); }
-        case BtvExpr.Tags.BtvTupAcc: { var v = (BtvExpr.BtvTupAcc)b; return BtvExpr.NewBtvTupAcc(SubstTup(rho, v.item1), v.item2); }
+          return BtvExpr.NewBtvCont(MapBtv(leaf, ((BtvExpr.BtvCont)b).item));
+        case BtvExpr.Tags.BtvArrAcc: { var v = (BtvExpr.BtvArrAcc)b; return BtvExpr.NewBtvArrAcc(MapArr(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case BtvExpr.Tags.BtvTupAcc: { var v = (BtvExpr.BtvTupAcc)b; return BtvExpr.NewBtvTupAcc(MapTup(leaf, v.item1), v.item2); }
       }
     }
 
-    public static ArrExpr SubstArr(FSharpMap<QName, Expr> rho, ArrExpr a)
+    internal static ArrExpr MapArr(ExprLeaf leaf, ArrExpr a)
     {
+      if (a.IsArrArrAcc || a.IsArrTupAcc)
+      {
+        FSharpOption<Expr> e = leaf(Expr.NewEarr(a));
+        if (e != null) return GetArr(e.Value);
+      }
       switch (a.Tag)
       {
         default:
           {
-            ArrExpr.ArrVar v = (ArrExpr.ArrVar)a;
-            FSharpOption<Expr> e = MapModule.TryFind(v.item1, rho);
+            FSharpOption<Expr> e = leaf(Expr.NewEarr(a));
             return e == null ? a : GetArr(e.Value);
           }
         case ArrExpr.Tags.ArrOfExprL:
-          return ArrExpr.NewArrOfExprL(SubstExprList(rho, ((ArrExpr.ArrOfExprL)a).item));
-        case ArrExpr.Tags.ArrIte: { var v = (ArrExpr.ArrIte)a; return ArrExpr.NewArrIte(SubstBool(rho, v.item1), SubstArr(rho, v.item2), SubstArr(rho, v.item3)); }
-        case ArrExpr.Tags.ArrCase: { var v = (ArrExpr.ArrCase)a; return ArrExpr.NewArrCase(SubstCases(rho, v.item1, SubstArr), SubstArr(rho, v.item2)); }
-        case ArrExpr.Tags.ArrArrAcc: { var v = (ArrExpr.ArrArrAcc)a; return ArrExpr.NewArrArrAcc(SubstArr(rho, v.item1), SubstNat(rho, v.item2)); }
-        case ArrExpr.Tags.ArrTupAcc: { var v = (ArrExpr.ArrTupAcc)a; return ArrExpr.NewArrTupAcc(SubstTup(rho, v.item1), v.item2); }
+          return ArrExpr.NewArrOfExprL(MapExprList(leaf, ((ArrExpr.ArrOfExprL)a).item));
+        case ArrExpr.Tags.ArrIte: { var v = (ArrExpr.ArrIte)a; return ArrExpr.NewArrIte(MapBool(leaf, v.item1), MapArr(leaf, v.item2), MapArr(leaf, v.item3)); }
+        case ArrExpr.Tags.ArrCase: { var v = (ArrExpr.ArrCase)a; return ArrExpr.NewArrCase(MapCases(leaf, v.item1, MapArr), MapArr(leaf, v.item2)); }
+        case ArrExpr.Tags.ArrArrAcc: { var v = (ArrExpr.ArrArrAcc)a; return ArrExpr.NewArrArrAcc(MapArr(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case ArrExpr.Tags.ArrTupAcc: { var v = (ArrExpr.ArrTupAcc)a; return ArrExpr.NewArrTupAcc(MapTup(leaf, v.item1), v.item2); }
       }
     }
 
-    public static TupExpr SubstTup(FSharpMap<QName, Expr> rho, TupExpr t)
+    internal static TupExpr MapTup(ExprLeaf leaf, TupExpr t)
     {
+      if (t.IsTupArrAcc || t.IsTupTupAcc)
+      {
+        FSharpOption<Expr> e = leaf(Expr.NewEtup(t));
+        if (e != null) return GetTup(e.Value);
+      }
       switch (t.Tag)
       {
         default:
           {
-            TupExpr.TupVar v = (TupExpr.TupVar)t;
-            FSharpOption<Expr> e = MapModule.TryFind(v.item1, rho);
+            FSharpOption<Expr> e = leaf(Expr.NewEtup(t));
             return e == null ? t : GetTup(e.Value);
           }
         case TupExpr.Tags.TupOfExprL:
-          return TupExpr.NewTupOfExprL(SubstExprList(rho, ((TupExpr.TupOfExprL)t).item));
-        case TupExpr.Tags.TupIte: { var v = (TupExpr.TupIte)t; return TupExpr.NewTupIte(SubstBool(rho, v.item1), SubstTup(rho, v.item2), SubstTup(rho, v.item3)); }
-        case TupExpr.Tags.TupCase: { var v = (TupExpr.TupCase)t; return TupExpr.NewTupCase(SubstCases(rho, v.item1, SubstTup), SubstTup(rho, v.item2)); }
-        case TupExpr.Tags.TupArrAcc: { var v = (TupExpr.TupArrAcc)t; return TupExpr.NewTupArrAcc(SubstArr(rho, v.item1), SubstNat(rho, v.item2)); }
-        case TupExpr.Tags.TupTupAcc: { var v = (TupExpr.TupTupAcc)t; return TupExpr.NewTupTupAcc(SubstTup(rho, v.item1), v.item2); }
+          return TupExpr.NewTupOfExprL(MapExprList(leaf, ((TupExpr.TupOfExprL)t).item));
+        case TupExpr.Tags.TupIte: { var v = (TupExpr.TupIte)t; return TupExpr.NewTupIte(MapBool(leaf, v.item1), MapTup(leaf, v.item2), MapTup(leaf, v.item3)); }
+        case TupExpr.Tags.TupCase: { var v = (TupExpr.TupCase)t; return TupExpr.NewTupCase(MapCases(leaf, v.item1, MapTup), MapTup(leaf, v.item2)); }
+        case TupExpr.Tags.TupArrAcc: { var v = (TupExpr.TupArrAcc)t; return TupExpr.NewTupArrAcc(MapArr(leaf, v.item1), MapNat(leaf, v.item2)); }
+        case TupExpr.Tags.TupTupAcc: { var v = (TupExpr.TupTupAcc)t; return TupExpr.NewTupTupAcc(MapTup(leaf, v.item1), v.item2); }
       }
     }
 
@@ -1361,41 +1501,37 @@ namespace Cyvenia.Core
             FSharpOption<Expr> e = MapModule.TryFind(v.item1, rho);
             return e == null ? lhs : Rhs2Lhs(e.Value);
           }
-        case LhsExpr.Tags.LhsArrAcc: { var v = (LhsExpr.LhsArrAcc)lhs; return LhsExpr.NewLhsArrAcc(SubstLhs(rho, v.item1), SubstNat(rho, v.item2)); }
+        case LhsExpr.Tags.LhsArrAcc: { var v = (LhsExpr.LhsArrAcc)lhs; return LhsExpr.NewLhsArrAcc(SubstLhs(rho, v.item1), MapNat(leaf, v.item2)); }
         case LhsExpr.Tags.LhsTupAcc: { var v = (LhsExpr.LhsTupAcc)lhs; return LhsExpr.NewLhsTupAcc(SubstLhs(rho, v.item1), v.item2); }
       }
     }
 
-    public static Expr SubstExpr(FSharpMap<QName, Expr> rho, Expr e)
+    internal static Expr MapExpr(ExprLeaf leaf, Expr e)
     {
       switch (e.Tag)
       {
         default:
-          return Expr.NewEbool(SubstBool(rho, ((Expr.Ebool)e).item));
+          return Expr.NewEbool(MapBool(leaf, ((Expr.Ebool)e).item));
         case Expr.Tags.Ebtv:
-          return Expr.NewEbtv(SubstBtv(rho, ((Expr.Ebtv)e).item));
+          return Expr.NewEbtv(MapBtv(leaf, ((Expr.Ebtv)e).item));
         case Expr.Tags.Enat:
-          return Expr.NewEnat(SubstNat(rho, ((Expr.Enat)e).item));
+          return Expr.NewEnat(MapNat(leaf, ((Expr.Enat)e).item));
         case Expr.Tags.Eint:
-          return Expr.NewEint(SubstInt(rho, ((Expr.Eint)e).item));
+          return Expr.NewEint(MapInt(leaf, ((Expr.Eint)e).item));
         case Expr.Tags.Ereal:
-          return Expr.NewEreal(SubstReal(rho, ((Expr.Ereal)e).item));
+          return Expr.NewEreal(MapReal(leaf, ((Expr.Ereal)e).item));
         case Expr.Tags.Earr:
-          return Expr.NewEarr(SubstArr(rho, ((Expr.Earr)e).item));
+          return Expr.NewEarr(MapArr(leaf, ((Expr.Earr)e).item));
         case Expr.Tags.Etup:
-          return Expr.NewEtup(SubstTup(rho, ((Expr.Etup)e).item));
+          return Expr.NewEtup(MapTup(leaf, ((Expr.Etup)e).item));
         case Expr.Tags.Elhs:
           {
             LhsExpr lhs = ((Expr.Elhs)e).item;
-            try
-            {
-              return Expr.NewElhs(SubstLhs(rho, lhs));
-            }
-            catch (Global.InternalException)
-            {
-              // a variable replaced by an expression that is no left hand side: read it
-              return SubstExpr(rho, Lhs2TypeRhs(lhs).Item2);
-            }
+            FSharpOption<Expr> r = leaf(e);
+            if (r != null) return r.Value;
+            LhsExpr lhs2 = MapLhs(leaf, lhs);
+            // a part replaced by an expression that is no left hand side: read the left hand side
+            return lhs2 != null ? Expr.NewElhs(lhs2) : MapExpr(leaf, Lhs2TypeRhs(lhs).Item2);
           }
       }
     }

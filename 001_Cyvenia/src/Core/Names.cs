@@ -20,16 +20,20 @@ namespace Cyvenia.Core
         /// </summary>
         public static int InsertName(string s)
         {
-            int id;
-            if (StringIdTable.IdsByString.TryGetValue(s, out id))
+            // The table is shared process-wide (tests run in parallel): its users coordinate here.
+            lock (StringIdTable.IdsByString)
             {
+                int id;
+                if (StringIdTable.IdsByString.TryGetValue(s, out id))
+                {
+                    return id;
+                }
+                id = StringIdTable.IdCounter;
+                StringIdTable.IdCounter = id + 1;
+                StringIdTable.IdsByString[s] = id;
+                StringIdTable.StringsById[id] = s;
                 return id;
             }
-            id = StringIdTable.IdCounter;
-            StringIdTable.IdCounter = id + 1;
-            StringIdTable.IdsByString[s] = id;
-            StringIdTable.StringsById[id] = s;
-            return id;
         }
 
         /// <summary>
@@ -38,9 +42,12 @@ namespace Cyvenia.Core
         public static string NameOfIndex(int i)
         {
             string s;
-            if (StringIdTable.StringsById.TryGetValue(i, out s))
+            lock (StringIdTable.IdsByString)
             {
-                return s;
+                if (StringIdTable.StringsById.TryGetValue(i, out s))
+                {
+                    return s;
+                }
             }
             throw new Global.InternalException("NameOfIndex: no name with index " + i.ToString(CultureInfo.InvariantCulture));
         }
@@ -51,13 +58,16 @@ namespace Cyvenia.Core
         /// </summary>
         internal static QName FreshName(string prefix, ref int counter)
         {
-            string s;
-            do
+            lock (StringIdTable.IdsByString)
             {
-                counter = counter + 1;
-                s = prefix + counter.ToString(CultureInfo.InvariantCulture);
-            } while (StringIdTable.IdsByString.ContainsKey(s));
-            return QName.NewBasicName(InsertName(s));
+                string s;
+                do
+                {
+                    counter = counter + 1;
+                    s = prefix + counter.ToString(CultureInfo.InvariantCulture);
+                } while (StringIdTable.IdsByString.ContainsKey(s));
+                return QName.NewBasicName(InsertName(s));
+            }
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ public static class Automata
         // The format "%s\n" writes the whole SVG text and then a newline to standard output.
         FSharpFunc<string, Unit> arg00 = PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("%s\n"));
         FSharpFunc<StreamWriter, Unit> arg10 = new AutomatonDotWriter<TState, TInput, TOutput>(stateStr, auto);
-        arg00.Invoke(Graphs.getSvgGraph("/usr/bin/dot", arg10));
+        arg00.Invoke(Core.Graphs.getSvgGraph("/usr/bin/dot", arg10));
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ public static class Automata
     {
         FSharpFunc<string, Unit> arg00 = PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("%s\n"));
         FSharpFunc<StreamWriter, Unit> arg10 = new SymbolicAutomatonWriter(auto);
-        arg00.Invoke(Graphs.getSvgGraph("/usr/bin/dot", arg10));
+        arg00.Invoke(Core.Graphs.getSvgGraph("/usr/bin/dot", arg10));
     }
 
     internal static FSharpFunc<T, string> GetStateFormatter<T>() => 
@@ -232,7 +232,7 @@ public static class Automata
         FSharpFunc<StreamWriter, Unit> arg10_2 = new SymbolicAutomatonStreamWriter(autoSym);
         // The SVG comes from the dot executable at a fixed absolute path, so Graphviz must be
         // installed at /usr/bin/dot on the host.
-        string graph = Graphs.getSvgGraph("/usr/bin/dot", arg10_2);
+        string graph = Core.Graphs.getSvgGraph("/usr/bin/dot", arg10_2);
         PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("%s\n")).Invoke(graph);
     }
 

@@ -2861,7 +2861,7 @@ namespace Cyvenia.TeachingTools
             public override Core.Expressions.BoolExpr Invoke(string s)
             {
                 // Parses propositional logic text. Parse errors propagate to the caller.
-                return Quartz.Compiler.ParsePropLogicExpr(s);
+                return Cyvenia.Quartz.Compiler.ParsePropLogicExpr(s);
             }
 
             internal static readonly PropLogicParser Instance = new PropLogicParser();
@@ -2877,7 +2877,7 @@ namespace Cyvenia.TeachingTools
 
             public override Core.Expressions.BoolExpr Invoke(string s)
             {
-                return Quartz.Compiler.ParsePropLogicExpr(s);
+                return Cyvenia.Quartz.Compiler.ParsePropLogicExpr(s);
             }
 
             internal static readonly PropLogicParserB Instance = new PropLogicParserB();
@@ -2968,12 +2968,12 @@ namespace Cyvenia.TeachingTools
         [Serializable]
         internal sealed class AutomatonDotWriter : FSharpFunc<StreamWriter, Unit>
         {
-            public Automata.AutomatonSemi<int> autoSemi;
+            public Cyvenia.Analysis.Automata.AutomatonSemi<int> autoSemi;
 
             public FSharpFunc<int, string> stateStr;
 
             [DebuggerNonUserCode]
-            internal AutomatonDotWriter(Automata.AutomatonSemi<int> autoSemi, FSharpFunc<int, string> stateStr)
+            internal AutomatonDotWriter(Cyvenia.Analysis.Automata.AutomatonSemi<int> autoSemi, FSharpFunc<int, string> stateStr)
             {
                 this.autoSemi = autoSemi;
                 this.stateStr = stateStr;
@@ -2982,7 +2982,7 @@ namespace Cyvenia.TeachingTools
             public override Unit Invoke(StreamWriter arg00)
             {
                 // Writes the automaton in dot syntax, naming states through stateStr.
-                Automata.AutoSemi2Dot(arg00, stateStr, autoSemi);
+                Cyvenia.Analysis.Automata.AutoSemi2Dot(arg00, stateStr, autoSemi);
                 return null;
             }
         }

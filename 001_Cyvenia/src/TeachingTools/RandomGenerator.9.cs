@@ -85,12 +85,12 @@ public static partial class RandomGenerator
             SpecExpr specExpr = RandomFutureLTL(rand, varL, length);
             // The simplified formula, not the raw one, is negated and translated, so the check
             // depends on SimplifyLTL preserving equivalence.
-            SpecExpr se = TemporalLogic.SimplifyLTL(specExpr);
+            SpecExpr se = Cyvenia.Analysis.TemporalLogic.SimplifyLTL(specExpr);
             // Validity is checked by negation: the formula is a theorem exactly when the automaton
             // for its negation accepts no run, so Item1 of the emptiness result being true means
             // "keep this formula".
-            AutomatonSymb automat = TemporalLogic.LTL2Omega(true, SpecExpr.NewSpecNeg(se));
-            Tuple<bool, int, int, FSharpOption<Tuple<FSharpList<FSharpMap<BoolExpr, bool>>, FSharpList<FSharpMap<BoolExpr, bool>>>>> tuple = Automata.CheckEmptiness(automat);
+            AutomatonSymb automat = Cyvenia.Analysis.TemporalLogic.LTL2Omega(true, SpecExpr.NewSpecNeg(se));
+            Tuple<bool, int, int, FSharpOption<Tuple<FSharpList<FSharpMap<BoolExpr, bool>>, FSharpList<FSharpMap<BoolExpr, bool>>>>> tuple = Cyvenia.Analysis.Automata.CheckEmptiness(automat);
             if (tuple.Item1)
             {
                 // Both the raw formula and its simplified form are rendered, but only the

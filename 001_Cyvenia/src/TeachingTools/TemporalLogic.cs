@@ -356,7 +356,7 @@ namespace Cyvenia.TeachingTools
       Console.WriteLine("<h3>State Transition Diagram:</h3>");
 
       Console.WriteLine("<div>");
-      Console.WriteLine("{0}", Graphs.getSvgGraph("/usr/bin/dot", new AutomatonDotWriter(autoDn, stateStr)));
+      Console.WriteLine("{0}", Core.Graphs.getSvgGraph("/usr/bin/dot", new AutomatonDotWriter(autoDn, stateStr)));
       Console.WriteLine("</div>");
 
       // compute special states:
@@ -376,7 +376,7 @@ namespace Cyvenia.TeachingTools
 
       Console.WriteLine("<h3>Trimmed Automaton:</h3>");
       Console.WriteLine("<div>");
-      Console.WriteLine("{0}", Graphs.getSvgGraph("/usr/bin/dot", new TrimmedAutomatonDotWriter(stateStr, autoSemi)));
+      Console.WriteLine("{0}", Core.Graphs.getSvgGraph("/usr/bin/dot", new TrimmedAutomatonDotWriter(stateStr, autoSemi)));
       Console.WriteLine("</div>");
     }
 
@@ -393,7 +393,7 @@ namespace Cyvenia.TeachingTools
       var tupleCnstr = OptionModule.GetValue(acptPath); var initPath = tupleCnstr.Item1; var cyclePath = tupleCnstr.Item2;
       Console.WriteLine("<h4>Satisfying Trace as Path of the Kripke Structure:</h4>");
       Console.WriteLine("<div>");
-      Console.WriteLine("{0}", Graphs.getSvgGraph("/usr/bin/dot", new WitnessDotWriter(initPath, cyclePath)));
+      Console.WriteLine("{0}", Core.Graphs.getSvgGraph("/usr/bin/dot", new WitnessDotWriter(initPath, cyclePath)));
       Console.WriteLine("</div>");
       Console.WriteLine("<h4>Satisfying Trace as Timing Diagram:</h4>");
       Console.Write("<div>The satisfying trace can also be explained with the following ");
@@ -440,7 +440,7 @@ namespace Cyvenia.TeachingTools
 
           FSharpFunc<int, string> stateStr = new DetStateLabel(staticCacheOp);
           Console.WriteLine("<div>");
-          Console.WriteLine("{0}", Graphs.getSvgGraph("/usr/bin/dot", new DetAutomatonDotWriter(autoDetSemiTrim, stateStr)));
+          Console.WriteLine("{0}", Core.Graphs.getSvgGraph("/usr/bin/dot", new DetAutomatonDotWriter(autoDetSemiTrim, stateStr)));
           Console.WriteLine("</div>");
         }
       } catch (Exception) {

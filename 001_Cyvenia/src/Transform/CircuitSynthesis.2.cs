@@ -50,7 +50,7 @@ namespace Cyvenia.Transform
           return listCollector.Close();
         }
         case BtvExpr.Tags.BtvConst:
-          return ListModule.Map(BoolConstBuilder.SharedBoolConstBuilder, ((BtvExpr.BtvConst)expr).Item);
+          return ListModule.Map(BoolConstBuilder.SharedBoolConstBuilder, ListModule.Reverse(((BtvExpr.BtvConst)expr).Item));
         case BtvExpr.Tags.BtvOfNat:
         {
           BtvExpr.BtvOfNat ofNat = (BtvExpr.BtvOfNat)expr;
@@ -70,8 +70,8 @@ namespace Cyvenia.Transform
           return Resize(bits, width, sign);
         }
         case BtvExpr.Tags.BtvOfBoolTup:
-          return ListModule.Map(BoolExprCircuitConverter.SharedBoolExprCircuitConverter, ((BtvExpr.BtvOfBoolTup)expr).Item);
-        case BtvExpr.Tags.BtvArrayAccess:
+          return ListModule.Map(BoolExprCircuitConverter.SharedBoolExprCircuitConverter, ListModule.Reverse(((BtvExpr.BtvOfBoolTup)expr).Item));
+        case BtvExpr.Tags.BtvOfBoolArr:
           return ExternalError<FSharpList<BoolExpr>>("array/tuple access will be implemented soon");
         case BtvExpr.Tags.BtvNeg:
         {
@@ -113,8 +113,8 @@ namespace Cyvenia.Transform
         case BtvExpr.Tags.BtvAppend:
         {
           BtvExpr.BtvAppend append = (BtvExpr.BtvAppend)expr;
-          // The bits of Item1 come first, which puts them at the low positions.
-          return ListModule.Append(CircBtvExpr(append.Item1), CircBtvExpr(append.Item2));
+          // The bits of Item2 come first, which puts them at the low positions.
+          return ListModule.Append(CircBtvExpr(append.Item2), CircBtvExpr(append.Item1));
         }
         case BtvExpr.Tags.BtvSegment:
         {
@@ -180,8 +180,8 @@ namespace Cyvenia.Transform
           }
           return result;
         }
-        case BtvExpr.Tags.BtvVarDot:
-        case BtvExpr.Tags.BtvVarBracket:
+        case BtvExpr.Tags.BtvTupAcc:
+        case BtvExpr.Tags.BtvArrAcc:
           return ExternalError<FSharpList<BoolExpr>>("array/tuple access will be implemented soon");
         default:
           return ExternalError<FSharpList<BoolExpr>>($"Circuit Synthesis: {expr} has no finite type");

@@ -187,7 +187,7 @@ public static partial class CircuitSynthesis {
   /// new.
   /// </summary>
   [System.Serializable]
-  internal sealed class BoolExprToString : Microsoft.FSharp.Core.FSharpFunc<Cyvenia.Core.Expressions.BoolExpr, string> {
+  internal sealed partial class BoolExprToString : Microsoft.FSharp.Core.FSharpFunc<Cyvenia.Core.Expressions.BoolExpr, string> {
     [System.Diagnostics.DebuggerNonUserCode]
     internal BoolExprToString() {}
     /// <summary>

@@ -255,12 +255,12 @@ namespace Cyvenia.Transform
         case CircuitGate.BvHA x: return addBits(x.item1, x.item2, false);
         case CircuitGate.BvFA x: return addBits(x.item1, x.item2, val(x.item3));
         case CircuitGate.MultiplexerGate x:
-          return ListModule.Map(FSharpFunc<BoolExpr, bool>.FromConverter(val), val(x.item1) ? x.item3 : x.item2);
+          return ListModule.Map(FSharpFunc<BoolExpr, bool>.FromConverter(b => val(b)), val(x.item1) ? x.item3 : x.item2);
         default:
           {
             CircuitGate.SwitchGate s = (CircuitGate.SwitchGate)g;
             Nat first = val(s.item1) ? s.item3 : s.item2, second = val(s.item1) ? s.item2 : s.item3;
-            return ListModule.Map(FSharpFunc<BoolExpr, bool>.FromConverter(val), ListModule.Append(first, second));
+            return ListModule.Map(FSharpFunc<BoolExpr, bool>.FromConverter(b => val(b)), ListModule.Append(first, second));
           }
       }
     }
@@ -732,7 +732,7 @@ namespace Cyvenia.Transform
       where a : IEnumerable<Tuple<BoolExpr, b>>
     {
       int width = cols.Length;
-      Func<List<BoolExpr>[], int> height = cs => System.Linq.Enumerable.Max(System.Linq.Enumerable.Select(cs, col => col.Count).Append(0));
+      Func<List<BoolExpr>[], int> height = cs => System.Linq.Enumerable.Max(System.Linq.Enumerable.Append(System.Linq.Enumerable.Select(cs, col => col.Count), 0));
       List<int> targets = new List<int> { 2 };
       while (targets[targets.Count - 1] < height(cols)) targets.Add(targets[targets.Count - 1] * 3 / 2);
       int t = targets.Count - 1;

@@ -7,6 +7,7 @@ using Microsoft.FSharp.Collections;
 
 using static Cyvenia.Core.Global;
 using static Cyvenia.Core.Types;
+using static Cyvenia.Core.Names;
 using static Cyvenia.Core.Expressions;
 
 namespace Cyvenia.Transform
@@ -24,7 +25,7 @@ namespace Cyvenia.Transform
                 // variable names or constants in this position.
                 var boolVar = bexpr as BoolExpr.BoolVar;
                 if (boolVar != null) {
-                    string xi = boolVar.item;
+                    QName xi = boolVar.item;
                     return BoolExpr.NewBoolVar(xi);
                 }
             }
@@ -171,7 +172,7 @@ namespace Cyvenia.Transform
                 // are never passed to m.
                 var exists = bexpr as BoolExpr.BoolExists;
                 if (exists != null) {
-                    string n = exists.item1;
+                    QName n = exists.item1;
                     QType tau = exists.item2;
                     BoolExpr phi = exists.item3;
                     return BoolExpr.NewBoolExists(n, tau, m.MapBool.Invoke(phi));
@@ -180,7 +181,7 @@ namespace Cyvenia.Transform
             {
                 var forall = bexpr as BoolExpr.BoolForall;
                 if (forall != null) {
-                    string n = forall.item1;
+                    QName n = forall.item1;
                     QType tau = forall.item2;
                     BoolExpr phi = forall.item3;
                     return BoolExpr.NewBoolForall(n, tau, m.MapBool.Invoke(phi));
@@ -272,16 +273,16 @@ namespace Cyvenia.Transform
                 if (btvVar != null) {
                     // The size is copied unchanged; it is not recomputed from anything the mapping
                     // returns.
-                    string xi = btvVar.item1;
-                    int size = btvVar.item2;
+                    QName xi = btvVar.item1;
+                    FSharpOption<int> size = btvVar.item2;
                     return BtvExpr.NewBtvVar(xi, size);
                 }
             }
             {
                 var btvConst = btvexpr as BtvExpr.BtvConst;
                 if (btvConst != null) {
-                    // The constant carries only the number, so it is rebuilt from that alone.
-                    BigInteger number = btvConst.item;
+                    // The constant carries only its bits, so it is rebuilt from them alone.
+                    FSharpList<bool> number = btvConst.item;
                     return BtvExpr.NewBtvConst(number);
                 }
             }
@@ -470,8 +471,8 @@ namespace Cyvenia.Transform
             {
                 var natVar = natexpr as NatExpr.NatVar;
                 if (natVar != null) {
-                    string xi = natVar.item1;
-                    int size = natVar.item2;
+                    QName xi = natVar.item1;
+                    FSharpOption<FSharpList<bool>> size = natVar.item2;
                     // The size is copied unchanged.
                     return NatExpr.NewNatVar(xi, size);
                 }
@@ -479,7 +480,7 @@ namespace Cyvenia.Transform
             {
                 var natConst = natexpr as NatExpr.NatConst;
                 if (natConst != null) {
-                    BigInteger number = natConst.item;
+                    FSharpList<bool> number = natConst.item;
                     return NatExpr.NewNatConst(number);
                 }
             }
@@ -503,8 +504,8 @@ namespace Cyvenia.Transform
                 var sat = natexpr as NatExpr.NatSat;
                 if (sat != null) {
                     NatExpr msexpr = sat.item2;
-                    string op = sat.item1;
-                    // The operator name is copied unchanged and never goes through m.
+                    FSharpList<bool> op = sat.item1;
+                    // The bound is copied unchanged and never goes through m.
                     return NatExpr.NewNatSat(op, m.MapNat.Invoke(msexpr));
                 }
             }

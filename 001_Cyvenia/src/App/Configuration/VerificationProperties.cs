@@ -2,7 +2,7 @@
 
 using System.Diagnostics;
 using Cyvenia.Transform.Properties;
-using Cyvenia.Transform.Utils;
+using static Cyvenia.Transform.Utils;
 using Microsoft.FSharp.Core;
 
 namespace App.Configuration
