@@ -123,6 +123,11 @@ namespace Cyvenia.Tests.Core
             Assert.Equal(LhsExpr.NewLhsVar(N("y"), QType.Qbool), SubstLhs(rho, LhsExpr.NewLhsVar(x, QType.Qbool)));
             FSharpMap<QName, Expr> rhoN = MapModule.OfList(L(new Tuple<QName, Expr>(N("i"), Expr.NewEnat(Nat("j")))));
             Assert.Equal("a[j]", SubstExpr(rhoN, Expr.NewEbool(BoolExpr.NewBoolArrAcc(ArrExpr.NewArrVar(N("a"), new Tuple<int, QType>(2, QType.Qbool)), Nat("i")))).ToString());
+            // rewriting replaces left hand sides, here one array element
+            ArrExpr a = ArrExpr.NewArrVar(N("a"), new Tuple<int, QType>(2, QType.Qbool));
+            NatExpr zero = NatExpr.NewNatConst(StaticEvaluation.Nat2BL(0)), one = NatExpr.NewNatConst(StaticEvaluation.Nat2BL(1));
+            FSharpMap<LhsExpr, Expr> m = MapModule.OfList(L(new Tuple<LhsExpr, Expr>(LhsExpr.NewLhsArrAcc(LhsExpr.NewLhsVar(N("a"), QType.NewQarr(new Tuple<int, QType>(2, QType.Qbool))), zero), Expr.NewEbool(True))));
+            Assert.Equal(BoolExpr.NewBoolConj(True, BoolExpr.NewBoolArrAcc(a, one)), RewriteBool(m, BoolExpr.NewBoolConj(BoolExpr.NewBoolArrAcc(a, zero), BoolExpr.NewBoolArrAcc(a, one))));
         }
 
         // --- left hand sides, equations, evaluation ---

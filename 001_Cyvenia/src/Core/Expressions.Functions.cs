@@ -1107,20 +1107,8 @@ namespace Cyvenia.Core
     public static QName SubstQName(FSharpMap<QName, Expr> rho, QName x)
     {
       FSharpOption<Expr> e = MapModule.TryFind(x, rho);
-      if (e == null)
-      {
-        return x;
-      }
-      LhsExpr lhs;
-      try
-      {
-        lhs = Rhs2Lhs(e.Value);
-      }
-      catch (Global.InternalException)
-      {
-        return x;
-      }
-      return lhs.IsLhsVar ? ((LhsExpr.LhsVar)lhs).item1 : x;
+      QName y = e == null ? null : VarOfExpr(e.Value);
+      return y ?? x;
     }
 
     /// <summary>
@@ -1493,17 +1481,12 @@ namespace Cyvenia.Core
     /// </summary>
     public static LhsExpr SubstLhs(FSharpMap<QName, Expr> rho, LhsExpr lhs)
     {
-      switch (lhs.Tag)
+      LhsExpr lhs2 = MapLhs(SubstLeaf(rho), lhs);
+      if (lhs2 == null)
       {
-        default:
-          {
-            LhsExpr.LhsVar v = (LhsExpr.LhsVar)lhs;
-            FSharpOption<Expr> e = MapModule.TryFind(v.item1, rho);
-            return e == null ? lhs : Rhs2Lhs(e.Value);
-          }
-        case LhsExpr.Tags.LhsArrAcc: { var v = (LhsExpr.LhsArrAcc)lhs; return LhsExpr.NewLhsArrAcc(SubstLhs(rho, v.item1), MapNat(leaf, v.item2)); }
-        case LhsExpr.Tags.LhsTupAcc: { var v = (LhsExpr.LhsTupAcc)lhs; return LhsExpr.NewLhsTupAcc(SubstLhs(rho, v.item1), v.item2); }
+        throw new Global.InternalException("SubstLhs: " + lhs.ToString() + " is no left hand side after substitution");
       }
+      return lhs2;
     }
 
     internal static Expr MapExpr(ExprLeaf leaf, Expr e)

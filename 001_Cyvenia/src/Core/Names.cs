@@ -20,20 +20,16 @@ namespace Cyvenia.Core
         /// </summary>
         public static int InsertName(string s)
         {
-            // The table is shared process-wide (tests run in parallel): its users coordinate here.
-            lock (StringIdTable.IdsByString)
+            int id;
+            if (StringIdTable.IdsByString.TryGetValue(s, out id))
             {
-                int id;
-                if (StringIdTable.IdsByString.TryGetValue(s, out id))
-                {
-                    return id;
-                }
-                id = StringIdTable.IdCounter;
-                StringIdTable.IdCounter = id + 1;
-                StringIdTable.IdsByString[s] = id;
-                StringIdTable.StringsById[id] = s;
                 return id;
             }
+            id = StringIdTable.IdCounter;
+            StringIdTable.IdCounter = id + 1;
+            StringIdTable.IdsByString[s] = id;
+            StringIdTable.StringsById[id] = s;
+            return id;
         }
 
         /// <summary>
@@ -42,12 +38,9 @@ namespace Cyvenia.Core
         public static string NameOfIndex(int i)
         {
             string s;
-            lock (StringIdTable.IdsByString)
+            if (StringIdTable.StringsById.TryGetValue(i, out s))
             {
-                if (StringIdTable.StringsById.TryGetValue(i, out s))
-                {
-                    return s;
-                }
+                return s;
             }
             throw new Global.InternalException("NameOfIndex: no name with index " + i.ToString(CultureInfo.InvariantCulture));
         }
@@ -58,16 +51,13 @@ namespace Cyvenia.Core
         /// </summary>
         internal static QName FreshName(string prefix, ref int counter)
         {
-            lock (StringIdTable.IdsByString)
+            string s;
+            do
             {
-                string s;
-                do
-                {
-                    counter = counter + 1;
-                    s = prefix + counter.ToString(CultureInfo.InvariantCulture);
-                } while (StringIdTable.IdsByString.ContainsKey(s));
-                return QName.NewBasicName(InsertName(s));
-            }
+                counter = counter + 1;
+                s = prefix + counter.ToString(CultureInfo.InvariantCulture);
+            } while (StringIdTable.IdsByString.ContainsKey(s));
+            return QName.NewBasicName(InsertName(s));
         }
 
         /// <summary>
