@@ -199,8 +199,19 @@ namespace Cyvenia.Systems
             public AbbrevTable vka => abbrevs;
             public GuardedActions vkb => controlFlow;
             public GuardedActions vkc => dataFlow;
-            public AIFModule(CompileContext vjz, AbbrevTable vka, GuardedActions vkb, GuardedActions vkc) { context = vjz; abbrevs = vka; controlFlow = vkb; dataFlow = vkc; }
-            internal override object[] Fields() => new object[] { context, abbrevs, controlFlow, dataFlow };
+            public AIFModule(CompileContext vjz, AbbrevTable vka, GuardedActions vkb, GuardedActions vkc) { context = vjz; abbrevs = vka; controlFlow = vkb; dataFlow = vkc; interfaceDecls = FSharpList<Tuple<QName, Decl>>.Empty; localDecls = FSharpList<Tuple<QName, Decl>>.Empty; drivers = FSharpList<AIFModule>.Empty; }
+            // What the linker reads (Quartz Compiler.Link): the name index of the module or driver
+            // (vkd), its interface (vke), its locals with the labels and flags of its control (vkf),
+            // and its drivers compiled like the module (vkg).
+            internal int nameIndex;
+            internal FSharpList<Tuple<QName, Decl>> interfaceDecls, localDecls;
+            internal FSharpList<AIFModule> drivers;
+            public int vkd => nameIndex;
+            public FSharpList<Tuple<QName, Decl>> vke => interfaceDecls;
+            public FSharpList<Tuple<QName, Decl>> vkf => localDecls;
+            public FSharpList<AIFModule> vkg => drivers;
+            public AIFModule(CompileContext vjz, AbbrevTable vka, GuardedActions vkb, GuardedActions vkc, int vkd, FSharpList<Tuple<QName, Decl>> vke, FSharpList<Tuple<QName, Decl>> vkf, FSharpList<AIFModule> vkg) : this(vjz, vka, vkb, vkc) { nameIndex = vkd; interfaceDecls = vke; localDecls = vkf; drivers = vkg; }
+            internal override object[] Fields() => new object[] { context, abbrevs, controlFlow, dataFlow, nameIndex, interfaceDecls, localDecls, drivers };
         }
 
         /// <summary>

@@ -373,6 +373,8 @@ namespace Cyvenia.TeachingTools
       /// A single shared instance is used because the closure carries no state.
       /// </summary>
       internal static readonly SpecExprToString Instance = new SpecExprToString();
+
+      public override string Invoke(SpecExpr e) => e.ToString();
     }
 
     internal sealed partial class CurriedStringFunc : FSharpFunc<string, FSharpFunc<string, Unit>>

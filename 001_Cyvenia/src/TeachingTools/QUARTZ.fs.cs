@@ -1,6 +1,6 @@
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Types;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Types;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;

@@ -1,11 +1,11 @@
-using Cyvenia.Core.Declarations;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Declarations;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Names;
 using Cyvenia.Quartz.Statements;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
-using static Cyvenia.Systems.DepthCallPrinters;
+using static Cyvenia.Systems.Aif;
 
 namespace Cyvenia.TeachingTools
 {

@@ -1,7 +1,7 @@
-using Cyvenia.Core.Actions;
-using Cyvenia.Core.Names;
+using static Cyvenia.Core.Actions;
+using static Cyvenia.Core.Names;
 using Cyvenia.Quartz.Statements;
-using Cyvenia.Systems.Aif;
+using static Cyvenia.Systems.Aif;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;

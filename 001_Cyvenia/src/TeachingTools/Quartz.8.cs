@@ -8,11 +8,11 @@ using System.IO;
 using System.Globalization;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Declarations;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Declarations;
 using Cyvenia.Quartz.Statements;
-using Cyvenia.Systems.Aif;
+using static Cyvenia.Systems.Aif;
 using Action = Cyvenia.Core.Actions.Action;
 
 namespace Cyvenia.TeachingTools

@@ -1,8 +1,8 @@
 namespace Cyvenia.TeachingTools
 {
-    using global::Cyvenia.Core.Expressions;
-    using global::Cyvenia.Core.Names;
-    using global::Cyvenia.Systems.Aif;
+    using static global::Cyvenia.Core.Expressions;
+    using static global::Cyvenia.Core.Names;
+    using static global::Cyvenia.Systems.Aif;
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Core;
     using Microsoft.FSharp.Core.CompilerServices;

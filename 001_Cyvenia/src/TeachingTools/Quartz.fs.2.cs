@@ -9,11 +9,11 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp.Collections;
 using Cyvenia.Core;
-using Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Expressions;
 using Cyvenia.Quartz;
 using Cyvenia.Quartz.Statements;
 using Cyvenia.Simulation;
-using Cyvenia.Systems.Aif;
+using static Cyvenia.Systems.Aif;
 using QName = Cyvenia.Core.Names.QName;
 
 namespace Cyvenia.TeachingTools {
