@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Cyvenia.MiniC.Abacus;
+using static Cyvenia.MiniC.Abacus;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 

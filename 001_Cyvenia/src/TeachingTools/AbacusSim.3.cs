@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Cyvenia.MiniC.Types;
-using Cyvenia.MiniC.Abacus;
+using static Cyvenia.MiniC.Types;
+using static Cyvenia.MiniC.Abacus;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;

@@ -3,7 +3,7 @@ using System.IO;
 
 using Microsoft.FSharp.Core;
 
-using Cyvenia.MiniC.Abacus;
+using static Cyvenia.MiniC.Abacus;
 
 namespace Cyvenia.TeachingTools
 {
@@ -99,6 +99,9 @@ namespace Cyvenia.TeachingTools
       {
         this.num = num;
       }
+
+      // The state whose program counter is at instruction num.
+      public override bool Invoke(AbacusState state) => state.pc == num;
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Globalization;
-using Cyvenia.MiniC.Types;
+using static Cyvenia.MiniC.Types;
 
 namespace Cyvenia.TeachingTools
 {

@@ -1,7 +1,7 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Cyvenia.MiniC;
-using Cyvenia.MiniC.Abacus;
+using static Cyvenia.MiniC.Abacus;
 using System.CodeDom.Compiler;
 using System.Linq;
 

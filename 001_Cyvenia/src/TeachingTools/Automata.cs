@@ -119,7 +119,7 @@ public static class Automata
     internal static void WriteTransitionBddDot(FSharpSet<Tuple<int, int>> allTrans, TextWriter oStr)
     {
         FSharpSet<int> arg00 = SetModule.Map<Tuple<int, int>, int>(PairFirstSelector.Instance, allTrans);
-        BDD.WriteBddList2DotFile(false, false, arg00, oStr);
+        BDD.WriteBddList2DotFile(false, false, SetModule.ToList(arg00), oStr);
     }
 
     /// <summary>

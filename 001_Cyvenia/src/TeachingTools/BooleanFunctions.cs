@@ -35,6 +35,36 @@ namespace Cyvenia.TeachingTools
       return Compiler.ParsePropLogicExpr(x + BooleanFunctions.FormatInvariant(i) + "_" + BooleanFunctions.FormatInvariant(j));
     }
 
+    // The bit vector of n variables x0, ..., x(n-1) of a named register.
+    public static BoolExpr[] MkBitvector(string x, int n)
+    {
+      FSharpFunc<int, string> name = (FSharpFunc<int, string>)new BooleanFunctions.PrefixFormatterFactory(x).Specialize<int>();
+      BoolExpr[] array = new BoolExpr[n];
+      for (int i = 0; i < n; i = i + 1)
+        array[i] = BoolExpr.NewBoolVar(Names.QName.NewBasicName(Names.InsertName(name.Invoke(i))));
+      return array;
+    }
+
+    // Exclusive or of two Boolean expressions (sum bits of the adders).
+    internal static BoolExpr nkw(BoolExpr a, BoolExpr b) => Expressions.MkBoolNeg(Expressions.MkBoolEqu(a, b));
+    internal static BoolExpr nkx(BoolExpr a, BoolExpr b) => BooleanFunctions.nkw(a, b);
+    internal static BoolExpr nkz(BoolExpr a, BoolExpr b) => BooleanFunctions.nkw(a, b);
+
+    // The binary representation of a natural number k, least significant bit first; 0 gives [].
+    internal static int[] nlf(int k)
+    {
+      FSharpList<int> bits = FSharpList<int>.Empty;
+      for (int m = k; m > 0; m = m / 2)
+        bits = FSharpList<int>.Cons(m % 2, bits);
+      return ArrayModule.Reverse<int>(ArrayModule.OfList<int>(bits));
+    }
+    internal static int[] nlh(int k) => BooleanFunctions.nlf(k);
+    internal static int[] nlj(int k) => BooleanFunctions.nlf(k);
+
+    // A binary digit as a Boolean constant.
+    internal static BoolExpr nlg(int b) => BoolExpr.NewBoolConst(b == 1);
+    internal static BoolExpr nli(int b) => BooleanFunctions.nlg(b);
+
     // Computes an n-bit adder as a combinational Boolean IF circuit.
     public static BoolExpr[] MkNatAdd(BoolExpr[] x, BoolExpr[] y)
     {

@@ -1,5 +1,5 @@
 using System.Linq;
-using Cyvenia.MiniC.Abacus;
+using static Cyvenia.MiniC.Abacus;
 
 namespace Cyvenia.TeachingTools;
 

@@ -16,6 +16,39 @@ namespace Cyvenia.TeachingTools
             return string.Join(",", m.Select(kv => (kv.Value ? "" : "!") + kv.Key.ToString()));
         }
 
+        /// <summary>The cube of index i over varL: the k-th variable is positive where bit k of i is set, negated otherwise.</summary>
+        internal static Expressions.BoolExpr IndexCube(FSharpList<Expressions.BoolExpr> varL, int i)
+        {
+            Expressions.BoolExpr cube = Expressions.BoolExpr.NewBoolConst(true);
+            int k = 0;
+            foreach (Expressions.BoolExpr v in varL)
+            {
+                Expressions.BoolExpr lit = ((i >> k) & 1) == 1 ? v : Expressions.MkBoolNeg(v);
+                cube = k == 0 ? lit : Expressions.MkBoolConj(cube, lit);
+                k++;
+            }
+            return cube;
+        }
+
+        /// <summary>
+        /// The start of the simulation fixpoint: all pairs (i,j) of states of k1 and k2 whose
+        /// labels agree on the variables both structures have.
+        /// </summary>
+        internal static FSharpSet<Tuple<int, int>> MkInitialRel(KripkeStructureExpl k1, KripkeStructureExpl k2)
+        {
+            List<Tuple<int, int>> rel = new List<Tuple<int, int>>();
+            for (int i = 0; i < k1.label.Length; i++)
+                for (int j = 0; j < k2.label.Length; j++)
+                    if (SharedLabelsMatch(k1, k2, i, j)) rel.Add(new Tuple<int, int>(i, j));
+            return SetModule.OfSeq(rel);
+        }
+
+        /// <summary>The state number given to a pair of states of a product.</summary>
+        internal static int StateOfPair(FSharpMap<Tuple<int, int>, int> mapToStates, Tuple<int, int> pair)
+        {
+            return mapToStates[pair];
+        }
+
         internal sealed partial class StateMapFormatter
         {
             public override string Invoke(int i) => StateAssignmentLabel(states, i);

@@ -780,8 +780,8 @@ namespace Cyvenia.TeachingTools
                 FSharpList<Core.Expressions.BoolExpr> fSharpList = varL;
                 FSharpList<Core.Expressions.BoolExpr> tailOrNull = fSharpList.TailOrNull;
                 Core.Expressions.BoolExpr headOrDefault = fSharpList.HeadOrDefault;
-                Core.Expressions.BoolExpr l = SubstituteVar(headOrDefault, BoolExpr.NewBoolConst(true), phi);
-                Core.Expressions.BoolExpr r = SubstituteVar(headOrDefault, BoolExpr.NewBoolConst(false), phi);
+                Core.Expressions.BoolExpr l = SubstituteExpr(headOrDefault, BoolExpr.NewBoolConst(true), phi);
+                Core.Expressions.BoolExpr r = SubstituteExpr(headOrDefault, BoolExpr.NewBoolConst(false), phi);
                 // boolOp decides the quantifier: disjunction gives the existential, conjunction
                 // the universal.
                 Core.Expressions.BoolExpr boolExpr = boolOp.Invoke(new Tuple<Core.Expressions.BoolExpr, Core.Expressions.BoolExpr>(l, r));

@@ -36,7 +36,7 @@ namespace Cyvenia.TeachingTools
             public override FSharpFunc<string, Unit> Invoke(int arg)
             {
                 FSharpFunc<string, Unit> inner = InnerFunc.Invoke(arg);
-                return new StringUnitForwarderBase(inner);
+                return new StringUnitForwarder(inner);
             }
         }
 

@@ -30,14 +30,14 @@ namespace Cyvenia.TeachingTools
         // behaves like Nothing: no follow-ups, no actions, instant condition true, rho unchanged.
         if (strtSimp.Equals(BoolExpr.NewBoolConst(false)))
         {
-          return new FrontSOS(SetModule.Empty<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(), SetModule.Empty<Tuple<BoolExpr, Action>>(), BoolExpr.NewBoolConst(true), MapModule.Empty<QName, DepthCallPrinters.Transfer>(), rho, SetModule.Empty<QName>());
+          return new FrontSOS(SetModule.Empty<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(), SetModule.Empty<Tuple<BoolExpr, Action>>(), BoolExpr.NewBoolConst(true), MapModule.Empty<QName, Aif.Transfer>(), rho, SetModule.Empty<QName>());
         }
         switch (stmt.Tag)
         {
           case Stmt.Tags.Action:
           {
             Action action = ((Stmt.Action)stmt).item;
-            return new FrontSOS(SetModule.Empty<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(), SetModule.Singleton<Tuple<BoolExpr, Action>>(new Tuple<BoolExpr, Action>(strtSimp, RenameAct(rho, action))), BoolExpr.NewBoolConst(true), MapModule.Empty<QName, DepthCallPrinters.Transfer>(), rho, SetModule.Empty<QName>());
+            return new FrontSOS(SetModule.Empty<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(), SetModule.Singleton<Tuple<BoolExpr, Action>>(new Tuple<BoolExpr, Action>(strtSimp, RenameAct(rho, action))), BoolExpr.NewBoolConst(true), MapModule.Empty<QName, Aif.Transfer>(), rho, SetModule.Empty<QName>());
           }
           case Stmt.Tags.Pause:
           {
@@ -59,7 +59,7 @@ namespace Cyvenia.TeachingTools
               actionSet = SetModule.Empty<Tuple<BoolExpr, Action>>();
             }
             // A pause never terminates in the step it starts in.
-            return new FrontSOS(stmtSet, actionSet, BoolExpr.NewBoolConst(false), MapModule.Empty<QName, DepthCallPrinters.Transfer>(), rho, SetModule.Singleton<QName>(pauseLabel));
+            return new FrontSOS(stmtSet, actionSet, BoolExpr.NewBoolConst(false), MapModule.Empty<QName, Aif.Transfer>(), rho, SetModule.Singleton<QName>(pauseLabel));
           }
           case Stmt.Tags.Conditional:
           {
@@ -82,7 +82,7 @@ namespace Cyvenia.TeachingTools
             // (g ∧ inst_then) ∨ (¬g ∧ inst_else), where g is the guard after substitution with
             // rho. Its value does not depend on strt.
             BoolExpr instantCondition = MkBoolDisj(prstCond, prstCond2);
-            FSharpMap<QName, DepthCallPrinters.Transfer> transferMap = lhd<QName>(sos.transferMap, sos2.transferMap);
+            FSharpMap<QName, Aif.Transfer> transferMap = lhd<QName>(sos.transferMap, sos2.transferMap);
             FSharpMap<QName, Expr> substitutionMap = sos2.substitutionMap;
             FSharpSet<QName> labelSet = sos.labelSet + sos2.labelSet;
             return new FrontSOS(stmtSet, actionSet, instantCondition, transferMap, substitutionMap, labelSet);
@@ -103,7 +103,7 @@ namespace Cyvenia.TeachingTools
             FSharpSet<Tuple<BoolExpr, Action>> actionSet = sos.actionSet + sos2.actionSet;
             // The sequence finishes at once only if both parts do.
             BoolExpr instantCondition = MkBoolConj(sos.instantCondition, sos2.instantCondition);
-            FSharpMap<QName, DepthCallPrinters.Transfer> transferMap = lhd<QName>(sos.transferMap, sos2.transferMap);
+            FSharpMap<QName, Aif.Transfer> transferMap = lhd<QName>(sos.transferMap, sos2.transferMap);
             FSharpMap<QName, Expr> substitutionMap = sos2.substitutionMap;
             FSharpSet<QName> labelSet = sos.labelSet + sos2.labelSet;
             return new FrontSOS(stmtSet, actionSet, instantCondition, transferMap, substitutionMap, labelSet);
@@ -142,7 +142,7 @@ namespace Cyvenia.TeachingTools
             }
             FSharpSet<Tuple<BoolExpr, Action>> actionSet = sos.actionSet + sos2.actionSet;
             BoolExpr instantCondition = MkBoolConj(sos.instantCondition, sos2.instantCondition);
-            FSharpMap<QName, DepthCallPrinters.Transfer> transferMap = lhd<QName>(sos.transferMap, sos2.transferMap);
+            FSharpMap<QName, Aif.Transfer> transferMap = lhd<QName>(sos.transferMap, sos2.transferMap);
             FSharpMap<QName, Expr> substitutionMap = sos2.substitutionMap;
             FSharpSet<QName> labelSet = sos.labelSet + sos2.labelSet;
             return new FrontSOS(stmtSet, actionSet, instantCondition, transferMap, substitutionMap, labelSet);
@@ -418,7 +418,7 @@ namespace Cyvenia.TeachingTools
             FSharpSet<Tuple<BoolExpr, FSharpSet<QName>, Stmt>> stmtSet = new FSharpSet<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(nextStmts);
             FSharpSet<Tuple<BoolExpr, Action>> actionSet = new FSharpSet<Tuple<BoolExpr, Action>>(guardedActions);
             BoolExpr instantCondition = BoolExpr.NewBoolConst(false);
-            FSharpMap<QName, DepthCallPrinters.Transfer> transferMap = MapModule.Empty<QName, DepthCallPrinters.Transfer>();
+            FSharpMap<QName, Aif.Transfer> transferMap = MapModule.Empty<QName, Aif.Transfer>();
             FSharpMap<QName, Expr> substitutionMap = rho;
             FSharpList<QName> labels = FSharpList<QName>.Cons(gLab, FSharpList<QName>.Cons(nextLabel, FSharpList<QName>.Empty));
             return new FrontSOS(stmtSet, actionSet, instantCondition, transferMap, substitutionMap, new FSharpSet<QName>(labels));
@@ -427,7 +427,7 @@ namespace Cyvenia.TeachingTools
           // Any tag not handled above is treated like Nothing: it terminates at once with no
           // effect and passes rho through.
           default:
-            return new FrontSOS(SetModule.Empty<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(), SetModule.Empty<Tuple<BoolExpr, Action>>(), BoolExpr.NewBoolConst(true), MapModule.Empty<QName, DepthCallPrinters.Transfer>(), rho, SetModule.Empty<QName>());
+            return new FrontSOS(SetModule.Empty<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(), SetModule.Empty<Tuple<BoolExpr, Action>>(), BoolExpr.NewBoolConst(true), MapModule.Empty<QName, Aif.Transfer>(), rho, SetModule.Empty<QName>());
         }
     }
     }

@@ -8,7 +8,7 @@ namespace Cyvenia.TeachingTools
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Core;
     using Cyvenia.Analysis;
-    using Cyvenia.Core.Expressions;
+    using static Cyvenia.Core.Expressions;
     using Cyvenia.MiniC;
 
     public static partial class ScadBasicBlocks

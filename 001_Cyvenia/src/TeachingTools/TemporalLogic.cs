@@ -402,7 +402,7 @@ namespace Cyvenia.TeachingTools
       var initVarTable = Cyvenia.Analysis.TemporalLogic.ExplainStateVars();
       // The timing diagram shows the initial path followed by the repeated cycle segment, which
       // together form the lasso-shaped witness.
-      PrintCounterExampleAsHtmlTable(autoFG, initVarTable, initPath, cyclePath);
+      Cyvenia.Analysis.TemporalLogic.PrintCounterExampleAsHtmlTable(autoFG, initVarTable, initPath, cyclePath);
       Console.WriteLine("</div>");
     }
 

@@ -1,0 +1,461 @@
+// Compiler.Compile and Compiler.Link: a typed Quartz module to its AIF module of guarded actions
+// (control flow and data flow, each split into surface and depth), and an AIF module with its
+// drivers to an AIF system of one part per driver. The meaning of each statement is the one of the
+// teaching step semantics (TeachingTools.Quartz.FrontTrans): the surface holds what a statement
+// does in the instant it is started (under its start condition), the depth what it does when it
+// is resumed from its labels, inst is the condition to terminate in the starting instant, insd
+// that control rests inside the statement, term the condition to terminate when resumed.
+using System;
+using System.Collections.Generic;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Cyvenia.Core;
+using Cyvenia.Quartz.Statements;
+using Cyvenia.Systems;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Expressions;
+using Action = Cyvenia.Core.Actions.Action;
+using QType = Cyvenia.Core.Types.QType;
+using Decl = Cyvenia.Core.Declarations.Decl;
+using Flow = Cyvenia.Core.Declarations.Flow;
+using Storage = Cyvenia.Core.Declarations.Storage;
+using AbbrevTable = Cyvenia.Core.Abbreviations.AbbrevTable;
+using AIFModule = Cyvenia.Systems.Aif.AIFModule;
+using AIFSystem = Cyvenia.Systems.Aif.AIFSystem;
+using SystemPart = Cyvenia.Systems.Aif.SystemPart;
+using CompileContext = Cyvenia.Systems.Aif.CompileContext;
+using GuardedActions = Cyvenia.Systems.Aif.GuardedActions;
+using SurfaceCall = Cyvenia.Systems.Aif.SurfaceCall;
+using DepthCall = Cyvenia.Systems.Aif.DepthCall;
+
+namespace Cyvenia.Quartz
+{
+    public static partial class Compiler
+    {
+        /// <summary>
+        /// Where the guarded actions of a statement go: the control-flow and data-flow lists, each
+        /// action guarded by its own guard and the conditions of the preemptions around it (ctrl for
+        /// control flow, data for data flow).
+        /// </summary>
+        internal sealed class GrdActSink
+        {
+            internal readonly List<Tuple<BoolExpr, Action>> Ctrl, Data;
+            internal readonly BoolExpr CtrlCond, DataCond;
+            internal GrdActSink(List<Tuple<BoolExpr, Action>> ctrl, List<Tuple<BoolExpr, Action>> data, BoolExpr ctrlCond, BoolExpr dataCond)
+            {
+                Ctrl = ctrl; Data = data; CtrlCond = ctrlCond; DataCond = dataCond;
+            }
+            internal GrdActSink() : this(new List<Tuple<BoolExpr, Action>>(), new List<Tuple<BoolExpr, Action>>(), BoolExpr.NewBoolConst(true), BoolExpr.NewBoolConst(true)) { }
+            /// <summary>The same lists with the control flow (and the data flow if both) under ¬c.</summary>
+            internal GrdActSink Masked(BoolExpr c, bool both) =>
+                new GrdActSink(Ctrl, Data, MkBoolConj(CtrlCond, MkBoolNeg(c)), both ? MkBoolConj(DataCond, MkBoolNeg(c)) : DataCond);
+            internal void AddCtrl(BoolExpr g, Action a)
+            {
+                BoolExpr g2 = MkBoolConj(CtrlCond, g);
+                if (!IsBoolConstOf(g2, false)) Ctrl.Add(new Tuple<BoolExpr, Action>(g2, a));
+            }
+            internal void AddData(BoolExpr g, Action a)
+            {
+                BoolExpr g2 = MkBoolConj(DataCond, g);
+                if (!IsBoolConstOf(g2, false)) Data.Add(new Tuple<BoolExpr, Action>(g2, a));
+            }
+        }
+
+        /// <summary>
+        /// The state of one compilation: the abbreviation table of the module and the local
+        /// declarations met (labels, abbreviations, local variables).
+        /// </summary>
+        internal sealed class CompileState
+        {
+            internal readonly AbbrevTable Abbrevs;
+            internal readonly List<Tuple<QName, Decl>> Locals = new List<Tuple<QName, Decl>>();
+            internal CompileState(string name)
+            {
+                Abbrevs = new AbbrevTable(name, 0, new List<QName>(), new Dictionary<BoolExpr, QName>());
+            }
+            internal void AddLocal(QName x, Decl d)
+            {
+                foreach (Tuple<QName, Decl> xd in Locals)
+                    if (xd.Item1.Equals(x)) return;
+                Locals.Add(new Tuple<QName, Decl>(x, d));
+            }
+        }
+
+        internal static BoolExpr BTrue => BoolExpr.NewBoolConst(true);
+        internal static BoolExpr BFalse => BoolExpr.NewBoolConst(false);
+        internal static BoolExpr LabelVar(QName l) => BoolExpr.NewBoolVar(l);
+        internal static Decl LabelDecl => new Decl(Flow.Label, Storage.Event, QType.Qbool);
+
+        /// <summary>next(l) = true: the label l holds in the next instant.</summary>
+        internal static Action SetLabel(QName l) =>
+            Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(l, QType.Qbool), QType.Qbool, Expr.NewEbool(BTrue)));
+
+        /// <summary>A boolean variable or constant as it is; any other formula by its abbreviation.</summary>
+        internal static BoolExpr Abbreviate(CompileState cs, BoolExpr b)
+        {
+            if (b.IsBoolConst || b.IsBoolVar || (b.IsBoolNeg && ((BoolExpr.BoolNeg)b).item.IsBoolVar)) return b;
+            QName n;
+            if (!cs.Abbrevs.vpw.TryGetValue(b, out n))
+            {
+                n = NewAuxName("a");
+                cs.Abbrevs.vpw[b] = n;
+                cs.Abbrevs.vpv.Add(n);
+                cs.Abbrevs._vpu = cs.Abbrevs._vpu + 1;
+                cs.AddLocal(n, new Decl(Flow.LocVar, Storage.Event, QType.Qbool));
+            }
+            return BoolExpr.NewBoolVar(n);
+        }
+
+        /// <summary>The labels of a statement: those of its pauses, of its immediate suspensions and of its flows.</summary>
+        internal static FSharpList<QName> StmtLabels(Stmt s)
+        {
+            switch (s.Tag)
+            {
+                case Stmt.Tags.Pause: return FSharpList<QName>.Cons(((Stmt.Pause)s).item, FSharpList<QName>.Empty);
+                case Stmt.Tags.Conditional: { var c = ((Stmt.Conditional)s).item; return ListModule.Append(StmtLabels(c.Item2), StmtLabels(c.Item3)); }
+                case Stmt.Tags.Sequence: { var c = ((Stmt.Sequence)s).item; return ListModule.Append(StmtLabels(c.Item1), StmtLabels(c.Item2)); }
+                case Stmt.Tags.Parallel: { var c = ((Stmt.Parallel)s).item; return ListModule.Append(StmtLabels(c.Item1), StmtLabels(c.Item2)); }
+                case Stmt.Tags.During: { var c = ((Stmt.During)s).item; return ListModule.Append(StmtLabels(c.Item1), StmtLabels(c.Item2)); }
+                case Stmt.Tags.DoWhile: return StmtLabels(((Stmt.DoWhile)s).item.Item1);
+                case Stmt.Tags.WhileDo: return StmtLabels(((Stmt.WhileDo)s).item.Item1);
+                case Stmt.Tags.Suspend: return StmtLabels(((Stmt.Suspend)s).item.Item1);
+                case Stmt.Tags.SuspendW: return StmtLabels(((Stmt.SuspendW)s).item.Item1);
+                case Stmt.Tags.SuspendI: { var c = ((Stmt.SuspendI)s).item; return FSharpList<QName>.Cons(c.Item1, StmtLabels(c.Item2)); }
+                case Stmt.Tags.SuspendWI: { var c = ((Stmt.SuspendWI)s).item; return FSharpList<QName>.Cons(c.Item1, StmtLabels(c.Item2)); }
+                case Stmt.Tags.Abort: return StmtLabels(((Stmt.Abort)s).item.Item1);
+                case Stmt.Tags.AbortW: return StmtLabels(((Stmt.AbortW)s).item.Item1);
+                case Stmt.Tags.AbortI: return StmtLabels(((Stmt.AbortI)s).item.Item1);
+                case Stmt.Tags.AbortWI: return StmtLabels(((Stmt.AbortWI)s).item.Item1);
+                case Stmt.Tags.LocDec: return StmtLabels(((Stmt.LocDec)s).item.Item2);
+                case Stmt.Tags.ContFlow: { var c = ((Stmt.ContFlow)s).item; return FSharpList<QName>.Cons(c.Item1, FSharpList<QName>.Cons(c.Item2, FSharpList<QName>.Empty)); }
+                default: return FSharpList<QName>.Empty;
+            }
+        }
+
+        /// <summary>insd: some label of the statement holds, i.e. control rests inside it.</summary>
+        internal static BoolExpr StmtInside(Stmt s) => MkListDisj(ListModule.Map(FSharpFunc<QName, BoolExpr>.FromConverter(LabelVar), StmtLabels(s)));
+
+        /// <summary>While the condition c holds, every label of s that holds stays for the next instant.</summary>
+        internal static void KeepLabels(Stmt s, BoolExpr c, GrdActSink sink)
+        {
+            foreach (QName l in StmtLabels(s))
+                sink.AddCtrl(MkBoolConj(LabelVar(l), c), SetLabel(l));
+        }
+
+        /// <summary>
+        /// The surface of s started under strt: its guarded actions go to sink; the result is inst(s).
+        /// </summary>
+        internal static BoolExpr Surface(CompileState cs, Stmt s, BoolExpr strt, GrdActSink sink)
+        {
+            switch (s.Tag)
+            {
+                case Stmt.Tags.Nothing:
+                    return BTrue;
+                case Stmt.Tags.Action:
+                    sink.AddData(strt, ((Stmt.Action)s).item);
+                    return BTrue;
+                case Stmt.Tags.Pause:
+                    sink.AddCtrl(strt, SetLabel(((Stmt.Pause)s).item));
+                    return BFalse;
+                case Stmt.Tags.Conditional:
+                    {
+                        var c = ((Stmt.Conditional)s).item;
+                        BoolExpr i1 = Surface(cs, c.Item2, MkBoolConj(strt, c.Item1), sink);
+                        BoolExpr i2 = Surface(cs, c.Item3, MkBoolConj(strt, MkBoolNeg(c.Item1)), sink);
+                        return MkBoolDisj(MkBoolConj(c.Item1, i1), MkBoolConj(MkBoolNeg(c.Item1), i2));
+                    }
+                case Stmt.Tags.Sequence:
+                    {
+                        var c = ((Stmt.Sequence)s).item;
+                        BoolExpr i1 = Surface(cs, c.Item1, strt, sink);
+                        BoolExpr i2 = Surface(cs, c.Item2, MkBoolConj(strt, i1), sink);
+                        return MkBoolConj(i1, i2);
+                    }
+                case Stmt.Tags.Parallel:
+                    {
+                        var c = ((Stmt.Parallel)s).item;
+                        BoolExpr i1 = Surface(cs, c.Item1, strt, sink);
+                        BoolExpr i2 = Surface(cs, c.Item2, strt, sink);
+                        return MkBoolConj(i1, i2);
+                    }
+                case Stmt.Tags.DoWhile:
+                    // the body must not be instantaneous: the loop never terminates when started
+                    Surface(cs, ((Stmt.DoWhile)s).item.Item1, strt, sink);
+                    return BFalse;
+                case Stmt.Tags.WhileDo:
+                    {
+                        var c = ((Stmt.WhileDo)s).item;
+                        Surface(cs, c.Item1, MkBoolConj(strt, c.Item2), sink);
+                        return MkBoolNeg(c.Item2);
+                    }
+                case Stmt.Tags.Suspend:
+                    return Surface(cs, ((Stmt.Suspend)s).item.Item1, strt, sink);
+                case Stmt.Tags.SuspendW:
+                    return Surface(cs, ((Stmt.SuspendW)s).item.Item1, strt, sink);
+                case Stmt.Tags.SuspendI:
+                    {
+                        // suspended already when started: control rests at the label of the suspension
+                        var c = ((Stmt.SuspendI)s).item;
+                        sink.AddCtrl(MkBoolConj(strt, c.Item3), SetLabel(c.Item1));
+                        BoolExpr i = Surface(cs, c.Item2, MkBoolConj(strt, MkBoolNeg(c.Item3)), sink);
+                        return MkBoolConj(MkBoolNeg(c.Item3), i);
+                    }
+                case Stmt.Tags.SuspendWI:
+                    {
+                        // the body's data flow runs, its control flow is held at the label
+                        var c = ((Stmt.SuspendWI)s).item;
+                        sink.AddCtrl(MkBoolConj(strt, c.Item3), SetLabel(c.Item1));
+                        BoolExpr i = Surface(cs, c.Item2, strt, sink.Masked(c.Item3, false));
+                        return MkBoolConj(MkBoolNeg(c.Item3), i);
+                    }
+                case Stmt.Tags.Abort:
+                    return Surface(cs, ((Stmt.Abort)s).item.Item1, strt, sink);
+                case Stmt.Tags.AbortW:
+                    return Surface(cs, ((Stmt.AbortW)s).item.Item1, strt, sink);
+                case Stmt.Tags.AbortI:
+                    {
+                        var c = ((Stmt.AbortI)s).item;
+                        BoolExpr i = Surface(cs, c.Item1, MkBoolConj(strt, MkBoolNeg(c.Item2)), sink);
+                        return MkBoolDisj(c.Item2, i);
+                    }
+                case Stmt.Tags.AbortWI:
+                    {
+                        var c = ((Stmt.AbortWI)s).item;
+                        BoolExpr i = Surface(cs, c.Item1, strt, sink.Masked(c.Item2, false));
+                        return MkBoolDisj(c.Item2, i);
+                    }
+                case Stmt.Tags.LocDec:
+                    {
+                        var c = ((Stmt.LocDec)s).item;
+                        foreach (Tuple<QName, Decl> xd in c.Item1) cs.AddLocal(xd.Item1, new Decl(Flow.LocVar, xd.Item2.vxa, xd.Item2.vxb));
+                        return Surface(cs, c.Item2, strt, sink);
+                    }
+                case Stmt.Tags.ContFlow:
+                    {
+                        var c = ((Stmt.ContFlow)s).item;
+                        BoolExpr g = c.Item4 == null ? BFalse : c.Item4.Value;
+                        foreach (Action a in c.Item3) sink.AddData(strt, a);
+                        sink.AddCtrl(MkBoolConj(strt, g), SetLabel(c.Item1));
+                        sink.AddCtrl(MkBoolConj(strt, MkBoolNeg(g)), SetLabel(c.Item2));
+                        return BFalse;
+                    }
+                case Stmt.Tags.During:
+                    throw new Global.TodoException("not yet implemented: during");
+                case Stmt.Tags.ModuleCall:
+                    throw new Global.TodoException("not implemented: module call");
+                default:
+                    throw new Global.InternalException("Compile: unknown statement " + s.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The depth of s, resumed from its labels: its guarded actions go to sink; the result is term(s).
+        /// </summary>
+        internal static BoolExpr Depth(CompileState cs, Stmt s, GrdActSink sink)
+        {
+            switch (s.Tag)
+            {
+                case Stmt.Tags.Pause:
+                    return LabelVar(((Stmt.Pause)s).item);
+                case Stmt.Tags.Conditional:
+                    {
+                        var c = ((Stmt.Conditional)s).item;
+                        return MkBoolDisj(Depth(cs, c.Item2, sink), Depth(cs, c.Item3, sink));
+                    }
+                case Stmt.Tags.Sequence:
+                    {
+                        var c = ((Stmt.Sequence)s).item;
+                        BoolExpr t1 = Abbreviate(cs, Depth(cs, c.Item1, sink));
+                        BoolExpr i2 = Surface(cs, c.Item2, t1, sink);
+                        BoolExpr t2 = Depth(cs, c.Item2, sink);
+                        return MkBoolDisj(MkBoolConj(t1, i2), t2);
+                    }
+                case Stmt.Tags.Parallel:
+                    {
+                        var c = ((Stmt.Parallel)s).item;
+                        BoolExpr t1 = Depth(cs, c.Item1, sink);
+                        BoolExpr t2 = Depth(cs, c.Item2, sink);
+                        BoolExpr in1 = StmtInside(c.Item1);
+                        BoolExpr in2 = StmtInside(c.Item2);
+                        return MkBoolConj(MkBoolDisj(in1, in2), MkBoolConj(MkBoolDisj(MkBoolNeg(in1), t1), MkBoolDisj(MkBoolNeg(in2), t2)));
+                    }
+                case Stmt.Tags.DoWhile:
+                    {
+                        var c = ((Stmt.DoWhile)s).item;
+                        BoolExpr t = Abbreviate(cs, Depth(cs, c.Item1, sink));
+                        Surface(cs, c.Item1, MkBoolConj(t, c.Item2), sink);
+                        return MkBoolConj(t, MkBoolNeg(c.Item2));
+                    }
+                case Stmt.Tags.WhileDo:
+                    {
+                        var c = ((Stmt.WhileDo)s).item;
+                        BoolExpr t = Abbreviate(cs, Depth(cs, c.Item1, sink));
+                        Surface(cs, c.Item1, MkBoolConj(t, c.Item2), sink);
+                        return MkBoolConj(t, MkBoolNeg(c.Item2));
+                    }
+                case Stmt.Tags.Suspend:
+                case Stmt.Tags.SuspendW:
+                    {
+                        // strong suspension freezes data and control, weak suspension only control
+                        Tuple<Stmt, BoolExpr> c = s.IsSuspend ? ((Stmt.Suspend)s).item : ((Stmt.SuspendW)s).item;
+                        BoolExpr t = Depth(cs, c.Item1, sink.Masked(c.Item2, s.IsSuspend));
+                        KeepLabels(c.Item1, c.Item2, sink);
+                        return MkBoolConj(MkBoolNeg(c.Item2), t);
+                    }
+                case Stmt.Tags.SuspendI:
+                case Stmt.Tags.SuspendWI:
+                    {
+                        bool strong = s.IsSuspendI;
+                        Tuple<QName, Stmt, BoolExpr> c = strong ? ((Stmt.SuspendI)s).item : ((Stmt.SuspendWI)s).item;
+                        BoolExpr l = LabelVar(c.Item1), cond = c.Item3;
+                        // suspended at its start: stay at the label, or start the body from it
+                        sink.AddCtrl(MkBoolConj(l, cond), SetLabel(c.Item1));
+                        BoolExpr i = strong ? Surface(cs, c.Item2, MkBoolConj(l, MkBoolNeg(cond)), sink)
+                                            : Surface(cs, c.Item2, l, sink.Masked(cond, false));
+                        BoolExpr t = Depth(cs, c.Item2, sink.Masked(cond, strong));
+                        KeepLabels(c.Item2, cond, sink);
+                        return MkBoolConj(MkBoolNeg(cond), MkBoolDisj(MkBoolConj(l, i), t));
+                    }
+                case Stmt.Tags.Abort:
+                case Stmt.Tags.AbortI:
+                case Stmt.Tags.AbortW:
+                case Stmt.Tags.AbortWI:
+                    {
+                        // strong abortion kills data and control when resumed, weak abortion only control
+                        bool strong = s.IsAbort || s.IsAbortI;
+                        Tuple<Stmt, BoolExpr> c = s.IsAbort ? ((Stmt.Abort)s).item : s.IsAbortI ? ((Stmt.AbortI)s).item : s.IsAbortW ? ((Stmt.AbortW)s).item : ((Stmt.AbortWI)s).item;
+                        BoolExpr t = Depth(cs, c.Item1, sink.Masked(c.Item2, strong));
+                        return MkBoolDisj(MkBoolConj(StmtInside(c.Item1), c.Item2), t);
+                    }
+                case Stmt.Tags.LocDec:
+                    return Depth(cs, ((Stmt.LocDec)s).item.Item2, sink);
+                case Stmt.Tags.ContFlow:
+                    {
+                        var c = ((Stmt.ContFlow)s).item;
+                        BoolExpr n = LabelVar(c.Item2);
+                        BoolExpr g = c.Item4 == null ? BFalse : c.Item4.Value;
+                        foreach (Action a in c.Item3) sink.AddData(n, a);
+                        sink.AddCtrl(MkBoolConj(n, g), SetLabel(c.Item1));
+                        sink.AddCtrl(MkBoolConj(n, MkBoolNeg(g)), SetLabel(c.Item2));
+                        return LabelVar(c.Item1);
+                    }
+                case Stmt.Tags.During:
+                    throw new Global.TodoException("not yet implemented: during");
+                case Stmt.Tags.ModuleCall:
+                    throw new Global.TodoException("not implemented: module call");
+                default:
+                    // Nothing and actions have no depth
+                    return BFalse;
+            }
+        }
+
+        /// <summary>
+        /// A statement with its name index, interface and locals as an AIF module. With preempt, the
+        /// statement runs inside the abortions and suspensions of its context flags (strong abort
+        /// vhf, weak abort vhg, strong suspend vhh, weak suspend vhi); the start flag is vhe.
+        /// </summary>
+        internal static AIFModule CompileDeclStmt(bool preempt, int name, FSharpList<Tuple<QName, Decl>> intf, FSharpList<Tuple<QName, Decl>> locals, Stmt body, FSharpList<AIFModule> drivers)
+        {
+            string nm = NameOfIndex(name);
+            CompileState cs = new CompileState(nm);
+            foreach (Tuple<QName, Decl> xd in locals) cs.AddLocal(xd.Item1, xd.Item2);
+            QName st = NewAuxName(nm + "_st"), abrt = NewAuxName(nm + "_abrt"), wabrt = NewAuxName(nm + "_wabrt"), susp = NewAuxName(nm + "_susp"), wsusp = NewAuxName(nm + "_wsusp");
+            Stmt s = body;
+            if (preempt)
+            {
+                s = Stmt.NewSuspendW(new Tuple<Stmt, BoolExpr>(s, LabelVar(wsusp)));
+                s = Stmt.NewSuspend(new Tuple<Stmt, BoolExpr>(s, LabelVar(susp)));
+                s = Stmt.NewAbortW(new Tuple<Stmt, BoolExpr>(s, LabelVar(wabrt)));
+                s = Stmt.NewAbort(new Tuple<Stmt, BoolExpr>(s, LabelVar(abrt)));
+            }
+            GrdActSink surf = new GrdActSink(), depth = new GrdActSink();
+            BoolExpr inst = Surface(cs, s, LabelVar(st), surf);
+            BoolExpr term = Depth(cs, s, depth);
+            BoolExpr insd = StmtInside(s);
+            foreach (QName l in StmtLabels(s)) cs.AddLocal(l, LabelDecl);
+            CompileContext ctx = new CompileContext(st, abrt, wabrt, susp, wsusp, inst, insd, term, FSharpList<SurfaceCall>.Empty, FSharpList<SurfaceCall>.Empty, FSharpList<DepthCall>.Empty);
+            return new AIFModule(ctx, cs.Abbrevs,
+                new GuardedActions(ListModule.OfSeq(surf.Ctrl), ListModule.OfSeq(depth.Ctrl)),
+                new GuardedActions(ListModule.OfSeq(surf.Data), ListModule.OfSeq(depth.Data)),
+                name, intf, ListModule.OfSeq(cs.Locals), drivers);
+        }
+
+        /// <summary>
+        /// Compiles a module to its AIF module: the context (start and preemption flags, inst,
+        /// insd, term), its abbreviations, the control flow (label assignments) and the data flow
+        /// (the module's actions), each as surface and depth; its drivers are compiled alike (vkg).
+        /// preempt puts the module under its preemption flags, as a module called by others is.
+        /// </summary>
+        public static AIFModule Compile(bool preempt, QModule qm)
+        {
+            FSharpList<AIFModule> drivers = FSharpList<AIFModule>.Empty;
+            for (FSharpList<DeclStmt> ds = ListModule.Reverse(qm.tdg); !ds.IsEmpty; ds = ds.Tail)
+            {
+                DeclStmt d = ds.Head;
+                drivers = FSharpList<AIFModule>.Cons(CompileDeclStmt(false, d.tcy, FSharpList<Tuple<QName, Decl>>.Empty, d.tcz, d.tda, FSharpList<AIFModule>.Empty), drivers);
+            }
+            return CompileDeclStmt(preempt, InsertName(qm.tdc), qm.tdd, qm.tde.tcz, qm.tde.tda, drivers);
+        }
+
+        static Action AssignNowBool(QName x, BoolExpr b) =>
+            Action.NewAssignNow(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(x, QType.Qbool), QType.Qbool, Expr.NewEbool(b)));
+
+        /// <summary>
+        /// The abbreviations of a compiled module or driver as immediate assignments, with the
+        /// definitions of its flags: started in the first instant (¬go), never preempted.
+        /// </summary>
+        static IEnumerable<Tuple<BoolExpr, Action>> LinkAbbrevs(AIFModule m, BoolExpr started)
+        {
+            CompileContext c = m.vjz;
+            yield return new Tuple<BoolExpr, Action>(BTrue, AssignNowBool(c.vhe, started));
+            foreach (QName f in new[] { c.vhf, c.vhg, c.vhh, c.vhi })
+                yield return new Tuple<BoolExpr, Action>(BTrue, AssignNowBool(f, BFalse));
+            foreach (Tuple<FSharpOption<BoolExpr>, QName> e in AbbrevTable.toList(m.vka))
+                if (e.Item1 != null) yield return new Tuple<BoolExpr, Action>(BTrue, AssignNowBool(e.Item2, e.Item1.Value));
+        }
+
+        static IEnumerable<Tuple<QName, Decl>> FlagDecls(AIFModule m)
+        {
+            CompileContext c = m.vjz;
+            foreach (QName f in new[] { c.vhe, c.vhf, c.vhg, c.vhh, c.vhi })
+                yield return new Tuple<QName, Decl>(f, new Decl(Flow.LocVar, Storage.Event, QType.Qbool));
+        }
+
+        static IEnumerable<Tuple<BoolExpr, Action>> AllGrdActs(GuardedActions g) => ListModule.Append(g.vio, g.vip);
+
+        /// <summary>
+        /// Links a compiled module with its drivers: one system part per driver (one for the module
+        /// alone if it has none), in which module and driver run in parallel from the first
+        /// instant on. A part's locals are those of module and driver with their flags and the
+        /// memorized flag go that is false only in the first instant; its abbreviations define the
+        /// flags and abbreviations of both; assertions and assumptions form the part's assertions.
+        /// </summary>
+        public static AIFSystem Link(AIFModule m)
+        {
+            QName go = NewAuxName("go");
+            BoolExpr started = MkBoolNeg(LabelVar(go));
+            FSharpList<AIFModule> drivers = m.vkg.IsEmpty ? FSharpList<AIFModule>.Cons(null, FSharpList<AIFModule>.Empty) : m.vkg;
+            List<SystemPart> parts = new List<SystemPart>();
+            foreach (AIFModule d in drivers)
+            {
+                AIFModule[] ms = d == null ? new[] { m } : new[] { m, d };
+                List<Tuple<QName, Decl>> locals = new List<Tuple<QName, Decl>>();
+                List<Tuple<BoolExpr, Action>> abbrevs = new List<Tuple<BoolExpr, Action>>(), ctrl = new List<Tuple<BoolExpr, Action>>(), data = new List<Tuple<BoolExpr, Action>>(), asserts = new List<Tuple<BoolExpr, Action>>();
+                HashSet<QName> known = new HashSet<QName>(ListModule.Map(FSharpFunc<Tuple<QName, Decl>, QName>.FromConverter(xd => xd.Item1), m.vke));
+                foreach (AIFModule x in ms)
+                {
+                    foreach (Tuple<QName, Decl> xd in System.Linq.Enumerable.Concat(x.vkf, FlagDecls(x)))
+                        if (known.Add(xd.Item1)) locals.Add(xd);
+                    abbrevs.AddRange(LinkAbbrevs(x, started));
+                    ctrl.AddRange(AllGrdActs(x.vkb));
+                    foreach (Tuple<BoolExpr, Action> ga in AllGrdActs(x.vkc))
+                        (ga.Item2.IsAssert || ga.Item2.IsAssume ? asserts : data).Add(ga);
+                }
+                locals.Add(new Tuple<QName, Decl>(go, new Decl(Flow.LocVar, Storage.Memorized, QType.Qbool)));
+                ctrl.Add(new Tuple<BoolExpr, Action>(BTrue, Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(go, QType.Qbool), QType.Qbool, Expr.NewEbool(BTrue)))));
+                parts.Add(new SystemPart(d == null ? m.vkd : d.vkd, m.vke, ListModule.OfSeq(locals), ListModule.OfSeq(abbrevs), ListModule.OfSeq(ctrl), ListModule.OfSeq(data), ListModule.OfSeq(asserts), BTrue));
+            }
+            return new AIFSystem(ListModule.OfSeq(parts));
+        }
+    }
+}

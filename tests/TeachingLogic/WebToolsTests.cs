@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Web;
+using Xunit;
+
+namespace Cyvenia.Tests.TeachingLogic;
+
+/* The two web tools of logic and verification, run through the start by their query. */
+[Collection("BDD")]
+public class WebToolsTests
+{
+    internal static string Tool(string query)
+    {
+        var oldOut = Console.Out;
+        var output = new StringWriter();
+        int rc;
+        try { Console.SetOut(output); rc = CyveniaExe.WebTools.Run(new[] { "tool", query }); }
+        finally { Console.SetOut(oldOut); }
+        string page = output.ToString();
+        Assert.True(rc == 0, page);
+        Assert.StartsWith("<!DOCTYPE html>", page);
+        return page;
+    }
+
+    static string Q(params string[] kv)
+    {
+        var parts = new string[kv.Length / 2];
+        for (int i = 0; i < parts.Length; i++) parts[i] = kv[2 * i] + "=" + HttpUtility.UrlEncode(kv[2 * i + 1]);
+        return string.Join("&", parts);
+    }
+
+    [Fact]
+    public void LogicMinimizationToolDrawsKarnaughDiagramsWithTheCareSet()
+    {
+        // a&b | !a&!b&c over a,b,c; the care set excludes a=1,b=0 (don't cares "-")
+        string page = Tool(Q("TeachingTool", "LogicMinimizationTool", "Method", "KV Diagrams", "VarOrder", "a,b,c",
+            "Formula", "(a & b) | (!a & !b & c)", "CareSet", "!(a & !b)"));
+        Assert.Contains("<style>", page);
+        Assert.Contains("<h3>KV Diagram of", page);
+        Assert.Contains("<td>-</td>", page);
+        Assert.Contains("Minimal DNF:", page);
+        // with a,!b free the cover needs only a and !b&c: the literal count drops
+        Assert.Contains("<td>1</td>", page);
+    }
+
+    [Fact]
+    public void LogicMinimizationToolPrintsQuineMcCluskeyTables()
+    {
+        string page = Tool(Q("TeachingTool", "LogicMinimizationTool", "Method", "Quine/McCluskey", "VarOrder", "a;b",
+            "Formula", "a | b", "CareSet", "true"));
+        Assert.Contains("<h3>Quine Table</h3>", page);
+        Assert.Contains("order 1", page);
+        Assert.Contains("<h3>Prime Implicants</h3>", page);
+        Assert.Contains("(minimal)", page);
+        Assert.DoesNotContain("KV Diagram", page);
+    }
+
+    [Fact]
+    public void SymbolicAutomataToolDrawsTheAutomatonWithDot()
+    {
+        Assert.True(File.Exists("/usr/bin/dot"), "graphviz's dot is needed");
+        string page = Tool(Q("TeachingTool", "SymbolicAutomataTool", "InputVariables", "a", "StateVariables", "q",
+            "InitStates", "!q", "AcptStates", "q", "TransRel", "q | a"));
+        Assert.Contains("<h2>Given Automaton</h2>", page);
+        Assert.Contains("<svg", page);
+        Assert.DoesNotContain("The tool failed", page);
+    }
+
+    [Fact]
+    public void AMissingFieldFailsTheTool()
+    {
+        var oldOut = Console.Out;
+        var output = new StringWriter();
+        int rc;
+        try { Console.SetOut(output); rc = CyveniaExe.WebTools.Run(new[] { "tool", "TeachingTool=LogicMinimizationTool&Method=KV+Diagrams" }); }
+        finally { Console.SetOut(oldOut); }
+        Assert.Equal(1, rc);
+        Assert.Contains("The tool failed", output.ToString());
+    }
+}
