@@ -64,8 +64,8 @@ public static class WebTools
         return 0;
     }
 
-    /* Prints the page's opening and then the tool's output; an unknown tool name or a failing
-      tool gives a short message. */
+    /* Prints the page's opening and then the tool's output; an unknown tool name gives a short
+      message. */
     internal static int RunTool(NameValueCollection qscoll)
     {
         string name = qscoll.Get("TeachingTool") ?? "";
@@ -76,15 +76,7 @@ public static class WebTools
             Console.Out.Write("<p>Unknown teaching tool: " + WebUtility.HtmlEncode(name) + "</p>\n</body>\n</html>\n");
             return 1;
         }
-        try
-        {
-            tool(qscoll);
-        }
-        catch (Exception e)
-        {
-            Console.Out.Write("\n<p>The tool failed on the given input: " + WebUtility.HtmlEncode(e.Message) + "</p>\n");
-            return 1;
-        }
+        tool(qscoll);
         Console.Out.Flush();
         return 0;
     }

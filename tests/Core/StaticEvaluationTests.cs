@@ -58,8 +58,8 @@ namespace Cyvenia.Tests.Core
             Assert.Equal(7, v(StaticEvaluation.StaticNatSub(n(8), n(1))));
             Assert.Equal("111", S(StaticEvaluation.StaticNatSub(n(8), n(1))));
             Assert.Equal(391, v(StaticEvaluation.StaticNatMul(n(17), n(23))));
-            Assert.Equal(14, v(StaticEvaluation.StaticNatDiv(n(100), n(7))));
-            Assert.Equal(2, v(StaticEvaluation.StaticNatMod(n(100), n(7))));
+            Assert.Equal(14, v(StaticEvaluation.staticNatDivMod(n(100), n(7)).Item1));
+            Assert.Equal(2, v(StaticEvaluation.staticNatDivMod(n(100), n(7)).Item2));
             Assert.Equal(243, v(StaticEvaluation.StaticNatExp(n(3), n(5))));
             Assert.Equal(4, v(StaticEvaluation.StaticNatLog2(n(9))));
             Assert.True(StaticEvaluation.StaticNatLeq(n(3), n(12)));

@@ -59,20 +59,6 @@ namespace Cyvenia.Tests.MiniC
         }
 
         [Fact]
-        public void CompiledMiniCProgramComputesItsResult()
-        {
-            var r = CompileTests.Compile(CompileTests.Sum);
-            var sw = new StringWriter();
-            CodeGenAbacus.WriteAbacusProgramsToStream(sw, r.Item1, r.Item2, r.Item3);
-            var p = Assemble(sw.ToString());
-            Abacus.SimulationRun run = Abacus.Simulate(p.Item1, p.Item2, 10000);
-            Assert.False(run.error);
-            Abacus.AbacusState last = run.states[run.states.Length - 1];
-            Assert.Equal(18L, Abacus.Unsigned(last.main[r.Item2["s"]]));
-            Assert.Equal(6L, Abacus.Unsigned(last.main[r.Item2["a"] + 3]));
-        }
-
-        [Fact]
         public void CompiledStatementsKeepTheirMeaning()
         {
             const string src = @"

@@ -132,14 +132,6 @@ public class WebToolsTests
         Assert.Contains("<p>Unknown teaching tool: NoSuchTool</p>", page);
     }
 
-    [Fact]
-    public void AToolFailingOnItsInputGivesAShortMessage()
-    {
-        string page = Capture(() => CyveniaExe.WebTools.Run(new[] { "tool", "TeachingTool=ResidueArithmeticTool&Primes=3,x&RNSNumbers=1,1" }), out int rc);
-        Assert.Equal(1, rc);
-        Assert.Contains("<p>The tool failed on the given input:", page);
-    }
-
     static string Cgi(string method, string query, string body)
     {
         string[] names = { "GATEWAY_INTERFACE", "REQUEST_METHOD", "QUERY_STRING", "CONTENT_LENGTH" };

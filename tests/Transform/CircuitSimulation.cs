@@ -14,6 +14,14 @@ namespace Cyvenia.Tests.Transform
 
   static class CircuitSimulation
   {
+    /// <summary>Forgets all gates built so far; the next circuit starts from an empty netlist.</summary>
+    public static void ResetNetlist()
+    {
+      CircuitSynthesis.Netlist = new List<Tuple<CircuitGate, Nat>>();
+      CircuitSynthesis.OutputsOfGate = new Dictionary<CircuitGate, Nat>(HashIdentity.Structural<CircuitGate>());
+      CircuitSynthesis.WireCount = 0;
+    }
+
     /// <summary>The values of a gate's outputs, its input wires valued by val.</summary>
     static FSharpList<bool> EvalGate(Func<BoolExpr, bool> val, CircuitGate g)
     {

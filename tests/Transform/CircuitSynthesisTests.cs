@@ -79,7 +79,7 @@ namespace Cyvenia.Tests.Transform
         /// </summary>
         static void CheckBinary(string what, int n, bool signed, Func<Bits, Bits, Bits> build, Func<long, long, long?> expected)
         {
-            CircuitSynthesis.ResetNetlist();
+            CircuitSimulation.ResetNetlist();
             Bits a = Vars("a", n), b = Vars("b", n);
             Bits outs = build(a, b);
             CircuitSynthesis.LeveledCircuit c = CircuitSynthesis.MkLeveledCircuit(what, L(a, b), L(outs));
@@ -100,7 +100,7 @@ namespace Cyvenia.Tests.Transform
         [Fact]
         public void CircBtvExprBuildsBitwiseOperationsAndSlices()
         {
-            CircuitSynthesis.ResetNetlist();
+            CircuitSimulation.ResetNetlist();
             BtvExpr x = BtvExpr.NewBtvVar(N("x"), FSharpOption<int>.Some(4));
             Bits xBits = ListModule.OfSeq(Enumerable.Range(0, 4).Select(i => BoolExpr.NewBoolBitOfBtv(x, i)));
             // (~x <-> 0b1010) and (x[3:2] ++ 0b01): constants are most significant bit first.
@@ -174,7 +174,7 @@ namespace Cyvenia.Tests.Transform
         [Fact]
         public void NatAndIntExpressionsBecomeCircuits()
         {
-            CircuitSynthesis.ResetNetlist();
+            CircuitSimulation.ResetNetlist();
             FSharpOption<FSharpList<bool>> eight = FSharpOption<FSharpList<bool>>.Some(StaticEvaluation.Nat2BL(8));
             NatExpr x = NatExpr.NewNatVar(N("x"), eight), y = NatExpr.NewNatVar(N("y"), eight);
             IntExpr i = IntExpr.NewIntVar(N("i"), FSharpOption<FSharpList<bool>>.Some(StaticEvaluation.Nat2BL(4)));
@@ -203,7 +203,7 @@ namespace Cyvenia.Tests.Transform
         [Fact]
         public void LeveledCircuitsPlaceGatesAfterTheirInputsAndWriteDot()
         {
-            CircuitSynthesis.ResetNetlist();
+            CircuitSimulation.ResetNetlist();
             BoolExpr a = B("a"), b = B("b"), c = B("c");
             // (a|b) & !c: OR and NOT read inputs only, AND reads both of them.
             BoolExpr y = CircuitSynthesis.CircBoolExpr(BoolExpr.NewBoolConj(BoolExpr.NewBoolDisj(a, b), BoolExpr.NewBoolNeg(c)));

@@ -106,9 +106,6 @@ public static partial class StaticEvaluation
         return StaticBtvZeroReduct(Operators.op_Append(r.Item1, r.Item2));
     }
 
-    public static FSharpList<bool> StaticNatDiv(FSharpList<bool> A, FSharpList<bool> B) => staticNatDivMod(A, B).Item1;
-
-    public static FSharpList<bool> StaticNatMod(FSharpList<bool> A, FSharpList<bool> B) => staticNatDivMod(A, B).Item2;
 
     public static bool StaticNatLes(FSharpList<bool> A, FSharpList<bool> B)
     {

@@ -141,7 +141,7 @@ namespace Cyvenia.MiniC{
     /// reference cells, so updates made through the cells are visible to this closure.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class ClusterFilterClosure : FSharpFunc<Tuple<IEnumerable<Tuple<int, int>>, IEnumerable<Tuple<string, string>>>, Unit>
+    internal sealed partial class ClusterFilterClosure : FSharpFunc<Tuple<IEnumerable<Tuple<int, int>>, IEnumerable<Tuple<string, string>>>, Unit>
     {
       public FSharpRef<FSharpMap<Tuple<int, int>, FSharpSet<int>>> nodEquCluster;
       
@@ -165,7 +165,7 @@ namespace Cyvenia.MiniC{
     /// Holds the two cluster maps and one fixed index i.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class IndexSelector : FSharpFunc<Tuple<IEnumerable<Tuple<int, int>>, IEnumerable<Tuple<string, string>>>, FSharpSet<int>>
+    internal sealed partial class IndexSelector : FSharpFunc<Tuple<IEnumerable<Tuple<int, int>>, IEnumerable<Tuple<string, string>>>, FSharpSet<int>>
     {
       public FSharpRef<FSharpMap<Tuple<int, int>, FSharpSet<int>>> nodEquCluster;
       
@@ -186,7 +186,7 @@ namespace Cyvenia.MiniC{
     /// Holds the two cluster maps and a polarity flag.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class PolarityFilter : FSharpFunc<Tuple<IEnumerable<Tuple<int, int>>, IEnumerable<Tuple<string, string>>>, FSharpSet<int>>
+    internal sealed partial class PolarityFilter : FSharpFunc<Tuple<IEnumerable<Tuple<int, int>>, IEnumerable<Tuple<string, string>>>, FSharpSet<int>>
     {
       public FSharpRef<FSharpMap<Tuple<int, int>, FSharpSet<int>>> nodEquCluster;
       

@@ -63,39 +63,6 @@ namespace Cyvenia.MiniC
             public Tuple<FSharpOption<TargetAddress>, FSharpOption<T>>[] lsuTgt => lsuOut;
         }
 
-        internal static Tuple<FSharpOption<A>, FSharpOption<T>>[] EmptyBuffer<A, T>() =>
-            ArrayModule.Create(bufSize, new Tuple<FSharpOption<A>, FSharpOption<T>>(null, null));
-
-        /// <summary>
-        /// A processor of numPU units with empty buffers, the given opcodes per unit (null: none),
-        /// the opcode of the load/store unit, and memory of memSize cells.
-        /// </summary>
-        public static ProcessorState<T> InitProcessorState<T>(FSharpOption<OpCodeBED>[] opcodes, FSharpOption<OpCodeBED> lsuOp, int memSize)
-        {
-            var ps = new ProcessorState<T>();
-            ps.puBusy = new int[numPU];
-            ps.puOpcode = new FSharpOption<OpCodeBED>[numPU][];
-            ps.puInL = new Tuple<FSharpOption<SrcAdr>, FSharpOption<T>>[numPU][];
-            ps.puInR = new Tuple<FSharpOption<SrcAdr>, FSharpOption<T>>[numPU][];
-            ps.puOutL = new Tuple<FSharpOption<TargetAddress>, FSharpOption<T>>[numPU][];
-            ps.puOutR = new Tuple<FSharpOption<TargetAddress>, FSharpOption<T>>[numPU][];
-            for (int pu = 0; pu < numPU; pu++)
-            {
-                ps.puOpcode[pu] = new[] { pu < opcodes.Length ? opcodes[pu] : null };
-                ps.puInL[pu] = EmptyBuffer<SrcAdr, T>();
-                ps.puInR[pu] = EmptyBuffer<SrcAdr, T>();
-                ps.puOutL[pu] = EmptyBuffer<TargetAddress, T>();
-                ps.puOutR[pu] = EmptyBuffer<TargetAddress, T>();
-            }
-            ps.cuCnd = EmptyBuffer<SrcAdr, T>();
-            ps.lsuOpCode = new[] { lsuOp };
-            ps.lsuAdr = EmptyBuffer<SrcAdr, T>();
-            ps.lsuVal = EmptyBuffer<SrcAdr, T>();
-            ps.lsuOut = EmptyBuffer<TargetAddress, T>();
-            ps.mem = new T[memSize];
-            return ps;
-        }
-
         /// <summary>A move: the value at the head of source ohj (or the constant ohi) goes to target ohk.</summary>
         [Serializable]
         public sealed class MoveEdge : IEquatable<MoveEdge>, IStructuralEquatable, IComparable<MoveEdge>, IComparable, IStructuralComparable

@@ -81,7 +81,7 @@ namespace Cyvenia.TeachingTools
                 {
                     ostr.Write("{0}<li>cube {1} in ψ[{2}] cannot be reached ", reachIndent.contents, predStr, i);
                     ostr.Write("from initial states and is removed from ψ[{0}]</li>\n", i);
-                    int predBdd = BDD.MkListConj(ListModule.Map(BoolExprBddConverter.Instance, predCube));
+                    int predBdd = BDD.MkListConj(ListModule.Map(BoolExprBddIndexFunc.Instance, predCube));
                     int j = 1;
                     int last = i;
                     if (last >= j)

@@ -105,11 +105,11 @@ namespace Cyvenia.TeachingTools
                         indent.Value = "";
                         // Searches backwards from the CTI cube through frames up to last-1; null
                         // means no path from the initial states exists at that depth.
-                        FSharpOption<FSharpList<FSharpList<Cyvenia.Core.Expressions.BoolExpr>>> fSharpOption = FindPathToCube(ostr, kripke, dictionary, assertions, finished, holds, lastResln, indent, checked(last - 1), post);
+                        FSharpOption<FSharpList<FSharpList<Cyvenia.Core.Expressions.BoolExpr>>> fSharpOption = FindReachableCounterexample(ostr, kripke, dictionary, assertions, finished, holds, lastResln, indent, checked(last - 1), post);
                         if (fSharpOption == null)
                         {
                             // Remove cube "post" from the final assertion ψ[n-1]
-                            int blockingClause = Cyvenia.Analysis.BDD.Negate(Cyvenia.Analysis.BDD.MkListConj(ListModule.Map<Cyvenia.Core.Expressions.BoolExpr, int>(BoolExprIndexing.Instance, post)));
+                            int blockingClause = Cyvenia.Analysis.BDD.Negate(Cyvenia.Analysis.BDD.MkListConj(ListModule.Map<Cyvenia.Core.Expressions.BoolExpr, int>(BoolExprBddIndexFunc.Instance, post)));
                             // Strengthens the last frame with the negated cube; the loop then
                             // repeats until no CTI remains in it.
                             assertions.Value[last] = Cyvenia.Analysis.BDD.Apply(Cyvenia.Analysis.BDD.BinBoolOps.CONJ, assertions.Value[last], blockingClause);

@@ -24,7 +24,7 @@ namespace Cyvenia.TeachingTools
             public override FSharpFunc<int, Unit> Invoke(int first)
             {
                 FSharpFunc<int, Unit> next = Target.Invoke(first);
-                return new IntCurryStageTwo(next);
+                return new IntActionWrapper(next);
             }
         }
 

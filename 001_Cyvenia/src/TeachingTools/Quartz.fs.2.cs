@@ -70,7 +70,7 @@ namespace Cyvenia.TeachingTools {
                   PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<h3> EFSM of Quartz Module %s</h3>\n")).Invoke(mdl.tdc);
                   PrintfModule.PrintFormatToTextWriter<FSharpFunc<int, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit, int>("<p>The EFSM has %d SCCs:</p>\n")).Invoke(scc);
                   // Rendering relies on the dot executable being present at this fixed path.
-                  PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("%s\n")).Invoke(Graphs.getSvgGraph("/usr/bin/dot", new EfsmDotWriter2(showStates, showGAs, showTransfers, efsmWithSinkState)));
+                  PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("%s\n")).Invoke(Core.Graphs.getSvgGraph("/usr/bin/dot", new EfsmDotWriter2(showStates, showGAs, showTransfers, efsmWithSinkState)));
               }
           }else {
               if (string.Equals("Compile", qscoll.Get("action"))) {

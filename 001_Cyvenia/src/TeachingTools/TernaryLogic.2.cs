@@ -304,7 +304,7 @@ public static partial class TernaryLogic
     }
 
     [Serializable]
-    internal sealed class ThreeToString : FSharpFunc<THREE, string>
+    internal sealed partial class ThreeToString : FSharpFunc<THREE, string>
     {
         [DebuggerNonUserCode]
         internal ThreeToString()
@@ -532,7 +532,7 @@ public static partial class TernaryLogic
     }
 
     [Serializable]
-    internal sealed class IndexedSetOne : FSharpFunc<FSharpList<THREE>, FSharpSet<TernaryExpression>>
+    internal sealed partial class IndexedSetOne : FSharpFunc<FSharpList<THREE>, FSharpSet<TernaryExpression>>
     {
         public FSharpRef<int> idx;
 
@@ -544,7 +544,7 @@ public static partial class TernaryLogic
     }
 
     [Serializable]
-    internal sealed class IndexedSetTwo : FSharpFunc<FSharpList<THREE>, FSharpSet<TernaryExpression>>
+    internal sealed partial class IndexedSetTwo : FSharpFunc<FSharpList<THREE>, FSharpSet<TernaryExpression>>
     {
         public FSharpRef<int> idx;
 
@@ -556,7 +556,7 @@ public static partial class TernaryLogic
     }
 
     [Serializable]
-    internal sealed class IndexedSetThree : FSharpFunc<FSharpList<THREE>, FSharpSet<TernaryExpression>>
+    internal sealed partial class IndexedSetThree : FSharpFunc<FSharpList<THREE>, FSharpSet<TernaryExpression>>
     {
         public FSharpRef<int> idx;
 

@@ -32,14 +32,6 @@ namespace Cyvenia.Transform
 
     internal static int WireCount = 0;
 
-    /// <summary>Forgets all gates built so far; the next circuit starts from an empty netlist.</summary>
-    public static void ResetNetlist()
-    {
-      Netlist = new List<Tuple<CircuitGate, Nat>>();
-      OutputsOfGate = new Dictionary<CircuitGate, Nat>(HashIdentity.Structural<CircuitGate>());
-      WireCount = 0;
-    }
-
     /// <summary>Number of output wires of a gate.</summary>
     internal static int NumberOfOutputs(CircuitGate g)
     {

@@ -3,18 +3,14 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System.Numerics;
 using Cyvenia.Core;
-using Cyvenia.Core.Names;
-using Cyvenia.Core.Types;
-using Cyvenia.Core.Declarations;
-using Cyvenia.Core.Expressions;
-using Cyvenia.Core.Specifications;
-using Cyvenia.Systems.Aif;
-using Cyvenia.Lustre;
-using Cyvenia.Quartz.UtyDecls;
-using Cyvenia.Quartz.UtyExprs;
-using Cyvenia.Quartz.UtyClock;
+using static Cyvenia.Core.Names;
+using static Cyvenia.Core.Types;
+using static Cyvenia.Core.Declarations;
+using static Cyvenia.Core.Expressions;
+using static Cyvenia.Core.Specifications;
+using static Cyvenia.Systems.Aif;
+using static Cyvenia.Quartz.UtyExprs;
 using Cyvenia.Quartz;
-using Cyvenia.Quartz.UtyPrinter;
 
 /// <summary>
 /// Process-wide mutable state kept in F# ref cells. The references never change, but their contents

@@ -13,8 +13,6 @@ namespace App.Configuration.Startup.MiniC
   {
     internal static readonly Lazy<FSharpFunc<IParseState, object>[]> reductions = new Lazy<FSharpFunc<IParseState, object>[]>(Cyvenia.MiniC.Parser.MakeReductions);
 
-    // One per thread, so that parses on different threads do not mix their declarations.
-    [ThreadStatic]
     private static Dictionary<string, Cyvenia.MiniC.Types.TypeC> _varTypes;
 
     internal static Dictionary<string, Cyvenia.MiniC.Types.TypeC> varTypes => _varTypes ??= new Dictionary<string, Cyvenia.MiniC.Types.TypeC>();

@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.FSharp.Collections;
+using Xunit;
+using Cyvenia.Core;
+using Cyvenia.Quartz;
+using Cyvenia.Quartz.Statements;
+using Cyvenia.Simulation;
+using Cyvenia.Systems;
+using static Cyvenia.Core.Expressions;
+using QName = Cyvenia.Core.Names.QName;
+
+namespace Cyvenia.Tests.QuartzCompiler
+{
+    /// <summary>From module text to typed statements, AIF, system and simulation.</summary>
+    public class ElaborationTests
+    {
+        static QName N(string s) => QName.NewBasicName(Names.InsertName(s));
+
+        const string Counter = @"
+module ElabCount(event input inc; nat output cnt; event bool output odd;) {
+  nat c;
+  loop {
+    if (inc) {
+      next(c) = c + 1;
+    }
+    cnt = c;
+    if (c % 2 == 1) { emit(odd); }
+    w: pause;
+  }
+}
+drivenby {
+  system Twice { emit(inc); pause; pause; emit(inc); }
+}
+";
+
+        [Fact]
+        public void ElaborateModuleGivesTypedStatements()
+        {
+            QModule m = UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(Counter));
+            Assert.Equal("ElabCount", m.tdc);
+            Assert.Equal(3, m.tdd.Length);
+            // loop S is do S while(true) inside the local declaration of c
+            Stmt.LocDec loc = Assert.IsType<Stmt.LocDec>(m.tde.tda);
+            Assert.Equal(N("c"), loc.item.Item1.Head.Item1);
+            Stmt.DoWhile loop = Assert.IsType<Stmt.DoWhile>(loc.item.Item2);
+            Assert.Equal(BoolExpr.NewBoolConst(true), loop.item.Item2);
+            Stmt.Sequence seq = Assert.IsType<Stmt.Sequence>(loop.item.Item1);
+            Stmt.Conditional cond = Assert.IsType<Stmt.Conditional>(seq.item.Item1);
+            Assert.Equal(BoolExpr.NewBoolVar(N("inc")), cond.item.Item1);
+            Stmt.Action inc = Assert.IsType<Stmt.Action>(cond.item.Item2);
+            Assert.True(inc.item.IsAssignNxt);
+            DeclStmt drv = Assert.Single(m.tdg);
+            Assert.Equal("Twice", Names.NameOfIndex(drv.tcy));
+        }
+
+        [Fact]
+        public void ElaborateReportsTypeErrors()
+        {
+            const string bad = @"
+module ElabBad(event input a; nat output n;) {
+  n = a;
+  pause;
+  if (n) { emit(b); }
+}
+";
+            var e = Assert.ThrowsAny<Exception>(() => UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(bad)));
+            Assert.Contains("type-checking of module ElabBad failed", e.Message);
+            Assert.Contains("line 3: type mismatch in the assignment to n", e.Message);
+            Assert.Contains("boolean expression expected", e.Message);
+            Assert.Contains("undeclared identifier b", e.Message);
+        }
+
+        [Fact]
+        public void AnInputCannotBeAssigned()
+        {
+            const string bad = "module ElabIn(event input a;) { emit(a); }";
+            var e = Assert.ThrowsAny<Exception>(() => UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(bad)));
+            Assert.Contains("input a is assigned", e.Message);
+        }
+
+        [Fact]
+        public void ParsedModuleRunsWithItsDriver()
+        {
+            QModule m = UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(Counter));
+            Aif.AIFSystem sys = Compiler.Link(Compiler.Compile(true, m));
+            Aif.SystemPart p = Assert.Single(sys.vku);
+            Assert.Equal("Twice", Names.NameOfIndex(p.vix));
+            var trace = MacroStep.Simulate(false, p, sys).ToArray();
+            // after the driver's last input the run goes on until it repeats a state
+            Assert.Equal(new[] { "true", "false", "true", "false", "false" }, trace.Select(v => v[N("inc")]).ToArray());
+            Assert.Equal(new[] { "0", "1", "1", "2", "2" }, trace.Select(v => v[N("cnt")]).ToArray());
+            Assert.Equal(new[] { "false", "true", "true", "false", "false" }, trace.Select(v => v[N("odd")]).ToArray());
+        }
+
+        [Fact]
+        public void DerivedStatementsAndGenerators()
+        {
+            // await, every, abort and a for-generator unrolled per index value
+            const string src = @"
+module ElabDerived(event input go; event bool output o; nat output k;) {
+  await (go);
+  for (i = 1 .. 3) { k = i; p: pause; }
+  abort { loop { emit(o); q: pause; } } when (go);
+}
+drivenby {
+  system Go { pause; emit(go); pause; pause; pause; pause; pause; emit(go); }
+}
+";
+            QModule m = UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(src));
+            Aif.AIFSystem sys = Compiler.Link(Compiler.Compile(true, m));
+            var trace = MacroStep.Simulate(false, sys.vku.Head, sys).ToArray();
+            // step 1: go; steps 1..3: k = 1, 2, 3 (k is memorized); steps 4, 5: o; step 6: go aborts
+            Assert.Equal(new[] { "0", "1", "2", "3", "3", "3", "3" }, trace.Select(v => v[N("k")]).ToArray());
+            Assert.Equal(new[] { "false", "false", "false", "false", "true", "true", "false" }, trace.Select(v => v[N("o")]).ToArray());
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using Cyvenia.TeachingTools;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Xunit;
+using Gate = Cyvenia.TeachingTools.CircuitGenerators.CircuitGate;
+
+namespace Cyvenia.Tests.TeachingCircuits;
+
+public class CircuitGeneratorsTests
+{
+    static string Dot(FSharpRef<FSharpMap<string, string>> gateOfWire, Gate g, string[] outputs)
+    {
+        var w = new StringWriter();
+        CircuitGenerators.WriteGateToDot(w, gateOfWire, g, outputs);
+        return w.ToString();
+    }
+
+    static FSharpRef<FSharpMap<string, string>> NoGates() => new(MapModule.Empty<string, string>());
+
+    [Fact]
+    public void PgGatesBuildAPrefixNetlist()
+    {
+        // (g,p) of two bit positions combined by a PG gate, the sum bit by an XOR gate
+        var pg = CircuitGenerators.PgPairGate.Instance;
+        var r = pg.Invoke(Tuple.Create("g0", "p0"), Tuple.Create("g1", "p1"));
+        var outs = CircuitGenerators.AddNewGate(Gate.NewPG("g0", "p0", "g1", "p1"));
+        // the same gate is built once; the pair comes back in reverse order of its outputs
+        Assert.Equal(2, outs.Length);
+        Assert.Equal(Tuple.Create(outs[1], outs[0]), r);
+        Assert.Equal(r, CircuitGenerators.PgPairGateD.Instance.Invoke(Tuple.Create("g0", "p0"), Tuple.Create("g1", "p1")));
+        string s = CircuitGenerators.XorGate.Instance.Invoke("p1", r.Item1);
+        Assert.Equal(CircuitGenerators.AddNewGate(Gate.NewXOR("p1", r.Item1))[0], s);
+        Assert.NotEqual(s, CircuitGenerators.AddNewGate(Gate.NewXOR(r.Item1, "p1"))[0]);
+        Assert.Equal(2 * 3, CircuitGenerators.AddNewGate(Gate.NewSW("c", new[] { "a0", "a1", "a2" }, new[] { "b0", "b1", "b2" })).Length);
+    }
+
+    [Fact]
+    public void GatesToDot()
+    {
+        var gow = NoGates();
+        string not = Dot(gow, Gate.NewNOT("x"), new[] { "y" });
+        Assert.Equal("    G_y [label=\"¬\",shape=rectangle,color=black,style=\"filled\",fillcolor=bisque];\n    x -> G_y;\n", not);
+        // a wire driven by a gate comes from that gate's node
+        gow.contents = gow.contents.Add("y", "G_y");
+        string fa = Dot(gow, Gate.NewFA("a", "y", "c"), new[] { "s", "co" });
+        Assert.StartsWith("    G_s_co [label=\"FA\",", fa);
+        Assert.Contains("    a -> G_s_co;\n    G_y -> G_s_co;\n    c -> G_s_co;\n", fa);
+        Assert.Contains("[label=\"∧\"", Dot(gow, Gate.NewAND("a", "b"), new[] { "o" }));
+        Assert.Contains("[label=\"⊕\"", Dot(gow, Gate.NewXOR("a", "b"), new[] { "o" }));
+        Assert.Contains("[label=\"∨\"", Dot(gow, Gate.NewOR("a", "b"), new[] { "o" }));
+        string ha = Dot(gow, Gate.NewHA("a", "b"), new[] { "s", "c" });
+        Assert.Contains("[label=\"HA\"", ha);
+        Assert.Equal(3, ha.Split("->").Length);
+        string pg = Dot(gow, Gate.NewPG("g0", "p0", "g1", "p1"), new[] { "g", "p" });
+        Assert.Contains("    g0 -> G_g_p;\n    p0 -> G_g_p;\n    g1 -> G_g_p;\n    p1 -> G_g_p;\n", pg);
+        // select wire first, then the data wires of both vectors
+        string mx = Dot(gow, Gate.NewMX("y", new[] { "a0", "a1" }, new[] { "b0", "b1" }), new[] { "m0", "m1" });
+        Assert.Contains("[label=\"MX\"", mx);
+        Assert.Contains("    G_y -> G_m0_m1;\n    a0 -> G_m0_m1;\n    a1 -> G_m0_m1;\n    b0 -> G_m0_m1;\n    b1 -> G_m0_m1;\n", mx);
+        string sw = Dot(gow, Gate.NewSW("c", new[] { "a0" }, new[] { "b0" }), new[] { "u0", "v0" });
+        Assert.Contains("[label=\"SW\"", sw);
+        Assert.Equal(4, sw.Split("->").Length);
+    }
+
+    [Fact]
+    public void GatesAreEqualAndOrderedByStructure()
+    {
+        // wire vectors compare by their elements, so a multiplexer built twice is one gate
+        var mx = CircuitGenerators.AddNewGate(Gate.NewMX("c", new[] { "a" }, new[] { "b" }));
+        Assert.Same(mx, CircuitGenerators.AddNewGate(Gate.NewMX("c", new[] { "a" }, new[] { "b" })));
+        Assert.NotEqual(Gate.NewAND("a", "b"), Gate.NewOR("a", "b"));
+        Assert.True(Gate.NewNOT("z").CompareTo(Gate.NewAND("a", "b")) < 0);
+        Assert.True(Gate.NewAND("a", "b").CompareTo(Gate.NewAND("a", "c")) < 0);
+    }
+}
