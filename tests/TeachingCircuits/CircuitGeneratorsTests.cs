@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Cyvenia.TeachingTools;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -23,17 +24,22 @@ public class CircuitGeneratorsTests
     public void PgGatesBuildAPrefixNetlist()
     {
         // (g,p) of two bit positions combined by a PG gate, the sum bit by an XOR gate
-        var pg = CircuitGenerators.PgPairGate.Instance;
-        var r = pg.Invoke(Tuple.Create("g0", "p0"), Tuple.Create("g1", "p1"));
-        var outs = CircuitGenerators.AddNewGate(Gate.NewPG("g0", "p0", "g1", "p1"));
-        // the same gate is built once; the pair comes back in reverse order of its outputs
-        Assert.Equal(2, outs.Length);
-        Assert.Equal(Tuple.Create(outs[1], outs[0]), r);
-        Assert.Equal(r, CircuitGenerators.PgPairGateD.Instance.Invoke(Tuple.Create("g0", "p0"), Tuple.Create("g1", "p1")));
+        int before = CircuitGenerators.Netlist.Count;
+        var r = CircuitGenerators.PgPairGate.Instance.Invoke(Tuple.Create("g0", "p0"), Tuple.Create("g1", "p1"));
+        var last = CircuitGenerators.Netlist[^1];
+        Assert.Equal(Gate.NewPG("g0", "p0", "g1", "p1"), last.Item1);
+        // the pair comes back in reverse order of the gate's outputs
+        Assert.Equal(2, last.Item2.Length);
+        Assert.Equal(Tuple.Create(last.Item2[1], last.Item2[0]), r);
         string s = CircuitGenerators.XorGate.Instance.Invoke("p1", r.Item1);
-        Assert.Equal(CircuitGenerators.AddNewGate(Gate.NewXOR("p1", r.Item1))[0], s);
-        Assert.NotEqual(s, CircuitGenerators.AddNewGate(Gate.NewXOR(r.Item1, "p1"))[0]);
+        Assert.Equal(Gate.NewXOR("p1", r.Item1), CircuitGenerators.Netlist[^1].Item1);
+        Assert.Equal(new[] { s }, CircuitGenerators.Netlist[^1].Item2);
+        // every call adds a gate with fresh output wires, also for a gate built before
+        var again = CircuitGenerators.PgPairGateD.Instance.Invoke(Tuple.Create("g0", "p0"), Tuple.Create("g1", "p1"));
+        Assert.Equal(before + 3, CircuitGenerators.Netlist.Count);
+        Assert.Empty(new[] { again.Item1, again.Item2 }.Intersect(new[] { r.Item1, r.Item2, s }));
         Assert.Equal(2 * 3, CircuitGenerators.AddNewGate(Gate.NewSW("c", new[] { "a0", "a1", "a2" }, new[] { "b0", "b1", "b2" })).Length);
+        Assert.Equal(2, CircuitGenerators.AddNewGate(Gate.NewMX("c", new[] { "a0", "a1" }, new[] { "b0", "b1" })).Length);
     }
 
     [Fact]
@@ -67,9 +73,8 @@ public class CircuitGeneratorsTests
     [Fact]
     public void GatesAreEqualAndOrderedByStructure()
     {
-        // wire vectors compare by their elements, so a multiplexer built twice is one gate
-        var mx = CircuitGenerators.AddNewGate(Gate.NewMX("c", new[] { "a" }, new[] { "b" }));
-        Assert.Same(mx, CircuitGenerators.AddNewGate(Gate.NewMX("c", new[] { "a" }, new[] { "b" })));
+        // wire vectors compare by their elements
+        Assert.Equal(Gate.NewMX("c", new[] { "a" }, new[] { "b" }), Gate.NewMX("c", new[] { "a" }, new[] { "b" }));
         Assert.NotEqual(Gate.NewAND("a", "b"), Gate.NewOR("a", "b"));
         Assert.True(Gate.NewNOT("z").CompareTo(Gate.NewAND("a", "b")) < 0);
         Assert.True(Gate.NewAND("a", "b").CompareTo(Gate.NewAND("a", "c")) < 0);

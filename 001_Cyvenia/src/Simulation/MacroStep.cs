@@ -88,11 +88,10 @@ namespace Cyvenia.Simulation
                         throw new Global.TodoException("simulation: the immediate assignments of macro step " + step + " reach no fixpoint (causality cycle)");
                     if (print && PrintMicroStepFlag)
                     {
-                        o.Write("  micro step {0}:", micro);
-                        foreach (KeyValuePair<QName, object> kv in next)
-                            if (!LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(kv.Value, cur[kv.Key]))
-                                o.Write(" {0} = {1};", kv.Key, Evaluation.Value2Str(kv.Value));
-                        o.Write("\n");
+                        // the changes of the shown variables (all of them with PrintHiddenFlag)
+                        string changes = string.Concat(shown.Where(xd => !LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(next[xd.Item1], cur[xd.Item1]))
+                            .Select(xd => string.Format(" {0} = {1};", xd.Item1, Evaluation.Value2Str(next[xd.Item1]))));
+                        if (changes.Length > 0) o.Write("  micro step {0}:{1}\n", micro, changes);
                     }
                     cur = next;
                 }

@@ -291,9 +291,6 @@ namespace Cyvenia.TeachingTools
 		/// <summary>Gates in the order they were built, with their output wires.</summary>
 		internal static List<Tuple<CircuitGate, string[]>> Netlist = new List<Tuple<CircuitGate, string[]>>();
 
-		/// <summary>Outputs of the gates built so far: a gate built twice is built once.</summary>
-		internal static Dictionary<CircuitGate, string[]> OutputsOfGate = new Dictionary<CircuitGate, string[]>(HashIdentity.Structural<CircuitGate>());
-
 		internal static int WireCount = 0;
 
 		/// <summary>Number of output wires of a gate: HA, FA and PG have two, MX one per data wire, SW two per data wire.</summary>
@@ -312,20 +309,17 @@ namespace Cyvenia.TeachingTools
 		}
 
 		/// <summary>
-		/// Adds a gate to the netlist and returns its output wires, fresh names "w&lt;k&gt;". A gate
-		/// already in the netlist is not added again: its outputs are returned.
+		/// Adds a gate to the netlist and returns its output wires, fresh names "w&lt;k&gt;". Every
+		/// call adds a gate, also one equal to a gate built before.
 		/// </summary>
 		public static string[] AddNewGate(CircuitGate g)
 		{
-			if (OutputsOfGate.TryGetValue(g, out string[] known))
-				return known;
 			string[] outputs = new string[NumberOfOutputs(g)];
 			for (int i = 0; i < outputs.Length; i++)
 			{
 				WireCount = checked(WireCount + 1);
 				outputs[i] = "w" + WireCount.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
-			OutputsOfGate[g] = outputs;
 			Netlist.Add(new Tuple<CircuitGate, string[]>(g, outputs));
 			return outputs;
 		}

@@ -74,9 +74,9 @@ public static partial class AbacusSim
 			}
 			if (state.cache.Length > i)
 			{
-				// Integer division groups cache lines into blocks; with cacheBlockSize 4, lines 0
+				// Integer division groups cache lines into blocks; with BlockSize 4, lines 0
 				// to 3 show block 00 and line 5 shows block 01.
-				int block = i / context.AbcParams.cacheBlockSize;
+				int block = i / context.AbcParams.BlockSize;
 				cacheBlock cb = state.cache[i];
 				context.Output.Write("<td class=\"cache tag\">");
 				context.Output.Write("{0,8:X}", cb.tag);

@@ -690,6 +690,36 @@ namespace Cyvenia.TeachingTools
       }
     }
 
+
+    // ------------------------------------------------------------------
+    // Expressions of the invariant files
+    // ------------------------------------------------------------------
+
+    /// <summary>
+    /// Parses a Quartz expression and types it under the given declarations: its type, its typed
+    /// form, the conditions it needs to be defined (none for the expressions typed here) and the
+    /// declarations it adds (none).
+    /// </summary>
+    internal static Tuple<QType, Expr, FSharpList<BoolExpr>, FSharpList<Tuple<QName, Decl>>> ParseExpressionString(FSharpMap<QName, Decl> decls, string s)
+    {
+      Cyvenia.Quartz.Parser.ParsedLineNo = 1;
+      Cyvenia.Quartz.UtyExprs.UtyExpr e = Cyvenia.Quartz.Parser.UtyExpr<char>(Cyvenia.Quartz.Lexer.TokenFunc.Instance, FSharp.Text.Lexing.LexBuffer<char>.FromString(s));
+      FSharpMap<QName, Decl> savedDecl = Cyvenia.Quartz.UtyStmts.CurrentDecl.contents;
+      FSharpMap<QName, Cyvenia.Quartz.UtyExprs.UtyExpr> savedRho = Cyvenia.Quartz.UtyStmts.CurrentRho.contents;
+      try
+      {
+        Cyvenia.Quartz.UtyStmts.CurrentDecl.contents = decls;
+        Cyvenia.Quartz.UtyStmts.CurrentRho.contents = MapModule.Empty<QName, Cyvenia.Quartz.UtyExprs.UtyExpr>();
+        Tuple<QType, Expr> te = Cyvenia.Quartz.UtyStmts.TypeUtyExpr(e);
+        return new Tuple<QType, Expr, FSharpList<BoolExpr>, FSharpList<Tuple<QName, Decl>>>(te.Item1, te.Item2, FSharpList<BoolExpr>.Empty, FSharpList<Tuple<QName, Decl>>.Empty);
+      }
+      finally
+      {
+        Cyvenia.Quartz.UtyStmts.CurrentDecl.contents = savedDecl;
+        Cyvenia.Quartz.UtyStmts.CurrentRho.contents = savedRho;
+      }
+    }
+
     internal sealed partial class EfsmDotWriter
     {
       /// <summary>

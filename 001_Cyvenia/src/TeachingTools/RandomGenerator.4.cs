@@ -268,8 +268,8 @@ public static partial class RandomGenerator {
             FSharpList<BoolExpr> a1 = varL;
             FSharpList<BoolExpr> rest = a1.TailOrNull;
             BoolExpr var = a1.HeadOrDefault;
-            BoolExpr psi1 = SubstituteVariable(var, BoolExpr.NewBoolConst(true), phi);
-            BoolExpr psi2 = SubstituteVariable(var, BoolExpr.NewBoolConst(false), phi);
+            BoolExpr psi1 = SubstituteExpr(var, BoolExpr.NewBoolConst(true), phi);
+            BoolExpr psi2 = SubstituteExpr(var, BoolExpr.NewBoolConst(false), phi);
             // The pair order is (true case, false case). boolOp is expected to combine them, for
             // example as a disjunction for an existential quantifier.
             BoolExpr varNew = boolOp.Invoke(new Tuple<BoolExpr, BoolExpr>(psi1, psi2));

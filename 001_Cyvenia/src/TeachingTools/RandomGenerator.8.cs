@@ -217,7 +217,7 @@ namespace Cyvenia.TeachingTools
 
                         // convert to a DFA where transitions are described by BDDs
                         // if necessary, add a dummy state so that the DFA is complete
-                        if (SetModuleFs.Count(detaut.vmr) <= 10)
+                        if (SetModuleFs.Count(detaut.StateIds) <= 10)
                         {
                             var autSymb             = DetAutoSymb2AutoSymb(detaut);
                             var statesAndHelpStates = ComputeSpecialStatesAutoSymb(autSymb);

@@ -1,0 +1,22 @@
+// More of the teaching class MiniC that no file of the first commit holds: the dot graphs of a
+// process network (mfq) and of the network with its nodes in rows by level (mfr).
+using System.IO;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using DPN = Cyvenia.MiniC.DataflowProcessNetworks;
+
+namespace Cyvenia.TeachingTools
+{
+    public static partial class MiniC
+    {
+        internal static void mfq(DPN.DataflowProcessNetwork dpn, StreamWriter stw)
+        {
+            DPN.DPN2Dot(stw, dpn, null, null, null);
+        }
+
+        internal static void mfr(DPN.DataflowProcessNetwork dpnLeveled, StreamWriter stw)
+        {
+            DPN.DPN2Dot(stw, dpnLeveled, FSharpOption<FSharpList<int>[]>.Some(ScadBasicBlocks.LevelRows(ScadBasicBlocks.LevelizeDPN(dpnLeveled))), null, null);
+        }
+    }
+}
