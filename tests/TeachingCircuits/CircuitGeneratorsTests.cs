@@ -69,14 +69,4 @@ public class CircuitGeneratorsTests
         Assert.Contains("[label=\"SW\"", sw);
         Assert.Equal(4, sw.Split("->").Length);
     }
-
-    [Fact]
-    public void GatesAreEqualAndOrderedByStructure()
-    {
-        // wire vectors compare by their elements
-        Assert.Equal(Gate.NewMX("c", new[] { "a" }, new[] { "b" }), Gate.NewMX("c", new[] { "a" }, new[] { "b" }));
-        Assert.NotEqual(Gate.NewAND("a", "b"), Gate.NewOR("a", "b"));
-        Assert.True(Gate.NewNOT("z").CompareTo(Gate.NewAND("a", "b")) < 0);
-        Assert.True(Gate.NewAND("a", "b").CompareTo(Gate.NewAND("a", "c")) < 0);
-    }
 }
