@@ -25,6 +25,8 @@ public static class WebTools
         ["SurveyQuestionTool"] = SurveyQuestion.SurveyQuestionTool,
         ["GraphTool"] = Graphs.GraphTool,
         ["ClosNetworkTool"] = qscoll => InterconnectNetworks.RenderPermutationPage(qscoll, null),
+        ["LogicMinimizationTool"] = PropLogic.LogicMinimizationTool,
+        ["SymbolicAutomataTool"] = Automata.SymbolicAutomataTool,
     };
 
     /* True when the program was started by a web server as a CGI program. */

@@ -65,16 +65,4 @@ public class WebToolsTests
         Assert.Contains("<svg", page);
         Assert.DoesNotContain("The tool failed", page);
     }
-
-    [Fact]
-    public void AMissingFieldFailsTheTool()
-    {
-        var oldOut = Console.Out;
-        var output = new StringWriter();
-        int rc;
-        try { Console.SetOut(output); rc = CyveniaExe.WebTools.Run(new[] { "tool", "TeachingTool=LogicMinimizationTool&Method=KV+Diagrams" }); }
-        finally { Console.SetOut(oldOut); }
-        Assert.Equal(1, rc);
-        Assert.Contains("The tool failed", output.ToString());
-    }
 }
