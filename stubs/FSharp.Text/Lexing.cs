@@ -29,20 +29,8 @@ namespace FSharp.Text.Lexing
 
         public static Position Empty => FirstLine("");
 
-        public string FileName => pos_fname;
-        public int Line => pos_lnum;
-        public int StartOfLine => pos_bol;
-        public int AbsoluteOffset => pos_cnum;
         /// <summary>0-based column: offset minus the offset of the line's start.</summary>
         public int Column => pos_cnum - pos_bol;
-
-        /// <summary>This position taken as the start of the next line.</summary>
-        public Position NextLine => new Position(pos_fname, pos_lnum + 1, pos_cnum, pos_cnum);
-
-        /// <summary>The position n characters further on the same line.</summary>
-        public Position EndOfToken(int n) => new Position(pos_fname, pos_lnum, pos_bol, pos_cnum + n);
-
-        public Position ShiftColumnBy(int n) => EndOfToken(n);
 
         public override string ToString() => $"{pos_fname}({pos_lnum},{Column})";
     }
@@ -62,12 +50,11 @@ namespace FSharp.Text.Lexing
     ///   lb.SkipWhitespace()    skips ' ', '\t', '\r', '\n', '\f'
     ///   lb.StartToken()        the lexeme starts at the current place; StartPos = EndPos = current position
     ///   lb.Peek(k = 0)         the char k places ahead as int, -1 past the end; consumes nothing
-    ///   lb.Read()              Peek() and consume that char (-1 at the end, consuming nothing)
     ///   lb.Advance(n = 1)      consume n chars
     ///   lb.LookingAt(s)        true if the input continues with s; consumes nothing
     ///   lb.Match(s)            if the input continues with s: consume it and return true; else false
     ///   lb.AtEnd               no char left
-    ///   LexBuffer&lt;char&gt;.LexemeString(lb), lb.Lexeme, lb.LexemeLength, lb.LexemeChar(i): the text since StartToken
+    ///   LexBuffer&lt;char&gt;.LexemeString(lb): the text since StartToken
     ///   lb.IsPastEndOfStream = true   set by the lexer when it returns its end-of-file token
     /// Consuming a '\n' moves EndPos to the next line by itself (pos_lnum + 1, pos_bol = offset after it).
     /// The parser reads StartPos/EndPos after each call of the lexer as the token's range, and takes
@@ -101,19 +88,8 @@ namespace FSharp.Text.Lexing
         public static string LexemeString(LexBuffer<char> lexbuf) =>
             new string(lexbuf.buffer, lexbuf.lexemeStart, lexbuf.position - lexbuf.lexemeStart);
 
-        public T[] Lexeme
-        {
-            get
-            {
-                var result = new T[position - lexemeStart];
-                Array.Copy(buffer, lexemeStart, result, 0, result.Length);
-                return result;
-            }
-        }
 
-        public int LexemeLength => position - lexemeStart;
 
-        public T LexemeChar(int index) => buffer[lexemeStart + index];
 
         public bool AtEnd => position >= buffer.Length;
 
@@ -129,13 +105,6 @@ namespace FSharp.Text.Lexing
             return index < buffer.Length ? CharCode(buffer[index]) : -1;
         }
 
-        public int Read()
-        {
-            int c = Peek();
-            if (c >= 0)
-                Advance(1);
-            return c;
-        }
 
         public void Advance(int count = 1)
         {

@@ -161,12 +161,7 @@ satisfies {
                     throw new IndexOutOfRangeException("position " + index + " of a rule of length " + values.Length);
                 return values[index - 1];
             }
-            public Tuple<Position, Position> InputRange(int index) => throw new NotSupportedException();
-            public Position InputStartPosition(int index) => throw new NotSupportedException();
-            public Position InputEndPosition(int index) => throw new NotSupportedException();
             public Tuple<Position, Position> ResultRange => throw new NotSupportedException();
-            public TResult RaiseError<TResult>() => throw new NotSupportedException();
-            public IDictionary<string, object> ParserLocalStore { get; } = new Dictionary<string, object>();
         }
 
         /// <summary>Quartz.y of the checkout this test file stands in.</summary>

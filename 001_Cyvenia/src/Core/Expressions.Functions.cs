@@ -1192,11 +1192,6 @@ namespace Cyvenia.Core
 
     public static BoolExpr SubstBool(FSharpMap<QName, Expr> rho, BoolExpr b) => MapBool(SubstLeaf(rho), b);
     public static NatExpr SubstNat(FSharpMap<QName, Expr> rho, NatExpr n) => MapNat(SubstLeaf(rho), n);
-    public static IntExpr SubstInt(FSharpMap<QName, Expr> rho, IntExpr i) => MapInt(SubstLeaf(rho), i);
-    public static RealExpr SubstReal(FSharpMap<QName, Expr> rho, RealExpr r) => MapReal(SubstLeaf(rho), r);
-    public static BtvExpr SubstBtv(FSharpMap<QName, Expr> rho, BtvExpr b) => MapBtv(SubstLeaf(rho), b);
-    public static ArrExpr SubstArr(FSharpMap<QName, Expr> rho, ArrExpr a) => MapArr(SubstLeaf(rho), a);
-    public static TupExpr SubstTup(FSharpMap<QName, Expr> rho, TupExpr t) => MapTup(SubstLeaf(rho), t);
     public static Expr SubstExpr(FSharpMap<QName, Expr> rho, Expr e) => MapExpr(SubstLeaf(rho), e);
 
     /// <summary>

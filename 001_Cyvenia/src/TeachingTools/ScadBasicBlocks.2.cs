@@ -227,6 +227,516 @@ namespace Cyvenia.TeachingTools
             var copies = new List<Tuple<string[], DPN.DataflowProcess, string[]>>();
             int fresh = 0;
             Func<string> tmp = () => "t" + (fresh++).ToString();
+            Func<string, string> outName = x => valueName.Contains(x) ? x + "_new" : x;
+            for (int v = 0; v < valueName.Count; v++)
+            {
+                // the operands first, the output variables last: the last buffer gets the
+                // variable's name
+                List<object> us = uses[v].Where(u => u is Tuple<int, int>).Concat(uses[v].Where(u => u is string)).ToList();
+                int last = us.Count - 1;
+                Func<int, string> bufOfUse = u => us[u] is string x ? outName(x) : tmp();
+                string src = valueName[v] ?? (us.Count == 1 ? bufOfUse(0) : tmp());
+                if (valueName[v] == null)
+                    outputs[v].Add(src);
+                for (int u = 0; u < us.Count; u++)
+                {
+                    string b = src;
+                    if (u < last)
+                    {
+                        b = bufOfUse(u);
+                        string rest = u == last - 1 && valueName[v] == null ? bufOfUse(last) : tmp();
+                        copies.Add(Tuple.Create(new[] { b, rest }, DPN.DataflowProcess.Copy, new[] { src }));
+                        src = rest;
+                    }
+                    if (us[u] is Tuple<int, int> use)
+                        inputs[use.Item1][use.Item2] = b;
+                    else if (b != outName((string)us[u]))
+                        copies.Add(Tuple.Create(new[] { outName((string)us[u]) }, DPN.DataflowProcess.Id, new[] { b }));
+                }
+            }
+            var nodes = new List<Tuple<string[], DPN.DataflowProcess, string[]>>();
+            foreach (string line0 in s.Split(new[] { '\n', '\r', ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string line = line0.Trim();
+                if (line.Length == 0 || line.StartsWith("//"))
+                    continue;
+                string[] sides = line.Split('=');
+                if (sides.Length != 2)
+                    throw new Cyvenia.Core.Global.TeachingToolFailure("not an equation (outputs) = Process(inputs): " + line);
+                char[] sep = { '(', ',', ')', ' ', '\t' };
+                string[] outs = sides[0].Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                string[] rhs = sides[1].Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                if (rhs.Length == 0)
+                    throw new Cyvenia.Core.Global.TeachingToolFailure("no process in: " + line);
+                nodes.Add(Tuple.Create(outs, ParseProcess(rhs[0]), rhs.Skip(1).ToArray()));
+            }
+            var written = new HashSet<string>();
+            var read = new HashSet<string>();
+            foreach (Tuple<string[], DPN.DataflowProcess, string[]> n in nodes)
+            {
+                foreach (string b in n.Item1)
+                    if (!written.Add(b))
+                        throw new Cyvenia.Core.Global.TeachingToolFailure("buffer " + b + " has multiple producers");
+                foreach (string b in n.Item3)
+                    if (!read.Add(b))
+                        throw new Cyvenia.Core.Global.TeachingToolFailure("buffer " + b + " has multiple consumers");
+            }
+            return DPN.DataflowProcessNetwork.OfNodes(nodes.ToArray(), SetModule.Empty<string>());
+        }
+
+        internal static DPN.DataflowProcess ParseProcess(string p)
+        {
+            string[] parts = p.Split(':');
+            switch (parts[0])
+            {
+                case "Copy": return DPN.DataflowProcess.Copy;
+                case "Swap": return DPN.DataflowProcess.Swap;
+                case "Sync": return DPN.DataflowProcess.Sync;
+                case "Id": return DPN.DataflowProcess.Id;
+                case "Sink": return DPN.DataflowProcess.Sink;
+                case "Select": return DPN.DataflowProcess.Select;
+                case "Gate": return DPN.DataflowProcess.Gate;
+                case "Branch": return DPN.DataflowProcess.Branch;
+                case "Dup": return DPN.DataflowProcess.Dup;
+                case "Join": return DPN.DataflowProcess.Join;
+                case "Kill": return DPN.DataflowProcess.Kill;
+                case "ParITE": return DPN.DataflowProcess.ParITE;
+                case "Switch": return DPN.DataflowProcess.Switch;
+                case "Const":
+                    if (parts.Length == 2 && int.TryParse(parts[1], out int c))
+                        return DPN.DataflowProcess.NewConst(c);
+                    break;
+                case "Load":
+                    if (parts.Length == 2) return DPN.DataflowProcess.NewLoad(parts[1]);
+                    break;
+                case "Store":
+                    if (parts.Length == 2) return DPN.DataflowProcess.NewStore(parts[1]);
+                    break;
+                default:
+                    foreach (PropertyInfo pi in typeof(Types.BinaryOp).GetProperties(BindingFlags.Public | BindingFlags.Static))
+                        if (pi.PropertyType == typeof(Types.BinaryOp) && pi.Name == parts[0])
+                            return DPN.DataflowProcess.NewBinOp((Types.BinaryOp)pi.GetValue(null));
+                    foreach (PropertyInfo pi in typeof(Types.UnaryOp).GetProperties(BindingFlags.Public | BindingFlags.Static))
+                        if (pi.PropertyType == typeof(Types.UnaryOp) && pi.Name == parts[0])
+                            return DPN.DataflowProcess.NewMonOp((Types.UnaryOp)pi.GetValue(null));
+                    break;
+            }
+            throw new Cyvenia.Core.Global.TeachingToolFailure("unknown process " + p);
+        }
+
+        /// <summary>
+        /// The network of a basic block (the assignments of the threads, in turn): a node per
+        /// operator and constant; the variables read before they are written are input buffers
+        /// named like them, the final values of the variables written are output buffers named
+        /// like them (x_new where x is an input too); a value read several times goes through a
+        /// chain of Copy nodes.
+        /// </summary>
+        internal static DPN.DataflowProcessNetwork BasicBlock2DPN(Types.MiniCProgram mcp)
+        {
+            // values: ("in", x) for inputs, or the index of the operation producing them
+            var ops = new List<Tuple<DPN.DataflowProcess, List<int>>>();
+            var valueName = new List<string>();          // the input variable of a value, or null
+            var env = new Dictionary<string, int>();
+            Func<string, int> newValue = x => { valueName.Add(x); ops.Add(null); return valueName.Count - 1; };
+            Func<Types.ExprC, int> trans = null;
+            trans = e =>
+            {
+                switch (e)
+                {
+                    case Types.ExprC.RhsVar v:
+                        if (!env.ContainsKey(v.Item))
+                            env[v.Item] = newValue(v.Item);
+                        return env[v.Item];
+                    case Types.ExprC.ConstN c:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewConst(c.Item));
+                    case Types.ExprC.ConstZ c:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewConst(c.Item));
+                    case Types.ExprC.ConstB c:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewConst(c.Item ? 1 : 0));
+                    case Types.ExprC.Apply1 a:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewMonOp(a.item1), trans(a.item2));
+                    case Types.ExprC.Apply2 a:
+                        {
+                            int l = trans(a.item2);
+                            return Op(ops, valueName, DPN.DataflowProcess.NewBinOp(a.item1), l, trans(a.item3));
+                        }
+                }
+                throw new Cyvenia.Core.Global.TeachingToolFailure("not an expression of a basic block: " + e.ToString());
+            };
+            var assigned = new List<string>();
+            Action<Types.Statement> stmt = null;
+            stmt = st =>
+            {
+                switch (st)
+                {
+                    case Types.Statement.Sequence sq: stmt(sq.Item1); stmt(sq.Item2); return;
+                    case Types.Statement.LocDec ld: stmt(ld.Item2); return;
+                    case Types.Statement.SglAssign sa when sa.Item1 is Types.LhsExprC.LhsVar lv:
+                        env[lv.Item] = trans(sa.Item2);
+                        if (!assigned.Contains(lv.Item))
+                            assigned.Add(lv.Item);
+                        return;
+                }
+                if (st.Tag == Types.Statement.Tags.Nothing || st.Tag == Types.Statement.Tags.CSync)
+                    return;
+                throw new Cyvenia.Core.Global.TeachingToolFailure("not a statement of a basic block: " + st.ToString());
+            };
+            foreach (Tuple<string, Types.Statement> th in mcp.pau)
+                stmt(th.Item2);
+            // the uses of each value: (operation, operand) or the output variable
+            var uses = Enumerable.Range(0, valueName.Count).Select(_ => new List<object>()).ToArray();
+            for (int o = 0; o < ops.Count; o++)
+                if (ops[o] != null)
+                    for (int k = 0; k < ops[o].Item2.Count; k++)
+                        uses[ops[o].Item2[k]].Add(Tuple.Create(o, k));
+            foreach (string x in assigned)
+                uses[env[x]].Add(x);
+            // the buffers: one per use, through Copy nodes for values used several times
+            var inputs = ops.Select(op => op == null ? null : new string[op.Item2.Count]).ToArray();
+            var outputs = ops.Select(op => op == null ? null : new List<string>()).ToArray();
+            var copies = new List<Tuple<string[], DPN.DataflowProcess, string[]>>();
+            int fresh = 0;
+            Func<string> tmp = () => "t" + (fresh++).ToString();
+            Func<string, string> outName = x => valueName.Contains(x) ? x + "_new" : x;
+            for (int v = 0; v < valueName.Count; v++)
+            {
+                // the operands first, the output variables last: the last buffer gets the
+                // variable's name
+                List<object> us = uses[v].Where(u => u is Tuple<int, int>).Concat(uses[v].Where(u => u is string)).ToList();
+                int last = us.Count - 1;
+                Func<int, string> bufOfUse = u => us[u] is string x ? outName(x) : tmp();
+                string src = valueName[v] ?? (us.Count == 1 ? bufOfUse(0) : tmp());
+                if (valueName[v] == null)
+                    outputs[v].Add(src);
+                for (int u = 0; u < us.Count; u++)
+                {
+                    string b = src;
+                    if (u < last)
+                    {
+                        b = bufOfUse(u);
+                        string rest = u == last - 1 && valueName[v] == null ? bufOfUse(last) : tmp();
+                        copies.Add(Tuple.Create(new[] { b, rest }, DPN.DataflowProcess.Copy, new[] { src }));
+                        src = rest;
+                    }
+                    if (us[u] is Tuple<int, int> use)
+                        inputs[use.Item1][use.Item2] = b;
+                    else if (b != outName((string)us[u]))
+                        copies.Add(Tuple.Create(new[] { outName((string)us[u]) }, DPN.DataflowProcess.Id, new[] { b }));
+                }
+            }
+            var nodes = new List<Tuple<string[], DPN.DataflowProcess, string[]>>();
+            foreach (string line0 in s.Split(new[] { '\n', '\r', ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string line = line0.Trim();
+                if (line.Length == 0 || line.StartsWith("//"))
+                    continue;
+                string[] sides = line.Split('=');
+                if (sides.Length != 2)
+                    throw new Cyvenia.Core.Global.TeachingToolFailure("not an equation (outputs) = Process(inputs): " + line);
+                char[] sep = { '(', ',', ')', ' ', '\t' };
+                string[] outs = sides[0].Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                string[] rhs = sides[1].Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                if (rhs.Length == 0)
+                    throw new Cyvenia.Core.Global.TeachingToolFailure("no process in: " + line);
+                nodes.Add(Tuple.Create(outs, ParseProcess(rhs[0]), rhs.Skip(1).ToArray()));
+            }
+            var written = new HashSet<string>();
+            var read = new HashSet<string>();
+            foreach (Tuple<string[], DPN.DataflowProcess, string[]> n in nodes)
+            {
+                foreach (string b in n.Item1)
+                    if (!written.Add(b))
+                        throw new Cyvenia.Core.Global.TeachingToolFailure("buffer " + b + " has multiple producers");
+                foreach (string b in n.Item3)
+                    if (!read.Add(b))
+                        throw new Cyvenia.Core.Global.TeachingToolFailure("buffer " + b + " has multiple consumers");
+            }
+            return DPN.DataflowProcessNetwork.OfNodes(nodes.ToArray(), SetModule.Empty<string>());
+        }
+
+        internal static DPN.DataflowProcess ParseProcess(string p)
+        {
+            string[] parts = p.Split(':');
+            switch (parts[0])
+            {
+                case "Copy": return DPN.DataflowProcess.Copy;
+                case "Swap": return DPN.DataflowProcess.Swap;
+                case "Sync": return DPN.DataflowProcess.Sync;
+                case "Id": return DPN.DataflowProcess.Id;
+                case "Sink": return DPN.DataflowProcess.Sink;
+                case "Select": return DPN.DataflowProcess.Select;
+                case "Gate": return DPN.DataflowProcess.Gate;
+                case "Branch": return DPN.DataflowProcess.Branch;
+                case "Dup": return DPN.DataflowProcess.Dup;
+                case "Join": return DPN.DataflowProcess.Join;
+                case "Kill": return DPN.DataflowProcess.Kill;
+                case "ParITE": return DPN.DataflowProcess.ParITE;
+                case "Switch": return DPN.DataflowProcess.Switch;
+                case "Const":
+                    if (parts.Length == 2 && int.TryParse(parts[1], out int c))
+                        return DPN.DataflowProcess.NewConst(c);
+                    break;
+                case "Load":
+                    if (parts.Length == 2) return DPN.DataflowProcess.NewLoad(parts[1]);
+                    break;
+                case "Store":
+                    if (parts.Length == 2) return DPN.DataflowProcess.NewStore(parts[1]);
+                    break;
+                default:
+                    foreach (PropertyInfo pi in typeof(Types.BinaryOp).GetProperties(BindingFlags.Public | BindingFlags.Static))
+                        if (pi.PropertyType == typeof(Types.BinaryOp) && pi.Name == parts[0])
+                            return DPN.DataflowProcess.NewBinOp((Types.BinaryOp)pi.GetValue(null));
+                    foreach (PropertyInfo pi in typeof(Types.UnaryOp).GetProperties(BindingFlags.Public | BindingFlags.Static))
+                        if (pi.PropertyType == typeof(Types.UnaryOp) && pi.Name == parts[0])
+                            return DPN.DataflowProcess.NewMonOp((Types.UnaryOp)pi.GetValue(null));
+                    break;
+            }
+            throw new Cyvenia.Core.Global.TeachingToolFailure("unknown process " + p);
+        }
+
+        /// <summary>
+        /// The network of a basic block (the assignments of the threads, in turn): a node per
+        /// operator and constant; the variables read before they are written are input buffers
+        /// named like them, the final values of the variables written are output buffers named
+        /// like them (x_new where x is an input too); a value read several times goes through a
+        /// chain of Copy nodes.
+        /// </summary>
+        internal static DPN.DataflowProcessNetwork BasicBlock2DPN(Types.MiniCProgram mcp)
+        {
+            // values: ("in", x) for inputs, or the index of the operation producing them
+            var ops = new List<Tuple<DPN.DataflowProcess, List<int>>>();
+            var valueName = new List<string>();          // the input variable of a value, or null
+            var env = new Dictionary<string, int>();
+            Func<string, int> newValue = x => { valueName.Add(x); ops.Add(null); return valueName.Count - 1; };
+            Func<Types.ExprC, int> trans = null;
+            trans = e =>
+            {
+                switch (e)
+                {
+                    case Types.ExprC.RhsVar v:
+                        if (!env.ContainsKey(v.Item))
+                            env[v.Item] = newValue(v.Item);
+                        return env[v.Item];
+                    case Types.ExprC.ConstN c:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewConst(c.Item));
+                    case Types.ExprC.ConstZ c:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewConst(c.Item));
+                    case Types.ExprC.ConstB c:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewConst(c.Item ? 1 : 0));
+                    case Types.ExprC.Apply1 a:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewMonOp(a.item1), trans(a.item2));
+                    case Types.ExprC.Apply2 a:
+                        {
+                            int l = trans(a.item2);
+                            return Op(ops, valueName, DPN.DataflowProcess.NewBinOp(a.item1), l, trans(a.item3));
+                        }
+                }
+                throw new Cyvenia.Core.Global.TeachingToolFailure("not an expression of a basic block: " + e.ToString());
+            };
+            var assigned = new List<string>();
+            Action<Types.Statement> stmt = null;
+            stmt = st =>
+            {
+                switch (st)
+                {
+                    case Types.Statement.Sequence sq: stmt(sq.Item1); stmt(sq.Item2); return;
+                    case Types.Statement.LocDec ld: stmt(ld.Item2); return;
+                    case Types.Statement.SglAssign sa when sa.Item1 is Types.LhsExprC.LhsVar lv:
+                        env[lv.Item] = trans(sa.Item2);
+                        if (!assigned.Contains(lv.Item))
+                            assigned.Add(lv.Item);
+                        return;
+                }
+                if (st.Tag == Types.Statement.Tags.Nothing || st.Tag == Types.Statement.Tags.CSync)
+                    return;
+                throw new Cyvenia.Core.Global.TeachingToolFailure("not a statement of a basic block: " + st.ToString());
+            };
+            foreach (Tuple<string, Types.Statement> th in mcp.pau)
+                stmt(th.Item2);
+            // the uses of each value: (operation, operand) or the output variable
+            var uses = Enumerable.Range(0, valueName.Count).Select(_ => new List<object>()).ToArray();
+            for (int o = 0; o < ops.Count; o++)
+                if (ops[o] != null)
+                    for (int k = 0; k < ops[o].Item2.Count; k++)
+                        uses[ops[o].Item2[k]].Add(Tuple.Create(o, k));
+            foreach (string x in assigned)
+                uses[env[x]].Add(x);
+            // the buffers: one per use, through Copy nodes for values used several times
+            var inputs = ops.Select(op => op == null ? null : new string[op.Item2.Count]).ToArray();
+            var outputs = ops.Select(op => op == null ? null : new List<string>()).ToArray();
+            var copies = new List<Tuple<string[], DPN.DataflowProcess, string[]>>();
+            int fresh = 0;
+            Func<string> tmp = () => "t" + (fresh++).ToString();
+            Func<string, string> outName = x => valueName.Contains(x) ? x + "_new" : x;
+            for (int v = 0; v < valueName.Count; v++)
+            {
+                // the operands first, the output variables last: the last buffer gets the
+                // variable's name
+                List<object> us = uses[v].Where(u => u is Tuple<int, int>).Concat(uses[v].Where(u => u is string)).ToList();
+                int last = us.Count - 1;
+                Func<int, string> bufOfUse = u => us[u] is string x ? outName(x) : tmp();
+                string src = valueName[v] ?? (us.Count == 1 ? bufOfUse(0) : tmp());
+                if (valueName[v] == null)
+                    outputs[v].Add(src);
+                for (int u = 0; u < us.Count; u++)
+                {
+                    string b = src;
+                    if (u < last)
+                    {
+                        b = bufOfUse(u);
+                        string rest = u == last - 1 && valueName[v] == null ? bufOfUse(last) : tmp();
+                        copies.Add(Tuple.Create(new[] { b, rest }, DPN.DataflowProcess.Copy, new[] { src }));
+                        src = rest;
+                    }
+                    if (us[u] is Tuple<int, int> use)
+                        inputs[use.Item1][use.Item2] = b;
+                    else if (b != outName((string)us[u]))
+                        copies.Add(Tuple.Create(new[] { outName((string)us[u]) }, DPN.DataflowProcess.Id, new[] { b }));
+                }
+            }
+            var nodes = new List<Tuple<string[], DPN.DataflowProcess, string[]>>();
+            foreach (string line0 in s.Split(new[] { '\n', '\r', ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string line = line0.Trim();
+                if (line.Length == 0 || line.StartsWith("//"))
+                    continue;
+                string[] sides = line.Split('=');
+                if (sides.Length != 2)
+                    throw new Cyvenia.Core.Global.TeachingToolFailure("not an equation (outputs) = Process(inputs): " + line);
+                char[] sep = { '(', ',', ')', ' ', '\t' };
+                string[] outs = sides[0].Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                string[] rhs = sides[1].Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                if (rhs.Length == 0)
+                    throw new Cyvenia.Core.Global.TeachingToolFailure("no process in: " + line);
+                nodes.Add(Tuple.Create(outs, ParseProcess(rhs[0]), rhs.Skip(1).ToArray()));
+            }
+            var written = new HashSet<string>();
+            var read = new HashSet<string>();
+            foreach (Tuple<string[], DPN.DataflowProcess, string[]> n in nodes)
+            {
+                foreach (string b in n.Item1)
+                    if (!written.Add(b))
+                        throw new Cyvenia.Core.Global.TeachingToolFailure("buffer " + b + " has multiple producers");
+                foreach (string b in n.Item3)
+                    if (!read.Add(b))
+                        throw new Cyvenia.Core.Global.TeachingToolFailure("buffer " + b + " has multiple consumers");
+            }
+            return DPN.DataflowProcessNetwork.OfNodes(nodes.ToArray(), SetModule.Empty<string>());
+        }
+
+        internal static DPN.DataflowProcess ParseProcess(string p)
+        {
+            string[] parts = p.Split(':');
+            switch (parts[0])
+            {
+                case "Copy": return DPN.DataflowProcess.Copy;
+                case "Swap": return DPN.DataflowProcess.Swap;
+                case "Sync": return DPN.DataflowProcess.Sync;
+                case "Id": return DPN.DataflowProcess.Id;
+                case "Sink": return DPN.DataflowProcess.Sink;
+                case "Select": return DPN.DataflowProcess.Select;
+                case "Gate": return DPN.DataflowProcess.Gate;
+                case "Branch": return DPN.DataflowProcess.Branch;
+                case "Dup": return DPN.DataflowProcess.Dup;
+                case "Join": return DPN.DataflowProcess.Join;
+                case "Kill": return DPN.DataflowProcess.Kill;
+                case "ParITE": return DPN.DataflowProcess.ParITE;
+                case "Switch": return DPN.DataflowProcess.Switch;
+                case "Const":
+                    if (parts.Length == 2 && int.TryParse(parts[1], out int c))
+                        return DPN.DataflowProcess.NewConst(c);
+                    break;
+                case "Load":
+                    if (parts.Length == 2) return DPN.DataflowProcess.NewLoad(parts[1]);
+                    break;
+                case "Store":
+                    if (parts.Length == 2) return DPN.DataflowProcess.NewStore(parts[1]);
+                    break;
+                default:
+                    foreach (PropertyInfo pi in typeof(Types.BinaryOp).GetProperties(BindingFlags.Public | BindingFlags.Static))
+                        if (pi.PropertyType == typeof(Types.BinaryOp) && pi.Name == parts[0])
+                            return DPN.DataflowProcess.NewBinOp((Types.BinaryOp)pi.GetValue(null));
+                    foreach (PropertyInfo pi in typeof(Types.UnaryOp).GetProperties(BindingFlags.Public | BindingFlags.Static))
+                        if (pi.PropertyType == typeof(Types.UnaryOp) && pi.Name == parts[0])
+                            return DPN.DataflowProcess.NewMonOp((Types.UnaryOp)pi.GetValue(null));
+                    break;
+            }
+            throw new Cyvenia.Core.Global.TeachingToolFailure("unknown process " + p);
+        }
+
+        /// <summary>
+        /// The network of a basic block (the assignments of the threads, in turn): a node per
+        /// operator and constant; the variables read before they are written are input buffers
+        /// named like them, the final values of the variables written are output buffers named
+        /// like them (x_new where x is an input too); a value read several times goes through a
+        /// chain of Copy nodes.
+        /// </summary>
+        internal static DPN.DataflowProcessNetwork BasicBlock2DPN(Types.MiniCProgram mcp)
+        {
+            // values: ("in", x) for inputs, or the index of the operation producing them
+            var ops = new List<Tuple<DPN.DataflowProcess, List<int>>>();
+            var valueName = new List<string>();          // the input variable of a value, or null
+            var env = new Dictionary<string, int>();
+            Func<string, int> newValue = x => { valueName.Add(x); ops.Add(null); return valueName.Count - 1; };
+            Func<Types.ExprC, int> trans = null;
+            trans = e =>
+            {
+                switch (e)
+                {
+                    case Types.ExprC.RhsVar v:
+                        if (!env.ContainsKey(v.Item))
+                            env[v.Item] = newValue(v.Item);
+                        return env[v.Item];
+                    case Types.ExprC.ConstN c:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewConst(c.Item));
+                    case Types.ExprC.ConstZ c:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewConst(c.Item));
+                    case Types.ExprC.ConstB c:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewConst(c.Item ? 1 : 0));
+                    case Types.ExprC.Apply1 a:
+                        return Op(ops, valueName, DPN.DataflowProcess.NewMonOp(a.item1), trans(a.item2));
+                    case Types.ExprC.Apply2 a:
+                        {
+                            int l = trans(a.item2);
+                            return Op(ops, valueName, DPN.DataflowProcess.NewBinOp(a.item1), l, trans(a.item3));
+                        }
+                }
+                throw new Cyvenia.Core.Global.TeachingToolFailure("not an expression of a basic block: " + e.ToString());
+            };
+            var assigned = new List<string>();
+            Action<Types.Statement> stmt = null;
+            stmt = st =>
+            {
+                switch (st)
+                {
+                    case Types.Statement.Sequence sq: stmt(sq.Item1); stmt(sq.Item2); return;
+                    case Types.Statement.LocDec ld: stmt(ld.Item2); return;
+                    case Types.Statement.SglAssign sa when sa.Item1 is Types.LhsExprC.LhsVar lv:
+                        env[lv.Item] = trans(sa.Item2);
+                        if (!assigned.Contains(lv.Item))
+                            assigned.Add(lv.Item);
+                        return;
+                }
+                if (st.Tag == Types.Statement.Tags.Nothing || st.Tag == Types.Statement.Tags.CSync)
+                    return;
+                throw new Cyvenia.Core.Global.TeachingToolFailure("not a statement of a basic block: " + st.ToString());
+            };
+            foreach (Tuple<string, Types.Statement> th in mcp.pau)
+                stmt(th.Item2);
+            // the uses of each value: (operation, operand) or the output variable
+            var uses = Enumerable.Range(0, valueName.Count).Select(_ => new List<object>()).ToArray();
+            for (int o = 0; o < ops.Count; o++)
+                if (ops[o] != null)
+                    for (int k = 0; k < ops[o].Item2.Count; k++)
+                        uses[ops[o].Item2[k]].Add(Tuple.Create(o, k));
+            foreach (string x in assigned)
+                uses[env[x]].Add(x);
+            // the buffers: one per use, through Copy nodes for values used several times
+            var inputs = ops.Select(op => op == null ? null : new string[op.Item2.Count]).ToArray();
+            var outputs = ops.Select(op => op == null ? null : new List<string>()).ToArray();
+            var copies = new List<Tuple<string[], DPN.DataflowProcess, string[]>>();
+            int fresh = 0;
+            Func<string> tmp = () => "t" + (fresh++).ToString();
             for (int v = 0; v < valueName.Count; v++)
             {
                 string src = valueName[v] ?? tmp();
