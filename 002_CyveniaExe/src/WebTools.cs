@@ -27,6 +27,7 @@ public static class WebTools
         ["ClosNetworkTool"] = qscoll => InterconnectNetworks.RenderPermutationPage(qscoll, null),
         ["LogicMinimizationTool"] = PropLogic.LogicMinimizationTool,
         ["SymbolicAutomataTool"] = Automata.SymbolicAutomataTool,
+        ["QuartzTool"] = Quartz.QuartzTool,
     };
 
     /* True when the program was started by a web server as a CGI program. */

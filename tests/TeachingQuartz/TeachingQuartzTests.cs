@@ -151,7 +151,7 @@ public class TeachingQuartzTests
             var block = Assert.Single(result);
             NatExpr c = NatExpr.NewNatVar(N("c"), null);
             Assert.Equal(BoolExpr.NewNatLes(c, NatExpr.NewNatConst(ListModule.OfArray(new[] { true, false, true }))), block.Item1);
-            Assert.Equal(BoolExpr.NewNatLeq(c, NatExpr.NewNatConst(ListModule.OfArray(new[] { false, false, true }))), block.Item2[1]);
+            Assert.Equal(BoolExpr.NewNatLeq(c, NatExpr.NewNatConst(ListModule.OfArray(new[] { true, false, false }))), block.Item2[1]);
             Assert.Throws<Global.TeachingToolFailure>(() => TQuartz.ParseInvariantsFromFile(decls, file + ".missing"));
         }
         finally

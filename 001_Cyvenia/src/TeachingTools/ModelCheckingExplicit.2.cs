@@ -21,7 +21,7 @@ namespace Cyvenia.TeachingTools {
             /// </summary>
             public override FSharpFunc<string, FSharpFunc<string, string>> Invoke(string first) {
                 FSharpFunc<string, FSharpFunc<string, string>> applied = InnerFunction.Invoke(first);
-                return new PartialStringFunc2(applied);
+                return new TwoArgApplyOne(applied);
             }
         }
 

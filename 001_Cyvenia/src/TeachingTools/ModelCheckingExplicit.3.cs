@@ -28,7 +28,7 @@ namespace Cyvenia.TeachingTools
                 // them.
                 FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>> next = Inner.Invoke(text);
                 // The remaining int and two strings are handled through IntCurriedStep.
-                return new IntCurriedStep(next);
+                return new IntPartialApplier(next);
             }
         }
 

@@ -393,7 +393,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<string, Unit> Invoke(string arg20)
       {
         FSharpFunc<string, Unit> next = this.Inner.Invoke(arg20);
-        return new StringActionWrapper(next);
+        return new StringActionForwarder(next);
       }
     }
 
