@@ -28,6 +28,8 @@ public static class WebTools
         ["LogicMinimizationTool"] = PropLogic.LogicMinimizationTool,
         ["SymbolicAutomataTool"] = Automata.SymbolicAutomataTool,
         ["QuartzTool"] = Quartz.QuartzTool,
+        ["ScadProcessorTool"] = ScadBasicBlocks.ScadProcessorTool,
+        ["AbacusRandomGenTool"] = AbacusSim.AbacusRandomGenTool,
     };
 
     /* True when the program was started by a web server as a CGI program. */

@@ -27,7 +27,7 @@ namespace Cyvenia.TeachingTools
                 // Exceptions from Inner pass through unchanged. No wrapper in this chain catches
                 // them.
                 FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>> next = Inner.Invoke(text);
-                // The remaining int and two strings are handled through IntCurriedStep.
+                // The remaining int and two strings are handled through IntPartialApplier.
                 return new IntPartialApplier(next);
             }
         }

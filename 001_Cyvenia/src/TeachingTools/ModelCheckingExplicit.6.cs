@@ -193,7 +193,7 @@ namespace Cyvenia.TeachingTools
             writer.WriteLine("digraph PreStructure {");
             foreach (KeyValuePair<int, FSharpSet<SpecExpr>> kv in indexMap)
             {
-                writer.WriteLine("  {0}{1} [shape={2},label=\"{0}{1}\\n{3}\"];", prefix, kv.Key, initStates.Contains(kv.Key) ? "doublebox" : "box", DotLabel(string.Join("\\n", kv.Value.Select(e => e.ToString()))));
+                writer.WriteLine("  {0}{1} [shape={2},label=\"{0}{1}\\n{3}\"];", prefix, kv.Key, initStates.Contains(kv.Key) ? "doublebox" : "box", string.Join("\\n", kv.Value.Select(e => DotLabel(e.ToString()))));
             }
             foreach (Tuple<int, int> t in transRel) writer.WriteLine("  {0}{1} -> {0}{2};", prefix, t.Item1, t.Item2);
             writer.WriteLine("}");

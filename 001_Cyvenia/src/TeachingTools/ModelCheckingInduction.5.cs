@@ -44,7 +44,7 @@ namespace Cyvenia.TeachingTools
                 lastResln.Value = FSharpOption<FSharpList<FSharpList<Cyvenia.Core.Expressions.BoolExpr>>>.Some(item);
             }
 
-            // Held in a ref cell because FindPathToCube reads and changes it while recursing; it
+            // Held in a ref cell because FindReachableCounterexample reads and changes it while recursing; it
             // is reset to empty before each top-level search.
             FSharpRef<string> indent = new FSharpRef<string>("  ");
 

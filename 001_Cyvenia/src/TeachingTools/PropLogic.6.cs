@@ -435,7 +435,7 @@ namespace Cyvenia.TeachingTools
             Func<int, int, string> bits = (v, w) => w == 0 ? "" : Convert.ToString(v, 2).PadLeft(w, '0');
             Console.Out.Write("<table>\n");
             Console.Out.Write("<caption>{0}</caption>\n", caption);
-            Console.Out.Write("<tr><th>{0} \\ {1}</th>", string.Join("", vars.Take(rowBits).Select(v => v.ToString())), string.Join("", vars.Skip(rowBits).Select(v => v.ToString())));
+            Console.Out.Write("<tr><th>{0} \\ {1}</th>", Html(string.Join("", vars.Take(rowBits).Select(v => v.ToString()))), Html(string.Join("", vars.Skip(rowBits).Select(v => v.ToString()))));
             foreach (int c in cols) Console.Out.Write("<th>{0}</th>", bits(c, colBits));
             Console.Out.Write("</tr>\n");
             foreach (int r in rows)
@@ -454,8 +454,8 @@ namespace Cyvenia.TeachingTools
         public static void PrintKarnaughDiagrams(FSharpList<BoolExpr> vars, BoolExpr phi, BoolExpr careSet, FSharpSet<BoolExpr> minimalCover, Unit unitVar)
         {
             BoolExpr[] v = vars.ToArray();
-            Console.Out.Write("<h3>KV Diagram of {0}</h3>\n", phi.ToString());
-            PrintKarnaughTable(v, phi.ToString(), rho => !EvalBoolExpr(rho, careSet) ? "-" : (EvalBoolExpr(rho, phi) ? "1" : "0"));
+            Console.Out.Write("<h3>KV Diagram of {0}</h3>\n", Html(phi.ToString()));
+            PrintKarnaughTable(v, Html(phi.ToString()), rho => !EvalBoolExpr(rho, careSet) ? "-" : (EvalBoolExpr(rho, phi) ? "1" : "0"));
             // the cover names its prime implicants; their cubes come from the same minimisation
             var primes = LogicMin.QuineMcCluskeyMinimalDNF(vars, careSet, phi).Item2.ToDictionary(p => p.Item1, p => p.Item2.Item2);
             Console.Out.Write("<h3>Minimal Cover</h3>\n");
@@ -463,11 +463,11 @@ namespace Cyvenia.TeachingTools
             foreach (BoolExpr imp in minimalCover)
             {
                 if (!primes.TryGetValue(imp, out Tuple<FSharpSet<BoolExpr>, FSharpSet<BoolExpr>> cube)) continue;
-                string text = CubeText(cube);
+                string text = CubeText(v, cube);
                 terms.Add(text);
-                PrintKarnaughTable(v, imp.ToString() + " = " + text, rho => cube.Item1.All(a => rho[a]) && cube.Item2.All(a => !rho[a]) ? "1" : "");
+                PrintKarnaughTable(v, Html(imp.ToString() + " = " + text), rho => cube.Item1.All(a => rho[a]) && cube.Item2.All(a => !rho[a]) ? "1" : "");
             }
-            Console.Out.Write("<p>Minimal DNF: {0}</p>\n", terms.Count == 0 ? "false" : string.Join(" | ", terms));
+            Console.Out.Write("<p>Minimal DNF: {0}</p>\n", Html(terms.Count == 0 ? "false" : string.Join(" | ", terms)));
         }
 
         /// <summary>
@@ -492,7 +492,7 @@ namespace Cyvenia.TeachingTools
             Console.Out.Write("</tr>\n");
             foreach (Tuple<BoolExpr, Tuple<FSharpSet<int>, Tuple<FSharpSet<BoolExpr>, FSharpSet<BoolExpr>>>> p in primeImplicants)
             {
-                Console.Out.Write("<tr><td>{0}</td><td>{1}</td><td>{2}</td>", p.Item1.ToString(), LogicMin.QuineCube2BitvecStr<int>(vars, p.Item2.Item1, p.Item2.Item2), CubeText(p.Item2.Item2));
+                Console.Out.Write("<tr><td>{0}</td><td>{1}</td><td>{2}</td>", Html(p.Item1.ToString()), LogicMin.QuineCube2BitvecStr<int>(vars, p.Item2.Item1, p.Item2.Item2), Html(CubeText(v, p.Item2.Item2)));
                 foreach (int k in required) Console.Out.Write("<td>{0}</td>", p.Item2.Item1.Contains(k) ? "X" : "");
                 Console.Out.Write("</tr>\n");
             }
@@ -500,16 +500,18 @@ namespace Cyvenia.TeachingTools
             Console.Out.Write("<h3>Irredundant Covers</h3>\n<ul>\n");
             foreach (FSharpSet<BoolExpr> c in covers)
             {
-                Console.Out.Write("<li>{{{0}}}{1}</li>\n", string.Join(",", c.Select(e => e.ToString())), c.Equals(minimalCover) ? " (minimal)" : "");
+                Console.Out.Write("<li>{{{0}}}{1}</li>\n", Html(string.Join(",", c.Select(e => e.ToString()))), c.Equals(minimalCover) ? " (minimal)" : "");
             }
             Console.Out.Write("</ul>\n");
-            Console.Out.Write("<p>Minimal DNF: {0}</p>\n", minimalDnf.ToString());
+            Console.Out.Write("<p>Minimal DNF: {0}</p>\n", Html(minimalDnf.ToString()));
         }
 
-        /// <summary>A cube (positive and negative atoms) as a conjunction of literals.</summary>
-        internal static string CubeText(Tuple<FSharpSet<BoolExpr>, FSharpSet<BoolExpr>> cube)
+        internal static string Html(string s) => System.Net.WebUtility.HtmlEncode(s);
+
+        /// <summary>A cube (positive and negative atoms) as a conjunction of literals in the order of the variables.</summary>
+        internal static string CubeText(BoolExpr[] vars, Tuple<FSharpSet<BoolExpr>, FSharpSet<BoolExpr>> cube)
         {
-            IEnumerable<string> lits = cube.Item1.Select(e => e.ToString()).Concat(cube.Item2.Select(e => "!" + e.ToString()));
+            IEnumerable<string> lits = vars.Where(e => cube.Item1.Contains(e) || cube.Item2.Contains(e)).Select(e => (cube.Item1.Contains(e) ? "" : "!") + e.ToString());
             string s = string.Join("&", lits);
             return s.Length == 0 ? "true" : s;
         }

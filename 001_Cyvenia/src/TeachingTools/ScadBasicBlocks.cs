@@ -147,7 +147,7 @@ namespace Cyvenia.TeachingTools
             }
             bool allowDupSwL = String.Equals(allowDupSw, "yes");
 
-            Console.Out.Write("<h1>Basic Block Scheduling for SCAD Processors</h3>\n");
+            Console.Out.Write("<h1>Basic Block Scheduling for SCAD Processors</h1>\n");
 
             // Both task names take the same path; an unknown task prints only the heading.
             if (String.Equals(sty, "ScheduleBasicBlock") || String.Equals(sty, "DPN2MoveCode"))
