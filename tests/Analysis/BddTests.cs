@@ -26,9 +26,9 @@ public class BddTests
         Assert.Equal(1, BDD.BoolExpr2Bdd(BoolExpr.NewBoolImpl(BoolExpr.NewBoolConj(x, y), x)));
         Assert.Equal(0, BDD.Apply(BDD.BinBoolOps.CONJ, BDD.BoolExpr2Bdd(x), BDD.Negate(BDD.BoolExpr2Bdd(x))));
         var root = BDD.MemoBdd[f];
-        Assert.Equal(0, root.varIndex);
+        Assert.Equal(2, root.varIndex);
         Assert.Equal(root.rhi, root.lowChild);
-        Assert.Equal(BDD.BoolExpr2Bdd(z), root.lowChild);
+        Assert.Equal(BDD.BoolExpr2Bdd(BoolExpr.NewBoolConj(x, y)), root.lowChild);
         Assert.True(BDD.CheckImplies(BDD.BoolExpr2Bdd(BoolExpr.NewBoolConj(x, y)), f));
         Assert.False(BDD.CheckImplies(f, BDD.BoolExpr2Bdd(z)));
     }
@@ -73,7 +73,7 @@ public class BddTests
         BDD.WriteBddList2DotFile(false, false, ListModule.OfSeq(new[] { f }), w);
         var s = w.ToString();
         Assert.StartsWith("digraph BDD {", s);
-        Assert.Contains($"n{f} [label=\"x\"]", s);
+        Assert.Contains($"n{f} [label=\"y\"]", s);
         Assert.Contains($"n{f} -> n0 [style=dashed]", s);
         Assert.EndsWith("}\n", s);
     }

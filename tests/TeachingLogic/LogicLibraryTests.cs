@@ -33,6 +33,9 @@ public class LogicLibraryTests
         Assert.True(steps.Head.IsBddCallNode);
         Assert.Equal(PropLogic.BddCallExpr.NewBddArg(res), steps.Last());
         Assert.StartsWith("ite(", steps.Head.ToString());
+        // the replayed node splits on the top variable of the BDD that Apply built, with its children
+        BDD.BddNode top = BDD.MemoBdd[res];
+        Assert.Equal(PropLogic.BddCallExpr.NewBddCallNode(Tuple.Create(BDD.Index2BoolExpr[top.varIndex], PropLogic.BddCallExpr.NewBddArg(top.highChild), PropLogic.BddCallExpr.NewBddArg(top.lowChild), res)), steps.Tail.Head);
         Assert.Equal("AND(" + f + "," + g + ")", call.ToString());
         // Exists over a variable not in the function leaves a node on the function's variable
         int e = BDD.Exists(f, g);

@@ -13,7 +13,7 @@ using BoolExpr = Cyvenia.Core.Expressions.BoolExpr;
 /// <summary>
 /// Reduced ordered BDDs. A BDD is an int address into MemoBdd: 0 is the false leaf, 1 the true
 /// leaf, every other address an inner node (varIndex, lowChild, highChild) whose variable is
-/// Index2BoolExpr[varIndex]; a smaller index lies nearer the root. The tables are the state held
+/// Index2BoolExpr[varIndex]; a larger index lies nearer the root. The tables are the state held
 /// in App.Configuration.BddCaches.
 /// </summary>
 public static partial class BDD {
@@ -245,7 +245,7 @@ public static partial class BDD {
         }
     }
 
-    internal static int TopVar(int adr) => adr < 2 ? int.MaxValue : MemoBdd[adr].rhg;
+    internal static int TopVar(int adr) => adr < 2 ? -1 : MemoBdd[adr].rhg;
 
     internal static int Low(int adr, int var) => adr >= 2 && MemoBdd[adr].rhg == var ? MemoBdd[adr].rhi : adr;
 
@@ -293,7 +293,7 @@ public static partial class BDD {
         if (CacheFind(BddAlgorithm.ApplyAlg, args, out int res)) {
             return res;
         }
-        int v = Math.Min(TopVar(a), TopVar(b));
+        int v = Math.Max(TopVar(a), TopVar(b));
         int high = Apply(op, High(a, v), High(b, v));
         int low = Apply(op, Low(a, v), Low(b, v));
         return CacheStore(BddAlgorithm.ApplyAlg, args, MkBddNode(v, high, low));
@@ -360,7 +360,7 @@ public static partial class BDD {
             return f;
         }
         BddNode n = MemoBdd[f];
-        if (vars.IsEmpty || vars.MaximumElement < n.rhg) {
+        if (vars.IsEmpty || vars.MinimumElement > n.rhg) {
             return f;
         }
         FSharpList<int> args = ListModule.OfArray(new int[] { varsBdd, f });
@@ -456,7 +456,7 @@ public static partial class BDD {
 
     /// <summary>The assignments of the support of bdd with the value want, each as its literal set.</summary>
     internal static FSharpSet<FSharpSet<BoolExpr>> FullAssignments(int bdd, bool want, bool negateLiterals) {
-        int[] vars = SetModule.ToArray(Support(bdd));
+        int[] vars = Support(bdd).Reverse().ToArray();
         List<FSharpSet<BoolExpr>> result = new List<FSharpSet<BoolExpr>>();
         Action<int, int, FSharpSet<BoolExpr>> walk = null;
         walk = (i, adr, lits) => {
