@@ -68,7 +68,7 @@ public class SatSolverTests
     [Fact]
     public void SolveBoolExprByZ3()
     {
-        if (!File.Exists("/usr/bin/z3")) return;   // .ci/run installs Debian's z3
+        Assert.True(File.Exists("/usr/bin/z3"), "Debian's z3 is missing: .ci/run installs it");
         var r = SatSolver.SolveBoolExprZ3(phi);
         Assert.Equal("sat", r.Item2);
         Assert.True(Eval(phi, r.Item1.Value));

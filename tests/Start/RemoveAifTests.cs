@@ -75,7 +75,12 @@ public class RemoveAifTests
     {
         var oldErr = Console.Error;
         var err = new StringWriter();
-        try { Console.SetError(err); Assert.NotEqual(0, CyveniaExe.Program.Main(new[] { "frobnicate" })); }
+        try
+        {
+            Console.SetError(err);
+            Assert.NotEqual(0, CyveniaExe.Program.Main(new[] { "frobnicate" }));
+            Assert.NotEqual(0, CyveniaExe.Program.Main(new string[0]));
+        }
         finally { Console.SetError(oldErr); }
         Assert.StartsWith("usage:", err.ToString());
     }

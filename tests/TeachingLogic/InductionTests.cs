@@ -65,7 +65,7 @@ public class InductionTests
         Assert.Equal(new[] { x0 }, m.Item1.ToArray());
         Assert.Equal(new[] { x1 }, m.Item2.ToArray());
         var mm = ModelCheckingInduction.getMinimalModel(BDD.BoolExpr2Bdd(MkBoolDisj(x0, x1)));
-        Assert.NotEmpty(mm.Item1);
+        Assert.Single(mm.Item1);   // one literal makes x0 | x1 true
         var html = new StringWriter();
         var initial = ModelCheckingInduction.InitialChecks(html, MapModule.OfSeq(new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3) }), k);
         Assert.Contains("<h2>Initial Setup</h2>", html.ToString());

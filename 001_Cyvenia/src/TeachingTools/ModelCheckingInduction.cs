@@ -114,11 +114,9 @@ namespace Cyvenia.TeachingTools
         int item4 = tuples2.Item1;
         int num = 0;
         FSharpList<Tuple<int, bool>> tuples3 = null;
-        // The then-branch wins only when it is strictly longer than the else-branch, so a tie or a
-        // false else-branch (-1) picks the else-branch. Example: then=2, else=-1 gives the else
-        // path with length 0, which looks inverted; read the comparison as written before changing
-        // it.
-        if (item4 < item2)
+        // The then-branch wins when it reaches true on a strictly shorter path than the else-branch,
+        // or when the else-branch reaches only false (-1); a tie picks the else-branch.
+        if (item2 >= 0 && (item4 < 0 || item2 < item4))
         {
           // checked makes an overflow in the path length throw instead of wrapping.
           num = checked(item2 + 1);
