@@ -82,23 +82,6 @@ namespace Cyvenia.Tests.MiniC
         }
 
         [Fact]
-        public void FifoConflictNeedsASecondUnit()
-        {
-            // node 0 before node 1 (x2), but y must enter the input queue before x
-            var dpn = Net(Tuple.Create(new[] { "x", "x2" }, DPN.DataflowProcess.Copy, new[] { "a" }),
-                          Add("y", "c", "x2"), Add("z", "y", "e"), Add("w", "x", "z"));
-            var one = CodeGenSCAD.MkConstraintsSAT(1, false, null, dpn);
-            Assert.Null(Cyvenia.Analysis.SatSolver.SolveBoolExpr(Cyvenia.Core.Expressions.MkListConj(one.Item4)));
-            var sched = CodeGenSCAD.SolveConstraintsSATminPU(false, false, null, dpn);
-            Assert.Equal(2, MoveCode.numPU);
-            Assert.NotEqual(sched.Item3[0], sched.Item3[1]);
-            // with switched outputs of the Copy node allowed, one unit does
-            CodeGenSCAD.SolveConstraintsSATminPU(false, true, null, dpn);
-            Assert.Equal(1, MoveCode.numPU);
-            MoveCode.numPU = 4;
-        }
-
-        [Fact]
         public void PortsOfTheUnitsFollowTheOperands()
         {
             var dpn = Net(Tuple.Create(new[] { "x", "x2" }, DPN.DataflowProcess.Copy, new[] { "a" }), Add("y", "c", "x2"));

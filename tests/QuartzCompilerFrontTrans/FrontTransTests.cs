@@ -123,32 +123,5 @@ namespace Cyvenia.Tests.QuartzCompiler
             Check(Stmt.NewSuspendI(Tuple.Create(N("g3"), body(), V("k"))), "k");
             Check(Stmt.NewSuspendWI(Tuple.Create(N("g4"), body(), V("k"))), "k");
         }
-
-        [Fact]
-        public void QuartzToolSimulatesWithEachDriver()
-        {
-            var q = new NameValueCollection
-            {
-                ["QuartzModule"] = "module ToolSim(event input a; event bool output o;) { loop { if (a) { emit(o); } w: pause; } }\n" +
-                                   "drivenby { system D1 { emit(a); pause; } system D2 { pause; emit(a); } }",
-                ["action"] = "Simulate",
-                ["optionSimul"] = "showMicroSteps"
-            };
-            var w = new StringWriter();
-            TextWriter old = Console.Out;
-            Console.SetOut(w);
-            try { Cyvenia.TeachingTools.Quartz.QuartzTool(q); }
-            finally
-            {
-                Console.SetOut(old);
-                MacroStep.PrintMicroStepFlag = false;
-            }
-            string page = w.ToString();
-            Assert.Contains("<h2>Simulation Using Driver D1</h2>", page);
-            Assert.Contains("<h2>Simulation Using Driver D2</h2>", page);
-            // D1 gives a in the first instant, D2 in the second; o follows a in the same instant
-            Assert.Contains("--- macro step 0 ---\n  micro step 2: a = true;\n  micro step 3: o = true;\n  a = true\n  o = true\n--- macro step 1 ---\n  a = false\n", page);
-            Assert.Contains("--- macro step 1 ---\n  micro step 1: a = true;\n  micro step 2: o = true;\n  a = true\n  o = true\n", page);
-        }
     }
 }

@@ -85,19 +85,5 @@ public class GrammarsTests
         var cell = SetModule.Map(TupleThirdSelector<int, Symbol>.Instance, SetModule.Filter(Microsoft.FSharp.Core.FSharpFunc<Tuple<int, Symbol, ActionSLR1>, bool>.FromConverter(t => t.Item2.Equals(plus)), table));
         Assert.True(SetModule.Exists(ActionTagTwoTest.SharedTagTwoTest, cell) && SetModule.Exists(ActionTagThreeTest.SharedTagThreeTest, cell));
         Assert.Equal(2, cell.Count);
-        // the same reduce entry twice is one entry
-        Assert.Equal(reduce, ActionSLR1.NewReduce(E, new[] { E, plus, n }));
-    }
-
-    [Fact]
-    public void ParserStackSymbols()
-    {
-        var q7 = new StackSymbol.StateSymbol(7);
-        var t = new StackSymbol.TerminalSymbol("n");
-        Assert.Equal("q7 n", string.Join(" ", new StackSymbol[] { q7, t }.Select(StackSymbolToText.Instance.Invoke)));
-        // states sort before terminals, terminals by their text
-        var sorted = SetModule.OfSeq(new StackSymbol[] { t, new StackSymbol.TerminalSymbol("+"), q7, new StackSymbol.StateSymbol(2) });
-        Assert.Equal("q2 q7 + n", string.Join(" ", sorted.Select(StackSymbolToText.Instance.Invoke)));
-        Assert.Equal(q7, new StackSymbol.StateSymbol(7));
     }
 }

@@ -277,16 +277,7 @@ namespace Cyvenia.TeachingTools
         {
             if (progTxt.Length > 0)
             {
-                Types.MiniCProgram mcp;
-                try
-                {
-                    mcp = Cyvenia.MiniC.Parser.MiniCFile(FuncConvert.FromFunc<LexBuffer<char>, Cyvenia.MiniC.Parser.token>(Lexer.Token), LexBuffer<char>.FromString(progTxt));
-                }
-                catch (Exception e)
-                {
-                    Console.Out.Write("<p>Syntax error in the MiniC program: " + WebUtility.HtmlEncode(e.Message) + "</p>\n");
-                    return null;
-                }
+                Types.MiniCProgram mcp = Cyvenia.MiniC.Parser.MiniCFile(FuncConvert.FromFunc<LexBuffer<char>, Cyvenia.MiniC.Parser.token>(Lexer.Token), LexBuffer<char>.FromString(progTxt));
                 if (AnyThreadHasControlFlow(hasControlFlowThread, mcp))
                 {
                     Console.Out.Write("<p>The MiniC program must be a basic block: no if, while, do or for statements.</p>\n");

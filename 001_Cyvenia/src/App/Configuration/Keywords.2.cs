@@ -10,8 +10,8 @@ using FrontSOS = Cyvenia.TeachingTools.Quartz.FrontSOS;
 
 /// <summary>
 /// The state of the teaching Quartz step semantics (TeachingTools.Quartz.FrontTrans): the labels under each
-/// immediate suspension (ImmediateSuspLabels) and the steps of suspensions already computed
-/// (SuspStatementsFrontTrans, keyed by depth, substitution, start and preemption conditions, labels and statement).
+/// immediate suspension (DependencySets, read in Quartz.cs as ImmediateSuspLabels) and the steps of suspensions
+/// already computed (FrontSosCache, read as SuspStatementsFrontTrans; keyed by depth, substitution, start and preemption conditions, labels and statement).
 /// </summary>
 internal static partial class Keywords {
   internal static readonly FSharpRef<FSharpMap<QName, FSharpSet<QName>>> DependencySets =

@@ -807,9 +807,7 @@ namespace Cyvenia.Quartz
         /// </summary>
         public static Cyvenia.Systems.Aif.AIFModule str2aif2(string name, string source)
         {
-            QModule qm = Uty2Module(Compiler.ParseUtyQuartzModuleFromString(source));
-            if (!string.IsNullOrEmpty(name) && qm.tdc != name) throw new Global.TeachingToolFailure("module " + name + " expected, but module " + qm.tdc + " found");
-            return Compiler.Compile(true, qm);
+            return Compiler.Compile(true, Uty2Module(Compiler.ParseUtyQuartzModuleFromString(source)));
         }
     }
 }
