@@ -77,6 +77,30 @@ namespace Cyvenia.Tests.Core
             Assert.True(e1.CompareTo(True) > 0);
             FSharpSet<Expr> s = SetModule.OfList(L(Expr.NewEbool(e1), Expr.NewEbool(e2), Expr.NewEnat(Nat("x"))));
             Assert.Equal(2, s.Count);
+            // the other expression types: (a, b) equal but distinct, (c, d) differing with sign of c vs d
+            NatExpr one = NatExpr.NewNatConst(L(true)), zero = NatExpr.NewNatConst(L(false));
+            TupExpr t = TupExpr.NewTupVar(N("t"), L(QType.Qbool, QType.NewQnat(null)));
+            Func<int, object>[] mk =
+            {
+                i => NatExpr.NewNatAdd(Nat("x"), i == 2 ? zero : one),   // [false] < [true]
+                i => i == 3 ? IntExpr.NewIntSub(Int("x"), IntExpr.NewIntOfNat(one)) : IntExpr.NewIntAdd(Int("x"), IntExpr.NewIntOfNat(one)),   // IntAdd (5) < IntSub (6)
+                i => RealExpr.NewRealMul(Real("x"), RealExpr.NewRealConst(i == 3 ? 1.0 : 2.5)),   // 2.5 > 1.0
+                i => BtvExpr.NewBtvSegment(Btv("v", 4), 1, i == 3 ? 3 : 2),   // 2 < 3
+                i => ArrExpr.NewArrOfExprL(L(Expr.NewEnat(Nat("x")), Expr.NewEbool(i == 2 ? False : True))),   // false < true
+                i => i == 3 ? TupExpr.NewTupArrAcc(ArrExpr.NewArrVar(N("a"), new Tuple<int, QType>(2, QType.Qbool)), one) : TupExpr.NewTupTupAcc(t, 1),   // TupTupAcc (5) > TupArrAcc (4)
+            };
+            int[] sign = { -1, -1, 1, -1, -1, 1 };
+            for (int k = 0; k < mk.Length; k++)
+            {
+                object a = mk[k](0), b = mk[k](1), c = mk[k](2), d = mk[k](3);
+                Assert.NotSame(a, b);
+                Assert.True(a.Equals(b), a.ToString());
+                Assert.Equal(a.GetHashCode(), b.GetHashCode());
+                Assert.Equal(0, ((IComparable)a).CompareTo(b));
+                Assert.False(c.Equals(d), c.ToString());
+                Assert.Equal(sign[k], Math.Sign(((IComparable)c).CompareTo(d)));
+                Assert.Equal(-sign[k], Math.Sign(((IComparable)d).CompareTo(c)));
+            }
         }
 
         // --- smart constructors ---

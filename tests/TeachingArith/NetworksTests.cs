@@ -66,6 +66,26 @@ public class NetworksTests
         Assert.Contains("<svg xmlns=\"http://www.w3.org/2000/svg\"", w.ToString());
         Assert.Contains(">1 ➜ _</text>", w.ToString());
         Assert.EndsWith("</svg>\n", w.ToString());
+        // perfect-shuffle drawing of 8 lines: 4 rows x 3 columns of switches, one crossed, one straight
+        var ps = new StringWriter();
+        var cs = new FSharpOption<bool>[4, 3];
+        cs[0, 0] = FSharpOption<bool>.Some(true);
+        cs[1, 0] = FSharpOption<bool>.Some(false);
+        InterconnectNetworks.printBanyanPerfectShuffleToSVG(false, ps, q.Concat(q).ToArray(), cs);
+        string svg = ps.ToString();
+        int Count(string s) => svg.Split(s).Length - 1;
+        Assert.Contains("<svg xmlns=\"http://www.w3.org/2000/svg\" version=\"1.1\" width=\"380px\" height=\"240px\">", svg);
+        Assert.Equal(12, Count("<rect "));
+        Assert.Contains("<rect x=\"64\" y=\"16\" width=\"28\" height=\"28\" style=\"fill:red;", svg);
+        Assert.Equal(1, Count("fill:green;"));
+        // 12*4 port stubs + 2+2 inner lines of the two set switches + 2 shuffle gaps of 8 wires
+        Assert.Equal(48 + 4 + 16, Count("<line "));
+        // row 1 -> 2 in the first gap, row 3 -> 6 (011 -> 110) in the second
+        Assert.Contains("<line x1=\"96\" y1=\"40\" x2=\"136\" y2=\"60\"", svg);
+        Assert.Contains("<line x1=\"172\" y1=\"80\" x2=\"212\" y2=\"140\"", svg);
+        Assert.Equal(16, Count("<text "));
+        Assert.Contains("<text x=\"2\" y=\"80\">3 ➜ 2</text>", svg);
+        Assert.EndsWith("</svg>\n", svg);
     }
 
     static FSharpFunc<Tuple<int, int, int>, FSharpFunc<FSharpSet<Tuple<int, int, int>>, Unit>> Ignore =

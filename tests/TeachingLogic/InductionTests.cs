@@ -69,5 +69,13 @@ public class InductionTests
         var html = new StringWriter();
         var initial = ModelCheckingInduction.InitialChecks(html, MapModule.OfSeq(new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3) }), k);
         Assert.Contains("<h2>Initial Setup</h2>", html.ToString());
+        // x0' = x1 from 00 reaches 00 and 10, both safe and 10 not initial; 10 -> 11 leaves Φ:
+        // no counterexample of length 1 or 2 and neither 𝒥 nor Φ inductive, so the result is None
+        Assert.Null(initial);
+        Assert.Contains("so there is no counterexample of length 1.", html.ToString());
+        Assert.Contains("property, so there is no counterexample of length 2.", html.ToString());
+        Assert.Contains("There are initial states have successor states", html.ToString());
+        Assert.Contains("There safety property Φ is not inductive", html.ToString());
+        Assert.Contains("Summary: Initial checks were not conclusive", html.ToString());
     }
 }

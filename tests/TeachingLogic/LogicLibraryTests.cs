@@ -122,6 +122,17 @@ public class LogicLibraryTests
         Assert.Equal(SetModule.Singleton("d"), r1.Item3);
         var r2 = LogicPrograms.AbsenceReactions(r1.Item1, prog);
         Assert.Equal(SetModule.Singleton("c"), r2.Item3);
+        // P01b: st. i has no rule. o1 <- i & st. o2 <- st & !o1. o3 <- o2 & st.
+        var p01b = LogicPrograms.examplePrograms.First(e => e.Item1 == "P01b").Item2;
+        var red = LogicPrograms.Reduct(SetModule.OfSeq(new[] { "st", "o1" }), p01b);
+        Assert.Equal(5, red.Count);
+        Assert.True(red["o2"].IsEmpty);   // o1 is in the model, so o2's rule is dropped
+        Assert.Equal(SetModule.OfSeq(new[] { "o2", "st" }), red["o3"].MinimumElement.pos);
+        var a1 = LogicPrograms.AbsenceReactions(MapModule.Empty<string, bool>(), p01b);
+        Assert.Equal(SetModule.Singleton("i"), a1.Item3);
+        var a2 = LogicPrograms.AbsenceReactions(a1.Item1, p01b);
+        Assert.Equal(SetModule.Singleton("o1"), a2.Item3);
+        Assert.True(LogicPrograms.AbsenceReactions(a2.Item1, p01b).Item3.IsEmpty);   // o2 needs st, still open
         var dot = new StringWriter();
         LogicPrograms.lof(prog, dot);
         Assert.Contains("\"b\" -> \"a\" [style=dashed];", dot.ToString());
