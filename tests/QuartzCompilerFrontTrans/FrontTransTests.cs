@@ -15,6 +15,7 @@ using static Cyvenia.Tests.QuartzCompiler.CompilerTests;
 using QName = Cyvenia.Core.Names.QName;
 using Action = Cyvenia.Core.Actions.Action;
 using Flow = Cyvenia.Core.Declarations.Flow;
+using QType = Cyvenia.Core.Types.QType;
 
 namespace Cyvenia.Tests.QuartzCompiler
 {
@@ -122,6 +123,19 @@ namespace Cyvenia.Tests.QuartzCompiler
             Check(B(body(), "k", Stmt.NewSuspendW), "k");
             Check(Stmt.NewSuspendI(Tuple.Create(N("g3"), body(), V("k"))), "k");
             Check(Stmt.NewSuspendWI(Tuple.Create(N("g4"), body(), V("k"))), "k");
+        }
+
+        [Fact]
+        public void LocalDeclaredInALoop()
+        {
+            // do { { bool x; nat n; x = true; n = 1; lq: pause; m = n + 1; next(n) = n + 1 } } while (a):
+            // each round starts a fresh incarnation of x and n, the resumed block reads its own
+            NatExpr n = NatExpr.NewNatVar(N("n"), null), one = NatExpr.NewNatConst(ListModule.OfArray(new[] { true }));
+            Action setN(string y, QName l, NatExpr e) => l == null ? Action.NewAssignNow(Tuple.Create(LhsExpr.NewLhsVar(N(y), QType.NewQnat(null)), QType.NewQnat(null), Expr.NewEnat(e)))
+                : Action.NewAssignNxt(Tuple.Create(LhsExpr.NewLhsVar(l, QType.NewQnat(null)), QType.NewQnat(null), Expr.NewEnat(e)));
+            var locals = ListModule.OfArray(new[] { D("x", Flow.LocVar), Tuple.Create(N("n"), new Cyvenia.Core.Declarations.Decl(Flow.LocVar, Cyvenia.Core.Declarations.Storage.Memorized, QType.NewQnat(null))) });
+            Stmt body = Seq(Act("x"), Stmt.NewAction(setN("n", null, one)), Pause("lq"), Stmt.NewAction(setN("m", null, NatExpr.NewNatAdd(n, one))), Stmt.NewAction(setN(null, N("n"), NatExpr.NewNatAdd(n, one))));
+            Check(Stmt.NewDoWhile(Tuple.Create(Stmt.NewLocDec(Tuple.Create(locals, body)), V("a"))), "a");
         }
     }
 }

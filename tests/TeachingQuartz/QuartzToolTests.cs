@@ -66,8 +66,8 @@ drivenby {
         string page = Tool("&action=Compile&optionCompile=compileModule&optionFlatten=flattenModule");
         Assert.Contains("<h3>Compilation of Quartz Module Count</h3>", page);
         Assert.Contains("<p>instantaneous: false</p>\n<p>inside: w</p>\n<p>terminate: false</p>", page);
-        Assert.Contains("<h4>Data Flow: Surface</h4>\n  <ul>\n<li>st&inc => next(c) = c+1</li>", page);
-        Assert.Contains("<h4>Data Flow: Depth</h4>\n  <ul>\n<li>w&inc => next(c) = c+1</li>", page);
+        Assert.Contains("<h4>Data Flow: Surface</h4>\n  <ul>\n<li>st&inc => next(c) = c@0+1</li>", page);
+        Assert.Contains("<h4>Data Flow: Depth</h4>\n  <ul>\n<li>w&inc => next(c) = c@0+1</li>", page);
         Assert.Contains("<h3>Flattened Quartz Module Count (Driver Twice)</h3>", page);
         string compileOnly = Tool("&action=Compile&optionCompile=compileModule");
         Assert.DoesNotContain("Flattened", compileOnly);
@@ -85,7 +85,7 @@ drivenby {
             Assert.DoesNotContain("micro step", page);
             string detailed = Tool("&action=Simulate&optionSimul=showMicroSteps,showHiddenVars");
             Assert.Contains("  micro step 1: cnt = 1; odd = true;\n", detailed);
-            Assert.Contains("  c = 1\n  w = true\n", detailed);
+            Assert.Contains("  c = 1\n  c@0 = 1\n  w = true\n", detailed);
         }
         finally
         {

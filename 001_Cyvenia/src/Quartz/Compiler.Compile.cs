@@ -62,13 +62,17 @@ namespace Cyvenia.Quartz
         }
 
         /// <summary>
-        /// The state of one compilation: the abbreviation table of the module and the local
-        /// declarations met (labels, abbreviations, local variables).
+        /// The state of one compilation: the abbreviation table of the module, the local
+        /// declarations met (labels, abbreviations, local variables and their incarnations), the
+        /// renaming of the locals in scope to their incarnations (Rho) and the number of loops
+        /// entered since the instant reached the statement (Loop), as FrontTrans counts depth.
         /// </summary>
         internal sealed class CompileState
         {
             internal readonly AbbrevTable Abbrevs;
             internal readonly List<Tuple<QName, Decl>> Locals = new List<Tuple<QName, Decl>>();
+            internal FSharpMap<QName, Expr> Rho = MapModule.Empty<QName, Expr>();
+            internal int Loop;
             internal CompileState(string name)
             {
                 Abbrevs = new AbbrevTable(name, 0, new List<QName>(), new Dictionary<BoolExpr, QName>());
@@ -89,6 +93,10 @@ namespace Cyvenia.Quartz
         /// <summary>next(l) = true: the label l holds in the next instant.</summary>
         internal static Action SetLabel(QName l) =>
             Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(l, QType.Qbool), QType.Qbool, Expr.NewEbool(BTrue)));
+
+        /// <summary>An action or condition with the locals in scope read (and written) as their incarnations.</summary>
+        internal static Action Rename(CompileState cs, Action a) => Cyvenia.TeachingTools.Quartz.RenameAct(cs.Rho, a);
+        internal static BoolExpr Subst(CompileState cs, BoolExpr b) => SubstBool(cs.Rho, b);
 
         /// <summary>A boolean variable or constant as it is; any other formula by its abbreviation.</summary>
         internal static BoolExpr Abbreviate(CompileState cs, BoolExpr b)
@@ -152,7 +160,7 @@ namespace Cyvenia.Quartz
                 case Stmt.Tags.Nothing:
                     return BTrue;
                 case Stmt.Tags.Action:
-                    sink.AddData(strt, ((Stmt.Action)s).item);
+                    sink.AddData(strt, Rename(cs, ((Stmt.Action)s).item));
                     return BTrue;
                 case Stmt.Tags.Pause:
                     sink.AddCtrl(strt, SetLabel(((Stmt.Pause)s).item));
@@ -160,9 +168,10 @@ namespace Cyvenia.Quartz
                 case Stmt.Tags.Conditional:
                     {
                         var c = ((Stmt.Conditional)s).item;
-                        BoolExpr i1 = Surface(cs, c.Item2, MkBoolConj(strt, c.Item1), sink);
-                        BoolExpr i2 = Surface(cs, c.Item3, MkBoolConj(strt, MkBoolNeg(c.Item1)), sink);
-                        return MkBoolDisj(MkBoolConj(c.Item1, i1), MkBoolConj(MkBoolNeg(c.Item1), i2));
+                        BoolExpr g = Subst(cs, c.Item1);
+                        BoolExpr i1 = Surface(cs, c.Item2, MkBoolConj(strt, g), sink);
+                        BoolExpr i2 = Surface(cs, c.Item3, MkBoolConj(strt, MkBoolNeg(g)), sink);
+                        return MkBoolDisj(MkBoolConj(g, i1), MkBoolConj(MkBoolNeg(g), i2));
                     }
                 case Stmt.Tags.Sequence:
                     {
@@ -180,13 +189,14 @@ namespace Cyvenia.Quartz
                     }
                 case Stmt.Tags.DoWhile:
                     // the body must not be instantaneous: the loop never terminates when started
-                    Surface(cs, ((Stmt.DoWhile)s).item.Item1, strt, sink);
+                    LoopSurface(cs, ((Stmt.DoWhile)s).item.Item1, strt, sink);
                     return BFalse;
                 case Stmt.Tags.WhileDo:
                     {
                         var c = ((Stmt.WhileDo)s).item;
-                        Surface(cs, c.Item1, MkBoolConj(strt, c.Item2), sink);
-                        return MkBoolNeg(c.Item2);
+                        BoolExpr cond = Subst(cs, c.Item2);
+                        LoopSurface(cs, c.Item1, MkBoolConj(strt, cond), sink);
+                        return MkBoolNeg(cond);
                     }
                 case Stmt.Tags.Suspend:
                     return Surface(cs, ((Stmt.Suspend)s).item.Item1, strt, sink);
@@ -196,17 +206,19 @@ namespace Cyvenia.Quartz
                     {
                         // suspended already when started: control rests at the label of the suspension
                         var c = ((Stmt.SuspendI)s).item;
-                        sink.AddCtrl(MkBoolConj(strt, c.Item3), SetLabel(c.Item1));
-                        BoolExpr i = Surface(cs, c.Item2, MkBoolConj(strt, MkBoolNeg(c.Item3)), sink);
-                        return MkBoolConj(MkBoolNeg(c.Item3), i);
+                        BoolExpr cond = Subst(cs, c.Item3);
+                        sink.AddCtrl(MkBoolConj(strt, cond), SetLabel(c.Item1));
+                        BoolExpr i = Surface(cs, c.Item2, MkBoolConj(strt, MkBoolNeg(cond)), sink);
+                        return MkBoolConj(MkBoolNeg(cond), i);
                     }
                 case Stmt.Tags.SuspendWI:
                     {
                         // the body's data flow runs, its control flow is held at the label
                         var c = ((Stmt.SuspendWI)s).item;
-                        sink.AddCtrl(MkBoolConj(strt, c.Item3), SetLabel(c.Item1));
-                        BoolExpr i = Surface(cs, c.Item2, strt, sink.Masked(c.Item3, false));
-                        return MkBoolConj(MkBoolNeg(c.Item3), i);
+                        BoolExpr cond = Subst(cs, c.Item3);
+                        sink.AddCtrl(MkBoolConj(strt, cond), SetLabel(c.Item1));
+                        BoolExpr i = Surface(cs, c.Item2, strt, sink.Masked(cond, false));
+                        return MkBoolConj(MkBoolNeg(cond), i);
                     }
                 case Stmt.Tags.Abort:
                     return Surface(cs, ((Stmt.Abort)s).item.Item1, strt, sink);
@@ -215,26 +227,27 @@ namespace Cyvenia.Quartz
                 case Stmt.Tags.AbortI:
                     {
                         var c = ((Stmt.AbortI)s).item;
-                        BoolExpr i = Surface(cs, c.Item1, MkBoolConj(strt, MkBoolNeg(c.Item2)), sink);
-                        return MkBoolDisj(c.Item2, i);
+                        BoolExpr cond = Subst(cs, c.Item2);
+                        BoolExpr i = Surface(cs, c.Item1, MkBoolConj(strt, MkBoolNeg(cond)), sink);
+                        return MkBoolDisj(cond, i);
                     }
                 case Stmt.Tags.AbortWI:
                     {
                         var c = ((Stmt.AbortWI)s).item;
-                        BoolExpr i = Surface(cs, c.Item1, strt, sink.Masked(c.Item2, false));
-                        return MkBoolDisj(c.Item2, i);
+                        BoolExpr cond = Subst(cs, c.Item2);
+                        BoolExpr i = Surface(cs, c.Item1, strt, sink.Masked(cond, false));
+                        return MkBoolDisj(cond, i);
                     }
                 case Stmt.Tags.LocDec:
                     {
                         var c = ((Stmt.LocDec)s).item;
-                        foreach (Tuple<QName, Decl> xd in c.Item1) cs.AddLocal(xd.Item1, new Decl(Flow.LocVar, xd.Item2.vxa, xd.Item2.vxb));
-                        return Surface(cs, c.Item2, strt, sink);
+                        return LocalBlock(cs, c.Item1, c.Item2, strt, sink);
                     }
                 case Stmt.Tags.ContFlow:
                     {
                         var c = ((Stmt.ContFlow)s).item;
                         BoolExpr g = c.Item4 == null ? BFalse : c.Item4.Value;
-                        foreach (Action a in c.Item3) sink.AddData(strt, a);
+                        foreach (Action a in c.Item3) sink.AddData(strt, Rename(cs, a));
                         sink.AddCtrl(MkBoolConj(strt, g), SetLabel(c.Item1));
                         sink.AddCtrl(MkBoolConj(strt, MkBoolNeg(g)), SetLabel(c.Item2));
                         return BFalse;
@@ -282,32 +295,33 @@ namespace Cyvenia.Quartz
                 case Stmt.Tags.DoWhile:
                     {
                         var c = ((Stmt.DoWhile)s).item;
-                        BoolExpr t = Abbreviate(cs, Depth(cs, c.Item1, sink));
-                        Surface(cs, c.Item1, MkBoolConj(t, c.Item2), sink);
-                        return MkBoolConj(t, MkBoolNeg(c.Item2));
+                        BoolExpr t = Abbreviate(cs, Depth(cs, c.Item1, sink)), cond = Subst(cs, c.Item2);
+                        LoopSurface(cs, c.Item1, MkBoolConj(t, cond), sink);
+                        return MkBoolConj(t, MkBoolNeg(cond));
                     }
                 case Stmt.Tags.WhileDo:
                     {
                         var c = ((Stmt.WhileDo)s).item;
-                        BoolExpr t = Abbreviate(cs, Depth(cs, c.Item1, sink));
-                        Surface(cs, c.Item1, MkBoolConj(t, c.Item2), sink);
-                        return MkBoolConj(t, MkBoolNeg(c.Item2));
+                        BoolExpr t = Abbreviate(cs, Depth(cs, c.Item1, sink)), cond = Subst(cs, c.Item2);
+                        LoopSurface(cs, c.Item1, MkBoolConj(t, cond), sink);
+                        return MkBoolConj(t, MkBoolNeg(cond));
                     }
                 case Stmt.Tags.Suspend:
                 case Stmt.Tags.SuspendW:
                     {
                         // strong suspension freezes data and control, weak suspension only control
                         Tuple<Stmt, BoolExpr> c = s.IsSuspend ? ((Stmt.Suspend)s).item : ((Stmt.SuspendW)s).item;
-                        BoolExpr t = Depth(cs, c.Item1, sink.Masked(c.Item2, s.IsSuspend));
-                        KeepLabels(c.Item1, c.Item2, sink);
-                        return MkBoolConj(MkBoolNeg(c.Item2), t);
+                        BoolExpr cond = Subst(cs, c.Item2);
+                        BoolExpr t = Depth(cs, c.Item1, sink.Masked(cond, s.IsSuspend));
+                        KeepLabels(c.Item1, cond, sink);
+                        return MkBoolConj(MkBoolNeg(cond), t);
                     }
                 case Stmt.Tags.SuspendI:
                 case Stmt.Tags.SuspendWI:
                     {
                         bool strong = s.IsSuspendI;
                         Tuple<QName, Stmt, BoolExpr> c = strong ? ((Stmt.SuspendI)s).item : ((Stmt.SuspendWI)s).item;
-                        BoolExpr l = LabelVar(c.Item1), cond = c.Item3;
+                        BoolExpr l = LabelVar(c.Item1), cond = Subst(cs, c.Item3);
                         // suspended at its start: stay at the label, or start the body from it
                         sink.AddCtrl(MkBoolConj(l, cond), SetLabel(c.Item1));
                         BoolExpr i = strong ? Surface(cs, c.Item2, MkBoolConj(l, MkBoolNeg(cond)), sink)
@@ -324,17 +338,18 @@ namespace Cyvenia.Quartz
                         // strong abortion kills data and control when resumed, weak abortion only control
                         bool strong = s.IsAbort || s.IsAbortI;
                         Tuple<Stmt, BoolExpr> c = s.IsAbort ? ((Stmt.Abort)s).item : s.IsAbortI ? ((Stmt.AbortI)s).item : s.IsAbortW ? ((Stmt.AbortW)s).item : ((Stmt.AbortWI)s).item;
-                        BoolExpr t = Depth(cs, c.Item1, sink.Masked(c.Item2, strong));
-                        return MkBoolDisj(MkBoolConj(StmtInside(c.Item1), c.Item2), t);
+                        BoolExpr cond = Subst(cs, c.Item2);
+                        BoolExpr t = Depth(cs, c.Item1, sink.Masked(cond, strong));
+                        return MkBoolDisj(MkBoolConj(StmtInside(c.Item1), cond), t);
                     }
                 case Stmt.Tags.LocDec:
-                    return Depth(cs, ((Stmt.LocDec)s).item.Item2, sink);
+                    return LocalBlock(cs, ((Stmt.LocDec)s).item.Item1, ((Stmt.LocDec)s).item.Item2, null, sink);
                 case Stmt.Tags.ContFlow:
                     {
                         var c = ((Stmt.ContFlow)s).item;
                         BoolExpr n = LabelVar(c.Item2);
                         BoolExpr g = c.Item4 == null ? BFalse : c.Item4.Value;
-                        foreach (Action a in c.Item3) sink.AddData(n, a);
+                        foreach (Action a in c.Item3) sink.AddData(n, Rename(cs, a));
                         sink.AddCtrl(MkBoolConj(n, g), SetLabel(c.Item1));
                         sink.AddCtrl(MkBoolConj(n, MkBoolNeg(g)), SetLabel(c.Item2));
                         return LabelVar(c.Item1);
@@ -347,6 +362,54 @@ namespace Cyvenia.Quartz
                     // Nothing and actions have no depth
                     return BFalse;
             }
+        }
+
+        /// <summary>The surface of a loop body, one loop deeper: its locals get the next incarnation.</summary>
+        internal static BoolExpr LoopSurface(CompileState cs, Stmt body, BoolExpr strt, GrdActSink sink)
+        {
+            cs.Loop++;
+            BoolExpr i = Surface(cs, body, strt, sink);
+            cs.Loop--;
+            return i;
+        }
+
+        /// <summary>
+        /// A local declaration, as FrontTrans reads it: the body reads and writes the incarnation
+        /// x@d of each local x (d the loops entered since the instant reached the block, 0 when the
+        /// block is resumed, strt null); delayed assignments go to x itself, and only if the block
+        /// is not left in the instant; when it is entered or resumed and not left, a memorized x
+        /// takes the value of the incarnation unless a delayed assignment gives it one. The result
+        /// is inst (term) of the body.
+        /// </summary>
+        internal static BoolExpr LocalBlock(CompileState cs, FSharpList<Tuple<QName, Decl>> decls, Stmt body, BoolExpr strt, GrdActSink sink)
+        {
+            FSharpMap<QName, Expr> rho = cs.Rho;
+            FSharpList<Tuple<QName, Decl, QName>> ids = Cyvenia.TeachingTools.Quartz.lhx(strt == null ? 0 : cs.Loop, rho, decls);
+            foreach (Tuple<QName, Decl, QName> xdy in ids)
+            {
+                cs.AddLocal(xdy.Item1, new Decl(Flow.LocVar, xdy.Item2.vxa, xdy.Item2.vxb));
+                cs.AddLocal(xdy.Item3, new Decl(Flow.LocVar, Storage.Event, xdy.Item2.vxb));
+            }
+            cs.Rho = Cyvenia.TeachingTools.Quartz.lhy(rho, ids);
+            int at = sink.Data.Count;
+            BoolExpr i = strt == null ? Depth(cs, body, sink) : Surface(cs, body, strt, sink);
+            BoolExpr stay = MkBoolNeg(Abbreviate(cs, i));
+            cs.Rho = rho;
+            for (int k = at; k < sink.Data.Count; k++)
+                sink.Data[k] = Cyvenia.TeachingTools.Quartz.DisableDelayedGrdAct(decls, stay, sink.Data[k].Item1, sink.Data[k].Item2);
+            BoolExpr go = MkBoolConj(sink.CtrlCond, MkBoolConj(strt ?? StmtInside(body), stay));
+            foreach (Tuple<QName, Decl, QName> xdy in ids)
+            {
+                if (!xdy.Item2.vxa.IsMemorized) continue;
+                BoolExpr given = BFalse;
+                for (int k = at; k < sink.Data.Count; k++)
+                    if (sink.Data[k].Item2.IsAssignNxt && ((Action.AssignNxt)sink.Data[k].Item2).item.Item1.Equals(LhsExpr.NewLhsVar(xdy.Item1, xdy.Item2.vxb)))
+                        given = MkBoolDisj(given, sink.Data[k].Item1);
+                BoolExpr g = MkBoolConj(go, MkBoolNeg(given));
+                if (!IsBoolConstOf(g, false))
+                    sink.Data.Add(new Tuple<BoolExpr, Action>(g, Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(xdy.Item1, xdy.Item2.vxb), xdy.Item2.vxb, Lhs2TypeRhs(LhsExpr.NewLhsVar(xdy.Item3, xdy.Item2.vxb)).Item2))));
+            }
+            return i;
         }
 
         /// <summary>

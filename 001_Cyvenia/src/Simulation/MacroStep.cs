@@ -1,7 +1,8 @@
 // Cyvenia.Simulation.MacroStep: simulation of a part of a linked AIF system, one macro step
 // (instant) after the other. In a macro step, the variables first take the values carried over
 // from the last one (the value a delayed assignment gave them, the old value of a memorized
-// variable, the default value of an event variable); then the immediate assignments whose
+// variable, the default value of an event variable; an incarnation x@d of a local x starts with
+// the value of x); then the immediate assignments whose
 // guards hold are executed in micro steps until the values no longer change; finally the delayed
 // assignments whose guards hold give the values carried to the next macro step.
 using System;
@@ -66,10 +67,11 @@ namespace Cyvenia.Simulation
             for (int step = 0; step < MaxMacroSteps; step++)
             {
                 if (print) o.Write("--- macro step {0} ---\n", step);
-                // values carried to this step
+                // values carried to this step; an incarnation x@d of a local x starts with the value of x
                 Dictionary<QName, object> start = new Dictionary<QName, object>();
                 foreach (Tuple<QName, Decl> xd in decls)
-                    start[xd.Item1] = carried.TryGetValue(xd.Item1, out object v) ? v : Evaluation.DefaultValue(xd.Item2.vxb);
+                    start[xd.Item1] = carried.TryGetValue(xd.Item1, out object v) ? v
+                        : xd.Item1.IsIncarnatedName && carried.TryGetValue(((QName.IncarnatedName)xd.Item1).Item.Item2, out v) ? v : Evaluation.DefaultValue(xd.Item2.vxb);
                 // micro steps: the immediate assignments until a fixpoint
                 Dictionary<QName, object> cur = start;
                 int micro = 0;
