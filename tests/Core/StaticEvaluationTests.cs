@@ -92,5 +92,14 @@ namespace Cyvenia.Tests.Core
             Assert.True(StaticEvaluation.StaticBoolBitOfBtv(BL("100"), 2));
             Assert.False(StaticEvaluation.StaticBoolBitOfBtv(BL("100"), 0));
         }
+
+        [Fact]
+        public void BitvectorSegmentOutOfBoundsFails()
+        {
+            Assert.Equal("1100", S(StaticEvaluation.StaticBtvSegment(BL("10110010"), 5, 2)));
+            var e = Assert.Throws<Global.InternalException>(() => StaticEvaluation.StaticBtvSegment(BL("10110010"), 9, 2));
+            Assert.Contains("segment 9:2 is out of bounds", e.Message);
+            Assert.Throws<Global.InternalException>(() => StaticEvaluation.StaticBtvSegment(BL("10110010"), 5, -1));
+        }
     }
 }

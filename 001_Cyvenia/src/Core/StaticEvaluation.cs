@@ -501,6 +501,7 @@ public static partial class StaticEvaluation
         try
         {
             var n = checked(B.Length - 1);
+            if (n1 < 0 || n2 > n) throw new ArgumentOutOfRangeException();
             return checked(B.GetSlice(FSharpOption<int>.Some(n - n2), FSharpOption<int>.Some(n - n1)));
         }
         catch (Exception e)
