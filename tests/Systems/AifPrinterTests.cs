@@ -252,5 +252,38 @@ namespace Cyvenia.Tests.Systems
             Assert.Equal(Math.Sign(Name("v").CompareTo(Name("w"))), Math.Sign(c1.CompareTo(c3)));
             Assert.Equal(2, SetModule.OfArray(new[] { c1, c2, c3 }).Count);
         }
+
+        [Fact]
+        public void PrintsAWholeSystemWithItsSpecificationToAWriterAndAFile()
+        {
+            // a module with two drivers and an observer, compiled and linked as the README does
+            var uty = Cyvenia.Quartz.Compiler.ParseUtyQuartzModuleFromString(@"
+module Echo(event input a; event output o;) {
+  loop { if (a) { emit(o); } w: pause; }
+}
+satisfies { observer Obs { S1 : assert G (a -> o); } }
+drivenby { system D1 { emit(a); pause; } system D2 { pause; emit(a); } }");
+            var m = Cyvenia.Quartz.UtyStmts.Uty2Module(uty);
+            Aif.AIFSystem sys = Cyvenia.Quartz.Compiler.Link(Cyvenia.Quartz.Compiler.Compile(true, m));
+            var specs = ListModule.OfSeq(uty.observers.Zip(m.tdf, (o, t) => new Aif.Specification(QName.NewBasicName(o.Item1.suf), t.Item2)));
+
+            var w = new System.IO.StringWriter();
+            AifPrinter.WriteXMLSystem(w, sys, specs);
+            string file = System.IO.Path.GetTempFileName();
+            try
+            {
+                AifPrinter.WriteXMLSystemFile(file, sys, specs);
+                Assert.Equal(w.ToString(), System.IO.File.ReadAllText(file));
+            }
+            finally { System.IO.File.Delete(file); }
+
+            XElement sx = XElement.Parse(w.ToString());
+            Assert.Equal("system", sx.Name.LocalName);
+            Assert.Equal(new[] { "systemPart", "systemPart", "specification", "invar" }, Kids(sx));
+            Assert.Equal(new[] { "D1", "D2" }, sx.Elements("systemPart").Select(p => p.Attribute("name").Value).ToArray());
+            XElement spec = sx.Element("specification");
+            Assert.Equal("Obs", spec.Attribute("observer").Value);
+            Assert.Equal("S1", QN(spec.Element("assert")));
+        }
     }
 }

@@ -7,6 +7,7 @@ namespace Cyvenia.Systems
   using Printer = Cyvenia.Core.Printer;
 
   using StreamWriter     = System.IO.StreamWriter;
+  using TextWriter       = System.IO.TextWriter;
 
   /// <summary>
   /// Functions for reading and writing AIF programs.
@@ -132,21 +133,21 @@ namespace Cyvenia.Systems
     }
 
     /// <summary>
-    /// Writes a string to the given stream.
+    /// Writes a string to the given text writer.
     /// </summary>
     [Serializable]
     internal sealed class StreamStringWriter : FSharpFunc<string, Unit>
     {
-      public StreamWriter stream;
+      public TextWriter stream;
 
-      internal StreamStringWriter(StreamWriter stream)
+      internal StreamStringWriter(TextWriter stream)
       {
         this.stream = stream;
       }
 
       public override Unit Invoke(string x)
       {
-        // This only writes, and StreamWriter buffers the text, so the caller owns flushing and
+        // This only writes, and the writer may buffer the text, so the caller owns flushing and
         // disposing the stream.
         stream.Write(x);
         return null;

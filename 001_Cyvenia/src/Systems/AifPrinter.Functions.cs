@@ -464,6 +464,40 @@ namespace Cyvenia.Systems
                 Childs(new ProofGoalListPrinter(ProofGoalXmlPrinter.Instance, spec.vjg)));
         }
 
+        /// <summary>
+        /// A whole system: its parts (one per driver), the specifications it is to satisfy, and
+        /// the invariant that holds whichever driver runs it (one of its parts' invariants).
+        /// </summary>
+        public static PrnFn PrnXMLSystem(Aif.AIFSystem sys, FSharpList<Aif.Specification> specL)
+        {
+            BoolExpr invariant = BoolExpr.NewBoolConst(false);
+            foreach (Aif.SystemPart part in sys.vku)
+                invariant = MkBoolDisj(invariant, part.vje);
+            return Printer.PrnXMLElemBlock("system", NoAttrs, Childs(
+                new SystemPartListPrinter(sys.vku, SystemPartXmlPrinter.Instance),
+                new SpecificationListPrinter(specL, SpecificationXmlPrinter.Instance),
+                new FuncListHolder(Childs(new InvarXmlPrinter(NoAttrs, Childs(PrnXMLBoolExpr(invariant)))))));
+        }
+
+        /// <summary>
+        /// Writes the AIF XML of a whole system and its specifications (PrnXMLSystem) to outStream,
+        /// which stays open.
+        /// </summary>
+        public static void WriteXMLSystem(System.IO.TextWriter outStream, Aif.AIFSystem sys, FSharpList<Aif.Specification> specL)
+        {
+            PrnXMLSystem(sys, specL).Invoke(new StreamStringWriter(outStream));
+        }
+
+        /// <summary>
+        /// Writes the AIF XML of a whole system and its specifications (PrnXMLSystem) to the file
+        /// fileName, which is created or overwritten.
+        /// </summary>
+        public static void WriteXMLSystemFile(string fileName, Aif.AIFSystem sys, FSharpList<Aif.Specification> specL)
+        {
+            using (System.IO.StreamWriter outStream = new System.IO.StreamWriter(fileName))
+                PrnXMLSystem(sys, specL).Invoke(new StreamTextWriter(outStream));
+        }
+
         // The other half of IndexedPrinter (AifPrinter.19).
         internal sealed partial class IndexedPrinter
         {
