@@ -79,7 +79,6 @@ namespace Cyvenia.Tests.Transform
         /// </summary>
         static void CheckBinary(string what, int n, bool signed, Func<Bits, Bits, Bits> build, Func<long, long, long?> expected)
         {
-            CircuitSimulation.ResetNetlist();
             Bits a = Vars("a", n), b = Vars("b", n);
             Bits outs = build(a, b);
             CircuitSynthesis.LeveledCircuit c = CircuitSynthesis.MkLeveledCircuit(what, L(a, b), L(outs));
@@ -89,7 +88,7 @@ namespace Cyvenia.Tests.Transform
                 {
                     long? exp = expected(x, y);
                     if (exp == null) continue;
-                    FSharpMap<BoolExpr, bool> vals = CircuitSimulation.SimulateLeveledCircuit(c, Assign(Assign(MapModule.Empty<BoolExpr, bool>(), a, x), b, y));
+                    FSharpMap<BoolExpr, bool> vals = CircuitSynthesis.SimulateLeveledCircuit(c, Assign(Assign(MapModule.Empty<BoolExpr, bool>(), a, x), b, y));
                     long got = Value(vals, outs, signed);
                     Assert.True(exp.Value == got, $"{what}: {x}, {y} gives {got}, not {exp.Value}");
                 }
@@ -100,7 +99,6 @@ namespace Cyvenia.Tests.Transform
         [Fact]
         public void CircBtvExprBuildsBitwiseOperationsAndSlices()
         {
-            CircuitSimulation.ResetNetlist();
             BtvExpr x = BtvExpr.NewBtvVar(N("x"), FSharpOption<int>.Some(4));
             Bits xBits = ListModule.OfSeq(Enumerable.Range(0, 4).Select(i => BoolExpr.NewBoolBitOfBtv(x, i)));
             // (~x <-> 0b1010) and (x[3:2] ++ 0b01): constants are most significant bit first.
@@ -110,7 +108,7 @@ namespace Cyvenia.Tests.Transform
             CircuitSynthesis.LeveledCircuit c = CircuitSynthesis.MkLeveledCircuit("btv", L(xBits), L(eqv, app, ite));
             for (long v = 0; v < 16; v++)
             {
-                FSharpMap<BoolExpr, bool> vals = CircuitSimulation.SimulateLeveledCircuit(c, Assign(MapModule.Empty<BoolExpr, bool>(), xBits, v));
+                FSharpMap<BoolExpr, bool> vals = CircuitSynthesis.SimulateLeveledCircuit(c, Assign(MapModule.Empty<BoolExpr, bool>(), xBits, v));
                 Assert.Equal(~(~v ^ 0b1010) & 15, Value(vals, eqv, false));
                 Assert.Equal(((v >> 2) & 3) << 2 | 1, Value(vals, app, false));
                 long rev = ((v & 1) << 3) | ((v & 2) << 1) | ((v & 4) >> 1) | ((v & 8) >> 3);
@@ -174,7 +172,6 @@ namespace Cyvenia.Tests.Transform
         [Fact]
         public void NatAndIntExpressionsBecomeCircuits()
         {
-            CircuitSimulation.ResetNetlist();
             FSharpOption<FSharpList<bool>> eight = FSharpOption<FSharpList<bool>>.Some(StaticEvaluation.Nat2BL(8));
             NatExpr x = NatExpr.NewNatVar(N("x"), eight), y = NatExpr.NewNatVar(N("y"), eight);
             IntExpr i = IntExpr.NewIntVar(N("i"), FSharpOption<FSharpList<bool>>.Some(StaticEvaluation.Nat2BL(4)));
@@ -191,7 +188,7 @@ namespace Cyvenia.Tests.Transform
                 for (long vy = 0; vy < 8; vy++)
                     for (long vi = -4; vi < 4; vi++)
                     {
-                        FSharpMap<BoolExpr, bool> vals = CircuitSimulation.SimulateLeveledCircuit(c,
+                        FSharpMap<BoolExpr, bool> vals = CircuitSynthesis.SimulateLeveledCircuit(c,
                             Assign(Assign(Assign(MapModule.Empty<BoolExpr, bool>(), xb, vx), yb, vy), ib, vi));
                         Assert.Equal(Math.Max(vx * vy - 3, 0), Value(vals, e1, false));
                         Assert.Equal(vx % (vy + 1), Value(vals, e2, false));
@@ -203,12 +200,12 @@ namespace Cyvenia.Tests.Transform
         [Fact]
         public void LeveledCircuitsPlaceGatesAfterTheirInputsAndWriteDot()
         {
-            CircuitSimulation.ResetNetlist();
             BoolExpr a = B("a"), b = B("b"), c = B("c");
             // (a|b) & !c: OR and NOT read inputs only, AND reads both of them.
             BoolExpr y = CircuitSynthesis.CircBoolExpr(BoolExpr.NewBoolConj(BoolExpr.NewBoolDisj(a, b), BoolExpr.NewBoolNeg(c)));
             // The same gate built again is the same gate with the same output.
             Assert.Equal(y, CircuitSynthesis.CircBoolExpr(BoolExpr.NewBoolConj(BoolExpr.NewBoolDisj(a, b), BoolExpr.NewBoolNeg(c))));
+            string or = "\"G_" + CircuitSynthesis.CircBoolExpr(BoolExpr.NewBoolDisj(a, b)) + "\"";
             CircuitSynthesis.LeveledCircuit lc = CircuitSynthesis.MkLeveledCircuit("f", L(L(a, b, c)), L(L(y)));
             Assert.Equal(2, lc.levels.Length);
             Assert.Equal(2, lc.levels[0].Count);
@@ -218,7 +215,6 @@ namespace Cyvenia.Tests.Transform
             StringWriter w = new StringWriter();
             CircuitSynthesis.WriteLeveledCircuit(w, lc);
             string dot = w.ToString();
-            string or = "\"G_" + CircuitSynthesis.CircBoolExpr(BoolExpr.NewBoolDisj(a, b)) + "\"";
             string and = "\"G_" + y + "\"";
             Assert.StartsWith("digraph \"f\" {", dot);
             Assert.Contains("    " + or + " [label=\"∨\",shape=rectangle,color=black,style=\"filled\",fillcolor=bisque];", dot);
@@ -227,9 +223,27 @@ namespace Cyvenia.Tests.Transform
             Assert.Contains(and + " -> \"out_0\";", dot);
             Assert.EndsWith("}\n", dot);
 
-            // A gate reading a wire that is neither an input nor made by a gate has no level.
+            // A gate reading a wire that is neither an input nor made by a gate has no level (the
+            // gates are built again: f took them).
+            y = CircuitSynthesis.CircBoolExpr(BoolExpr.NewBoolConj(BoolExpr.NewBoolDisj(a, b), BoolExpr.NewBoolNeg(c)));
             Exception e = Assert.ThrowsAny<Exception>(() => CircuitSynthesis.MkLeveledCircuit("g", L(L(a, b)), L(L(y))));
             Assert.Contains("neither an input nor a gate output", e.Message);
+        }
+
+        [Fact]
+        public void CircuitsAreBuiltAndLeveledOneAfterAnother()
+        {
+            // Each leveled circuit holds the gates built since the one before, a gate built again
+            // included.
+            BoolExpr a = B("a"), b = B("b"), c = B("c"), d = B("d");
+            BoolExpr and = CircuitSynthesis.CircBoolExpr(BoolExpr.NewBoolConj(a, b));
+            Assert.Single(CircuitSynthesis.MkLeveledCircuit("h1", L(L(a, b)), L(L(and))).levels);
+            BoolExpr or = CircuitSynthesis.CircBoolExpr(BoolExpr.NewBoolDisj(c, d));
+            Assert.Single(CircuitSynthesis.MkLeveledCircuit("h2", L(L(c, d)), L(L(or))).levels);
+            BoolExpr and2 = CircuitSynthesis.CircBoolExpr(BoolExpr.NewBoolConj(a, b));
+            CircuitSynthesis.LeveledCircuit h3 = CircuitSynthesis.MkLeveledCircuit("h3", L(L(a, b)), L(L(and2)));
+            Assert.Single(Assert.Single(h3.levels));
+            Assert.True(CircuitSynthesis.SimulateLeveledCircuit(h3, Assign(MapModule.Empty<BoolExpr, bool>(), L(a, b), 3))[and2]);
         }
     }
 }

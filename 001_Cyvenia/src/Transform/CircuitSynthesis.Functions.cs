@@ -138,11 +138,14 @@ namespace Cyvenia.Transform
     /// <summary>
     /// The gates of the netlist sorted into levels: a gate is in the first level where all wires
     /// it reads are known, i.e. are inputs, constants or outputs of gates of earlier levels.
+    /// The circuit takes the netlist's gates: the next circuit starts from an empty netlist.
     /// </summary>
     public static LeveledCircuit MkLeveledCircuit(string name, FSharpList<Nat> inputs, FSharpList<Nat> outputs)
     {
       FSharpSet<BoolExpr> known = new FSharpSet<BoolExpr>(ListModule.Concat(inputs));
       FSharpList<Tuple<CircuitGate, Nat>> pending = ListModule.OfSeq(Netlist);
+      Netlist.Clear();
+      OutputsOfGate.Clear();
       foreach (Tuple<CircuitGate, Nat> gate in pending)
         foreach (BoolExpr w in ReadWires(gate.Item1))
           if (w.IsBoolConst) known = known.Add(w);
@@ -196,6 +199,88 @@ namespace Cyvenia.Transform
           ostr.Write("    " + pqs(GateOfWire, y) + " -> " + outNode + ";\n");
         }
       ostr.Write("}\n");
+    }
+
+    // ------------------------------------------------------------------
+    // Simulation of leveled circuits
+    // ------------------------------------------------------------------
+
+    /// <summary>The values of a gate's outputs, given getVal, the values of the wires it reads.</summary>
+    internal static FSharpList<bool> EvalGate(FSharpFunc<BoolExpr, bool> getVal, CircuitGate g)
+    {
+      ValueListMapper vals = new ValueListMapper(getVal);
+      FSharpList<bool> bits(params bool[] bs) => ListModule.OfArray(bs);
+      FSharpList<bool> map2(Nat a, Nat b, Func<bool, bool, bool> f) =>
+        ListModule.Map2(FSharpFunc<bool, FSharpFunc<bool, bool>>.FromConverter(x => FSharpFunc<bool, bool>.FromConverter(y => f(x, y))), vals.Invoke(a), vals.Invoke(b));
+      FSharpList<bool> addBits(Nat a, Nat b, bool c)
+      {
+        List<bool> sum = new List<bool>();
+        FSharpList<bool> rb = vals.Invoke(b);
+        foreach (bool xa in vals.Invoke(a))
+        {
+          bool xb = rb.Head;
+          rb = rb.Tail;
+          sum.Add(xa ^ xb ^ c);
+          c = (xa && xb) || (xa && c) || (xb && c);
+        }
+        sum.Add(c);
+        return ListModule.OfSeq(sum);
+      }
+      switch (g)
+      {
+        case CircuitGate.NOT x: return bits(!getVal.Invoke(x.item));
+        case CircuitGate.AND x: return bits(getVal.Invoke(x.item1) && getVal.Invoke(x.item2));
+        case CircuitGate.XOR x: return bits(getVal.Invoke(x.item1) ^ getVal.Invoke(x.item2));
+        case CircuitGate.OR x: return bits(getVal.Invoke(x.item1) || getVal.Invoke(x.item2));
+        case CircuitGate.HalfAdderGate x:
+          {
+            bool a = getVal.Invoke(x.item1), b = getVal.Invoke(x.item2);
+            return bits(a && b, a ^ b);
+          }
+        case CircuitGate.FullAdderGate x:
+          {
+            bool a = getVal.Invoke(x.item1), b = getVal.Invoke(x.item2), c = getVal.Invoke(x.item3);
+            return bits((a && b) || (a && c) || (b && c), a ^ b ^ c);
+          }
+        case CircuitGate.PropagateGate x:
+          {
+            bool gL = getVal.Invoke(x.item1), pL = getVal.Invoke(x.item2), gH = getVal.Invoke(x.item3), pH = getVal.Invoke(x.item4);
+            return bits(gH || (pH && gL), pL && pH);
+          }
+        case CircuitGate.BvNOT x: return ListModule.Map(FSharpFunc<bool, bool>.FromConverter(b => !b), vals.Invoke(x.item));
+        case CircuitGate.BvAND x: return map2(x.item1, x.item2, (a, b) => a && b);
+        case CircuitGate.BvXOR x: return map2(x.item1, x.item2, (a, b) => a ^ b);
+        case CircuitGate.BvOR x: return map2(x.item1, x.item2, (a, b) => a || b);
+        case CircuitGate.BvHA x: return addBits(x.item1, x.item2, false);
+        case CircuitGate.BvFA x: return addBits(x.item1, x.item2, getVal.Invoke(x.item3));
+        case CircuitGate.MultiplexerGate x: return vals.Invoke(getVal.Invoke(x.item1) ? x.item3 : x.item2);
+        default:
+          {
+            CircuitGate.SwitchGate s = (CircuitGate.SwitchGate)g;
+            bool sel = getVal.Invoke(s.item1);
+            return vals.Invoke(ListModule.Append(sel ? s.item3 : s.item2, sel ? s.item2 : s.item3));
+          }
+      }
+    }
+
+    /// <summary>
+    /// Simulates a leveled circuit: the values of all its wires (and of the constants), given the
+    /// values of its inputs in env. A wire with no value raises KeyNotFoundException.
+    /// </summary>
+    public static FSharpMap<BoolExpr, bool> SimulateLeveledCircuit(LeveledCircuit c, FSharpMap<BoolExpr, bool> env)
+    {
+      FSharpMap<BoolExpr, bool> values = env.Add(False, false).Add(True, true);
+      foreach (FSharpSet<Tuple<CircuitGate, Nat>> level in c.levels)
+        foreach (Tuple<CircuitGate, Nat> g in level)
+        {
+          FSharpList<BoolExpr> ws = g.Item2;
+          foreach (bool b in EvalGate(new EnvironmentLookup(values), g.Item1))
+          {
+            values = values.Add(ws.Head, b);
+            ws = ws.Tail;
+          }
+        }
+      return values;
     }
 
     // ------------------------------------------------------------------
