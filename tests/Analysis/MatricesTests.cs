@@ -80,6 +80,22 @@ public class MatricesTests
     }
 
     [Fact]
+    public void ComplexQrGivesUnitaryQ()
+    {
+        var m = new[,] { { new C(1, 1), new C(2, 0) }, { new C(0, 1), new C(1, -1) } };
+        var (q, r) = Matrices.DecomposeQRC(false, TextWriter.Null, 2, 2, m).ToValueTuple();
+        Assert.True(C.isZero(r[1, 0]));
+        for (int i = 0; i < 2; i++)
+            for (int j = 0; j < 2; j++)
+            {
+                var qr = q[i, 0] * r[0, j] + q[i, 1] * r[1, j];
+                var qhq = C.conjugate(q[0, i]) * q[0, j] + C.conjugate(q[1, i]) * q[1, j];
+                Assert.True(C.abs(qr - m[i, j]) < 1e-9, $"QR[{i},{j}] = {qr}");
+                Assert.True(C.abs(qhq - new C(i == j ? 1 : 0, 0)) < 1e-9, $"QhQ[{i},{j}] = {qhq}");
+            }
+    }
+
+    [Fact]
     public void CompanionMatrixHasPolynomialRoots()
     {
         var c = Matrices.CompanionMatrixOfPolynomial(new[] { 2.0, -3.0, 1.0 });

@@ -429,9 +429,9 @@ namespace Cyvenia.Analysis
 
                             for (int k = 0; k <= dimCol - 1; k = k + 1)
                             {
-                                var newrothor2 = (((c*r[j1, k]) - (s*r[i, k])));
+                                var newrothor2 = (((Matrices.Complex.conjugate(c)*r[j1, k]) - (Matrices.Complex.conjugate(s)*r[i, k])));
                                 var newrotvert2 = (((s*r[j1, k]) + (c*r[i, k])));
-                                var newrothor1 = (((c*q[j1, k]) - (s*q[i, k])));
+                                var newrothor1 = (((Matrices.Complex.conjugate(c)*q[j1, k]) - (Matrices.Complex.conjugate(s)*q[i, k])));
                                 var newrotvert1 = (((s*q[j1, k]) + (c*q[i, k])));
                                 r[j1, k] = newrothor2;
                                 r[i, k] = newrotvert2;
@@ -453,7 +453,7 @@ namespace Cyvenia.Analysis
                     }
                 }
             }
-            var rQ = Microsoft.FSharp.Collections.Array2DModule.InitializeBased(0, 0, dimRow, dimRow, FuncConvert.FromFunc<int, int, Matrices.Complex>((i, j) => r[j, i])); // transpose
+            var rQ = Microsoft.FSharp.Collections.Array2DModule.InitializeBased(0, 0, dimRow, dimRow, FuncConvert.FromFunc<int, int, Matrices.Complex>((i, j) => Matrices.Complex.conjugate(r[j, i]))); // conjugate transpose
             var result = new Tuple<Matrices.Complex[,], Matrices.Complex[,]>(
                 rQ, q);
             return result;
