@@ -158,6 +158,29 @@ public class MatricesTests
         Assert.False(Matrices.SimplexRatSolve(false, TextWriter.Null, Problem(0, 1, 2)));
     }
 
+    static FSharpOption<R> B(int n) => FSharpOption<R>.Some(Q(n));
+
+    [Fact]
+    public void SimplexRationalRecomputesBasicsAfterBoundingNonbasics()
+    {
+        // s1 = x + y, s2 = x - y, 0 <= x, y <= 2, s1 >= 3, s2 >= 1
+        var gs = new Matrices.GeneralSimplexProblem(new[] { "x", "y", "s1", "s2" }, new[,] { { Q(1), Q(1) }, { Q(1), Q(-1) } },
+            new[] { 2, 3 }, new[] { 0, 1 }, new[] { B(0), B(0), B(3), B(1) }, new[] { B(2), B(2), null, null },
+            new[] { Q(0), Q(0), Q(0), Q(0) });
+        Assert.True(Matrices.SimplexRatSolve(false, TextWriter.Null, gs));
+        Assert.Equal(new[] { Q(2), Q(1), Q(3), Q(1) }, gs.EvalValues);
+    }
+
+    [Fact]
+    public void SimplexIntegerSolvesEquation()
+    {
+        // s = 3x + 2y = 7 with x, y in [0, 2]
+        var gs = new Matrices.GeneralSimplexProblem(new[] { "x", "y", "s" }, new[,] { { Q(3), Q(2) } }, new[] { 2 }, new[] { 0, 1 },
+            new[] { B(0), B(0), B(7) }, new[] { B(2), B(2), B(7) }, new[] { Q(0), Q(0), Q(0) });
+        Assert.Equal(FSharpOption<bool>.Some(true), Matrices.SimplexIntSolve(null, false, TextWriter.Null, gs));
+        Assert.Equal(new[] { Q(1), Q(2), Q(7) }, gs.EvalValues);
+    }
+
     [Fact]
     public void SimplexIntegerBranchesOnFractions()
     {

@@ -170,6 +170,7 @@ namespace Cyvenia.Analysis
             }
             if (noSol)
                 return false;
+            UpdateBasicValues(gs, maxRow, maxCol, null);
 
             if (printSteps)
             {
