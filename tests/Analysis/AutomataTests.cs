@@ -102,7 +102,7 @@ public class AutomataTests
         Assert.Contains("label=\"0,1\"", w.ToString());
     }
 
-    static string StandIn([System.Runtime.CompilerServices.CallerFilePath] string here = "") =>
+    internal static string StandIn([System.Runtime.CompilerServices.CallerFilePath] string here = "") =>
         Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "../../stubs/nusmv/NuSMV"));
 
     [Fact]

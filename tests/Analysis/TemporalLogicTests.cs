@@ -31,6 +31,35 @@ public class TemporalLogicTests
         Assert.All(steps, m => Assert.True(m[BddTests.V("tb")]));
     }
 
+    static SpecExpr X(SpecExpr p) => SpecExpr.NewNext(p);
+    static SpecExpr G(SpecExpr p) => SpecExpr.NewAlways(p);
+    static SpecExpr Not(SpecExpr p) => SpecExpr.NewSpecNeg(p);
+
+    // next(input) is the next step's input: G a & X !a and X a & G !a have no model, X a & X X !a has
+    static readonly (SpecExpr, bool)[] NextOfInput = {
+        (And(G(a), X(Not(a))), true), (And(X(a), G(Not(a))), true), (And(X(a), X(X(Not(a)))), false) };
+
+    [Fact]
+    public void EmptinessTiesNextOfInputToNextStep()
+    {
+        foreach (var (phi, empty) in NextOfInput)
+            Assert.True(empty == Automata.CheckEmptiness(TemporalLogic.LTL2Omega(true, phi)).Item1, phi.ToString());
+    }
+
+    [Fact]
+    public void NuSmvEmptinessTiesNextOfInputToNextStep()
+    {
+        foreach (var (phi, empty) in NextOfInput)
+            Assert.True(empty == Automata.CheckEmptinessbyNuSMV(AutomataTests.StandIn(), TemporalLogic.LTL2Omega(true, phi)).Item1, phi.ToString());
+    }
+
+    [Fact]
+    public void DeterministicAutomatonKeepsNextOfInput()
+    {
+        var det = TemporalLogic.LTL2DetOmega(And(G(a), X(Not(a))));
+        Assert.True(Automata.CheckEmptiness(Automata.DetAutoSymb2AutoSymb(det.Item1)).Item1);
+    }
+
     [Fact]
     public void DeterministicAutomatonOfSafetyFormula()
     {

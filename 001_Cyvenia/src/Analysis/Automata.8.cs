@@ -231,7 +231,10 @@ namespace Cyvenia.Analysis
 
             internal AutoBdds(AutomatonSymb auto)
             {
-                stateVars = StateVarsOf(auto);
+                trans = BDD.BoolExpr2Bdd(auto.sysConstrs);
+                // an input read under next belongs to the next step: it is renamed like a state variable
+                FSharpSet<int> support = BDD.Support(trans);
+                stateVars = StateVarsOf(auto).Concat(auto.complVars.Where(v => support.Contains(BDD.MemoBdd[BDD.BoolExpr2Bdd(BoolExpr.NewBoolNext(v))].varIndex))).ToArray();
                 now2nxt = MapModule.Empty<int, int>();
                 nxt2now = MapModule.Empty<int, int>();
                 nowCube = 1;
@@ -245,8 +248,7 @@ namespace Cyvenia.Analysis
                     now2nxt = now2nxt.Add(BDD.MemoBdd[now].varIndex, BDD.MemoBdd[nxt].varIndex);
                     nxt2now = nxt2now.Add(BDD.MemoBdd[nxt].varIndex, BDD.MemoBdd[now].varIndex);
                 }
-                inputCube = BDD.MkListConj(ListModule.OfSeq(auto.complVars.Select(BDD.BoolExpr2Bdd)));
-                trans = BDD.BoolExpr2Bdd(auto.sysConstrs);
+                inputCube = BDD.MkListConj(ListModule.OfSeq(auto.complVars.Where(v => !stateVars.Contains(v)).Select(BDD.BoolExpr2Bdd)));
                 init = BDD.Exists(inputCube, BDD.BoolExpr2Bdd(auto.envConstrs));
                 accept = BDD.Exists(inputCube, BDD.BoolExpr2Bdd(auto.sysOrNxt));
             }
@@ -293,10 +295,11 @@ namespace Cyvenia.Analysis
 
             internal static FSharpSet<BoolExpr> TrueVars(FSharpMap<BoolExpr, bool> state) => SetModule.OfSeq(state.Where(kv => kv.Value).Select(kv => kv.Key));
 
-            /// <summary>The input condition of the transitions from s to t.</summary>
+            /// <summary>The input condition of the transitions from s to t (with the inputs s holds).</summary>
             internal BoolExpr Guard(AutomatonSymb auto, FSharpMap<BoolExpr, bool> s, FSharpMap<BoolExpr, bool> t)
             {
-                return SubstituteStateVars(SetModule.OfSeq(stateVars), TrueVars(s), TrueVars(t), auto.sysConstrs);
+                BoolExpr inputs = MkListConj(ListModule.OfSeq(s.Where(kv => auto.complVars.Contains(kv.Key)).Select(kv => kv.Value ? kv.Key : MkBoolNeg(kv.Key))));
+                return MkBoolConj(inputs, SubstituteStateVars(SetModule.OfSeq(stateVars), TrueVars(s), TrueVars(t), auto.sysConstrs));
             }
 
             internal bool Holds(BoolExpr e, FSharpMap<BoolExpr, bool> s)
