@@ -60,6 +60,22 @@ public class TemporalLogicTests
         Assert.True(Automata.CheckEmptiness(Automata.DetAutoSymb2AutoSymb(det.Item1)).Item1);
     }
 
+    static bool Empty(SpecExpr phi) => Automata.CheckEmptiness(TemporalLogic.LTL2Omega(true, phi)).Item1;
+
+    [Fact]
+    public void OnceAtTheStartIsTheOperand()
+    {
+        Assert.True(Empty(And(SpecExpr.NewPastEventual(a), Not(a))));
+    }
+
+    [Fact]
+    public void OnceUnderEventuallyNeedsItsOperandEarlier()
+    {
+        var fOnce = SpecExpr.NewEventual(And(b, SpecExpr.NewPastEventual(a)));
+        Assert.True(Empty(And(fOnce, G(Not(a)))));
+        Assert.False(Empty(fOnce));
+    }
+
     [Fact]
     public void DeterministicAutomatonOfSafetyFormula()
     {

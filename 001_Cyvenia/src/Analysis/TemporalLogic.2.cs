@@ -104,15 +104,140 @@ namespace Cyvenia.Analysis
             }
         }
 
-        internal static BoolExpr AddStateVar(SpecExpr phi, Func<BoolExpr, BoolExpr> step, Func<BoolExpr, BoolExpr> fair, ConstraintType kind)
+        /// <summary>
+        /// A new state variable q abbreviating phi, with the equation q &lt;-&gt; step(q) (with
+        /// memory set: next(q) &lt;-&gt; step(q)) and its fairness condition.
+        /// </summary>
+        internal static BoolExpr AddStateVar(SpecExpr phi, Func<BoolExpr, BoolExpr> step, Func<BoolExpr, BoolExpr> fair, ConstraintType kind, bool memory = false)
         {
             int id = Names.InsertName("_q" + TemporalCache.NextId.ToString(System.Globalization.CultureInfo.InvariantCulture));
             TemporalCache.NextId = TemporalCache.NextId + 1;
             BoolExpr q = BoolExpr.NewBoolVar(Names.QName.NewBasicName(id));
-            Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType> c = new Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>(kind.IsLiveness, id, q, MkBoolEqu(q, step(q)), fair(q), kind);
+            Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType> c = new Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>(kind.IsLiveness, id, q, MkBoolEqu(memory ? BoolExpr.NewBoolNext(q) : q, step(q)), fair(q), kind);
             TemporalCache.ConstraintsByFormula = TemporalCache.ConstraintsByFormula.Add(phi, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>.Cons(c, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>.Empty));
             TemporalCache.PendingStates = TemporalCache.PendingStates.Add(new Tuple<int, BoolExpr>(id, q));
             return q;
+        }
+
+        /// <summary>The operands of a propositional, future or past operator; none for other formulas.</summary>
+        internal static SpecExpr[] Operands(SpecExpr phi)
+        {
+            switch (phi)
+            {
+                case SpecExpr.SpecNeg f: return new[] { f.Item };
+                case SpecExpr.Next f: return new[] { f.Item };
+                case SpecExpr.Always f: return new[] { f.Item };
+                case SpecExpr.Eventual f: return new[] { f.Item };
+                case SpecExpr.PastStrongNext f: return new[] { f.Item };
+                case SpecExpr.PastWeakNext f: return new[] { f.Item };
+                case SpecExpr.PastAlways f: return new[] { f.Item };
+                case SpecExpr.PastEventual f: return new[] { f.Item };
+                case SpecExpr.SpecConj f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.SpecDisj f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.SpecImpl f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.SpecEqv f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.StrongUntil f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.StrongBefore f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.StrongWhen f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.WeakUntil f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.WeakBefore f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.WeakWhen f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastStrongUntil f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastStrongBefore f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastStrongWhen f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastWeakUntil f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastWeakBefore f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastWeakWhen f: return new[] { f.Item.Item1, f.Item.Item2 };
+                default: return new SpecExpr[0];
+            }
+        }
+
+        internal static readonly Dictionary<int, Func<SpecExpr, SpecExpr>> UnaryOps = new Dictionary<int, Func<SpecExpr, SpecExpr>>
+        {
+            [SpecExpr.Tags.SpecNeg] = SpecExpr.NewSpecNeg, [SpecExpr.Tags.Next] = SpecExpr.NewNext, [SpecExpr.Tags.Always] = SpecExpr.NewAlways,
+            [SpecExpr.Tags.Eventual] = SpecExpr.NewEventual, [SpecExpr.Tags.PastStrongNext] = SpecExpr.NewPastStrongNext,
+            [SpecExpr.Tags.PastWeakNext] = SpecExpr.NewPastWeakNext, [SpecExpr.Tags.PastAlways] = SpecExpr.NewPastAlways,
+        };
+
+        internal static readonly Dictionary<int, Func<Tuple<SpecExpr, SpecExpr>, SpecExpr>> BinaryOps = new Dictionary<int, Func<Tuple<SpecExpr, SpecExpr>, SpecExpr>>
+        {
+            [SpecExpr.Tags.SpecConj] = SpecExpr.NewSpecConj, [SpecExpr.Tags.SpecDisj] = SpecExpr.NewSpecDisj, [SpecExpr.Tags.SpecImpl] = SpecExpr.NewSpecImpl,
+            [SpecExpr.Tags.SpecEqv] = SpecExpr.NewSpecEqv, [SpecExpr.Tags.StrongUntil] = SpecExpr.NewStrongUntil, [SpecExpr.Tags.StrongBefore] = SpecExpr.NewStrongBefore,
+            [SpecExpr.Tags.StrongWhen] = SpecExpr.NewStrongWhen, [SpecExpr.Tags.WeakUntil] = SpecExpr.NewWeakUntil, [SpecExpr.Tags.WeakBefore] = SpecExpr.NewWeakBefore,
+            [SpecExpr.Tags.WeakWhen] = SpecExpr.NewWeakWhen, [SpecExpr.Tags.PastStrongWhen] = SpecExpr.NewPastStrongWhen, [SpecExpr.Tags.PastWeakWhen] = SpecExpr.NewPastWeakWhen,
+        };
+
+        internal static bool IsPast(SpecExpr phi) => phi.Tag >= SpecExpr.Tags.PastStrongNext && phi.Tag <= SpecExpr.Tags.PastWeakWhen;
+
+        /// <summary>A past subformula of phi without past operators below it, or null.</summary>
+        internal static SpecExpr InnermostPast(SpecExpr phi)
+        {
+            foreach (SpecExpr op in Operands(phi))
+            {
+                SpecExpr p = InnermostPast(op);
+                if (p != null) return p;
+            }
+            return IsPast(phi) ? phi : null;
+        }
+
+        internal static bool Occurs(SpecExpr psi, SpecExpr phi) => phi.Equals(psi) || Operands(phi).Any(op => Occurs(psi, op));
+
+        /// <summary>
+        /// phi as a function of its subformula psi: x -&gt; phi with x for each occurrence of psi,
+        /// rebuilt from the occurrences outward (the past operators by their closures).
+        /// </summary>
+        internal static FSharpFunc<SpecExpr, SpecExpr> AbstractSubFormula(SpecExpr psi, SpecExpr phi)
+        {
+            if (phi.Equals(psi)) return FuncConvert.FromFunc<SpecExpr, SpecExpr>(x => x);
+            if (!Occurs(psi, phi)) return FuncConvert.FromFunc<SpecExpr, SpecExpr>(x => phi);
+            SpecExpr[] ops = Operands(phi);
+            FSharpFunc<SpecExpr, SpecExpr>[] fs = ops.Select(op => AbstractSubFormula(psi, op)).ToArray();
+            bool fixedLeft = ops.Length == 2 && !Occurs(psi, ops[0]);
+            switch (phi.Tag)
+            {
+                case SpecExpr.Tags.PastEventual: return new PastEventualFunc(fs[0]);
+                case SpecExpr.Tags.PastStrongUntil: return fixedLeft ? new PastStrongUntilFixedLeft(ops[0], fs[1]) : (FSharpFunc<SpecExpr, SpecExpr>)new PastStrongUntilFunc(fs[0], fs[1]);
+                case SpecExpr.Tags.PastWeakUntil: return fixedLeft ? new PastWeakUntilFixedLeft(ops[0], fs[1]) : (FSharpFunc<SpecExpr, SpecExpr>)new PastWeakUntilFunc(fs[0], fs[1]);
+                case SpecExpr.Tags.PastStrongBefore: return fixedLeft ? new PastStrongBeforeFixedLeft(ops[0], fs[1]) : (FSharpFunc<SpecExpr, SpecExpr>)new PastStrongBeforeFunc(fs[0], fs[1]);
+                case SpecExpr.Tags.PastWeakBefore: return fixedLeft ? new PastWeakBeforeFixedLeft(ops[0], fs[1]) : (FSharpFunc<SpecExpr, SpecExpr>)new PastWeakBeforeFunc(fs[0], fs[1]);
+                default:
+                    return ops.Length == 1 ? FuncConvert.FromFunc<SpecExpr, SpecExpr>(x => UnaryOps[phi.Tag](fs[0].Invoke(x)))
+                        : FuncConvert.FromFunc<SpecExpr, SpecExpr>(x => BinaryOps[phi.Tag](new Tuple<SpecExpr, SpecExpr>(fs[0].Invoke(x), fs[1].Invoke(x))));
+            }
+        }
+
+        /// <summary>
+        /// Replaces the past subformulas of phi, innermost first, by their values over a memory
+        /// variable m that holds the subformula's value one step earlier (for the previous
+        /// operators: their operand's). Its transition equation (in equs) starts m false for the
+        /// strong operators, true for the weak ones (and historically); m abbreviates the
+        /// subformula under the strong or weak previous operator.
+        /// </summary>
+        internal static SpecExpr ElimPast(SpecExpr phi, List<TransEqu> equs)
+        {
+            for (SpecExpr psi = InnermostPast(phi); psi != null; psi = InnermostPast(phi))
+            {
+                SpecExpr[] ops = Operands(psi);
+                BoolExpr a = Abbreviate(ops[0]), b = ops.Length == 2 ? Abbreviate(ops[1]) : null;
+                bool weak = psi.IsPastWeakNext || psi.IsPastAlways || psi.Tag >= SpecExpr.Tags.PastWeakUntil;
+                Func<BoolExpr, BoolExpr> value;
+                switch (psi.Tag)
+                {
+                    case SpecExpr.Tags.PastAlways: value = m => MkBoolConj(a, m); break;
+                    case SpecExpr.Tags.PastEventual: value = m => MkBoolDisj(a, m); break;
+                    case SpecExpr.Tags.PastStrongUntil: case SpecExpr.Tags.PastWeakUntil: value = m => MkBoolDisj(b, MkBoolConj(a, m)); break;
+                    case SpecExpr.Tags.PastStrongBefore: case SpecExpr.Tags.PastWeakBefore: value = m => MkBoolConj(MkBoolNeg(b), MkBoolDisj(a, m)); break;
+                    case SpecExpr.Tags.PastStrongWhen: case SpecExpr.Tags.PastWeakWhen: value = m => MkBoolDisj(MkBoolConj(a, b), MkBoolConj(MkBoolNeg(b), m)); break;
+                    default: value = m => m; break;
+                }
+                bool previous = psi.IsPastStrongNext || psi.IsPastWeakNext;
+                Func<BoolExpr, BoolExpr> step = previous ? (Func<BoolExpr, BoolExpr>)(m => a) : value;
+                SpecExpr memo = previous ? psi : weak ? SpecExpr.NewPastWeakNext(psi) : SpecExpr.NewPastStrongNext(psi);
+                BoolExpr mem = AddStateVar(memo, step, m => BoolExpr.NewBoolConst(true), ConstraintType.Safety, true);
+                equs.Add(new TransEqu(TemporalCache.ConstraintsByFormula[memo].Head.Item2, weak, step(mem)));
+                phi = AbstractSubFormula(psi, phi).Invoke(SpecExpr.NewAtom(value(mem)));
+            }
+            return phi;
         }
 
         internal static void CollectVars(BoolExpr e, HashSet<BoolExpr> vars)
@@ -132,8 +257,9 @@ namespace Cyvenia.Analysis
         }
 
         /// <summary>
-        /// The symbolic omega-automaton of a future LTL formula: its state variables abbreviate
-        /// the temporal subformulas, it starts where the abbreviated formula holds, moves by their
+        /// The symbolic omega-automaton of an LTL formula with future and past operators: its
+        /// state variables abbreviate the temporal subformulas (see ElimPast for the past ones),
+        /// it starts where the abbreviated formula holds (and the past ones' memories start), moves by their
         /// transition equations, and accepts the runs meeting all their fairness conditions
         /// infinitely often (one condition: GF acceptance; none: every run, G true). With
         /// newVars the numbering of the state variables starts again at _q0.
@@ -147,7 +273,9 @@ namespace Cyvenia.Analysis
             TemporalCache.ConstraintsByFormula = MapModule.Empty<SpecExpr, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>>();
             TemporalCache.PendingStates = SetModule.Empty<Tuple<int, BoolExpr>>();
             TemporalCache.Version = TemporalCache.Version + 1;
-            BoolExpr init = Abbreviate(phi);
+            List<TransEqu> past = new List<TransEqu>();
+            BoolExpr init = Abbreviate(ElimPast(phi, past));
+            init = MkBoolConj(init, MkListConj(ListModule.OfSeq(past.Select(t => t.vml ? BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk)) : MkBoolNeg(BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk)))))));
             List<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>> cs = TemporalCache.ConstraintsByFormula.SelectMany(kv => kv.Value).OrderBy(c => c.Item2).ToList();
             HashSet<BoolExpr> vars = new HashSet<BoolExpr>();
             CollectVars(init, vars);
