@@ -85,6 +85,51 @@ public class TemporalLogicTests
         Assert.Throws<Cyvenia.Core.Global.InternalException>(() => TemporalLogic.LTL2DetOmega(SpecExpr.NewAlways(SpecExpr.NewEventual(a))));
     }
 
+    static SpecExpr Fix(FixSign sign, string x, System.Func<SpecExpr, SpecExpr> body)
+    {
+        var name = Cyvenia.Core.Names.QName.NewBasicName(Cyvenia.Core.Names.InsertName(x));
+        var atom = SpecExpr.NewAtom(BoolExpr.NewBoolVar(name));
+        return SpecExpr.NewFixEqus(System.Tuple.Create(ListModule.OfSeq(new[] { System.Tuple.Create(sign, name, body(SpecExpr.NewEX(atom))) }), atom));
+    }
+
+    [Fact]
+    public void CtlFormsOfExistentialFormulas()
+    {
+        SpecExpr Or(SpecExpr p, SpecExpr q) => SpecExpr.NewSpecDisj(System.Tuple.Create(p, q));
+        var cases = new[] {
+            (X(a), SpecExpr.NewEX(a)),
+            (SpecExpr.NewEventual(a), Fix(FixSign.Mu, "_x0", ex => Or(a, ex))),
+            (Not(SpecExpr.NewEventual(a)), Fix(FixSign.Nu, "_x0", ex => And(Not(a), ex))),
+            (SpecExpr.NewStrongUntil(System.Tuple.Create(a, b)), Fix(FixSign.Mu, "_x0", ex => Or(b, And(a, ex)))),
+            (X(SpecExpr.NewEventual(G(a))), SpecExpr.NewEX(Fix(FixSign.Mu, "_x1", ex => Or(Fix(FixSign.Nu, "_x0", ex0 => And(a, ex0)), ex)))) };
+        foreach (var (phi, ctl) in cases)
+        {
+            var r = TemporalLogic.LTL2OmegaCTL(true, phi);
+            Assert.Equal(ctl, r.Item2);
+            Assert.Empty(r.Item1.atomsVars);
+        }
+    }
+
+    [Fact]
+    public void CtlEquivalencePageShowsTheTranslation()
+    {
+        var old = System.Console.Out; var w = new System.IO.StringWriter();
+        try { System.Console.SetOut(w); Cyvenia.TeachingTools.TemporalLogic.PrintCtlEquivalence(w, true, SpecExpr.NewEventual(a), null); }
+        finally { System.Console.SetOut(old); }
+        Assert.Contains("\\mathsf{E}\\EVENTUAL{\\mathit{ta}} = (\\mu \\mathit{\\_x0}.\\,(\\mathit{ta} \\vee \\mathsf{EX}\\mathit{\\_x0});\\ \\mathit{\\_x0})", w.ToString());
+    }
+
+    [Fact]
+    public void CtlFormAbbreviatesWhatHasNone()
+    {
+        // E G F a has no CTL form: the automaton's state variables abbreviate G F a
+        var r = TemporalLogic.LTL2OmegaCTL(true, G(SpecExpr.NewEventual(a)));
+        Assert.Equal(2, r.Item1.atomsVars.Count);
+        var q = Assert.IsType<SpecExpr.Atom>(r.Item2).Item;
+        Assert.Contains(q, r.Item1.atomsVars.Select(i => BoolExpr.NewBoolVar(Cyvenia.Core.Names.QName.NewBasicName(i))));
+        Assert.Equal(AcceptanceType.GF, r.Item1.acceptanceType);
+    }
+
     [Fact]
     public void SimplificationAndSuffixClosure()
     {

@@ -69,10 +69,7 @@ namespace Cyvenia.Analysis
                 case SpecExpr.Tags.SpecDisj: { var t = ((SpecExpr.SpecDisj)phi).Item; return MkBoolDisj(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
                 case SpecExpr.Tags.SpecImpl: { var t = ((SpecExpr.SpecImpl)phi).Item; return MkBoolImpl(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
                 case SpecExpr.Tags.SpecEqv: { var t = ((SpecExpr.SpecEqv)phi).Item; return MkBoolEqu(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
-                case SpecExpr.Tags.StrongBefore: { var t = ((SpecExpr.StrongBefore)phi).Item; return Abbreviate(Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, SpecExpr.NewSpecNeg(t.Item2)))); }
-                case SpecExpr.Tags.WeakBefore: { var t = ((SpecExpr.WeakBefore)phi).Item; return Abbreviate(Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, SpecExpr.NewSpecNeg(t.Item2)))); }
-                case SpecExpr.Tags.StrongWhen: { var t = ((SpecExpr.StrongWhen)phi).Item; return Abbreviate(Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, t.Item2))); }
-                case SpecExpr.Tags.WeakWhen: { var t = ((SpecExpr.WeakWhen)phi).Item; return Abbreviate(Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, t.Item2))); }
+                case SpecExpr.Tags.StrongBefore: case SpecExpr.Tags.WeakBefore: case SpecExpr.Tags.StrongWhen: case SpecExpr.Tags.WeakWhen: return Abbreviate(UntilForm(phi));
             }
             FSharpOption<FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>> known = TemporalCache.ConstraintsByFormula.TryFind(phi);
             if (known != null)
@@ -108,6 +105,19 @@ namespace Cyvenia.Analysis
         /// A new state variable q abbreviating phi, with the equation q &lt;-&gt; step(q) (with
         /// memory set: next(q) &lt;-&gt; step(q)) and its fairness condition.
         /// </summary>
+        /// <summary>A before or when formula as the until formula it stands for.</summary>
+        internal static SpecExpr UntilForm(SpecExpr phi)
+        {
+            switch (phi)
+            {
+                case SpecExpr.StrongBefore f: return Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(f.Item.Item2), Pair(SpecExpr.NewSpecConj, f.Item.Item1, SpecExpr.NewSpecNeg(f.Item.Item2)));
+                case SpecExpr.WeakBefore f: return Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(f.Item.Item2), Pair(SpecExpr.NewSpecConj, f.Item.Item1, SpecExpr.NewSpecNeg(f.Item.Item2)));
+                case SpecExpr.StrongWhen f: return Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(f.Item.Item2), Pair(SpecExpr.NewSpecConj, f.Item.Item1, f.Item.Item2));
+                case SpecExpr.WeakWhen f: return Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(f.Item.Item2), Pair(SpecExpr.NewSpecConj, f.Item.Item1, f.Item.Item2));
+                default: return null;
+            }
+        }
+
         internal static BoolExpr AddStateVar(SpecExpr phi, Func<BoolExpr, BoolExpr> step, Func<BoolExpr, BoolExpr> fair, ConstraintType kind, bool memory = false)
         {
             int id = Names.InsertName("_q" + TemporalCache.NextId.ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -266,6 +276,14 @@ namespace Cyvenia.Analysis
         /// </summary>
         public static AutomatonSymb LTL2Omega(bool newVars, SpecExpr phi)
         {
+            StartAbbreviations(newVars);
+            List<TransEqu> past = new List<TransEqu>();
+            BoolExpr init = Abbreviate(ElimPast(phi, past));
+            return OmegaOfAbbreviations(MkBoolConj(init, PastStart(past)));
+        }
+
+        internal static void StartAbbreviations(bool newVars)
+        {
             if (newVars)
             {
                 TemporalCache.NextId = 0;
@@ -273,9 +291,17 @@ namespace Cyvenia.Analysis
             TemporalCache.ConstraintsByFormula = MapModule.Empty<SpecExpr, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>>();
             TemporalCache.PendingStates = SetModule.Empty<Tuple<int, BoolExpr>>();
             TemporalCache.Version = TemporalCache.Version + 1;
-            List<TransEqu> past = new List<TransEqu>();
-            BoolExpr init = Abbreviate(ElimPast(phi, past));
-            init = MkBoolConj(init, MkListConj(ListModule.OfSeq(past.Select(t => t.vml ? BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk)) : MkBoolNeg(BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk)))))));
+        }
+
+        /// <summary>The initial values of the memory variables of past subformulas.</summary>
+        internal static BoolExpr PastStart(List<TransEqu> past)
+        {
+            return MkListConj(ListModule.OfSeq(past.Select(t => t.vml ? BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk)) : MkBoolNeg(BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk))))));
+        }
+
+        /// <summary>The automaton of the abbreviations made since StartAbbreviations, starting where init holds.</summary>
+        internal static AutomatonSymb OmegaOfAbbreviations(BoolExpr init)
+        {
             List<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>> cs = TemporalCache.ConstraintsByFormula.SelectMany(kv => kv.Value).OrderBy(c => c.Item2).ToList();
             HashSet<BoolExpr> vars = new HashSet<BoolExpr>();
             CollectVars(init, vars);
@@ -344,26 +370,83 @@ namespace Cyvenia.Analysis
         }
 
         /// <summary>
-        /// E phi as a CTL formula when phi is one temporal operator on propositional operands;
-        /// otherwise the automaton of phi is returned with E phi.
+        /// E phi in CTL (EX and fixpoint equations), with the automaton whose state variables
+        /// abbreviate the subformulas that have no such form (as in LTL2Omega, past ones
+        /// included): the CTL formula holds in the initial states of the automaton's product with
+        /// a structure where E phi holds. Without state variables, E phi equals the CTL formula.
         /// </summary>
         public static Tuple<AutomatonSymb, SpecExpr> LTL2OmegaCTL(bool newVars, SpecExpr phi)
         {
-            Func<SpecExpr, bool> prop = IsPropositional;
-            bool ctl = false;
+            StartAbbreviations(newVars);
+            List<TransEqu> past = new List<TransEqu>();
+            int fixVars = 0;
+            Func<Names.QName> fresh = () => Names.QName.NewBasicName(Names.InsertName("_x" + (fixVars++).ToString(System.Globalization.CultureInfo.InvariantCulture)));
+            SpecExpr ctl = ExistsCTL(ElimPast(phi, past), fresh);
+            return new Tuple<AutomatonSymb, SpecExpr>(OmegaOfAbbreviations(PastStart(past)), ctl);
+        }
+
+        /// <summary>
+        /// The CTL formula of E phi: E over a disjunction splits, a state formula leaves E, E X
+        /// phi = EX E phi, E F phi = mu x. E phi | EX x, and with a state formula a, E G a =
+        /// nu x. a &amp; EX x, E [a SU b] = mu x. E b | a &amp; EX x, E [a WU b] the same with nu;
+        /// negations move inwards first. Any other subformula is abbreviated (Abbreviate).
+        /// </summary>
+        internal static SpecExpr ExistsCTL(SpecExpr phi, Func<Names.QName> fresh)
+        {
+            Func<SpecExpr, SpecExpr> E = f => ExistsCTL(f, fresh);
+            Func<SpecExpr, SpecExpr> not = SpecExpr.NewSpecNeg;
+            Func<SpecExpr, SpecExpr, SpecExpr> or = (x, y) => Pair(SpecExpr.NewSpecDisj, x, y), and = (x, y) => Pair(SpecExpr.NewSpecConj, x, y);
+            Func<FixSign, Func<SpecExpr, SpecExpr>, SpecExpr> fix = (sign, body) =>
+            {
+                Names.QName x = fresh();
+                SpecExpr ax = SpecExpr.NewAtom(BoolExpr.NewBoolVar(x));
+                return SpecExpr.NewFixEqus(new Tuple<FSharpList<Tuple<FixSign, Names.QName, SpecExpr>>, SpecExpr>(ListModule.OfSeq(new[] { new Tuple<FixSign, Names.QName, SpecExpr>(sign, x, body(SpecExpr.NewEX(ax))) }), ax));
+            };
+            if (IsPropositional(phi))
+            {
+                return phi;
+            }
+            SpecExpr[] ops = Operands(phi);
             switch (phi.Tag)
             {
-                case SpecExpr.Tags.Next: ctl = prop(((SpecExpr.Next)phi).Item); break;
-                case SpecExpr.Tags.Always: ctl = prop(((SpecExpr.Always)phi).Item); break;
-                case SpecExpr.Tags.Eventual: ctl = prop(((SpecExpr.Eventual)phi).Item); break;
-                case SpecExpr.Tags.StrongUntil: ctl = prop(((SpecExpr.StrongUntil)phi).Item.Item1) && prop(((SpecExpr.StrongUntil)phi).Item.Item2); break;
-                case SpecExpr.Tags.WeakUntil: ctl = prop(((SpecExpr.WeakUntil)phi).Item.Item1) && prop(((SpecExpr.WeakUntil)phi).Item.Item2); break;
+                case SpecExpr.Tags.SpecNeg:
+                {
+                    SpecExpr[] inner = Operands(ops[0]);
+                    switch (ops[0].Tag)
+                    {
+                        case SpecExpr.Tags.SpecNeg: return E(inner[0]);
+                        case SpecExpr.Tags.Next: return E(SpecExpr.NewNext(not(inner[0])));
+                        case SpecExpr.Tags.Always: return E(SpecExpr.NewEventual(not(inner[0])));
+                        case SpecExpr.Tags.Eventual: return E(SpecExpr.NewAlways(not(inner[0])));
+                        case SpecExpr.Tags.SpecDisj: return E(and(not(inner[0]), not(inner[1])));
+                        case SpecExpr.Tags.SpecConj: return E(or(not(inner[0]), not(inner[1])));
+                        case SpecExpr.Tags.SpecImpl: return E(and(inner[0], not(inner[1])));
+                    }
+                    break;
+                }
+                case SpecExpr.Tags.SpecDisj: return or(E(ops[0]), E(ops[1]));
+                case SpecExpr.Tags.SpecImpl: return or(E(not(ops[0])), E(ops[1]));
+                case SpecExpr.Tags.SpecConj:
+                    if (IsPropositional(ops[0])) return and(ops[0], E(ops[1]));
+                    if (IsPropositional(ops[1])) return and(E(ops[0]), ops[1]);
+                    break;
+                case SpecExpr.Tags.Next: return SpecExpr.NewEX(E(ops[0]));
+                case SpecExpr.Tags.Eventual: { SpecExpr b = E(ops[0]); return fix(FixSign.Mu, ex => or(b, ex)); }
+                case SpecExpr.Tags.Always:
+                    if (IsPropositional(ops[0])) return fix(FixSign.Nu, ex => and(ops[0], ex));
+                    break;
+                case SpecExpr.Tags.StrongUntil:
+                case SpecExpr.Tags.WeakUntil:
+                    if (IsPropositional(ops[0]))
+                    {
+                        SpecExpr b = E(ops[1]);
+                        return fix(phi.IsStrongUntil ? FixSign.Mu : FixSign.Nu, ex => or(b, and(ops[0], ex)));
+                    }
+                    break;
+                case SpecExpr.Tags.StrongBefore: case SpecExpr.Tags.WeakBefore: case SpecExpr.Tags.StrongWhen: case SpecExpr.Tags.WeakWhen:
+                    return E(UntilForm(phi));
             }
-            if (ctl || IsPropositional(phi))
-            {
-                return new Tuple<AutomatonSymb, SpecExpr>(new AutomatonSymb(SetModule.Empty<BoolExpr>(), SetModule.Empty<BoolExpr>(), SetModule.Empty<int>(), BoolExpr.NewBoolConst(true), BoolExpr.NewBoolConst(true), SetModule.Empty<BoolExpr>(), BoolExpr.NewBoolConst(true), AcceptanceType.G), SpecExpr.NewExistsPath(phi));
-            }
-            return new Tuple<AutomatonSymb, SpecExpr>(LTL2Omega(newVars, phi), SpecExpr.NewExistsPath(phi));
+            return SpecExpr.NewAtom(Abbreviate(phi));
         }
 
         internal static bool IsPropositional(SpecExpr phi)

@@ -395,7 +395,8 @@ namespace Cyvenia.Core
         /// LaTeX text of a temporal logic formula. The temporal operators are written with the
         /// macros \NEXT, \ALWAYS, \UNTIL, \SUNTIL, \PNEXT, ... that the documents define in their
         /// preamble; a binary macro prints its second argument first, so the operands are passed in
-        /// reverse order. Fixpoints, regular operators and automata have no such form.
+        /// reverse order. Fixpoint equations print as mu or nu x. body; ... and then their result;
+        /// regular operators and automata have no such form.
         /// </summary>
         public static string TempLogicExpr2Latex(SpecExpr phi)
         {
@@ -413,6 +414,11 @@ namespace Cyvenia.Core
                 case SpecExpr.Tags.AX: return "\\mathsf{AX}" + TempLogicExpr2Latex(((SpecExpr.AX)phi).item);
                 case SpecExpr.Tags.EY: return "\\mathsf{EY}" + TempLogicExpr2Latex(((SpecExpr.EY)phi).item);
                 case SpecExpr.Tags.AY: return "\\mathsf{AY}" + TempLogicExpr2Latex(((SpecExpr.AY)phi).item);
+                case SpecExpr.Tags.FixEqus:
+                {
+                    var f = ((SpecExpr.FixEqus)phi).item;
+                    return "(" + string.Concat(ListModule.Map(FuncConvert.FromFunc<Tuple<FixSign, Names.QName, SpecExpr>, string>(e => (e.Item1.IsMu ? "\\mu " : "\\nu ") + Expressions.BoolExpr2Latex(Expressions.BoolExpr.NewBoolVar(e.Item2)) + ".\\," + TempLogicExpr2Latex(e.Item3) + ";\\ "), f.Item1)) + TempLogicExpr2Latex(f.Item2) + ")";
+                }
                 case SpecExpr.Tags.Next: return LatexUnary("\\NEXT", ((SpecExpr.Next)phi).item);
                 case SpecExpr.Tags.Always: return LatexUnary("\\ALWAYS", ((SpecExpr.Always)phi).item);
                 case SpecExpr.Tags.Eventual: return LatexUnary("\\EVENTUAL", ((SpecExpr.Eventual)phi).item);
