@@ -101,10 +101,6 @@ namespace Cyvenia.Analysis
             }
         }
 
-        /// <summary>
-        /// A new state variable q abbreviating phi, with the equation q &lt;-&gt; step(q) (with
-        /// memory set: next(q) &lt;-&gt; step(q)) and its fairness condition.
-        /// </summary>
         /// <summary>A before or when formula as the until formula it stands for.</summary>
         internal static SpecExpr UntilForm(SpecExpr phi)
         {
@@ -118,6 +114,10 @@ namespace Cyvenia.Analysis
             }
         }
 
+        /// <summary>
+        /// A new state variable q abbreviating phi, with the equation q &lt;-&gt; step(q) (with
+        /// memory set: next(q) &lt;-&gt; step(q)) and its fairness condition.
+        /// </summary>
         internal static BoolExpr AddStateVar(SpecExpr phi, Func<BoolExpr, BoolExpr> step, Func<BoolExpr, BoolExpr> fair, ConstraintType kind, bool memory = false)
         {
             int id = Names.InsertName("_q" + TemporalCache.NextId.ToString(System.Globalization.CultureInfo.InvariantCulture));
