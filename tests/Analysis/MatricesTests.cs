@@ -80,6 +80,22 @@ public class MatricesTests
     }
 
     [Fact]
+    public void ComplexQrGivesUnitaryQ()
+    {
+        var m = new[,] { { new C(1, 1), new C(2, 0) }, { new C(0, 1), new C(1, -1) } };
+        var (q, r) = Matrices.DecomposeQRC(false, TextWriter.Null, 2, 2, m).ToValueTuple();
+        Assert.True(C.isZero(r[1, 0]));
+        for (int i = 0; i < 2; i++)
+            for (int j = 0; j < 2; j++)
+            {
+                var qr = q[i, 0] * r[0, j] + q[i, 1] * r[1, j];
+                var qhq = C.conjugate(q[0, i]) * q[0, j] + C.conjugate(q[1, i]) * q[1, j];
+                Assert.True(C.abs(qr - m[i, j]) < 1e-9, $"QR[{i},{j}] = {qr}");
+                Assert.True(C.abs(qhq - new C(i == j ? 1 : 0, 0)) < 1e-9, $"QhQ[{i},{j}] = {qhq}");
+            }
+    }
+
+    [Fact]
     public void CompanionMatrixHasPolynomialRoots()
     {
         var c = Matrices.CompanionMatrixOfPolynomial(new[] { 2.0, -3.0, 1.0 });
@@ -140,6 +156,29 @@ public class MatricesTests
         Assert.Equal(new[] { Q(3), Q(0), Q(3) }, gs.EvalValues);
         Assert.Contains("pivoting \\(x\\) with \\(s\\)", w.ToString());
         Assert.False(Matrices.SimplexRatSolve(false, TextWriter.Null, Problem(0, 1, 2)));
+    }
+
+    static FSharpOption<R> B(int n) => FSharpOption<R>.Some(Q(n));
+
+    [Fact]
+    public void SimplexRationalRecomputesBasicsAfterBoundingNonbasics()
+    {
+        // s1 = x + y, s2 = x - y, 0 <= x, y <= 2, s1 >= 3, s2 >= 1
+        var gs = new Matrices.GeneralSimplexProblem(new[] { "x", "y", "s1", "s2" }, new[,] { { Q(1), Q(1) }, { Q(1), Q(-1) } },
+            new[] { 2, 3 }, new[] { 0, 1 }, new[] { B(0), B(0), B(3), B(1) }, new[] { B(2), B(2), null, null },
+            new[] { Q(0), Q(0), Q(0), Q(0) });
+        Assert.True(Matrices.SimplexRatSolve(false, TextWriter.Null, gs));
+        Assert.Equal(new[] { Q(2), Q(1), Q(3), Q(1) }, gs.EvalValues);
+    }
+
+    [Fact]
+    public void SimplexIntegerSolvesEquation()
+    {
+        // s = 3x + 2y = 7 with x, y in [0, 2]
+        var gs = new Matrices.GeneralSimplexProblem(new[] { "x", "y", "s" }, new[,] { { Q(3), Q(2) } }, new[] { 2 }, new[] { 0, 1 },
+            new[] { B(0), B(0), B(7) }, new[] { B(2), B(2), B(7) }, new[] { Q(0), Q(0), Q(0) });
+        Assert.Equal(FSharpOption<bool>.Some(true), Matrices.SimplexIntSolve(null, false, TextWriter.Null, gs));
+        Assert.Equal(new[] { Q(1), Q(2), Q(7) }, gs.EvalValues);
     }
 
     [Fact]

@@ -69,10 +69,7 @@ namespace Cyvenia.Analysis
                 case SpecExpr.Tags.SpecDisj: { var t = ((SpecExpr.SpecDisj)phi).Item; return MkBoolDisj(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
                 case SpecExpr.Tags.SpecImpl: { var t = ((SpecExpr.SpecImpl)phi).Item; return MkBoolImpl(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
                 case SpecExpr.Tags.SpecEqv: { var t = ((SpecExpr.SpecEqv)phi).Item; return MkBoolEqu(Abbreviate(t.Item1), Abbreviate(t.Item2)); }
-                case SpecExpr.Tags.StrongBefore: { var t = ((SpecExpr.StrongBefore)phi).Item; return Abbreviate(Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, SpecExpr.NewSpecNeg(t.Item2)))); }
-                case SpecExpr.Tags.WeakBefore: { var t = ((SpecExpr.WeakBefore)phi).Item; return Abbreviate(Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, SpecExpr.NewSpecNeg(t.Item2)))); }
-                case SpecExpr.Tags.StrongWhen: { var t = ((SpecExpr.StrongWhen)phi).Item; return Abbreviate(Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, t.Item2))); }
-                case SpecExpr.Tags.WeakWhen: { var t = ((SpecExpr.WeakWhen)phi).Item; return Abbreviate(Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(t.Item2), Pair(SpecExpr.NewSpecConj, t.Item1, t.Item2))); }
+                case SpecExpr.Tags.StrongBefore: case SpecExpr.Tags.WeakBefore: case SpecExpr.Tags.StrongWhen: case SpecExpr.Tags.WeakWhen: return Abbreviate(UntilForm(phi));
             }
             FSharpOption<FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>> known = TemporalCache.ConstraintsByFormula.TryFind(phi);
             if (known != null)
@@ -104,15 +101,153 @@ namespace Cyvenia.Analysis
             }
         }
 
-        internal static BoolExpr AddStateVar(SpecExpr phi, Func<BoolExpr, BoolExpr> step, Func<BoolExpr, BoolExpr> fair, ConstraintType kind)
+        /// <summary>A before or when formula as the until formula it stands for.</summary>
+        internal static SpecExpr UntilForm(SpecExpr phi)
+        {
+            switch (phi)
+            {
+                case SpecExpr.StrongBefore f: return Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(f.Item.Item2), Pair(SpecExpr.NewSpecConj, f.Item.Item1, SpecExpr.NewSpecNeg(f.Item.Item2)));
+                case SpecExpr.WeakBefore f: return Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(f.Item.Item2), Pair(SpecExpr.NewSpecConj, f.Item.Item1, SpecExpr.NewSpecNeg(f.Item.Item2)));
+                case SpecExpr.StrongWhen f: return Pair(SpecExpr.NewStrongUntil, SpecExpr.NewSpecNeg(f.Item.Item2), Pair(SpecExpr.NewSpecConj, f.Item.Item1, f.Item.Item2));
+                case SpecExpr.WeakWhen f: return Pair(SpecExpr.NewWeakUntil, SpecExpr.NewSpecNeg(f.Item.Item2), Pair(SpecExpr.NewSpecConj, f.Item.Item1, f.Item.Item2));
+                default: return null;
+            }
+        }
+
+        /// <summary>
+        /// A new state variable q abbreviating phi, with the equation q &lt;-&gt; step(q) (with
+        /// memory set: next(q) &lt;-&gt; step(q)) and its fairness condition.
+        /// </summary>
+        internal static BoolExpr AddStateVar(SpecExpr phi, Func<BoolExpr, BoolExpr> step, Func<BoolExpr, BoolExpr> fair, ConstraintType kind, bool memory = false)
         {
             int id = Names.InsertName("_q" + TemporalCache.NextId.ToString(System.Globalization.CultureInfo.InvariantCulture));
             TemporalCache.NextId = TemporalCache.NextId + 1;
             BoolExpr q = BoolExpr.NewBoolVar(Names.QName.NewBasicName(id));
-            Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType> c = new Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>(kind.IsLiveness, id, q, MkBoolEqu(q, step(q)), fair(q), kind);
+            Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType> c = new Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>(kind.IsLiveness, id, q, MkBoolEqu(memory ? BoolExpr.NewBoolNext(q) : q, step(q)), fair(q), kind);
             TemporalCache.ConstraintsByFormula = TemporalCache.ConstraintsByFormula.Add(phi, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>.Cons(c, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>.Empty));
             TemporalCache.PendingStates = TemporalCache.PendingStates.Add(new Tuple<int, BoolExpr>(id, q));
             return q;
+        }
+
+        /// <summary>The operands of a propositional, future or past operator; none for other formulas.</summary>
+        internal static SpecExpr[] Operands(SpecExpr phi)
+        {
+            switch (phi)
+            {
+                case SpecExpr.SpecNeg f: return new[] { f.Item };
+                case SpecExpr.Next f: return new[] { f.Item };
+                case SpecExpr.Always f: return new[] { f.Item };
+                case SpecExpr.Eventual f: return new[] { f.Item };
+                case SpecExpr.PastStrongNext f: return new[] { f.Item };
+                case SpecExpr.PastWeakNext f: return new[] { f.Item };
+                case SpecExpr.PastAlways f: return new[] { f.Item };
+                case SpecExpr.PastEventual f: return new[] { f.Item };
+                case SpecExpr.SpecConj f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.SpecDisj f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.SpecImpl f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.SpecEqv f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.StrongUntil f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.StrongBefore f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.StrongWhen f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.WeakUntil f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.WeakBefore f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.WeakWhen f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastStrongUntil f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastStrongBefore f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastStrongWhen f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastWeakUntil f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastWeakBefore f: return new[] { f.Item.Item1, f.Item.Item2 };
+                case SpecExpr.PastWeakWhen f: return new[] { f.Item.Item1, f.Item.Item2 };
+                default: return new SpecExpr[0];
+            }
+        }
+
+        internal static readonly Dictionary<int, Func<SpecExpr, SpecExpr>> UnaryOps = new Dictionary<int, Func<SpecExpr, SpecExpr>>
+        {
+            [SpecExpr.Tags.SpecNeg] = SpecExpr.NewSpecNeg, [SpecExpr.Tags.Next] = SpecExpr.NewNext, [SpecExpr.Tags.Always] = SpecExpr.NewAlways,
+            [SpecExpr.Tags.Eventual] = SpecExpr.NewEventual, [SpecExpr.Tags.PastStrongNext] = SpecExpr.NewPastStrongNext,
+            [SpecExpr.Tags.PastWeakNext] = SpecExpr.NewPastWeakNext, [SpecExpr.Tags.PastAlways] = SpecExpr.NewPastAlways,
+        };
+
+        internal static readonly Dictionary<int, Func<Tuple<SpecExpr, SpecExpr>, SpecExpr>> BinaryOps = new Dictionary<int, Func<Tuple<SpecExpr, SpecExpr>, SpecExpr>>
+        {
+            [SpecExpr.Tags.SpecConj] = SpecExpr.NewSpecConj, [SpecExpr.Tags.SpecDisj] = SpecExpr.NewSpecDisj, [SpecExpr.Tags.SpecImpl] = SpecExpr.NewSpecImpl,
+            [SpecExpr.Tags.SpecEqv] = SpecExpr.NewSpecEqv, [SpecExpr.Tags.StrongUntil] = SpecExpr.NewStrongUntil, [SpecExpr.Tags.StrongBefore] = SpecExpr.NewStrongBefore,
+            [SpecExpr.Tags.StrongWhen] = SpecExpr.NewStrongWhen, [SpecExpr.Tags.WeakUntil] = SpecExpr.NewWeakUntil, [SpecExpr.Tags.WeakBefore] = SpecExpr.NewWeakBefore,
+            [SpecExpr.Tags.WeakWhen] = SpecExpr.NewWeakWhen, [SpecExpr.Tags.PastStrongWhen] = SpecExpr.NewPastStrongWhen, [SpecExpr.Tags.PastWeakWhen] = SpecExpr.NewPastWeakWhen,
+        };
+
+        internal static bool IsPast(SpecExpr phi) => phi.Tag >= SpecExpr.Tags.PastStrongNext && phi.Tag <= SpecExpr.Tags.PastWeakWhen;
+
+        /// <summary>A past subformula of phi without past operators below it, or null.</summary>
+        internal static SpecExpr InnermostPast(SpecExpr phi)
+        {
+            foreach (SpecExpr op in Operands(phi))
+            {
+                SpecExpr p = InnermostPast(op);
+                if (p != null) return p;
+            }
+            return IsPast(phi) ? phi : null;
+        }
+
+        internal static bool Occurs(SpecExpr psi, SpecExpr phi) => phi.Equals(psi) || Operands(phi).Any(op => Occurs(psi, op));
+
+        /// <summary>
+        /// phi as a function of its subformula psi: x -&gt; phi with x for each occurrence of psi,
+        /// rebuilt from the occurrences outward (the past operators by their closures).
+        /// </summary>
+        internal static FSharpFunc<SpecExpr, SpecExpr> AbstractSubFormula(SpecExpr psi, SpecExpr phi)
+        {
+            if (phi.Equals(psi)) return FuncConvert.FromFunc<SpecExpr, SpecExpr>(x => x);
+            if (!Occurs(psi, phi)) return FuncConvert.FromFunc<SpecExpr, SpecExpr>(x => phi);
+            SpecExpr[] ops = Operands(phi);
+            FSharpFunc<SpecExpr, SpecExpr>[] fs = ops.Select(op => AbstractSubFormula(psi, op)).ToArray();
+            bool fixedLeft = ops.Length == 2 && !Occurs(psi, ops[0]);
+            switch (phi.Tag)
+            {
+                case SpecExpr.Tags.PastEventual: return new PastEventualFunc(fs[0]);
+                case SpecExpr.Tags.PastStrongUntil: return fixedLeft ? new PastStrongUntilFixedLeft(ops[0], fs[1]) : (FSharpFunc<SpecExpr, SpecExpr>)new PastStrongUntilFunc(fs[0], fs[1]);
+                case SpecExpr.Tags.PastWeakUntil: return fixedLeft ? new PastWeakUntilFixedLeft(ops[0], fs[1]) : (FSharpFunc<SpecExpr, SpecExpr>)new PastWeakUntilFunc(fs[0], fs[1]);
+                case SpecExpr.Tags.PastStrongBefore: return fixedLeft ? new PastStrongBeforeFixedLeft(ops[0], fs[1]) : (FSharpFunc<SpecExpr, SpecExpr>)new PastStrongBeforeFunc(fs[0], fs[1]);
+                case SpecExpr.Tags.PastWeakBefore: return fixedLeft ? new PastWeakBeforeFixedLeft(ops[0], fs[1]) : (FSharpFunc<SpecExpr, SpecExpr>)new PastWeakBeforeFunc(fs[0], fs[1]);
+                default:
+                    return ops.Length == 1 ? FuncConvert.FromFunc<SpecExpr, SpecExpr>(x => UnaryOps[phi.Tag](fs[0].Invoke(x)))
+                        : FuncConvert.FromFunc<SpecExpr, SpecExpr>(x => BinaryOps[phi.Tag](new Tuple<SpecExpr, SpecExpr>(fs[0].Invoke(x), fs[1].Invoke(x))));
+            }
+        }
+
+        /// <summary>
+        /// Replaces the past subformulas of phi, innermost first, by their values over a memory
+        /// variable m that holds the subformula's value one step earlier (for the previous
+        /// operators: their operand's). Its transition equation (in equs) starts m false for the
+        /// strong operators, true for the weak ones (and historically); m abbreviates the
+        /// subformula under the strong or weak previous operator.
+        /// </summary>
+        internal static SpecExpr ElimPast(SpecExpr phi, List<TransEqu> equs)
+        {
+            for (SpecExpr psi = InnermostPast(phi); psi != null; psi = InnermostPast(phi))
+            {
+                SpecExpr[] ops = Operands(psi);
+                BoolExpr a = Abbreviate(ops[0]), b = ops.Length == 2 ? Abbreviate(ops[1]) : null;
+                bool weak = psi.IsPastWeakNext || psi.IsPastAlways || psi.Tag >= SpecExpr.Tags.PastWeakUntil;
+                Func<BoolExpr, BoolExpr> value;
+                switch (psi.Tag)
+                {
+                    case SpecExpr.Tags.PastAlways: value = m => MkBoolConj(a, m); break;
+                    case SpecExpr.Tags.PastEventual: value = m => MkBoolDisj(a, m); break;
+                    case SpecExpr.Tags.PastStrongUntil: case SpecExpr.Tags.PastWeakUntil: value = m => MkBoolDisj(b, MkBoolConj(a, m)); break;
+                    case SpecExpr.Tags.PastStrongBefore: case SpecExpr.Tags.PastWeakBefore: value = m => MkBoolConj(MkBoolNeg(b), MkBoolDisj(a, m)); break;
+                    case SpecExpr.Tags.PastStrongWhen: case SpecExpr.Tags.PastWeakWhen: value = m => MkBoolDisj(MkBoolConj(a, b), MkBoolConj(MkBoolNeg(b), m)); break;
+                    default: value = m => m; break;
+                }
+                bool previous = psi.IsPastStrongNext || psi.IsPastWeakNext;
+                Func<BoolExpr, BoolExpr> step = previous ? (Func<BoolExpr, BoolExpr>)(m => a) : value;
+                SpecExpr memo = previous ? psi : weak ? SpecExpr.NewPastWeakNext(psi) : SpecExpr.NewPastStrongNext(psi);
+                BoolExpr mem = AddStateVar(memo, step, m => BoolExpr.NewBoolConst(true), ConstraintType.Safety, true);
+                equs.Add(new TransEqu(TemporalCache.ConstraintsByFormula[memo].Head.Item2, weak, step(mem)));
+                phi = AbstractSubFormula(psi, phi).Invoke(SpecExpr.NewAtom(value(mem)));
+            }
+            return phi;
         }
 
         internal static void CollectVars(BoolExpr e, HashSet<BoolExpr> vars)
@@ -132,13 +267,22 @@ namespace Cyvenia.Analysis
         }
 
         /// <summary>
-        /// The symbolic omega-automaton of a future LTL formula: its state variables abbreviate
-        /// the temporal subformulas, it starts where the abbreviated formula holds, moves by their
+        /// The symbolic omega-automaton of an LTL formula with future and past operators: its
+        /// state variables abbreviate the temporal subformulas (see ElimPast for the past ones),
+        /// it starts where the abbreviated formula holds (and the past ones' memories start), moves by their
         /// transition equations, and accepts the runs meeting all their fairness conditions
         /// infinitely often (one condition: GF acceptance; none: every run, G true). With
         /// newVars the numbering of the state variables starts again at _q0.
         /// </summary>
         public static AutomatonSymb LTL2Omega(bool newVars, SpecExpr phi)
+        {
+            StartAbbreviations(newVars);
+            List<TransEqu> past = new List<TransEqu>();
+            BoolExpr init = Abbreviate(ElimPast(phi, past));
+            return OmegaOfAbbreviations(MkBoolConj(init, PastStart(past)));
+        }
+
+        internal static void StartAbbreviations(bool newVars)
         {
             if (newVars)
             {
@@ -147,7 +291,17 @@ namespace Cyvenia.Analysis
             TemporalCache.ConstraintsByFormula = MapModule.Empty<SpecExpr, FSharpList<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>>>();
             TemporalCache.PendingStates = SetModule.Empty<Tuple<int, BoolExpr>>();
             TemporalCache.Version = TemporalCache.Version + 1;
-            BoolExpr init = Abbreviate(phi);
+        }
+
+        /// <summary>The initial values of the memory variables of past subformulas.</summary>
+        internal static BoolExpr PastStart(List<TransEqu> past)
+        {
+            return MkListConj(ListModule.OfSeq(past.Select(t => t.vml ? BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk)) : MkBoolNeg(BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk))))));
+        }
+
+        /// <summary>The automaton of the abbreviations made since StartAbbreviations, starting where init holds.</summary>
+        internal static AutomatonSymb OmegaOfAbbreviations(BoolExpr init)
+        {
             List<Tuple<bool, int, BoolExpr, BoolExpr, BoolExpr, ConstraintType>> cs = TemporalCache.ConstraintsByFormula.SelectMany(kv => kv.Value).OrderBy(c => c.Item2).ToList();
             HashSet<BoolExpr> vars = new HashSet<BoolExpr>();
             CollectVars(init, vars);
@@ -216,26 +370,83 @@ namespace Cyvenia.Analysis
         }
 
         /// <summary>
-        /// E phi as a CTL formula when phi is one temporal operator on propositional operands;
-        /// otherwise the automaton of phi is returned with E phi.
+        /// E phi in CTL (EX and fixpoint equations), with the automaton whose state variables
+        /// abbreviate the subformulas that have no such form (as in LTL2Omega, past ones
+        /// included): the CTL formula holds in the initial states of the automaton's product with
+        /// a structure where E phi holds. Without state variables, E phi equals the CTL formula.
         /// </summary>
         public static Tuple<AutomatonSymb, SpecExpr> LTL2OmegaCTL(bool newVars, SpecExpr phi)
         {
-            Func<SpecExpr, bool> prop = IsPropositional;
-            bool ctl = false;
+            StartAbbreviations(newVars);
+            List<TransEqu> past = new List<TransEqu>();
+            int fixVars = 0;
+            Func<Names.QName> fresh = () => Names.QName.NewBasicName(Names.InsertName("_x" + (fixVars++).ToString(System.Globalization.CultureInfo.InvariantCulture)));
+            SpecExpr ctl = ExistsCTL(ElimPast(phi, past), fresh);
+            return new Tuple<AutomatonSymb, SpecExpr>(OmegaOfAbbreviations(PastStart(past)), ctl);
+        }
+
+        /// <summary>
+        /// The CTL formula of E phi: E over a disjunction splits, a state formula leaves E, E X
+        /// phi = EX E phi, E F phi = mu x. E phi | EX x, and with a state formula a, E G a =
+        /// nu x. a &amp; EX x, E [a SU b] = mu x. E b | a &amp; EX x, E [a WU b] the same with nu;
+        /// negations move inwards first. Any other subformula is abbreviated (Abbreviate).
+        /// </summary>
+        internal static SpecExpr ExistsCTL(SpecExpr phi, Func<Names.QName> fresh)
+        {
+            Func<SpecExpr, SpecExpr> E = f => ExistsCTL(f, fresh);
+            Func<SpecExpr, SpecExpr> not = SpecExpr.NewSpecNeg;
+            Func<SpecExpr, SpecExpr, SpecExpr> or = (x, y) => Pair(SpecExpr.NewSpecDisj, x, y), and = (x, y) => Pair(SpecExpr.NewSpecConj, x, y);
+            Func<FixSign, Func<SpecExpr, SpecExpr>, SpecExpr> fix = (sign, body) =>
+            {
+                Names.QName x = fresh();
+                SpecExpr ax = SpecExpr.NewAtom(BoolExpr.NewBoolVar(x));
+                return SpecExpr.NewFixEqus(new Tuple<FSharpList<Tuple<FixSign, Names.QName, SpecExpr>>, SpecExpr>(ListModule.OfSeq(new[] { new Tuple<FixSign, Names.QName, SpecExpr>(sign, x, body(SpecExpr.NewEX(ax))) }), ax));
+            };
+            if (IsPropositional(phi))
+            {
+                return phi;
+            }
+            SpecExpr[] ops = Operands(phi);
             switch (phi.Tag)
             {
-                case SpecExpr.Tags.Next: ctl = prop(((SpecExpr.Next)phi).Item); break;
-                case SpecExpr.Tags.Always: ctl = prop(((SpecExpr.Always)phi).Item); break;
-                case SpecExpr.Tags.Eventual: ctl = prop(((SpecExpr.Eventual)phi).Item); break;
-                case SpecExpr.Tags.StrongUntil: ctl = prop(((SpecExpr.StrongUntil)phi).Item.Item1) && prop(((SpecExpr.StrongUntil)phi).Item.Item2); break;
-                case SpecExpr.Tags.WeakUntil: ctl = prop(((SpecExpr.WeakUntil)phi).Item.Item1) && prop(((SpecExpr.WeakUntil)phi).Item.Item2); break;
+                case SpecExpr.Tags.SpecNeg:
+                {
+                    SpecExpr[] inner = Operands(ops[0]);
+                    switch (ops[0].Tag)
+                    {
+                        case SpecExpr.Tags.SpecNeg: return E(inner[0]);
+                        case SpecExpr.Tags.Next: return E(SpecExpr.NewNext(not(inner[0])));
+                        case SpecExpr.Tags.Always: return E(SpecExpr.NewEventual(not(inner[0])));
+                        case SpecExpr.Tags.Eventual: return E(SpecExpr.NewAlways(not(inner[0])));
+                        case SpecExpr.Tags.SpecDisj: return E(and(not(inner[0]), not(inner[1])));
+                        case SpecExpr.Tags.SpecConj: return E(or(not(inner[0]), not(inner[1])));
+                        case SpecExpr.Tags.SpecImpl: return E(and(inner[0], not(inner[1])));
+                    }
+                    break;
+                }
+                case SpecExpr.Tags.SpecDisj: return or(E(ops[0]), E(ops[1]));
+                case SpecExpr.Tags.SpecImpl: return or(E(not(ops[0])), E(ops[1]));
+                case SpecExpr.Tags.SpecConj:
+                    if (IsPropositional(ops[0])) return and(ops[0], E(ops[1]));
+                    if (IsPropositional(ops[1])) return and(E(ops[0]), ops[1]);
+                    break;
+                case SpecExpr.Tags.Next: return SpecExpr.NewEX(E(ops[0]));
+                case SpecExpr.Tags.Eventual: { SpecExpr b = E(ops[0]); return fix(FixSign.Mu, ex => or(b, ex)); }
+                case SpecExpr.Tags.Always:
+                    if (IsPropositional(ops[0])) return fix(FixSign.Nu, ex => and(ops[0], ex));
+                    break;
+                case SpecExpr.Tags.StrongUntil:
+                case SpecExpr.Tags.WeakUntil:
+                    if (IsPropositional(ops[0]))
+                    {
+                        SpecExpr b = E(ops[1]);
+                        return fix(phi.IsStrongUntil ? FixSign.Mu : FixSign.Nu, ex => or(b, and(ops[0], ex)));
+                    }
+                    break;
+                case SpecExpr.Tags.StrongBefore: case SpecExpr.Tags.WeakBefore: case SpecExpr.Tags.StrongWhen: case SpecExpr.Tags.WeakWhen:
+                    return E(UntilForm(phi));
             }
-            if (ctl || IsPropositional(phi))
-            {
-                return new Tuple<AutomatonSymb, SpecExpr>(new AutomatonSymb(SetModule.Empty<BoolExpr>(), SetModule.Empty<BoolExpr>(), SetModule.Empty<int>(), BoolExpr.NewBoolConst(true), BoolExpr.NewBoolConst(true), SetModule.Empty<BoolExpr>(), BoolExpr.NewBoolConst(true), AcceptanceType.G), SpecExpr.NewExistsPath(phi));
-            }
-            return new Tuple<AutomatonSymb, SpecExpr>(LTL2Omega(newVars, phi), SpecExpr.NewExistsPath(phi));
+            return SpecExpr.NewAtom(Abbreviate(phi));
         }
 
         internal static bool IsPropositional(SpecExpr phi)
