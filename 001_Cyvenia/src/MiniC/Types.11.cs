@@ -500,6 +500,7 @@ namespace Cyvenia.MiniC {
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
         public sealed partial class InstructionClass : IEquatable<InstructionClass>, System.Collections.IStructuralEquatable, IComparable<InstructionClass>, IComparable, System.Collections.IStructuralComparable
         {
             /// <summary>
