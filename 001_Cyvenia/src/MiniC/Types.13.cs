@@ -2192,6 +2192,8 @@ public static partial class Types
         t = TypeC.Cint;
         break;
       case ExprC.Apply2 a:
+        TypeOfExprC(decls, a.item2);
+        TypeOfExprC(decls, a.item3);
         t = a.item1.Tag <= BinaryOp.Tags.ModN ? TypeC.Cnat : a.item1.Tag >= BinaryOp.Tags.AddZ && a.item1.Tag <= BinaryOp.Tags.ModZ ? TypeC.Cint : TypeC.Cbool;
         break;
       case ExprC.CndExpr c:
