@@ -60,9 +60,9 @@ namespace Cyvenia.Tests.MiniC
             Assert.Equal("PU0.outL -> PU1.inL", prog[3].Listing());
             var run = MoveCode.SimulateMoveCode(prog, ps, 200);
             Assert.True(run.Item1 < 200);
-            // PU1's output buffer fills up with the results, then everything stalls
+            // each move is made once: one result, then everything stalls
             Assert.Equal(22, ps.puOutL[1][0].Item2.Value);
-            Assert.Equal(22, ps.puOutL[1][1].Item2.Value);
+            Assert.Null(ps.puOutL[1][1].Item2);
             Assert.Contains(run.Item2, f => f.Contains(0));
             MoveCode.numPU = 4;
             MoveCode.bufSize = 4;

@@ -41,23 +41,6 @@ namespace Cyvenia.Tests.MiniC
             };
         }
 
-        // the control unit issues the moves in program order, each once, the units firing in every cycle
-        static void RunInOrder(FSharpList<MoveCode.MoveEdge> prog, MoveCode.ProcessorState<int> ps)
-        {
-            foreach (MoveCode.MoveEdge m in prog)
-            {
-                int cycles = 0;
-                while (MoveCode.IssueNextMoveInstr(ListModule.OfArray(new[] { m }), ps))
-                {
-                    Assert.True(++cycles < 20, "move " + m.Listing() + " never issued");
-                    MoveCode.FireAllPUs(ps);
-                }
-                MoveCode.FireAllPUs(ps);
-            }
-            for (int i = 0; i < 10; i++)
-                MoveCode.FireAllPUs(ps);
-        }
-
         // (a+b) + ((c+d)+e): on one unit, x and y leave the output queue in the order they enter
         // the input queue of the consumers
         static DPN.DataflowProcessNetwork Sum() => Net(Add("x", "a", "b"), Add("y", "c", "d"), Add("z", "y", "e"), Add("w", "x", "z"));
@@ -75,7 +58,7 @@ namespace Cyvenia.Tests.MiniC
             Assert.Equal(8, prog.Length);
             Assert.Equal("#3 -> PU0.inL", prog.Head.Listing());
             var ps = Adders();
-            RunInOrder(prog, ps);
+            MoveCode.SimulateMoveCode(prog, ps, 100);
             Assert.Equal(15, ps.puOutL[0][0].Item2.Value);
             Assert.Null(ps.puOutL[0][1].Item2);
             MoveCode.numPU = 4;
@@ -102,16 +85,17 @@ namespace Cyvenia.Tests.MiniC
             MoveCode.bufSize = 4;
             // ((a+b)+c) + (d+e)
             var dpn = Net(Add("x", "a", "b"), Add("y", "x", "c"), Add("z", "d", "e"), Add("w", "y", "z"));
-            var r = CodeGenSCAD.VertexDisjointCover2MoveCode(true, Consts(("a", 1), ("b", 2), ("c", 3), ("d", 4), ("e", 5)), dpn);
+            var r = CodeGenSCAD.VertexDisjointCover2MoveCode(true, Consts(("a", 2), ("b", 3), ("c", 9), ("d", 4), ("e", 5)), dpn);
             Assert.Equal(2, r.Item3);
             Assert.Equal(new[] { 0, 1, 3 }, r.Item2[0].ToArray());
             Assert.Equal(new[] { 2 }, r.Item2[1].ToArray());
             Assert.Equal(SetModule.OfArray(new[] { Tuple.Create(0, 1), Tuple.Create(1, 3) }), r.Item5);
-            Assert.Equal(new[] { "#1 -> PU0.inL", "#2 -> PU0.inR", "PU0.outL -> PU0.inL", "#3 -> PU0.inR", "PU0.outL -> PU0.inL", "#4 -> PU1.inL", "#5 -> PU1.inR", "PU1.outL -> PU0.inR" },
+            Assert.Equal(new[] { "#2 -> PU0.inL", "#3 -> PU0.inR", "PU0.outL -> PU0.inL", "#9 -> PU0.inR", "PU0.outL -> PU0.inL", "#4 -> PU1.inL", "#5 -> PU1.inR", "PU1.outL -> PU0.inR" },
                 r.Item7.Select(m => m.Listing()).ToArray());
             var ps = Adders();
-            RunInOrder(r.Item7, ps);
-            Assert.Equal(15, ps.puOutL[0][0].Item2.Value);
+            MoveCode.SimulateMoveCode(r.Item7, ps, 100);
+            Assert.Equal(23, ps.puOutL[0][0].Item2.Value);
+            Assert.Null(ps.puOutL[0][1].Item2);
             MoveCode.numPU = 4;
         }
     }

@@ -35,8 +35,8 @@ namespace Cyvenia.MiniC
         /// <summary>
         /// The state of the processor: per processing unit its busy cycles, opcode, input buffers
         /// (values with the source they came from) and output buffers (values with the target they go
-        /// to); the control unit's condition buffer; the load/store unit's opcode, address, value and
-        /// output buffers and its busy cycles; the memory.
+        /// to); the control unit's condition buffer and the index of its next move; the load/store
+        /// unit's opcode, address, value and output buffers and its busy cycles; the memory.
         /// </summary>
         [Serializable]
         public sealed class ProcessorState<T>
@@ -48,6 +48,7 @@ namespace Cyvenia.MiniC
             public Tuple<FSharpOption<TargetAddress>, FSharpOption<T>>[][] puOutL;
             public Tuple<FSharpOption<TargetAddress>, FSharpOption<T>>[][] puOutR;
             public Tuple<FSharpOption<SrcAdr>, FSharpOption<T>>[] cuCnd;
+            public int cuPC;
             public FSharpOption<OpCodeBED>[] lsuOpCode;
             public Tuple<FSharpOption<SrcAdr>, FSharpOption<T>>[] lsuAdr;
             public Tuple<FSharpOption<SrcAdr>, FSharpOption<T>>[] lsuVal;
@@ -249,39 +250,37 @@ namespace Cyvenia.MiniC
         }
 
         /// <summary>
-        /// The control unit: carries out the moves of the program whose source holds a value (or
-        /// that move a constant) and whose target has room, each at most once in this cycle; a
-        /// constant move fires once per cycle while its target has room. Returns whether it stalled
-        /// (no move could be made).
+        /// The control unit: carries out the program's next move (at cuPC) if its source holds a
+        /// value (or it moves a constant) and its target has room, and goes on to the move after it.
+        /// Returns whether it stalled (no move was made).
         /// </summary>
         internal static bool IssueNextMoveInstr(FSharpList<MoveEdge> mvProg, ProcessorState<int> ps)
         {
-            bool moved = false;
-            foreach (MoveEdge e in mvProg)
+            if (ps.cuPC >= mvProg.Length)
+                return true;
+            MoveEdge e = mvProg[ps.cuPC];
+            Tuple<FSharpOption<SrcAdr>, FSharpOption<int>>[] tgt = TargetBuffer(ps, e.ohk);
+            if (tgt == null || !targetsReady(tgt))
+                return true;
+            int v;
+            if (e.ohi != null)
+                v = e.ohi.Value;
+            else
             {
-                Tuple<FSharpOption<SrcAdr>, FSharpOption<int>>[] tgt = TargetBuffer(ps, e.ohk);
-                if (tgt == null || !targetsReady(tgt))
-                    continue;
-                int v;
-                if (e.ohi != null)
-                    v = e.ohi.Value;
-                else
-                {
-                    Tuple<FSharpOption<TargetAddress>, FSharpOption<int>>[] src = SourceBuffer(ps, e.ohj);
-                    if (src[0].Item2 == null)
-                        continue;
-                    v = src[0].Item2.Value;
-                    pushValue(new Tuple<FSharpOption<TargetAddress>, FSharpOption<int>>(null, null), src);
-                }
-                int i = Array.FindIndex(tgt, slot => slot.Item2 == null);
-                tgt[i] = new Tuple<FSharpOption<SrcAdr>, FSharpOption<int>>(e.ohi == null ? FSharpOption<SrcAdr>.Some(e.ohj) : null, FSharpOption<int>.Some(v));
-                moved = true;
+                Tuple<FSharpOption<TargetAddress>, FSharpOption<int>>[] src = SourceBuffer(ps, e.ohj);
+                if (src[0].Item2 == null)
+                    return true;
+                v = src[0].Item2.Value;
+                pushValue(new Tuple<FSharpOption<TargetAddress>, FSharpOption<int>>(null, null), src);
             }
-            return !moved;
+            int i = Array.FindIndex(tgt, slot => slot.Item2 == null);
+            tgt[i] = new Tuple<FSharpOption<SrcAdr>, FSharpOption<int>>(e.ohi == null ? FSharpOption<SrcAdr>.Some(e.ohj) : null, FSharpOption<int>.Some(v));
+            ps.cuPC++;
+            return false;
         }
 
         /// <summary>
-        /// Runs move code on the processor: in every cycle the control unit issues the moves, then
+        /// Runs move code on the processor: in every cycle the control unit issues the next move, then
         /// the units fire (FireAllPUs); the run ends after a cycle in which nothing moved, fired or
         /// was busy, or after maxCycles. Returns the number of cycles and the firings per cycle.
         /// </summary>
