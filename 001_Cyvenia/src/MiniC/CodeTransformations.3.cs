@@ -218,9 +218,10 @@ namespace Cyvenia.MiniC
                     // the first iteration from later ones.
                     var stmt2_ = Statement.NewSglAssign(LhsExprC.NewLhsVar(y), ExprC.NewConstB(true));
                     var stmt3_ = Statement.NewSequence(after1__, Statement.NewSequence(after1_, stmt2_));
-                    // The environment returned is rho_, the names bound at the loop head, not the
-                    // one after the body.
-                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(decs1_, rho_, Statement.NewForLoop(x, e1_, e2_, stmt3_));
+                    // The merge after the loop: the names after the body if it ran (the last pass's
+                    // values), else those from before the loop.
+                    var tuple2_ = FSharpFunc<FSharpSet<Tuple<string, TypeC>>, ExprC>.InvokeFast(new DeclarationSetTransformer(abbrvVarIdx, allDeclarations, newDeclarations), decs, exp_, rho__, rho, rho);
+                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(decs1_, tuple2_.Item1, Statement.NewSequence(Statement.NewForLoop(x, e1_, e2_, stmt3_), tuple2_.Item2));
                 }
                 case Statement.Tags.LocDec: {
                     var stmt_ = (Statement.LocDec)stmt;
