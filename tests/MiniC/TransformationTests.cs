@@ -73,6 +73,37 @@ thread t {
         }
 
         [Fact]
+        public void CWithAnArrayLiteralCompilesAndRuns()
+        {
+            Assert.True(File.Exists("/usr/bin/gcc"), "gcc is needed");
+            var sw = new StringWriter();
+            CodeTransformations.PrintThreads2C(sw, ParserTests.Parse("nat s; nat[3] a; (| nat, int |) t;\nthread m {\n  nat i;\n  a = [| 7, 3, 19 |];\n  t = (| 2, 0 - 5 |);\n  s = 0;\n  for (i = 0 .. 2) s = s + a[i] * t.0;\n}\n"));
+            string dir = Path.Combine(Path.GetTempPath(), "minic-c-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.WriteAllText(Path.Combine(dir, "prog.c"), sw.ToString());
+                // the program's main runs, then the driver prints the shared variables
+                File.WriteAllText(Path.Combine(dir, "driver.c"), "#define main prog_main\n#include \"prog.c\"\n#undef main\nint main() { prog_main(); printf(\"%u %d\", s, t._1); return 0; }\n");
+                Func<string, string, string> run = (cmd, args) =>
+                {
+                    var psi = new System.Diagnostics.ProcessStartInfo(cmd, args) { WorkingDirectory = dir, RedirectStandardOutput = true, RedirectStandardError = true };
+                    using var proc = System.Diagnostics.Process.Start(psi);
+                    string output = proc.StandardOutput.ReadToEnd() + proc.StandardError.ReadToEnd();
+                    proc.WaitForExit();
+                    Assert.True(proc.ExitCode == 0, output);
+                    return output;
+                };
+                run("/usr/bin/gcc", "-o prog driver.c");
+                Assert.Equal("58 -5", run(Path.Combine(dir, "prog"), ""));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void PrintsThreadsAsC()
         {
             var sw = new StringWriter();

@@ -19,7 +19,7 @@ namespace Cyvenia.MiniC
             switch (stmt)
             {
                 case Types.Statement.SglAssign sglAssign:
-                    ostr.Write("{0}{1} = {2};\n", indent, LhsExpr2C(sglAssign.Item1), Expr2C(sglAssign.Item2));
+                    PrintAssign2C(indent, ostr, LhsExpr2C(sglAssign.Item1), sglAssign.Item2);
                     break;
                 case Types.Statement.DblAssign dblAssign:
                 {

@@ -1,9 +1,10 @@
 // The parts of CodeTransformations that no file of the first commit holds: the join of the SSA
 // names after a branch (DeclarationRewriteState.Invoke) and the printers of expressions, left-hand
-// sides and types as C (Expr2C, ExprDouble2C, LhsExpr2C, Type2C) and of statements as F#
-// (StmtC2FSharp, which the teaching tool prints programs with).
+// sides, types and assignments as C (Expr2C, ExprDouble2C, LhsExpr2C, Type2C, PrintAssign2C) and
+// of statements as F# (StmtC2FSharp, which the teaching tool prints programs with).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static Cyvenia.MiniC.Types;
@@ -105,6 +106,20 @@ namespace Cyvenia.MiniC
                 case ExprC.ArrNew a: return "{" + string.Join(",", Array.ConvertAll(a.item, Expr2C)) + "}";
                 default: return "{" + string.Join(",", Array.ConvertAll(((ExprC.TupNew)e).item, Expr2C)) + "}";
             }
+        }
+
+        /// <summary>
+        /// The C assignment of e to lhs; an array or tuple constructor is assigned element by
+        /// element, as the Abacus code stores it (C assigns no arrays).
+        /// </summary>
+        internal static void PrintAssign2C(string indent, TextWriter ostr, string lhs, ExprC e)
+        {
+            ExprC[] items = e is ExprC.ArrNew a ? a.item : e is ExprC.TupNew t ? t.item : null;
+            if (items == null)
+                ostr.Write("{0}{1} = {2};\n", indent, lhs, Expr2C(e));
+            else
+                for (int i = 0; i < items.Length; i++)
+                    PrintAssign2C(indent, ostr, e is ExprC.ArrNew ? lhs + "[" + i.ToString() + "]" : lhs + "._" + i.ToString(), items[i]);
         }
 
         /// <summary>
