@@ -56,9 +56,9 @@ public static class WebTools
         string query;
         if (string.Equals(Environment.GetEnvironmentVariable("REQUEST_METHOD"), "POST", StringComparison.OrdinalIgnoreCase))
         {
-            query = Console.In.ReadToEnd();
-            if (int.TryParse(Environment.GetEnvironmentVariable("CONTENT_LENGTH"), out int length) && length < query.Length)
-                query = query.Substring(0, length);
+            int.TryParse(Environment.GetEnvironmentVariable("CONTENT_LENGTH"), out int length);
+            char[] body = new char[length];
+            query = new string(body, 0, Console.In.ReadBlock(body, 0, length));
         }
         else
         {
@@ -70,7 +70,7 @@ public static class WebTools
     }
 
     /* Prints the page's opening and then the tool's output; an unknown tool name gives a short
-      message. */
+      message, and so does a tool's TeachingToolFailure (its message ends the page). */
     internal static int RunTool(NameValueCollection qscoll)
     {
         string name = qscoll.Get("TeachingTool") ?? "";
@@ -81,7 +81,15 @@ public static class WebTools
             Console.Out.Write("<p>Unknown teaching tool: " + WebUtility.HtmlEncode(name) + "</p>\n</body>\n</html>\n");
             return 1;
         }
-        tool(qscoll);
+        try
+        {
+            tool(qscoll);
+        }
+        catch (global::Cyvenia.Core.Global.TeachingToolFailure e)
+        {
+            Console.Out.Write("<p>" + WebUtility.HtmlEncode(e.Message) + "</p>\n</body>\n</html>\n");
+            return 1;
+        }
         Console.Out.Flush();
         return 0;
     }
