@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
 
@@ -64,5 +66,22 @@ public class WebToolsTests
         Assert.Contains("<h2>Given Automaton</h2>", page);
         Assert.Contains("<svg", page);
         Assert.DoesNotContain("The tool failed", page);
+    }
+
+    [Fact]
+    public void SymbolicAutomataToolReadsNextInTheTransitionRelation()
+    {
+        Assert.True(File.Exists("/usr/bin/dot"), "graphviz's dot is needed");
+        // a 2-bit counter p (low), q (high) that counts on input a
+        string page = Tool(Q("TeachingTool", "SymbolicAutomataTool", "InputVariables", "a", "StateVariables", "p,q",
+            "InitStates", "!p&!q", "AcptStates", "p&q", "TransRel", "(next(p)<->(p^a))&(next(q)<->(q^(p&a)))"));
+        var states = Regex.Matches(page, "<title>(s\\d+)</title>\n(?:<(?!text)[^\n]*\n)*<text[^>]*>([^<]*)</text>")
+            .ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+        Assert.Equal(new[] { "!p !q", "!p q", "p !q", "p q" }, states.Values.OrderBy(v => v, StringComparer.Ordinal));
+        var edges = Regex.Matches(page, "<title>(s\\d+)&#45;&gt;(s\\d+)</title>\n(?:<(?!text)[^\n]*\n)*<text[^>]*>([^<]*)</text>")
+            .Select(m => states[m.Groups[1].Value] + " -" + (m.Groups[3].Value.Contains('!') ? "!a" : "a") + "-> " + states[m.Groups[2].Value]);
+        Assert.Equal(new[] {
+            "!p !q -!a-> !p !q", "!p !q -a-> p !q", "!p q -!a-> !p q", "!p q -a-> p q",
+            "p !q -!a-> p !q", "p !q -a-> !p q", "p q -!a-> p q", "p q -a-> !p !q" }, edges.OrderBy(e => e, StringComparer.Ordinal));
     }
 }

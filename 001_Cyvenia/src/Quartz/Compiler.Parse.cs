@@ -14,8 +14,8 @@ namespace Cyvenia.Quartz
   public static partial class Compiler
   {
     /// <summary>
-    /// A propositional formula (true, false, identifiers, ! &amp; | ^ -> &lt;-> == != and c ? a : b) as a BoolExpr;
-    /// an identifier x becomes BoolVar(BasicName(InsertName x)).
+    /// A propositional formula (true, false, identifiers, next(x), ! &amp; | ^ -> &lt;-> == != and c ? a : b) as a
+    /// BoolExpr; an identifier x becomes BoolVar(BasicName(InsertName x)), next(x) BoolNext(BoolVar ...).
     /// </summary>
     public static BoolExpr ParsePropLogicExpr(string s)
     {
@@ -46,6 +46,8 @@ namespace Cyvenia.Quartz
           return BoolExpr.NewBoolEqu(PropLogicOfUtyExpr(((UtyExprs.UtyExpr.UtyEqv)e).item.Item1), PropLogicOfUtyExpr(((UtyExprs.UtyExpr.UtyEqv)e).item.Item2));
         case UtyExprs.UtyExpr.Tags.UtyEqu:
           return BoolExpr.NewBoolEqu(PropLogicOfUtyExpr(((UtyExprs.UtyExpr.UtyEqu)e).item.Item1), PropLogicOfUtyExpr(((UtyExprs.UtyExpr.UtyEqu)e).item.Item2));
+        case UtyExprs.UtyExpr.Tags.UtyNext:
+          return BoolExpr.NewBoolNext(PropLogicOfUtyExpr(((UtyExprs.UtyExpr.UtyNext)e).item));
         case UtyExprs.UtyExpr.Tags.UtyITE:
         {
           Tuple<UtyExprs.UtyExpr, UtyExprs.UtyExpr, UtyExprs.UtyExpr> ite = ((UtyExprs.UtyExpr.UtyITE)e).item;
