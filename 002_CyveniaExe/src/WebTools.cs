@@ -30,6 +30,7 @@ public static class WebTools
         ["QuartzTool"] = Quartz.QuartzTool,
         ["ScadProcessorTool"] = ScadBasicBlocks.ScadProcessorTool,
         ["AbacusRandomGenTool"] = AbacusSim.AbacusRandomGenTool,
+        ["AbacusConflictAnalysisTool"] = AbacusSim.AbacusConflictAnalysisTool,
     };
 
     /* True when the program was started by a web server as a CGI program. */

@@ -81,6 +81,21 @@ namespace Cyvenia.Tests.TeachingAbacus
         }
 
         [Fact]
+        public void AbacusConflictAnalysisShowsTheStallsOfAHazard()
+        {
+            // add reads $1 right after the load writes it; the textarea posts its lines with CR LF
+            Func<string, string> analyse = fwd => Tool("TeachingTool=AbacusConflictAnalysisTool&Program=" + Uri.EscapeDataString(
+                "#const Forwarding     " + fwd + "  // whether forwarding\r\n  0 : ldi $1,$0,0\r\n  1 : add $2,$1,$1\r\n"));
+            string without = analyse("no"), with = analyse("yes");
+            Assert.Contains("<div class=\"abacushtml\">", without);
+            Assert.Contains("step 2 after instruction [1] add $2,$1,$1", without);
+            Assert.Matches("<td class=\"instruction\">add \\$2,\\$1,\\$1</td>\\s*<td>1 \\+ 2 nops</td>", without);
+            Assert.Contains("<tr><td>stall cycles (nops)</td><td>2</td></tr>", without);
+            Assert.Matches("<td class=\"instruction\">add \\$2,\\$1,\\$1</td>\\s*<td>1 \\+ 1 nops</td>", with);
+            Assert.Contains("<tr><td>stall cycles (nops)</td><td>1</td></tr>", with);
+        }
+
+        [Fact]
         public void AbacusRandomGenToolWritesRandomPrograms()
         {
             string page = Tool("TeachingTool=AbacusRandomGenTool&pLen=6&numP=3&aluP=0.6&memP=0.2&brcP=0.1&jmpP=0.1");

@@ -1,6 +1,8 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Collections.Specialized;
 using System.Globalization;
+using Microsoft.FSharp.Collections;
 using static Cyvenia.MiniC.Types;
 
 namespace Cyvenia.TeachingTools
@@ -13,6 +15,17 @@ namespace Cyvenia.TeachingTools
         private static void PrintLine(string line)
         {
             Console.Out.Write(line + "\n");
+        }
+
+        /// <summary>
+        /// The analysis of an Abacus program posted by the forms of AbacusRandomGenTool: Program holds
+        /// the program with its #const pipeline parameters; it is simulated (at most 1000 steps) and
+        /// printed by printHTML (steps, analysis, statistics).
+        /// </summary>
+        public static void AbacusConflictAnalysisTool(NameValueCollection qscoll)
+        {
+            Tuple<AbcParamsType, AbacusInstr[]> p = Cyvenia.MiniC.IO.ParseAbacusProgram(Console.Out, ListModule.OfArray(qscoll.Get("Program").Split('\r', '\n')));
+            printHTML(new AbacusContext("abacus", new IndentedTextWriter(Console.Out), p.Item1, p.Item2, Cyvenia.MiniC.Abacus.Simulate(p.Item1, p.Item2, 1000)));
         }
 
         public static void AbacusRandomGenTool(NameValueCollection qscoll)
