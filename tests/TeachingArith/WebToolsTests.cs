@@ -8,11 +8,11 @@ namespace Cyvenia.Tests.TeachingArith;
 [Collection("Console")]
 public class WebToolsTests
 {
-    internal static string Capture(Func<int> run, out int rc, string input = "")
+    internal static string Capture(Func<int> run, out int rc, TextReader input = null)
     {
         var oldOut = Console.Out; var oldIn = Console.In;
         var output = new StringWriter();
-        try { Console.SetOut(output); Console.SetIn(new StringReader(input)); rc = run(); }
+        try { Console.SetOut(output); Console.SetIn(input ?? new StringReader("")); rc = run(); }
         finally { Console.SetOut(oldOut); Console.SetIn(oldIn); }
         return output.ToString();
     }
@@ -132,6 +132,27 @@ public class WebToolsTests
         Assert.Contains("<p>Unknown teaching tool: NoSuchTool</p>", page);
     }
 
+    [Fact]
+    public void ATeachingToolFailureEndsThePageWithItsMessage()
+    {
+        // the digit 2 in base 2
+        string page = Capture(() => CyveniaExe.WebTools.Run(new[] { "tool", "TeachingTool=RadixBaseConverterTool&numberFormat=Radix-B&oldB=2&newB=10&num=1,2" }), out int rc);
+        Assert.Equal(1, rc);
+        Assert.EndsWith("<body>\n<p>ParseNumber: digits&gt;=base</p>\n</body>\n</html>\n", page);
+    }
+
+    /* Standard input of a CGI program whose server keeps the connection open: the body, then no end. */
+    sealed class OpenConnection : StringReader
+    {
+        public OpenConnection(string body) : base(body) { }
+        public override int Read(char[] buffer, int index, int count)
+        {
+            int n = base.Read(buffer, index, count);
+            return n > 0 ? n : throw new IOException("read past the posted body: the server sends no end of input");
+        }
+        public override string ReadToEnd() => throw new IOException("the server sends no end of input");
+    }
+
     static string Cgi(string method, string query, string body)
     {
         string[] names = { "GATEWAY_INTERFACE", "REQUEST_METHOD", "QUERY_STRING", "CONTENT_LENGTH" };
@@ -143,7 +164,7 @@ public class WebToolsTests
             Environment.SetEnvironmentVariable("QUERY_STRING", query);
             Environment.SetEnvironmentVariable("CONTENT_LENGTH", body.Length.ToString());
             Assert.True(CyveniaExe.WebTools.IsCgiRequest());
-            return Capture(CyveniaExe.WebTools.RunCgi, out int rc, body);
+            return Capture(CyveniaExe.WebTools.RunCgi, out int rc, new OpenConnection(body));
         }
         finally
         {
