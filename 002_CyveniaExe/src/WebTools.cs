@@ -31,6 +31,9 @@ public static class WebTools
         ["ScadProcessorTool"] = ScadBasicBlocks.ScadProcessorTool,
         ["AbacusRandomGenTool"] = AbacusSim.AbacusRandomGenTool,
         ["AbacusConflictAnalysisTool"] = AbacusSim.AbacusConflictAnalysisTool,
+        ["KripkeStructuresTool"] = KripkeStructures.KripkeStructuresTool,
+        ["TemporalLogicTool"] = TemporalLogic.TemporalLogicTool,
+        ["MiniCTool"] = MiniC.MiniCTool,
     };
 
     /* True when the program was started by a web server as a CGI program. */

@@ -428,6 +428,48 @@ namespace Cyvenia.TeachingTools
         }
 
         /// <summary>
+        /// The Kripke structure page: K1 and K2 as RandomGenerator's PrintTeachingToolKripke
+        /// writes them (lines "Variables: a,b", "Initial States: 0", "Labels:", one line "i: a,b"
+        /// a state, "Transitions: 0->1, 1->0"), each well formed, and the task KripkeTask:
+        /// Simulation (K1 simulated by K2) or Bisimulation. Prints the table of the states to fill
+        /// in and the steps of the greatest (bi)simulation with the verdict.
+        /// </summary>
+        public static void KripkeStructuresTool(NameValueCollection qscoll)
+        {
+            string task = qscoll.Get("KripkeTask").Trim();
+            KripkeStructureExpl k1 = ParseKripkeStructure(qscoll.Get("K1"));
+            KripkeStructureExpl k2 = ParseKripkeStructure(qscoll.Get("K2"));
+            PrintComparisonTable("S", k1, "Q", k2);
+            Console.Out.Write("<pre>\n");
+            if (string.Equals(task, "Simulation"))
+            {
+                RandomGenerator.CheckSimulation(Console.Out, "S", k1, "Q", k2);
+            }
+            if (string.Equals(task, "Bisimulation"))
+            {
+                RandomGenerator.CheckBisimulation(Console.Out, "S", k1, "Q", k2);
+            }
+            Console.Out.Write("</pre>\n");
+        }
+
+        // a Kripke structure as PrintTeachingToolKripke writes it
+        internal static KripkeStructureExpl ParseKripkeStructure(string s)
+        {
+            string[] lines = s.Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+            Func<string, string[]> field = name => Array.Find(lines, l => l.Trim().StartsWith(name + ":")).Split(':')[1].Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            FSharpList<Tuple<int, FSharpSet<string>>> labels = ArrayModule.Fold(StateLabelParser.Instance, FSharpList<Tuple<int, FSharpSet<string>>>.Empty, lines);
+            KripkeStructureExpl k = new KripkeStructureExpl(SetModule.OfArray(field("Variables")),
+                SetModule.OfArray(ArrayModule.Map(IntParser.Instance, field("Initial States"))),
+                ArrayModule.Map(LabelSetSelector.Instance, ListModule.ToArray(ListModule.Sort(labels))),
+                SetModule.OfArray(ArrayModule.Map(FuncConvert.FromFunc<string, Tuple<int, int>>(ParseTransition), field("Transitions"))));
+            if (!IsWellFormed(k))
+            {
+                throw new TeachingToolFailure("The Kripke structure is not well formed: labels must use its variables, and initial states and transitions its states.");
+            }
+            return k;
+        }
+
+        /// <summary>
         /// A parameter present with an empty value still counts as present. Only a missing key
         /// gives null. HasQueryParam is identical.
         /// </summary>

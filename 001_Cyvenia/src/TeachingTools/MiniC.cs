@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using FSharp.Text.Lexing;
 
 namespace Cyvenia.TeachingTools
 {
@@ -23,6 +24,21 @@ namespace Cyvenia.TeachingTools
             {
                 return true;
             }
+        }
+
+        /// <summary>
+        /// The MiniC page: the program ProgramMiniC, a basic block, with its threads as F# code, and
+        /// its dataflow process network, with the nodes in rows by level when the query has the
+        /// field levelize.
+        /// </summary>
+        public static void MiniCTool(NameValueCollection qscoll)
+        {
+            string progTxt = qscoll.Get("ProgramMiniC").Trim();
+            Cyvenia.MiniC.Types.MiniCProgram mcp = Cyvenia.MiniC.Parser.MiniCFile(FuncConvert.FromFunc<LexBuffer<char>, Cyvenia.MiniC.Parser.token>(Cyvenia.MiniC.Lexer.Token), LexBuffer<char>.FromString(progTxt));
+            PrintProgramHtml(mcp, "MiniC Program");
+            Cyvenia.MiniC.DataflowProcessNetworks.DataflowProcessNetwork dpn = ScadBasicBlocks.BasicBlock2DPN(mcp);
+            FSharpFunc<StreamWriter, Unit> writer = HasQueryValue(qscoll, "levelize") ? new LeveledNetworkWriter(dpn) : new ProcessNetworkWriter(dpn);
+            Console.Out.Write(Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", writer) + "\n");
         }
 
         // Print a MiniC program as HTML to the console.

@@ -63,7 +63,7 @@ namespace Cyvenia.TeachingTools
         /// Computes the greatest simulation of K1 by K2 (written step by step to ostr) and whether
         /// every initial state of K1 is simulated by an initial state of K2.
         /// </summary>
-        internal static Tuple<bool, FSharpSet<Tuple<int, int>>> CheckSimulation(StreamWriter ostr, string prefix1, KripkeStructureExpl K1, string prefix2, KripkeStructureExpl K2)
+        internal static Tuple<bool, FSharpSet<Tuple<int, int>>> CheckSimulation(TextWriter ostr, string prefix1, KripkeStructureExpl K1, string prefix2, KripkeStructureExpl K2)
         {
             FSharpSet<Tuple<int, int>> sigma = KripkeStructures.ComputeSimulation(ostr, prefix1, K1, prefix2, K2, 0, KripkeStructures.MkInitialRel(K1, K2));
             bool holds = SetModule.ForAll(new KripkeStructures.SimSuccessorPredicate(K2, sigma), K1.init);
@@ -75,7 +75,7 @@ namespace Cyvenia.TeachingTools
         /// Computes the greatest bisimulation between K1 and K2 (written step by step to ostr) and
         /// whether every initial state of either structure has a bisimilar initial state in the other.
         /// </summary>
-        internal static Tuple<bool, FSharpSet<Tuple<int, int>>> CheckBisimulation(StreamWriter ostr, string prefix1, KripkeStructureExpl K1, string prefix2, KripkeStructureExpl K2)
+        internal static Tuple<bool, FSharpSet<Tuple<int, int>>> CheckBisimulation(TextWriter ostr, string prefix1, KripkeStructureExpl K1, string prefix2, KripkeStructureExpl K2)
         {
             FSharpSet<Tuple<int, int>> sigma = KripkeStructures.ComputeBisimulation(ostr, prefix1, K1, prefix2, K2, 0, KripkeStructures.MkInitialRel(K1, K2));
             bool holds = SetModule.ForAll(new KripkeStructures.BisimInitPredicate(K2, sigma), K1.init)

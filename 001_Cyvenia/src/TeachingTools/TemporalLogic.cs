@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Collections.Specialized;
+using FSharp.Text.Lexing;
 using System.Globalization;
 
 using Microsoft.FSharp.Core;
@@ -344,6 +346,37 @@ namespace Cyvenia.TeachingTools
 
     internal static FSharpFunc<T, string> ToInvariantString<T>() {
       return InvariantStringFormatter<T>.Instance;
+    }
+
+    /// <summary>
+    /// The LTL page: the formula Formula (Quartz's syntax, its variables boolean), simplified, as
+    /// an omega-automaton with its diagram, a satisfying trace if there is one, its deterministic
+    /// automaton (drawn when the query has ShowDetAutomaton) and its CTL equivalent.
+    /// </summary>
+    public static void TemporalLogicTool(NameValueCollection qscoll) {
+      string formula = qscoll.Get("Formula").Trim();
+      bool showDetAutoFG = qscoll.Get("ShowDetAutomaton") != null;
+      Cyvenia.Quartz.Parser.ParsedLineNo = 1;
+      Cyvenia.Quartz.UtyExprs.UtyExpr e = Cyvenia.Quartz.Parser.UtyExpr<char>(Cyvenia.Quartz.Lexer.TokenFunc.Instance, LexBuffer<char>.FromString(formula));
+      FSharpMap<QName, Declarations.Decl> decls = MapModule.Empty<QName, Declarations.Decl>();
+      foreach (QName x in Cyvenia.Quartz.UtyExprs.UtyFrVars(e))
+        decls = decls.Add(x, new Declarations.Decl(Declarations.Flow.Input, Declarations.Storage.Event, Cyvenia.Core.Types.QType.Qbool));
+      FSharpMap<QName, Declarations.Decl> savedDecl = Cyvenia.Quartz.UtyStmts.CurrentDecl.contents;
+      SpecExpr phi;
+      try {
+        Cyvenia.Quartz.UtyStmts.CurrentDecl.contents = decls;
+        phi = Cyvenia.Quartz.UtyStmts.TypeSpec(e);
+      } finally {
+        Cyvenia.Quartz.UtyStmts.CurrentDecl.contents = savedDecl;
+      }
+      SpecExpr phiSimp = Cyvenia.Analysis.TemporalLogic.SimplifyLTL(phi);
+      AutomatonSymb autoFG = Cyvenia.Analysis.TemporalLogic.LTL2Omega(true, phiSimp);
+      PrintStateTransitionDiagram(autoFG, null);
+      var emptiness = CheckEmptiness(autoFG);
+      if (!emptiness.Item1)
+        PrintSatisfyingTrace(autoFG, emptiness.Item4, null);
+      PrintDeterministicAutomaton(Console.Out, showDetAutoFG, phiSimp, null);
+      PrintCtlEquivalence(Console.Out, true, phiSimp, null);
     }
 
     internal static void PrintStateTransitionDiagram(AutomatonSymb autoFG, Unit unitVar) {
