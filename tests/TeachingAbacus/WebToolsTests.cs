@@ -96,6 +96,17 @@ namespace Cyvenia.Tests.TeachingAbacus
         }
 
         [Fact]
+        public void MiniCToolShowsAProgramAndItsNetwork()
+        {
+            Assert.True(File.Exists("/usr/bin/dot"), "graphviz's dot is needed");
+            // x is read by the product and is an output: one Copy node; a node each for + and *
+            string page = Tool("TeachingTool=MiniCTool&ProgramMiniC=" + Uri.EscapeDataString("thread t { x = a + b; y = x * c; }"));
+            Assert.Contains("<h2>MiniC Program</h2>", page);
+            Assert.Contains("let t = \n    x &lt;- (a + b)\n    y &lt;- (x * c)\n", page);
+            Assert.Equal(new[] { "ADDN", "COPY", "MULN" }, Regex.Matches(page, @">([A-Z]+)</text>").Select(m => m.Groups[1].Value).OrderBy(x => x));
+        }
+
+        [Fact]
         public void AbacusRandomGenToolWritesRandomPrograms()
         {
             string page = Tool("TeachingTool=AbacusRandomGenTool&pLen=6&numP=3&aluP=0.6&memP=0.2&brcP=0.1&jmpP=0.1");

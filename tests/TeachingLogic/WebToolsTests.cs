@@ -84,4 +84,31 @@ public class WebToolsTests
             "!p !q -!a-> !p !q", "!p !q -a-> p !q", "!p q -!a-> !p q", "!p q -a-> p q",
             "p !q -!a-> p !q", "p !q -a-> !p q", "p q -!a-> p q", "p q -a-> !p !q" }, edges.OrderBy(e => e, StringComparer.Ordinal));
     }
+
+    [Fact]
+    public void KripkeStructuresToolComputesTheGreatestSimulationAndBisimulation()
+    {
+        // K2 has K1's cycle a -> {} -> a and one more {}-state looping on itself: K2 simulates K1,
+        // but the pair of the {}-states fails for the bisimulation, and with it the rest
+        const string k1 = "Variables: a\nInitial States: 0\nLabels:\n0: a\n1: \nTransitions: 0->1, 1->0\n";
+        const string k2 = "Variables: a\nInitial States: 0\nLabels:\n0: a\n1: \n2: \nTransitions: 0->1, 0->2, 1->0, 2->2\n";
+        string page = Tool(Q("TeachingTool", "KripkeStructuresTool", "KripkeTask", "Simulation", "K1", k1, "K2", k2));
+        Assert.Contains("<tr><th>S1</th>", page);
+        Assert.Contains("<th>Q2</th>", page);
+        Assert.Contains("  step 0: {(S0,Q0);(S1,Q1);(S1,Q2)}\n  step 1: {(S0,Q0);(S1,Q1)}\nsimulation holds\n", page);
+        page = Tool(Q("TeachingTool", "KripkeStructuresTool", "KripkeTask", "Bisimulation", "K1", k1, "K2", k2));
+        Assert.Contains("  step 3: {}\nbisimulation does not hold\n", page);
+    }
+
+    [Fact]
+    public void TemporalLogicToolGivesATraceOnlyForASatisfiableFormula()
+    {
+        Assert.True(File.Exists("/usr/bin/dot"), "graphviz's dot is needed");
+        string page = Tool(Q("TeachingTool", "TemporalLogicTool", "Formula", "G a & F !a"));
+        Assert.Contains("<h3>State Transition Diagram:</h3>", page);
+        Assert.DoesNotContain("SATISFIABLE", page);
+        page = Tool(Q("TeachingTool", "TemporalLogicTool", "Formula", "F a"));
+        Assert.Contains("<p>SATISFIABLE</p>", page);
+        Assert.Contains("<h4>Satisfying Trace as Timing Diagram:</h4>", page);
+    }
 }
