@@ -98,6 +98,12 @@ public class WebToolsTests
         Assert.Contains("  step 0: {(S0,Q0);(S1,Q1);(S1,Q2)}\n  step 1: {(S0,Q0);(S1,Q1)}\nsimulation holds\n", page);
         page = Tool(Q("TeachingTool", "KripkeStructuresTool", "KripkeTask", "Bisimulation", "K1", k1, "K2", k2));
         Assert.Contains("  step 3: {}\nbisimulation does not hold\n", page);
+        // K1's cycle visits both states: the one witness of AG true holds both minterms, and since
+        // the a-state only leads to the other one, EG a has none
+        page = Tool(Q("TeachingTool", "KripkeStructuresTool", "KripkeTask", "CTL", "K1", k1, "Formula", "true"));
+        Assert.Contains("<body>\n<pre>_m0 ∧ _m1</pre>\n", page);
+        page = Tool(Q("TeachingTool", "KripkeStructuresTool", "KripkeTask", "CTL", "K1", k1, "Formula", "a", "EG", "yes"));
+        Assert.Contains("<body>\n<pre></pre>\n", page);
     }
 
     [Fact]

@@ -430,14 +430,30 @@ namespace Cyvenia.TeachingTools
         /// <summary>
         /// The Kripke structure page: K1 and K2 as RandomGenerator's PrintTeachingToolKripke
         /// writes them (lines "Variables: a,b", "Initial States: 0", "Labels:", one line "i: a,b"
-        /// a state, "Transitions: 0->1, 1->0"), each well formed, and the task KripkeTask:
-        /// Simulation (K1 simulated by K2) or Bisimulation. Prints the table of the states to fill
-        /// in and the steps of the greatest (bi)simulation with the verdict.
+        /// a state, "Transitions: 0->1, 1->0"), each well formed, and the task KripkeTask.
+        /// Simulation (K1 simulated by K2) and Bisimulation print the table of the states to fill
+        /// in and the steps of the greatest (bi)simulation with the verdict. CTL checks AG Formula
+        /// (EG Formula when the query has EG), Formula propositional, on K1 by the sets of its
+        /// states (minterm variables _m) that are witnesses: their DNF, then its existential and
+        /// universal projections.
         /// </summary>
         public static void KripkeStructuresTool(NameValueCollection qscoll)
         {
             string task = qscoll.Get("KripkeTask").Trim();
             KripkeStructureExpl k1 = ParseKripkeStructure(qscoll.Get("K1"));
+            if (string.Equals(task, "CTL"))
+            {
+                FSharpList<string> allVars = SetModule.ToList(k1.vars);
+                Func<int, Core.Expressions.BoolExpr> cube = i => Cyvenia.Quartz.Compiler.ParsePropLogicExpr(LabelConjunction(k1, allVars, false, i));
+                Core.Expressions.BoolExpr initStates = Expressions.MkListDisj(ListModule.OfSeq(System.Linq.Enumerable.Select(k1.init, cube)));
+                Core.Expressions.BoolExpr transRel = Expressions.MkListDisj(ListModule.OfSeq(System.Linq.Enumerable.Select(k1.trans, t => Expressions.MkBoolConj(cube(t.Item1), ConvertOldToNew(cube(t.Item2))))));
+                FSharpSet<Core.Expressions.BoolExpr> atomL = SetModule.OfSeq(System.Linq.Enumerable.Select(allVars, x => BoolExpr.NewBoolVar(Names.QName.NewBasicName(Names.InsertName(x)))));
+                Tuple<int, int, int> res = CheckCtlFormula(initStates, transRel, atomL, HasQueryParam(qscoll, "EG"), Cyvenia.Quartz.Compiler.ParsePropLogicExpr(qscoll.Get("Formula").Trim()));
+                PrintBddDnf(res.Item1);
+                PrintBddDnf(res.Item2);
+                PrintBddDnf(res.Item3);
+                return;
+            }
             KripkeStructureExpl k2 = ParseKripkeStructure(qscoll.Get("K2"));
             PrintComparisonTable("S", k1, "Q", k2);
             Console.Out.Write("<pre>\n");
