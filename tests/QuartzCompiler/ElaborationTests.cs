@@ -115,5 +115,16 @@ drivenby {
             Assert.Equal(new[] { "0", "1", "2", "3", "3", "3", "3" }, trace.Select(v => v[N("k")]).ToArray());
             Assert.Equal(new[] { "false", "false", "false", "false", "true", "true", "false" }, trace.Select(v => v[N("o")]).ToArray());
         }
+
+        [Fact]
+        public void TypedStatementPrintsItsTree()
+        {
+            QModule m = UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(
+                "module ElabPrn(event input a; event bool output o;) { if (a) { emit(o); } l: pause; }"));
+            string s = m.tde.tda.ToString();
+            Assert.StartsWith("Sequence", s);
+            Assert.Contains("Conditional (a, Action (AssignNow (o, Qbool, true)), Nothing)", s);
+            Assert.Contains("Pause (BasicName", s);
+        }
     }
 }

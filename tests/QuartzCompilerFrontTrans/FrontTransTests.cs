@@ -72,8 +72,10 @@ namespace Cyvenia.Tests.QuartzCompiler
             while (todo.Count > 0)
             {
                 var (mine, lbl, rest) = todo.Dequeue();
+                // configurations are told apart by their labels and the case of the follow-up (its full
+                // printed tree, which Stmt.ToString now gives, does not repeat for the loops below)
                 bool start = mine == null;
-                if (!seen.Add((start ? "start" : string.Join(",", mine.Select(l => l.ToString()))) + "|" + string.Join(",", lbl.Select(l => l.ToString())) + "|" + rest)) continue;
+                if (!seen.Add((start ? "start" : string.Join(",", mine.Select(l => l.ToString()))) + "|" + string.Join(",", lbl.Select(l => l.ToString())) + "|" + rest.Tag)) continue;
                 configurations++;
                 for (int bits = 0; bits < 1 << ins.Length; bits++)
                 {

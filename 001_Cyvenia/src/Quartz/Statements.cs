@@ -62,25 +62,45 @@ namespace Cyvenia.Quartz.Statements
         internal abstract object Payload { get; }
 
         internal static readonly Stmt _unique_Nothing = new _Nothing();
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static Stmt Nothing => _unique_Nothing;
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static Stmt NewAction(Cyvenia.Core.Actions.Action item) => new Action(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         public static Stmt NewPause(QName item) => new Pause(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
         public static Stmt NewConditional(Tuple<BoolExpr, Stmt, Stmt> item) => new Conditional(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
         public static Stmt NewSequence(Tuple<Stmt, Stmt> item) => new Sequence(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
         public static Stmt NewParallel(Tuple<Stmt, Stmt> item) => new Parallel(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
         public static Stmt NewDoWhile(Tuple<Stmt, BoolExpr> item) => new DoWhile(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 7)]
         public static Stmt NewWhileDo(Tuple<Stmt, BoolExpr> item) => new WhileDo(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 8)]
         public static Stmt NewSuspend(Tuple<Stmt, BoolExpr> item) => new Suspend(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 9)]
         public static Stmt NewSuspendW(Tuple<Stmt, BoolExpr> item) => new SuspendW(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 10)]
         public static Stmt NewSuspendI(Tuple<QName, Stmt, BoolExpr> item) => new SuspendI(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 11)]
         public static Stmt NewSuspendWI(Tuple<QName, Stmt, BoolExpr> item) => new SuspendWI(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 12)]
         public static Stmt NewAbort(Tuple<Stmt, BoolExpr> item) => new Abort(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 13)]
         public static Stmt NewAbortW(Tuple<Stmt, BoolExpr> item) => new AbortW(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 14)]
         public static Stmt NewAbortI(Tuple<Stmt, BoolExpr> item) => new AbortI(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 15)]
         public static Stmt NewAbortWI(Tuple<Stmt, BoolExpr> item) => new AbortWI(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 16)]
         public static Stmt NewDuring(Tuple<Stmt, Stmt> item) => new During(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 17)]
         public static Stmt NewLocDec(Tuple<FSharpList<Tuple<QName, Decl>>, Stmt> item) => new LocDec(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 18)]
         public static Stmt NewModuleCall(Tuple<QName, QName, FSharpList<FSharpOption<Expr>>> item) => new ModuleCall(item);
+        [CompilationMapping(SourceConstructFlags.UnionCase, 19)]
         public static Stmt NewContFlow(Tuple<QName, QName, FSharpList<Cyvenia.Core.Actions.Action>, FSharpOption<BoolExpr>> item) => new ContFlow(item);
 
         public bool IsNothing => _tag == 0;
@@ -105,25 +125,25 @@ namespace Cyvenia.Quartz.Statements
         public bool IsContFlow => _tag == 19;
 
         [Serializable] internal sealed class _Nothing : Stmt { internal _Nothing() : base(0) { } internal override object Payload => null; }
-        [Serializable] public class Action : Stmt { internal readonly Cyvenia.Core.Actions.Action item; internal Action(Cyvenia.Core.Actions.Action item) : base(1) { this.item = item; } public Cyvenia.Core.Actions.Action Item => item; internal override object Payload => item; }
-        [Serializable] public class Pause : Stmt { internal readonly QName item; internal Pause(QName item) : base(2) { this.item = item; } public QName Item => item; internal override object Payload => item; }
-        [Serializable] public class Conditional : Stmt { internal readonly Tuple<BoolExpr, Stmt, Stmt> item; internal Conditional(Tuple<BoolExpr, Stmt, Stmt> item) : base(3) { this.item = item; } public Tuple<BoolExpr, Stmt, Stmt> Item => item; internal override object Payload => item; }
-        [Serializable] public class Sequence : Stmt { internal readonly Tuple<Stmt, Stmt> item; internal Sequence(Tuple<Stmt, Stmt> item) : base(4) { this.item = item; } public Tuple<Stmt, Stmt> Item => item; internal override object Payload => item; }
-        [Serializable] public class Parallel : Stmt { internal readonly Tuple<Stmt, Stmt> item; internal Parallel(Tuple<Stmt, Stmt> item) : base(5) { this.item = item; } public Tuple<Stmt, Stmt> Item => item; internal override object Payload => item; }
-        [Serializable] public class DoWhile : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal DoWhile(Tuple<Stmt, BoolExpr> item) : base(6) { this.item = item; } public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class WhileDo : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal WhileDo(Tuple<Stmt, BoolExpr> item) : base(7) { this.item = item; } public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class Suspend : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal Suspend(Tuple<Stmt, BoolExpr> item) : base(8) { this.item = item; } public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class SuspendW : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal SuspendW(Tuple<Stmt, BoolExpr> item) : base(9) { this.item = item; } public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class SuspendI : Stmt { internal readonly Tuple<QName, Stmt, BoolExpr> item; internal SuspendI(Tuple<QName, Stmt, BoolExpr> item) : base(10) { this.item = item; } public Tuple<QName, Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class SuspendWI : Stmt { internal readonly Tuple<QName, Stmt, BoolExpr> item; internal SuspendWI(Tuple<QName, Stmt, BoolExpr> item) : base(11) { this.item = item; } public Tuple<QName, Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class Abort : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal Abort(Tuple<Stmt, BoolExpr> item) : base(12) { this.item = item; } public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class AbortW : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal AbortW(Tuple<Stmt, BoolExpr> item) : base(13) { this.item = item; } public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class AbortI : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal AbortI(Tuple<Stmt, BoolExpr> item) : base(14) { this.item = item; } public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class AbortWI : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal AbortWI(Tuple<Stmt, BoolExpr> item) : base(15) { this.item = item; } public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
-        [Serializable] public class During : Stmt { internal readonly Tuple<Stmt, Stmt> item; internal During(Tuple<Stmt, Stmt> item) : base(16) { this.item = item; } public Tuple<Stmt, Stmt> Item => item; internal override object Payload => item; }
-        [Serializable] public class LocDec : Stmt { internal readonly Tuple<FSharpList<Tuple<QName, Decl>>, Stmt> item; internal LocDec(Tuple<FSharpList<Tuple<QName, Decl>>, Stmt> item) : base(17) { this.item = item; } public Tuple<FSharpList<Tuple<QName, Decl>>, Stmt> Item => item; internal override object Payload => item; }
-        [Serializable] public class ModuleCall : Stmt { internal readonly Tuple<QName, QName, FSharpList<FSharpOption<Expr>>> item; internal ModuleCall(Tuple<QName, QName, FSharpList<FSharpOption<Expr>>> item) : base(18) { this.item = item; } public Tuple<QName, QName, FSharpList<FSharpOption<Expr>>> Item => item; internal override object Payload => item; }
-        [Serializable] public class ContFlow : Stmt { internal readonly Tuple<QName, QName, FSharpList<Cyvenia.Core.Actions.Action>, FSharpOption<BoolExpr>> item; internal ContFlow(Tuple<QName, QName, FSharpList<Cyvenia.Core.Actions.Action>, FSharpOption<BoolExpr>> item) : base(19) { this.item = item; } public Tuple<QName, QName, FSharpList<Cyvenia.Core.Actions.Action>, FSharpOption<BoolExpr>> Item => item; internal override object Payload => item; }
+        [Serializable] public class Action : Stmt { internal readonly Cyvenia.Core.Actions.Action item; internal Action(Cyvenia.Core.Actions.Action item) : base(1) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 1, 0)] public Cyvenia.Core.Actions.Action Item => item; internal override object Payload => item; }
+        [Serializable] public class Pause : Stmt { internal readonly QName item; internal Pause(QName item) : base(2) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 2, 0)] public QName Item => item; internal override object Payload => item; }
+        [Serializable] public class Conditional : Stmt { internal readonly Tuple<BoolExpr, Stmt, Stmt> item; internal Conditional(Tuple<BoolExpr, Stmt, Stmt> item) : base(3) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 3, 0)] public Tuple<BoolExpr, Stmt, Stmt> Item => item; internal override object Payload => item; }
+        [Serializable] public class Sequence : Stmt { internal readonly Tuple<Stmt, Stmt> item; internal Sequence(Tuple<Stmt, Stmt> item) : base(4) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 4, 0)] public Tuple<Stmt, Stmt> Item => item; internal override object Payload => item; }
+        [Serializable] public class Parallel : Stmt { internal readonly Tuple<Stmt, Stmt> item; internal Parallel(Tuple<Stmt, Stmt> item) : base(5) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 5, 0)] public Tuple<Stmt, Stmt> Item => item; internal override object Payload => item; }
+        [Serializable] public class DoWhile : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal DoWhile(Tuple<Stmt, BoolExpr> item) : base(6) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 6, 0)] public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class WhileDo : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal WhileDo(Tuple<Stmt, BoolExpr> item) : base(7) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 7, 0)] public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class Suspend : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal Suspend(Tuple<Stmt, BoolExpr> item) : base(8) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 8, 0)] public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class SuspendW : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal SuspendW(Tuple<Stmt, BoolExpr> item) : base(9) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 9, 0)] public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class SuspendI : Stmt { internal readonly Tuple<QName, Stmt, BoolExpr> item; internal SuspendI(Tuple<QName, Stmt, BoolExpr> item) : base(10) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 10, 0)] public Tuple<QName, Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class SuspendWI : Stmt { internal readonly Tuple<QName, Stmt, BoolExpr> item; internal SuspendWI(Tuple<QName, Stmt, BoolExpr> item) : base(11) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 11, 0)] public Tuple<QName, Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class Abort : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal Abort(Tuple<Stmt, BoolExpr> item) : base(12) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 12, 0)] public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class AbortW : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal AbortW(Tuple<Stmt, BoolExpr> item) : base(13) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 13, 0)] public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class AbortI : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal AbortI(Tuple<Stmt, BoolExpr> item) : base(14) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 14, 0)] public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class AbortWI : Stmt { internal readonly Tuple<Stmt, BoolExpr> item; internal AbortWI(Tuple<Stmt, BoolExpr> item) : base(15) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 15, 0)] public Tuple<Stmt, BoolExpr> Item => item; internal override object Payload => item; }
+        [Serializable] public class During : Stmt { internal readonly Tuple<Stmt, Stmt> item; internal During(Tuple<Stmt, Stmt> item) : base(16) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 16, 0)] public Tuple<Stmt, Stmt> Item => item; internal override object Payload => item; }
+        [Serializable] public class LocDec : Stmt { internal readonly Tuple<FSharpList<Tuple<QName, Decl>>, Stmt> item; internal LocDec(Tuple<FSharpList<Tuple<QName, Decl>>, Stmt> item) : base(17) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 17, 0)] public Tuple<FSharpList<Tuple<QName, Decl>>, Stmt> Item => item; internal override object Payload => item; }
+        [Serializable] public class ModuleCall : Stmt { internal readonly Tuple<QName, QName, FSharpList<FSharpOption<Expr>>> item; internal ModuleCall(Tuple<QName, QName, FSharpList<FSharpOption<Expr>>> item) : base(18) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 18, 0)] public Tuple<QName, QName, FSharpList<FSharpOption<Expr>>> Item => item; internal override object Payload => item; }
+        [Serializable] public class ContFlow : Stmt { internal readonly Tuple<QName, QName, FSharpList<Cyvenia.Core.Actions.Action>, FSharpOption<BoolExpr>> item; internal ContFlow(Tuple<QName, QName, FSharpList<Cyvenia.Core.Actions.Action>, FSharpOption<BoolExpr>> item) : base(19) { this.item = item; } [CompilationMapping(SourceConstructFlags.Field, 19, 0)] public Tuple<QName, QName, FSharpList<Cyvenia.Core.Actions.Action>, FSharpOption<BoolExpr>> Item => item; internal override object Payload => item; }
 
         [SpecialName]
         internal object __DebugDisplay() => ToString();
