@@ -126,5 +126,40 @@ drivenby {
             Assert.Contains("Conditional (a, Action (AssignNow (o, Qbool, true)), Nothing)", s);
             Assert.Contains("Pause (BasicName", s);
         }
+
+        /// <summary>Parse, elaborate, compile, link and simulate a module with its first driver.</summary>
+        internal static FSharpMap<QName, string>[] Run(string src)
+        {
+            Aif.AIFSystem sys = Compiler.Link(Compiler.Compile(true, UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(src))));
+            return MacroStep.Simulate(false, sys.vku.Head, sys).ToArray();
+        }
+
+        [Fact]
+        public void ArraysAndTuples()
+        {
+            var trace = Run(@"
+module ElabArr([4] nat input a; nat output s; (nat, bool) output p;) {
+  loop { s = a[0] + a[1] + a[2] + a[3]; p.0 = s; p.1 = a[0] == 1; w: pause; }
+}
+drivenby { system D { a[0] = 1; a[1] = 2; a[2] = 3; a[3] = 4; pause; a[2] = 10; } }");
+            Assert.Equal(new[] { "10", "17", "17" }, trace.Select(v => v[N("s")]).ToArray());
+            Assert.Equal("[1, 2, 10, 4]", trace[1][N("a")]);
+            Assert.Equal("(17, true)", trace[1][N("p")]);
+        }
+
+        [Fact]
+        public void BitvectorAccessAndConversions()
+        {
+            var trace = Run(@"
+module ElabBits(bv(4) input x; event bool output b0; nat output n; int output k; bv(2) output hi; bv(3) output y;) {
+  loop { b0 = x{0}; n = bv2nat(x); k = bv2int(x); hi = x{3:2}; y = nat2bv(n + 1, 3); w: pause; }
+}
+drivenby { system D { x = 0b1011; pause; x = 0b0110; } }");
+            Assert.Equal(new[] { "true", "false" }, trace.Take(2).Select(v => v[N("b0")]).ToArray());
+            Assert.Equal(new[] { "11", "6" }, trace.Take(2).Select(v => v[N("n")]).ToArray());
+            Assert.Equal(new[] { "-5", "6" }, trace.Take(2).Select(v => v[N("k")]).ToArray());
+            Assert.Equal(new[] { "0b10", "0b01" }, trace.Take(2).Select(v => v[N("hi")]).ToArray());
+            Assert.Equal(new[] { "0b100", "0b111" }, trace.Take(2).Select(v => v[N("y")]).ToArray());
+        }
     }
 }

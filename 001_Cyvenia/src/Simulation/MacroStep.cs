@@ -34,9 +34,10 @@ namespace Cyvenia.Simulation
 
         static string Lhs2Str(LhsExpr lhs) => lhs.IsLhsVar ? ((LhsExpr.LhsVar)lhs).item1.ToString() : lhs.ToString();
 
-        static QName LhsVarName(LhsExpr lhs)
+        /// <summary>The variable a left-hand side writes (the array or tuple variable of an element or component).</summary>
+        internal static QName LhsVarName(LhsExpr lhs)
         {
-            if (!lhs.IsLhsVar) throw new Global.TodoException("simulation cannot assign to " + lhs.ToString());
+            while (!lhs.IsLhsVar) lhs = lhs.IsLhsArrAcc ? ((LhsExpr.LhsArrAcc)lhs).item1 : ((LhsExpr.LhsTupAcc)lhs).item1;
             return ((LhsExpr.LhsVar)lhs).item1;
         }
 
@@ -82,7 +83,7 @@ namespace Cyvenia.Simulation
                     {
                         if (!ga.Item2.IsAssignNow || !Evaluation.EvalBool(cur, ga.Item1)) continue;
                         var a = ((Action.AssignNow)ga.Item2).item;
-                        next[LhsVarName(a.Item1)] = Evaluation.EvalExpr(cur, a.Item3);
+                        Evaluation.AssignLhs(cur, next, a.Item1, Evaluation.EvalExpr(cur, a.Item3));
                     }
                     if (SameValues(next, cur)) break;
                     micro++;
@@ -119,7 +120,7 @@ namespace Cyvenia.Simulation
                 {
                     if (!ga.Item2.IsAssignNxt || !Evaluation.EvalBool(cur, ga.Item1)) continue;
                     var a = ((Action.AssignNxt)ga.Item2).item;
-                    carry[LhsVarName(a.Item1)] = Evaluation.EvalExpr(cur, a.Item3);
+                    Evaluation.AssignLhs(cur, carry, a.Item1, Evaluation.EvalExpr(cur, a.Item3));
                 }
                 carried = carry;
                 bool active = decls.Any(xd => xd.Item2.vwz.IsLabel && carried.TryGetValue(xd.Item1, out object l) && (bool)l);

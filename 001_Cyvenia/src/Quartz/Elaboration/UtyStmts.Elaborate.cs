@@ -268,9 +268,77 @@ namespace Cyvenia.Quartz
                         QType t = QType.NewQbtv(n == null || m == null ? null : FSharpOption<int>.Some(n.Value + m.Value));
                         return T(t, Expr.NewEbtv(BtvExpr.NewBtvAppend(GetBtv(a.Item2), GetBtv(b.Item2))));
                     }
+                case UtyExpr.Tags.UtyArrAcc:
+                    {
+                        var c = ((UtyExpr.UtyArrAcc)e).item;
+                        Tuple<QType, Expr> a = TypeUtyExpr(c.Item1), i = TypeUtyExpr(c.Item2);
+                        if (!a.Item1.IsQarr) throw new TypeError("array expected for [.]");
+                        if (!i.Item1.IsQnat) throw new TypeError("nat index expected for [.]");
+                        QType t = ((QType.Qarr)a.Item1).item.Item2;
+                        return T(t, MkArrAccExpr(t, GetArr(a.Item2), GetNat(i.Item2)));
+                    }
+                case UtyExpr.Tags.UtyTupAcc:
+                    {
+                        var c = ((UtyExpr.UtyTupAcc)e).item;
+                        Tuple<QType, Expr> a = TypeUtyExpr(c.Item1);
+                        if (!a.Item1.IsQtup) throw new TypeError("tuple expected for .");
+                        FSharpList<QType> ts = ((QType.Qtup)a.Item1).item;
+                        int k = StaticNat(c.Item2);
+                        if (k >= ts.Length) throw new TypeError("tuple has no component " + k);
+                        return T(ts[k], MkTupAccExpr(ts[k], GetTup(a.Item2), k));
+                    }
+                case UtyExpr.Tags.UtyArr:
+                case UtyExpr.Tags.UtyTup:
+                    {
+                        FSharpList<Tuple<QType, Expr>> es = ListModule.Map(FSharpFunc<UtyExpr, Tuple<QType, Expr>>.FromConverter(TypeUtyExpr), e.IsUtyArr ? ((UtyExpr.UtyArr)e).item : ((UtyExpr.UtyTup)e).item);
+                        FSharpList<Expr> vs = ListModule.Map(FSharpFunc<Tuple<QType, Expr>, Expr>.FromConverter(te => te.Item2), es);
+                        if (e.IsUtyTup) return T(QType.NewQtup(ListModule.Map(FSharpFunc<Tuple<QType, Expr>, QType>.FromConverter(te => te.Item1), es)), Expr.NewEtup(TupExpr.NewTupOfExprL(vs)));
+                        if (es.Any(te => !te.Item1.Equals(es.Head.Item1))) throw new TypeError("array elements of one type expected");
+                        return T(QType.NewQarr(new Tuple<int, QType>(es.Length, es.Head.Item1)), Expr.NewEarr(ArrExpr.NewArrOfExprL(vs)));
+                    }
+                case UtyExpr.Tags.UtyBitOfBtv:
+                    {
+                        var c = ((UtyExpr.UtyBitOfBtv)e).item;
+                        return T(QType.Qbool, Expr.NewEbool(BoolExpr.NewBoolBitOfBtv(TypeBtv(c.Item1).Item2, StaticNat(c.Item2))));
+                    }
+                case UtyExpr.Tags.UtySegment:
+                    {
+                        var c = ((UtyExpr.UtySegment)e).item;
+                        int hi = StaticNat(c.Item2), lo = StaticNat(c.Item3);
+                        return T(QType.NewQbtv(FSharpOption<int>.Some(hi - lo + 1)), Expr.NewEbtv(MkBtvSegment(TypeBtv(c.Item1).Item2, hi, lo)));
+                    }
+                case UtyExpr.Tags.UtySizeOf:
+                    {
+                        Tuple<QType, Expr> a = TypeUtyExpr(((UtyExpr.UtySizeOf)e).item);
+                        FSharpOption<int> n = a.Item1.IsQarr ? FSharpOption<int>.Some(((QType.Qarr)a.Item1).item.Item1) : a.Item1.IsQbtv ? ((QType.Qbtv)a.Item1).item : null;
+                        if (n == null) throw new TypeError("array or bitvector of known size expected for sizeof");
+                        return T(QType.NewQnat(null), Expr.NewEnat(NatExpr.NewNatConst(StaticEvaluation.Nat2BL(n.Value))));
+                    }
+                case UtyExpr.Tags.UtyNat2Btv:
+                case UtyExpr.Tags.UtyInt2Btv:
+                    {
+                        Tuple<UtyExpr, UtyExpr> c = e.IsUtyNat2Btv ? ((UtyExpr.UtyNat2Btv)e).item : ((UtyExpr.UtyInt2Btv)e).item;
+                        Tuple<QType, Expr> a = TypeUtyExpr(c.Item1);
+                        int len = StaticNat(c.Item2);
+                        QType t = QType.NewQbtv(FSharpOption<int>.Some(len));
+                        if (e.IsUtyNat2Btv && a.Item1.IsQnat) return T(t, Expr.NewEbtv(MkBtvOfNat(GetNat(a.Item2), len)));
+                        if (e.IsUtyInt2Btv && (a.Item1.IsQnat || a.Item1.IsQint)) return T(t, Expr.NewEbtv(MkBtvOfInt(AsInt(a), len)));
+                        throw new TypeError((e.IsUtyNat2Btv ? "nat" : "integer") + " operand expected for a conversion to bv");
+                    }
+                case UtyExpr.Tags.UtyBtv2Nat:
+                    return T(QType.NewQnat(null), Expr.NewEnat(NatExpr.NewNatOfBtv(TypeBtv(((UtyExpr.UtyBtv2Nat)e).item).Item2)));
+                case UtyExpr.Tags.UtyBtv2Int:
+                    return T(QType.NewQint(null), Expr.NewEint(IntExpr.NewIntOfBtv(TypeBtv(((UtyExpr.UtyBtv2Int)e).item).Item2)));
                 default:
                     throw new TypeError("expression not supported by the compiler: " + e.GetType().Name);
             }
+        }
+
+        static Tuple<QType, BtvExpr> TypeBtv(UtyExpr e)
+        {
+            Tuple<QType, Expr> te = TypeUtyExpr(e);
+            if (!te.Item1.IsQbtv) throw new TypeError("bitvector expected");
+            return new Tuple<QType, BtvExpr>(te.Item1, GetBtv(te.Item2));
         }
 
         /// <summary>The value of a constant natural expression (bounds of generators).</summary>
@@ -353,6 +421,42 @@ namespace Cyvenia.Quartz
 
         static TypeInfo Wrong<L>(L line, string msg) => MkWrongTypeInfo(FSharpList<string>.Cons(Line(line) + msg, FSharpList<string>.Empty));
 
+        /// <summary>A left-hand side: a declared variable that is no input, or an array element or tuple component of one.</summary>
+        static LhsExpr TypeLhs(UtyExpr lhs)
+        {
+            switch (lhs.Tag)
+            {
+                case UtyExpr.Tags.UtyVar:
+                    {
+                        QName x = ((UtyExpr.UtyVar)lhs).item;
+                        FSharpOption<Decl> d = MapModule.TryFind(x, CurrentDecl.contents);
+                        if (d == null) throw new TypeError("undeclared identifier " + x.ToString());
+                        if (d.Value.vwz.IsInput) throw new TypeError("input " + x.ToString() + " is assigned");
+                        return LhsExpr.NewLhsVar(x, d.Value.vxb);
+                    }
+                case UtyExpr.Tags.UtyArrAcc:
+                    {
+                        var c = ((UtyExpr.UtyArrAcc)lhs).item;
+                        LhsExpr a = TypeLhs(c.Item1);
+                        Tuple<QType, Expr> i = TypeUtyExpr(c.Item2);
+                        if (!Lhs2TypeRhs(a).Item1.IsQarr) throw new TypeError("array expected for [.]");
+                        if (!i.Item1.IsQnat) throw new TypeError("nat index expected for [.]");
+                        return LhsExpr.NewLhsArrAcc(a, GetNat(i.Item2));
+                    }
+                case UtyExpr.Tags.UtyTupAcc:
+                    {
+                        var c = ((UtyExpr.UtyTupAcc)lhs).item;
+                        LhsExpr t = TypeLhs(c.Item1);
+                        QType ty = Lhs2TypeRhs(t).Item1;
+                        int k = StaticNat(c.Item2);
+                        if (!ty.IsQtup || k >= ((QType.Qtup)ty).item.Length) throw new TypeError("tuple with a component " + k + " expected");
+                        return LhsExpr.NewLhsTupAcc(t, k);
+                    }
+                default:
+                    throw new TypeError("only variables, array elements and tuple components can be assigned: " + lhs.ToString());
+            }
+        }
+
         /// <summary>
         /// An assignment lhs = rhs made by target: lhs must be a declared variable that is no input,
         /// and rhs of its type (a nat may be assigned to an int or real, an int to a real).
@@ -361,19 +465,16 @@ namespace Cyvenia.Quartz
         {
             try
             {
-                if (!lhs.IsUtyVar) throw new TypeError("only variables can be assigned: " + lhs.ToString());
-                QName x = ((UtyExpr.UtyVar)lhs).item;
-                FSharpOption<Decl> d = MapModule.TryFind(x, CurrentDecl.contents);
-                if (d == null) throw new TypeError("undeclared identifier " + x.ToString());
-                if (d.Value.vwz.IsInput) throw new TypeError("input " + x.ToString() + " is assigned");
-                QType ty = d.Value.vxb;
+                LhsExpr l = TypeLhs(lhs);
+                QName x = Cyvenia.Simulation.MacroStep.LhsVarName(l);
+                QType ty = Lhs2TypeRhs(l).Item1;
                 Tuple<QType, Expr> r = TypeUtyExpr(rhs);
                 Expr v;
                 if (ty.IsQbool && r.Item1.IsQbool || ty.IsQbtv && r.Item1.IsQbtv || ty.IsQnat && r.Item1.IsQnat || ty.IsQint && r.Item1.IsQint || ty.IsQreal && r.Item1.IsQreal) v = r.Item2;
                 else if (ty.IsQint && r.Item1.IsQnat) v = Expr.NewEint(AsInt(r));
                 else if (ty.IsQreal && (r.Item1.IsQnat || r.Item1.IsQint)) v = Expr.NewEreal(AsReal(r));
                 else throw new TypeError("type mismatch in the assignment to " + x.ToString() + ": " + Types.QType2Str(ty) + " expected");
-                return ActionInfo(target.Invoke(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(x, ty), ty, v)), FSharpList<QName>.Cons(x, FSharpList<QName>.Empty));
+                return ActionInfo(target.Invoke(new Tuple<LhsExpr, QType, Expr>(l, ty, v)), FSharpList<QName>.Cons(x, FSharpList<QName>.Empty));
             }
             catch (TypeError ex)
             {
