@@ -161,5 +161,30 @@ drivenby { system D { x = 0b1011; pause; x = 0b0110; } }");
             Assert.Equal(new[] { "0b10", "0b01" }, trace.Take(2).Select(v => v[N("hi")]).ToArray());
             Assert.Equal(new[] { "0b100", "0b111" }, trace.Take(2).Select(v => v[N("y")]).ToArray());
         }
+
+        [Fact]
+        public void ModuleCallRunsTheCalleeFromItsQrzBesideIt()
+        {
+            // the callee Acc is found as Acc.qrz in the working directory, beside its caller
+            string dir = Path.Combine(Path.GetTempPath(), "ElabCall" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Acc.qrz"), "module Acc(nat input i; nat output o; event bool output d;) { o = i + 1; l: pause; o = i + 2; emit(d); }");
+            File.WriteAllText(Path.Combine(dir, "Calls.qrz"), @"
+module Calls(nat input a; nat output r; event bool output d; event bool output after;) {
+  c: Acc(a, r, d); emit(after); w: pause; Acc(a + 10, r, _);
+}
+drivenby { system D { a = 5; pause; a = 7; } }");
+            string old = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                var trace = Run(File.ReadAllText("Calls.qrz"));
+                // the call ends in step 1 (then after); the second call, with its d omitted, runs in steps 2 and 3
+                Assert.Equal(new[] { "6", "9", "18", "19" }, trace.Select(v => v[N("r")]).ToArray());
+                Assert.Equal(new[] { "false", "true", "false", "false" }, trace.Select(v => v[N("d")]).ToArray());
+                Assert.Equal(new[] { "false", "true", "false", "false" }, trace.Select(v => v[N("after")]).ToArray());
+            }
+            finally { Environment.CurrentDirectory = old; Directory.Delete(dir, true); }
+        }
     }
 }

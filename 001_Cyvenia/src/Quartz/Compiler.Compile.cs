@@ -41,14 +41,19 @@ namespace Cyvenia.Quartz
         {
             internal readonly List<Tuple<BoolExpr, Action>> Ctrl, Data;
             internal readonly BoolExpr CtrlCond, DataCond;
+            /// <summary>The conditions of the abortions and suspensions around (the strong ones in Strong), which a module call hands to its callee.</summary>
+            internal BoolExpr Abrt = BFalse, Susp = BFalse, Strong = BFalse;
             internal GrdActSink(List<Tuple<BoolExpr, Action>> ctrl, List<Tuple<BoolExpr, Action>> data, BoolExpr ctrlCond, BoolExpr dataCond)
             {
                 Ctrl = ctrl; Data = data; CtrlCond = ctrlCond; DataCond = dataCond;
             }
             internal GrdActSink() : this(new List<Tuple<BoolExpr, Action>>(), new List<Tuple<BoolExpr, Action>>(), BoolExpr.NewBoolConst(true), BoolExpr.NewBoolConst(true)) { }
-            /// <summary>The same lists with the control flow (and the data flow if both) under ¬c.</summary>
-            internal GrdActSink Masked(BoolExpr c, bool both) =>
-                new GrdActSink(Ctrl, Data, MkBoolConj(CtrlCond, MkBoolNeg(c)), both ? MkBoolConj(DataCond, MkBoolNeg(c)) : DataCond);
+            /// <summary>The same lists with the control flow (and the data flow if both) under ¬c, c an abortion or (susp) a suspension.</summary>
+            internal GrdActSink Masked(BoolExpr c, bool both, bool susp = false) =>
+                new GrdActSink(Ctrl, Data, MkBoolConj(CtrlCond, MkBoolNeg(c)), both ? MkBoolConj(DataCond, MkBoolNeg(c)) : DataCond)
+                {
+                    Abrt = susp ? Abrt : MkBoolDisj(Abrt, c), Susp = susp ? MkBoolDisj(Susp, c) : Susp, Strong = both ? MkBoolDisj(Strong, c) : Strong
+                };
             internal void AddCtrl(BoolExpr g, Action a)
             {
                 BoolExpr g2 = MkBoolConj(CtrlCond, g);
@@ -73,6 +78,8 @@ namespace Cyvenia.Quartz
             internal readonly List<Tuple<QName, Decl>> Locals = new List<Tuple<QName, Decl>>();
             internal FSharpMap<QName, Expr> Rho = MapModule.Empty<QName, Expr>();
             internal int Loop;
+            internal readonly List<SurfaceCall> SurfaceCalls = new List<SurfaceCall>();
+            internal readonly List<DepthCall> DepthCalls = new List<DepthCall>();
             internal CompileState(string name)
             {
                 Abbrevs = new AbbrevTable(name, 0, new List<QName>(), new Dictionary<BoolExpr, QName>());
@@ -114,34 +121,45 @@ namespace Cyvenia.Quartz
             return BoolExpr.NewBoolVar(n);
         }
 
-        /// <summary>The labels of a statement: those of its pauses, of its immediate suspensions and of its flows.</summary>
-        internal static FSharpList<QName> StmtLabels(Stmt s)
+        /// <summary>
+        /// The labels of a statement: those of its pauses, of its immediate suspensions and of its
+        /// flows; with calls also the insd flags of its module calls.
+        /// </summary>
+        internal static FSharpList<QName> StmtLabels(Stmt s, bool calls = false)
         {
             switch (s.Tag)
             {
                 case Stmt.Tags.Pause: return FSharpList<QName>.Cons(((Stmt.Pause)s).item, FSharpList<QName>.Empty);
-                case Stmt.Tags.Conditional: { var c = ((Stmt.Conditional)s).item; return ListModule.Append(StmtLabels(c.Item2), StmtLabels(c.Item3)); }
-                case Stmt.Tags.Sequence: { var c = ((Stmt.Sequence)s).item; return ListModule.Append(StmtLabels(c.Item1), StmtLabels(c.Item2)); }
-                case Stmt.Tags.Parallel: { var c = ((Stmt.Parallel)s).item; return ListModule.Append(StmtLabels(c.Item1), StmtLabels(c.Item2)); }
-                case Stmt.Tags.During: { var c = ((Stmt.During)s).item; return ListModule.Append(StmtLabels(c.Item1), StmtLabels(c.Item2)); }
-                case Stmt.Tags.DoWhile: return StmtLabels(((Stmt.DoWhile)s).item.Item1);
-                case Stmt.Tags.WhileDo: return StmtLabels(((Stmt.WhileDo)s).item.Item1);
-                case Stmt.Tags.Suspend: return StmtLabels(((Stmt.Suspend)s).item.Item1);
-                case Stmt.Tags.SuspendW: return StmtLabels(((Stmt.SuspendW)s).item.Item1);
-                case Stmt.Tags.SuspendI: { var c = ((Stmt.SuspendI)s).item; return FSharpList<QName>.Cons(c.Item1, StmtLabels(c.Item2)); }
-                case Stmt.Tags.SuspendWI: { var c = ((Stmt.SuspendWI)s).item; return FSharpList<QName>.Cons(c.Item1, StmtLabels(c.Item2)); }
-                case Stmt.Tags.Abort: return StmtLabels(((Stmt.Abort)s).item.Item1);
-                case Stmt.Tags.AbortW: return StmtLabels(((Stmt.AbortW)s).item.Item1);
-                case Stmt.Tags.AbortI: return StmtLabels(((Stmt.AbortI)s).item.Item1);
-                case Stmt.Tags.AbortWI: return StmtLabels(((Stmt.AbortWI)s).item.Item1);
-                case Stmt.Tags.LocDec: return StmtLabels(((Stmt.LocDec)s).item.Item2);
+                case Stmt.Tags.Conditional: { var c = ((Stmt.Conditional)s).item; return ListModule.Append(StmtLabels(c.Item2, calls), StmtLabels(c.Item3, calls)); }
+                case Stmt.Tags.Sequence: { var c = ((Stmt.Sequence)s).item; return ListModule.Append(StmtLabels(c.Item1, calls), StmtLabels(c.Item2, calls)); }
+                case Stmt.Tags.Parallel: { var c = ((Stmt.Parallel)s).item; return ListModule.Append(StmtLabels(c.Item1, calls), StmtLabels(c.Item2, calls)); }
+                case Stmt.Tags.During: { var c = ((Stmt.During)s).item; return ListModule.Append(StmtLabels(c.Item1, calls), StmtLabels(c.Item2, calls)); }
+                case Stmt.Tags.DoWhile: return StmtLabels(((Stmt.DoWhile)s).item.Item1, calls);
+                case Stmt.Tags.WhileDo: return StmtLabels(((Stmt.WhileDo)s).item.Item1, calls);
+                case Stmt.Tags.Suspend: return StmtLabels(((Stmt.Suspend)s).item.Item1, calls);
+                case Stmt.Tags.SuspendW: return StmtLabels(((Stmt.SuspendW)s).item.Item1, calls);
+                case Stmt.Tags.SuspendI: { var c = ((Stmt.SuspendI)s).item; return FSharpList<QName>.Cons(c.Item1, StmtLabels(c.Item2, calls)); }
+                case Stmt.Tags.SuspendWI: { var c = ((Stmt.SuspendWI)s).item; return FSharpList<QName>.Cons(c.Item1, StmtLabels(c.Item2, calls)); }
+                case Stmt.Tags.Abort: return StmtLabels(((Stmt.Abort)s).item.Item1, calls);
+                case Stmt.Tags.AbortW: return StmtLabels(((Stmt.AbortW)s).item.Item1, calls);
+                case Stmt.Tags.AbortI: return StmtLabels(((Stmt.AbortI)s).item.Item1, calls);
+                case Stmt.Tags.AbortWI: return StmtLabels(((Stmt.AbortWI)s).item.Item1, calls);
+                case Stmt.Tags.LocDec: return StmtLabels(((Stmt.LocDec)s).item.Item2, calls);
                 case Stmt.Tags.ContFlow: { var c = ((Stmt.ContFlow)s).item; return FSharpList<QName>.Cons(c.Item1, FSharpList<QName>.Cons(c.Item2, FSharpList<QName>.Empty)); }
+                case Stmt.Tags.ModuleCall: return calls ? FSharpList<QName>.Cons(CallName(((Stmt.ModuleCall)s).item.Item2, "insd"), FSharpList<QName>.Empty) : FSharpList<QName>.Empty;
                 default: return FSharpList<QName>.Empty;
             }
         }
 
-        /// <summary>insd: some label of the statement holds, i.e. control rests inside it.</summary>
-        internal static BoolExpr StmtInside(Stmt s) => MkListDisj(ListModule.Map(FSharpFunc<QName, BoolExpr>.FromConverter(LabelVar), StmtLabels(s)));
+        /// <summary>insd: some label of the statement holds or some module it calls is inside, i.e. control rests inside it.</summary>
+        internal static BoolExpr StmtInside(Stmt s) => MkListDisj(ListModule.Map(FSharpFunc<QName, BoolExpr>.FromConverter(LabelVar), StmtLabels(s, true)));
+
+        /// <summary>The flag f (inst, insd or term) of the module instance i in its caller.</summary>
+        internal static QName CallName(QName i, string f) => QName.NewPackagedName(FSharpList<int>.Cons(InsertName(QName2Str(i)), FSharpList<int>.Empty), InsertName(f));
+
+        /// <summary>The arguments of a call: each given one with the locals in scope read as their incarnations.</summary>
+        static FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> CallArgs(CompileState cs, FSharpList<FSharpOption<Expr>> args) =>
+            ListModule.Map(FSharpFunc<FSharpOption<Expr>, FSharpOption<Tuple<Expr, BoolExpr>>>.FromConverter(a => a == null ? null : FSharpOption<Tuple<Expr, BoolExpr>>.Some(new Tuple<Expr, BoolExpr>(SubstExpr(cs.Rho, a.Value), BTrue))), args);
 
         /// <summary>While the condition c holds, every label of s that holds stays for the next instant.</summary>
         internal static void KeepLabels(Stmt s, BoolExpr c, GrdActSink sink)
@@ -217,7 +235,7 @@ namespace Cyvenia.Quartz
                         var c = ((Stmt.SuspendWI)s).item;
                         BoolExpr cond = Subst(cs, c.Item3);
                         sink.AddCtrl(MkBoolConj(strt, cond), SetLabel(c.Item1));
-                        BoolExpr i = Surface(cs, c.Item2, strt, sink.Masked(cond, false));
+                        BoolExpr i = Surface(cs, c.Item2, strt, sink.Masked(cond, false, true));
                         return MkBoolConj(MkBoolNeg(cond), i);
                     }
                 case Stmt.Tags.Abort:
@@ -255,7 +273,14 @@ namespace Cyvenia.Quartz
                 case Stmt.Tags.During:
                     throw new Global.TodoException("not yet implemented: during");
                 case Stmt.Tags.ModuleCall:
-                    throw new Global.TodoException("not implemented: module call");
+                    {
+                        // the callee starts where the call is started (its control flow only where that is not preempted); inst is its inst
+                        var c = ((Stmt.ModuleCall)s).item;
+                        QName inst = CallName(c.Item2, "inst");
+                        cs.AddLocal(inst, new Decl(Flow.LocVar, Storage.Event, QType.Qbool));
+                        cs.SurfaceCalls.Add(new SurfaceCall(c.Item1, c.Item2, MkBoolConj(sink.DataCond, strt), sink.CtrlCond, inst, CallArgs(cs, c.Item3)));
+                        return LabelVar(inst);
+                    }
                 default:
                     throw new Global.InternalException("Compile: unknown statement " + s.ToString());
             }
@@ -312,7 +337,7 @@ namespace Cyvenia.Quartz
                         // strong suspension freezes data and control, weak suspension only control
                         Tuple<Stmt, BoolExpr> c = s.IsSuspend ? ((Stmt.Suspend)s).item : ((Stmt.SuspendW)s).item;
                         BoolExpr cond = Subst(cs, c.Item2);
-                        BoolExpr t = Depth(cs, c.Item1, sink.Masked(cond, s.IsSuspend));
+                        BoolExpr t = Depth(cs, c.Item1, sink.Masked(cond, s.IsSuspend, true));
                         KeepLabels(c.Item1, cond, sink);
                         return MkBoolConj(MkBoolNeg(cond), t);
                     }
@@ -325,8 +350,8 @@ namespace Cyvenia.Quartz
                         // suspended at its start: stay at the label, or start the body from it
                         sink.AddCtrl(MkBoolConj(l, cond), SetLabel(c.Item1));
                         BoolExpr i = strong ? Surface(cs, c.Item2, MkBoolConj(l, MkBoolNeg(cond)), sink)
-                                            : Surface(cs, c.Item2, l, sink.Masked(cond, false));
-                        BoolExpr t = Depth(cs, c.Item2, sink.Masked(cond, strong));
+                                            : Surface(cs, c.Item2, l, sink.Masked(cond, false, true));
+                        BoolExpr t = Depth(cs, c.Item2, sink.Masked(cond, strong, true));
                         KeepLabels(c.Item2, cond, sink);
                         return MkBoolConj(MkBoolNeg(cond), MkBoolDisj(MkBoolConj(l, i), t));
                     }
@@ -357,7 +382,14 @@ namespace Cyvenia.Quartz
                 case Stmt.Tags.During:
                     throw new Global.TodoException("not yet implemented: during");
                 case Stmt.Tags.ModuleCall:
-                    throw new Global.TodoException("not implemented: module call");
+                    {
+                        // the callee is suspended and aborted by the preemptions around the call; term is its term
+                        var c = ((Stmt.ModuleCall)s).item;
+                        QName insd = CallName(c.Item2, "insd"), term = CallName(c.Item2, "term"), invar = CallName(c.Item2, "invar");
+                        foreach (QName f in new[] { insd, term, invar }) cs.AddLocal(f, new Decl(Flow.LocVar, Storage.Event, QType.Qbool));
+                        cs.DepthCalls.Add(new DepthCall(c.Item1, c.Item2, sink.Susp, sink.Abrt, sink.Strong, insd, term, invar, CallArgs(cs, c.Item3)));
+                        return LabelVar(term);
+                    }
                 default:
                     // Nothing and actions have no depth
                     return BFalse;
@@ -436,7 +468,7 @@ namespace Cyvenia.Quartz
             BoolExpr term = Depth(cs, s, depth);
             BoolExpr insd = StmtInside(s);
             foreach (QName l in StmtLabels(s)) cs.AddLocal(l, LabelDecl);
-            CompileContext ctx = new CompileContext(st, abrt, wabrt, susp, wsusp, inst, insd, term, FSharpList<SurfaceCall>.Empty, FSharpList<SurfaceCall>.Empty, FSharpList<DepthCall>.Empty);
+            CompileContext ctx = new CompileContext(st, abrt, wabrt, susp, wsusp, inst, insd, term, ListModule.OfSeq(cs.SurfaceCalls), FSharpList<SurfaceCall>.Empty, ListModule.OfSeq(cs.DepthCalls));
             return new AIFModule(ctx, cs.Abbrevs,
                 new GuardedActions(ListModule.OfSeq(surf.Ctrl), ListModule.OfSeq(depth.Ctrl)),
                 new GuardedActions(ListModule.OfSeq(surf.Data), ListModule.OfSeq(depth.Data)),
@@ -486,12 +518,144 @@ namespace Cyvenia.Quartz
 
         static IEnumerable<Tuple<BoolExpr, Action>> AllGrdActs(GuardedActions g) => ListModule.Append(g.vio, g.vip);
 
+        /// <summary>A name of a module instance: x inside the instance at path (the instance names from the outermost).</summary>
+        static QName InstanceName(FSharpList<int> path, QName x)
+        {
+            switch (x.Tag)
+            {
+                case QName.Tags.BasicName: return QName.NewPackagedName(path, ((QName.BasicName)x).item);
+                case QName.Tags.PackagedName: { var p = (QName.PackagedName)x; return QName.NewPackagedName(ListModule.Append(path, p.item1), p.item2); }
+                case QName.Tags.IncarnatedName: { var c = ((QName.IncarnatedName)x).Item; return QName.NewIncarnatedName(new Tuple<int, QName>(c.Item1, InstanceName(path, c.Item2))); }
+                case QName.Tags.InstancedName: { var c = ((QName.InstancedName)x).Item; return QName.NewInstancedName(new Tuple<int, QName>(c.Item1, InstanceName(path, c.Item2))); }
+                default: return QName.NewGenericName(new Tuple<int, QName>(InsertName(QName2Str(QName.NewPackagedName(path, InsertName("_")))), x));
+            }
+        }
+
+        /// <summary>An action of a module instance: rho renames all its names, those its delayed assignments write as well.</summary>
+        static Action InstanceAct(FSharpMap<QName, Expr> rho, Action a)
+        {
+            if (!a.IsAssignNxt) return Cyvenia.TeachingTools.Quartz.RenameAct(rho, a);
+            var c = ((Action.AssignNxt)a).item;
+            return Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(SubstLhs(rho, c.Item1), c.Item2, SubstExpr(rho, c.Item3)));
+        }
+
+        /// <summary>The definition f = b of a boolean flag f, named as rho renames it.</summary>
+        static Tuple<BoolExpr, Action> Define(FSharpMap<QName, Expr> rho, QName f, BoolExpr b)
+        {
+            FSharpOption<Expr> e = MapModule.TryFind(f, rho);
+            return new Tuple<BoolExpr, Action>(BTrue, AssignNowBool(e == null ? f : ((BoolExpr.BoolVar)GetBool(e.Value)).item, b));
+        }
+
+        /// <summary>The AIF module of a called module, made by GlobalState.ModuleFactory from its source &lt;name&gt;.qrz in the folder GlobalState.Prefix.</summary>
+        internal static AIFModule CalleeModule(QName m)
+        {
+            string name = QName2Str(m);
+            string source = System.IO.File.ReadAllText(System.IO.Path.Combine(App.Configuration.GlobalState.Prefix.contents, name + ".qrz"));
+            return App.Configuration.GlobalState.ModuleFactory.contents.Invoke(name).Invoke(source);
+        }
+
+        /// <summary>The variables and guarded actions of one system part, gathered from a module, its driver and the modules they call.</summary>
+        sealed class PartLinker
+        {
+            readonly HashSet<QName> known;
+            readonly BoolExpr started;
+            internal readonly List<Tuple<QName, Decl>> Locals = new List<Tuple<QName, Decl>>();
+            internal readonly List<Tuple<BoolExpr, Action>> Abbrevs = new List<Tuple<BoolExpr, Action>>(), Ctrl = new List<Tuple<BoolExpr, Action>>(), Data = new List<Tuple<BoolExpr, Action>>(), Asserts = new List<Tuple<BoolExpr, Action>>();
+            internal PartLinker(IEnumerable<QName> intf, BoolExpr started) { known = new HashSet<QName>(intf); this.started = started; }
+
+            void AddLocal(Tuple<QName, Decl> xd) { if (known.Add(xd.Item1)) Locals.Add(xd); }
+
+            /// <summary>A module or driver at the top: started in the first instant (¬go), never preempted.</summary>
+            internal void AddTop(AIFModule x)
+            {
+                foreach (Tuple<QName, Decl> xd in System.Linq.Enumerable.Concat(x.vkf, FlagDecls(x))) AddLocal(xd);
+                Abbrevs.AddRange(LinkAbbrevs(x, started));
+                Add(x, MapModule.Empty<QName, Expr>(), null, FSharpList<int>.Empty);
+            }
+
+            /// <summary>
+            /// The guarded actions of x renamed by rho (the surface control flow under prompt, if
+            /// given), and the instances of the modules x calls, at path inside x's instance.
+            /// </summary>
+            void Add(AIFModule x, FSharpMap<QName, Expr> rho, BoolExpr prompt, FSharpList<int> path)
+            {
+                foreach (Tuple<BoolExpr, Action> ga in x.vkb.vio) Ctrl.Add(new Tuple<BoolExpr, Action>(prompt == null ? SubstBool(rho, ga.Item1) : MkBoolConj(prompt, SubstBool(rho, ga.Item1)), InstanceAct(rho, ga.Item2)));
+                foreach (Tuple<BoolExpr, Action> ga in x.vkb.vip) Ctrl.Add(new Tuple<BoolExpr, Action>(SubstBool(rho, ga.Item1), InstanceAct(rho, ga.Item2)));
+                foreach (Tuple<BoolExpr, Action> ga in AllGrdActs(x.vkc))
+                    (ga.Item2.IsAssert || ga.Item2.IsAssume ? Asserts : Data).Add(new Tuple<BoolExpr, Action>(SubstBool(rho, ga.Item1), InstanceAct(rho, ga.Item2)));
+                CompileContext c = x.vjz;
+                List<QName> instances = new List<QName>();
+                foreach (SurfaceCall sc in c.vhm) if (!instances.Contains(sc.nameI)) instances.Add(sc.nameI);
+                foreach (DepthCall dc in c.vho) if (!instances.Contains(dc.nameI)) instances.Add(dc.nameI);
+                foreach (QName i in instances)
+                {
+                    SurfaceCall[] scs = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(c.vhm, sc => sc.nameI.Equals(i)));
+                    DepthCall[] dcs = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(c.vho, dc => dc.nameI.Equals(i)));
+                    QName m = scs.Length > 0 ? scs[0].nameM : dcs[0].nameM;
+                    FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> args = scs.Length > 0 ? scs[0].args : dcs[0].Arguments;
+                    AIFModule callee = CalleeModule(m);
+                    FSharpList<int> ipath = ListModule.Append(path, FSharpList<int>.Cons(InsertName(QName2Str(i)), FSharpList<int>.Empty));
+                    // the callee's interface is bound to the arguments (an omitted one becomes a local of the instance), its other names are the instance's
+                    FSharpMap<QName, Expr> r = MapModule.Empty<QName, Expr>();
+                    FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> a = args;
+                    foreach (Tuple<QName, Decl> xd in callee.vke)
+                    {
+                        FSharpOption<Tuple<Expr, BoolExpr>> arg = a.IsEmpty ? null : a.Head;
+                        if (!a.IsEmpty) a = a.Tail;
+                        if (arg != null) { r = r.Add(xd.Item1, SubstExpr(rho, arg.Value.Item1)); continue; }
+                        QName y = InstanceName(ipath, xd.Item1);
+                        AddLocal(new Tuple<QName, Decl>(y, new Decl(Flow.LocVar, xd.Item2.vxa, xd.Item2.vxb)));
+                        r = r.Add(xd.Item1, MkVarExpr(y, xd.Item2.vxb));
+                    }
+                    foreach (Tuple<QName, Decl> xd in System.Linq.Enumerable.Concat(callee.vkf, FlagDecls(callee)))
+                    {
+                        QName y = InstanceName(ipath, xd.Item1);
+                        AddLocal(new Tuple<QName, Decl>(y, xd.Item2));
+                        r = r.Add(xd.Item1, MkVarExpr(y, xd.Item2.vxb));
+                    }
+                    // its flags: started by the calls, aborted and suspended by the preemptions around them
+                    BoolExpr strt = BFalse, prmt = BFalse, susp = BFalse, abrt = BFalse, strg = BFalse;
+                    foreach (SurfaceCall sc in scs)
+                    {
+                        strt = MkBoolDisj(strt, SubstBool(rho, sc.strt));
+                        prmt = MkBoolDisj(prmt, SubstBool(rho, MkBoolConj(sc.strt, sc.prmt)));
+                    }
+                    foreach (DepthCall dc in dcs)
+                    {
+                        susp = MkBoolDisj(susp, SubstBool(rho, dc.SuspendCondition));
+                        abrt = MkBoolDisj(abrt, SubstBool(rho, dc.AbortCondition));
+                        strg = MkBoolDisj(strg, SubstBool(rho, dc.StrongCondition));
+                    }
+                    CompileContext k = callee.vjz;
+                    Abbrevs.Add(Define(r, k.vhe, strt));
+                    Abbrevs.Add(Define(r, k.vhf, MkBoolConj(abrt, strg)));
+                    Abbrevs.Add(Define(r, k.vhg, MkBoolConj(abrt, MkBoolNeg(strg))));
+                    Abbrevs.Add(Define(r, k.vhh, MkBoolConj(susp, strg)));
+                    Abbrevs.Add(Define(r, k.vhi, MkBoolConj(susp, MkBoolNeg(strg))));
+                    foreach (Tuple<FSharpOption<BoolExpr>, QName> e in AbbrevTable.toList(callee.vka))
+                        if (e.Item1 != null) Abbrevs.Add(Define(r, e.Item2, SubstBool(r, e.Item1.Value)));
+                    // the caller reads the callee's inst, insd and term
+                    foreach (SurfaceCall sc in System.Linq.Enumerable.Take(scs, 1)) Abbrevs.Add(Define(rho, sc.inst, SubstBool(r, k.vhj)));
+                    foreach (DepthCall dc in System.Linq.Enumerable.Take(dcs, 1))
+                    {
+                        Abbrevs.Add(Define(rho, dc.InsideName, SubstBool(r, k.vhk)));
+                        Abbrevs.Add(Define(rho, dc.TerminationName, SubstBool(r, k.vhl)));
+                        Abbrevs.Add(Define(rho, dc.invar, BTrue));
+                    }
+                    Add(callee, r, prmt, ipath);
+                }
+            }
+        }
+
         /// <summary>
         /// Links a compiled module with its drivers: one system part per driver (one for the module
         /// alone if it has none), in which module and driver run in parallel from the first
         /// instant on. A part's locals are those of module and driver with their flags and the
         /// memorized flag go that is false only in the first instant; its abbreviations define the
         /// flags and abbreviations of both; assertions and assumptions form the part's assertions.
+        /// A module called (SurfaceCall, DepthCall) runs in the part as an instance of its own:
+        /// its AIF module (see CalleeModule) with its names put into the instance and its
+        /// interface bound to the arguments, started by the calls and preempted as they are.
         /// </summary>
         public static AIFSystem Link(AIFModule m)
         {
@@ -501,22 +665,11 @@ namespace Cyvenia.Quartz
             List<SystemPart> parts = new List<SystemPart>();
             foreach (AIFModule d in drivers)
             {
-                AIFModule[] ms = d == null ? new[] { m } : new[] { m, d };
-                List<Tuple<QName, Decl>> locals = new List<Tuple<QName, Decl>>();
-                List<Tuple<BoolExpr, Action>> abbrevs = new List<Tuple<BoolExpr, Action>>(), ctrl = new List<Tuple<BoolExpr, Action>>(), data = new List<Tuple<BoolExpr, Action>>(), asserts = new List<Tuple<BoolExpr, Action>>();
-                HashSet<QName> known = new HashSet<QName>(ListModule.Map(FSharpFunc<Tuple<QName, Decl>, QName>.FromConverter(xd => xd.Item1), m.vke));
-                foreach (AIFModule x in ms)
-                {
-                    foreach (Tuple<QName, Decl> xd in System.Linq.Enumerable.Concat(x.vkf, FlagDecls(x)))
-                        if (known.Add(xd.Item1)) locals.Add(xd);
-                    abbrevs.AddRange(LinkAbbrevs(x, started));
-                    ctrl.AddRange(AllGrdActs(x.vkb));
-                    foreach (Tuple<BoolExpr, Action> ga in AllGrdActs(x.vkc))
-                        (ga.Item2.IsAssert || ga.Item2.IsAssume ? asserts : data).Add(ga);
-                }
-                locals.Add(new Tuple<QName, Decl>(go, new Decl(Flow.LocVar, Storage.Memorized, QType.Qbool)));
-                ctrl.Add(new Tuple<BoolExpr, Action>(BTrue, Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(go, QType.Qbool), QType.Qbool, Expr.NewEbool(BTrue)))));
-                parts.Add(new SystemPart(d == null ? m.vkd : d.vkd, m.vke, ListModule.OfSeq(locals), ListModule.OfSeq(abbrevs), ListModule.OfSeq(ctrl), ListModule.OfSeq(data), ListModule.OfSeq(asserts), BTrue));
+                PartLinker pl = new PartLinker(ListModule.Map(FSharpFunc<Tuple<QName, Decl>, QName>.FromConverter(xd => xd.Item1), m.vke), started);
+                foreach (AIFModule x in d == null ? new[] { m } : new[] { m, d }) pl.AddTop(x);
+                pl.Locals.Add(new Tuple<QName, Decl>(go, new Decl(Flow.LocVar, Storage.Memorized, QType.Qbool)));
+                pl.Ctrl.Add(new Tuple<BoolExpr, Action>(BTrue, Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(go, QType.Qbool), QType.Qbool, Expr.NewEbool(BTrue)))));
+                parts.Add(new SystemPart(d == null ? m.vkd : d.vkd, m.vke, ListModule.OfSeq(pl.Locals), ListModule.OfSeq(pl.Abbrevs), ListModule.OfSeq(pl.Ctrl), ListModule.OfSeq(pl.Data), ListModule.OfSeq(pl.Asserts), BTrue));
             }
             return new AIFSystem(ListModule.OfSeq(parts));
         }
