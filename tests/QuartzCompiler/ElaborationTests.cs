@@ -186,5 +186,22 @@ drivenby { system D { a = 5; pause; a = 7; } }");
             }
             finally { Environment.CurrentDirectory = old; Directory.Delete(dir, true); }
         }
+
+        [Fact]
+        public void DuringRunsItsDoPartWhileTheBodyGoesOn()
+        {
+            // plain: in the resumed steps the body does not end in; immediate: also in the first;
+            // final: also in the last
+            var trace = Run(@"
+module ElabDuring(event bool output o; event bool output e1; event bool output e2; nat output k;) {
+  during { k = 1; l1: pause; k = 2; l2: pause; k = 3; } do { emit(o); }
+  immediate during { l3: pause; } do { emit(e1); }
+  final during { l4: pause; } do { emit(e2); }
+}");
+            Assert.Equal(new[] { "1", "2", "3", "3", "3" }, trace.Select(v => v[N("k")]).ToArray());
+            Assert.Equal(new[] { "false", "true", "false", "false", "false" }, trace.Select(v => v[N("o")]).ToArray());
+            Assert.Equal(new[] { "false", "false", "true", "false", "false" }, trace.Select(v => v[N("e1")]).ToArray());
+            Assert.Equal(new[] { "false", "false", "false", "false", "true" }, trace.Select(v => v[N("e2")]).ToArray());
+        }
     }
 }

@@ -271,7 +271,7 @@ namespace Cyvenia.Quartz
                         return BFalse;
                     }
                 case Stmt.Tags.During:
-                    throw new Global.TodoException("not yet implemented: during");
+                    return Surface(cs, ((Stmt.During)s).item.Item1, strt, sink);
                 case Stmt.Tags.ModuleCall:
                     {
                         // the callee starts where the call is started (its control flow only where that is not preempted); inst is its inst
@@ -380,7 +380,13 @@ namespace Cyvenia.Quartz
                         return LabelVar(c.Item1);
                     }
                 case Stmt.Tags.During:
-                    throw new Global.TodoException("not yet implemented: during");
+                    {
+                        // the instantaneous do part runs where the body is resumed and does not terminate
+                        var c = ((Stmt.During)s).item;
+                        BoolExpr t = Abbreviate(cs, Depth(cs, c.Item1, sink));
+                        Surface(cs, c.Item2, MkBoolConj(StmtInside(c.Item1), MkBoolNeg(t)), sink);
+                        return t;
+                    }
                 case Stmt.Tags.ModuleCall:
                     {
                         // the callee is suspended and aborted by the preemptions around the call; term is its term

@@ -681,9 +681,16 @@ namespace Cyvenia.Quartz
                 case UtyStmt.Tags.UtyDuringI:
                 case UtyStmt.Tags.UtyDuringIF:
                     {
+                        // during S1 do S2: the instantaneous S2 in each step in which S1 is resumed and
+                        // does not terminate; immediate: also in the step S1 starts (S2 || during ...),
+                        // final: also in the step S1 terminates (during ...; S2)
                         Tuple<int, UtyStmt, UtyStmt> c = s is UtyStmt.UtyDuring d0 ? d0.item : s is UtyStmt.UtyDuringF d1 ? d1.item : s is UtyStmt.UtyDuringI d2 ? d2.item : ((UtyStmt.UtyDuringIF)s).item;
                         TypeInfo t1 = Uty2Stmt(c.Item2), t2 = Uty2Stmt(c.Item3);
-                        return Typed(Stmt.NewDuring(new Tuple<Stmt, Stmt>(t1.sux, t2.sux)), new[] { t1, t2 });
+                        if (!Compiler.StmtLabels(t2.sux).IsEmpty) t2 = Typed(t2.sux, new[] { t2, Wrong(c.Item1, "the do part of during must be instantaneous") });
+                        Stmt d = Stmt.NewDuring(new Tuple<Stmt, Stmt>(t1.sux, t2.sux));
+                        if (s.IsUtyDuringI || s.IsUtyDuringIF) d = Stmt.NewParallel(new Tuple<Stmt, Stmt>(t2.sux, d));
+                        if (s.IsUtyDuringF || s.IsUtyDuringIF) d = Seq(d, t2.sux);
+                        return Typed(d, new[] { t1, t2 });
                     }
                 case UtyStmt.Tags.UtyLetDec:
                     {
