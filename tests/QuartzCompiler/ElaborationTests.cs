@@ -203,5 +203,35 @@ module ElabDuring(event bool output o; event bool output e1; event bool output e
             Assert.Equal(new[] { "false", "false", "true", "false", "false" }, trace.Select(v => v[N("e1")]).ToArray());
             Assert.Equal(new[] { "false", "false", "false", "false", "true" }, trace.Select(v => v[N("e2")]).ToArray());
         }
+
+        [Fact]
+        public void AsynchronousAndInterleavedThreads()
+        {
+            // the threads' clocks and the interleaving's choice are free oracles; the simulation
+            // leaves them false: the asynchronous threads then run in step, and the interleaving
+            // runs the first thread inside, the second once the first has ended
+            var trace = Run(@"
+module ElabAsync(event bool output a; event bool output b; event bool output c; event bool output d;) {
+  { emit(a); p1: pause; emit(a); } ||| { emit(b); p2: pause; p3: pause; emit(b); }
+  { q1: pause; emit(c); q2: pause; emit(c); } & { r1: pause; emit(d); }
+}");
+            Assert.Equal(new[] { "true", "true", "false", "false", "false", "false" }, trace.Select(v => v[N("a")]).ToArray());
+            Assert.Equal(new[] { "true", "false", "true", "false", "false", "false" }, trace.Select(v => v[N("b")]).ToArray());
+            Assert.Equal(new[] { "false", "false", "false", "true", "true", "false" }, trace.Select(v => v[N("c")]).ToArray());
+            Assert.Equal(new[] { "false", "false", "false", "false", "false", "true" }, trace.Select(v => v[N("d")]).ToArray());
+        }
+
+        [Fact]
+        public void GeneratedFlowHasTheActionsOfEachIndex()
+        {
+            QModule m = UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(@"
+module ElabFlow(hybrid [2] real x;) {
+  l1: l2: flow (i = 0 .. 1) { x[i] <- 1.0; } until (x[0] > 2.0);
+}"));
+            Stmt.ContFlow f = Assert.IsType<Stmt.ContFlow>(m.tde.tda);
+            Assert.Equal(2, f.item.Item3.Length);
+            Aif.AIFModule a = Compiler.Compile(true, m);
+            Assert.Equal(new[] { "x[0] <- 1", "x[1] <- 1" }, a.vkc.vio.Select(ga => ga.Item2.ToString()).ToArray());
+        }
     }
 }

@@ -587,10 +587,51 @@ namespace Cyvenia.Quartz
         public static TypeInfo MkTypedGenSyncParAnd<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, (a, b) => Typed(Stmt.NewParallel(new Tuple<Stmt, Stmt>(a.sux, b.sux)), new[] { a, b }));
         public static TypeInfo MkTypedGenSyncParOr<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, SyncParOr);
         public static TypeInfo MkTypedGenChoice<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, Choice);
-        /// <summary>Asynchronous parallel statements (flag: the and-form) have no synchronous compilation.</summary>
-        public static TypeInfo MkTypedGenAsyncPar<L>(L line, bool flag, FSharpList<TypeInfo> tis) => Wrong(line, "asynchronous parallel statements are not supported by the compiler");
-        /// <summary>Interleaved statements (flag: the and-form) have no synchronous compilation.</summary>
-        public static TypeInfo MkTypedGenInterleave<L>(L line, bool flag, FSharpList<TypeInfo> tis) => Wrong(line, "interleaved statements are not supported by the compiler");
+        /// <summary>A fresh oracle: a free local variable, declared with the statement.</summary>
+        static QName Oracle(string name, List<Tuple<QName, Decl>> decls)
+        {
+            QName o = Names.NewAuxName(name);
+            decls.Add(new Tuple<QName, Decl>(o, new Decl(Flow.LocVar, Storage.Event, QType.Qbool)));
+            return o;
+        }
+
+        /// <summary>Each thread suspended (strongly) under its condition, the oracles declared with the first.</summary>
+        static FSharpList<TypeInfo> Clocked(FSharpList<TypeInfo> tis, IList<BoolExpr> susp, List<Tuple<QName, Decl>> decls) =>
+            ListModule.OfSeq(tis.Select((t, k) => Typed(Stmt.NewSuspend(new Tuple<Stmt, BoolExpr>(t.sux, susp[k])), new[] { t }, k == 0 ? ListModule.OfSeq(decls) : null)));
+
+        /// <summary>
+        /// Asynchronous parallel statements (flag: the and-form, else the or-form): each thread runs
+        /// on its own clock, i.e. it is suspended in the steps its fresh oracle holds.
+        /// </summary>
+        public static TypeInfo MkTypedGenAsyncPar<L>(L line, bool flag, FSharpList<TypeInfo> tis)
+        {
+            List<Tuple<QName, Decl>> decls = new List<Tuple<QName, Decl>>();
+            BoolExpr[] susp = tis.Select(t => BoolExpr.NewBoolVar(Oracle("clk", decls))).ToArray();
+            FSharpList<TypeInfo> threads = Clocked(tis, susp, decls);
+            return flag ? MkTypedGenSyncParAnd(line, threads) : MkTypedGenSyncParOr(line, threads);
+        }
+
+        /// <summary>
+        /// Interleaved statements (flag: the and-form, else the or-form): in each step one thread
+        /// that is inside runs and the others are suspended. The thread chosen is the first one
+        /// inside whose oracle does not hold, or the last one inside.
+        /// </summary>
+        public static TypeInfo MkTypedGenInterleave<L>(L line, bool flag, FSharpList<TypeInfo> tis)
+        {
+            List<Tuple<QName, Decl>> decls = new List<Tuple<QName, Decl>>();
+            BoolExpr[] insd = tis.Select(t => Compiler.StmtInside(t.sux)).ToArray();
+            BoolExpr[] chosen = new BoolExpr[insd.Length];
+            BoolExpr before = BoolExpr.NewBoolConst(false);
+            for (int j = 0; j < insd.Length; j++)
+            {
+                BoolExpr noLater = MkBoolNeg(MkListDisj(ListModule.OfSeq(insd.Skip(j + 1))));
+                chosen[j] = MkBoolConj(MkBoolConj(insd[j], MkBoolDisj(MkBoolNeg(BoolExpr.NewBoolVar(Oracle("ilv", decls))), noLater)), MkBoolNeg(before));
+                before = MkBoolDisj(before, chosen[j]);
+            }
+            BoolExpr[] susp = Enumerable.Range(0, insd.Length).Select(k => MkListDisj(ListModule.OfSeq(chosen.Where((c, j) => j != k)))).ToArray();
+            FSharpList<TypeInfo> threads = Clocked(tis, susp, decls);
+            return flag ? MkTypedGenSyncParAnd(line, threads) : MkTypedGenSyncParOr(line, threads);
+        }
 
         static FSharpList<TypeInfo> L2(TypeInfo a, TypeInfo b) => FSharpList<TypeInfo>.Cons(a, FSharpList<TypeInfo>.Cons(b, FSharpList<TypeInfo>.Empty));
 
@@ -731,15 +772,25 @@ namespace Cyvenia.Quartz
                 case UtyStmt.Tags.UtyContFlow:
                     {
                         var c = ((UtyStmt.UtyContFlow)s).item;
-                        FSharpList<TypeInfo> acts = ListModule.Map(new ActionTypeChecker(c.Item1, "a discrete action"), c.Item4);
-                        FSharpOption<BoolExpr> until = null;
-                        if (c.Item5 != null)
+                        return ContFlow(c.Item1, c.Item2, c.Item3, ListModule.Map(new ActionTypeChecker(c.Item1, "a discrete action"), c.Item4), c.Item5);
+                    }
+                case UtyStmt.Tags.UtyGenContFlow:
+                    {
+                        // one flow with the actions for each value of the generator's index
+                        var c = ((UtyStmt.UtyGenContFlow)s).item;
+                        List<TypeInfo> acts = new List<TypeInfo>();
+                        FSharpMap<QName, UtyExpr> saved = CurrentRho.contents;
+                        try
                         {
-                            try { until = FSharpOption<BoolExpr>.Some(TypeBool(c.Item5.Value)); }
-                            catch (TypeError ex) { return Wrong(c.Item1, ex.Message); }
+                            for (int i = StaticNat(c.Item4.Item2), hi = StaticNat(c.Item4.Item3); i <= hi; i++)
+                            {
+                                CurrentRho.contents = saved.Add(c.Item4.Item1, UtyExpr.NewUtyNatConst(StaticEvaluation.Nat2BL(i)));
+                                acts.AddRange(ListModule.Map(new ActionTypeChecker(c.Item1, "a discrete action"), c.Item5));
+                            }
                         }
-                        FSharpList<Action> flow = ListModule.Collect(ActionsExtractor.Instance, acts);
-                        return Typed(Stmt.NewContFlow(new Tuple<QName, QName, FSharpList<Action>, FSharpOption<BoolExpr>>(PrefixLabel(c.Item2), PrefixLabel(c.Item3), flow, until)), acts);
+                        catch (TypeError ex) { return Wrong(c.Item1, ex.Message); }
+                        finally { CurrentRho.contents = saved; }
+                        return ContFlow(c.Item1, c.Item2, c.Item3, ListModule.OfSeq(acts), c.Item6);
                     }
                 case UtyStmt.Tags.UtyGenSequence: { var c = ((UtyStmt.UtyGenSequence)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new SequenceTypeBuilder(c.Item1)); }
                 case UtyStmt.Tags.UtyGenSyncParOr: { var c = ((UtyStmt.UtyGenSyncParOr)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new SyncParOrTypeBuilder(c.Item1)); }
@@ -749,8 +800,6 @@ namespace Cyvenia.Quartz
                 case UtyStmt.Tags.UtyGenInterleaveOr: { var c = ((UtyStmt.UtyGenInterleaveOr)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new InterleaveTypeBuilder(c.Item1)); }
                 case UtyStmt.Tags.UtyGenInterleaveAnd: { var c = ((UtyStmt.UtyGenInterleaveAnd)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new InterleaveFlaggedTypeBuilder(c.Item1)); }
                 case UtyStmt.Tags.UtyGenChoice: { var c = ((UtyStmt.UtyGenChoice)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new ChoiceTypeBuilder(c.Item1)); }
-                case UtyStmt.Tags.UtyGenContFlow:
-                    return Wrong(((UtyStmt.UtyGenContFlow)s).item.Item1, "generated flow statements are not supported by the compiler");
                 case UtyStmt.Tags.UtyCaseStmt:
                     {
                         // case c1 do S1 ... default S: nested conditionals
@@ -802,6 +851,19 @@ namespace Cyvenia.Quartz
                 default:
                     throw new Global.InternalException("Uty2Stmt: unknown statement " + s.ToString());
             }
+        }
+
+        /// <summary>A flow from label l1 (l2 the label it continues at) with its typed actions, until its condition holds.</summary>
+        static TypeInfo ContFlow(int line, QName l1, QName l2, FSharpList<TypeInfo> acts, FSharpOption<UtyExpr> until)
+        {
+            FSharpOption<BoolExpr> u = null;
+            if (until != null)
+            {
+                try { u = FSharpOption<BoolExpr>.Some(TypeBool(until.Value)); }
+                catch (TypeError ex) { return Wrong(line, ex.Message); }
+            }
+            FSharpList<Action> flow = ListModule.Collect(ActionsExtractor.Instance, acts);
+            return Typed(Stmt.NewContFlow(new Tuple<QName, QName, FSharpList<Action>, FSharpOption<BoolExpr>>(PrefixLabel(l1), PrefixLabel(l2), flow, u)), acts);
         }
 
         static TypeInfo GenStmt(int line, Tuple<QName, UtyExpr, UtyExpr> gen, UtyStmt body, FSharpFunc<FSharpList<TypeInfo>, TypeInfo> build)
