@@ -138,13 +138,16 @@ drivenby {
         public void ArraysAndTuples()
         {
             var trace = Run(@"
-module ElabArr([4] nat input a; nat output s; (nat, bool) output p;) {
-  loop { s = a[0] + a[1] + a[2] + a[3]; p.0 = s; p.1 = a[0] == 1; w: pause; }
+module ElabArr([4] nat input a; nat output s; (nat, bool) output p; nat output t;) {
+  [2] nat b;
+  loop { s = a[0] + a[1] + a[2] + a[3]; p.0 = s; p.1 = a[0] == 1; b[0] = 1; next(b[1]) = s; t = b[0] + b[1]; w: pause; }
 }
 drivenby { system D { a[0] = 1; a[1] = 2; a[2] = 3; a[3] = 4; pause; a[2] = 10; } }");
-            Assert.Equal(new[] { "10", "17", "17" }, trace.Select(v => v[N("s")]).ToArray());
+            Assert.Equal(new[] { "10", "17", "17", "17" }, trace.Select(v => v[N("s")]).ToArray());
             Assert.Equal("[1, 2, 10, 4]", trace[1][N("a")]);
             Assert.Equal("(17, true)", trace[1][N("p")]);
+            // the local array b keeps the element b[1] given by the delayed assignment
+            Assert.Equal(new[] { "1", "11", "18", "18" }, trace.Select(v => v[N("t")]).ToArray());
         }
 
         [Fact]

@@ -116,7 +116,8 @@ namespace Cyvenia.Simulation
                 Dictionary<QName, object> carry = new Dictionary<QName, object>();
                 foreach (Tuple<QName, Decl> xd in decls)
                     if (xd.Item2.vxa.IsMemorized) carry[xd.Item1] = cur[xd.Item1];
-                foreach (Tuple<BoolExpr, Action> ga in acts)
+                // those to whole variables first: a delayed assignment to an element changes the value a local hands over
+                foreach (Tuple<BoolExpr, Action> ga in acts.OrderBy(ga => ga.Item2.IsAssignNxt && ((Action.AssignNxt)ga.Item2).item.Item1.IsLhsVar ? 0 : 1))
                 {
                     if (!ga.Item2.IsAssignNxt || !Evaluation.EvalBool(cur, ga.Item1)) continue;
                     var a = ((Action.AssignNxt)ga.Item2).item;
