@@ -186,6 +186,10 @@ drivenby { system D { a = 5; pause; a = 7; } }");
                 Assert.Equal(new[] { "6", "9", "18", "19" }, trace.Select(v => v[N("r")]).ToArray());
                 Assert.Equal(new[] { "false", "true", "false", "false" }, trace.Select(v => v[N("d")]).ToArray());
                 Assert.Equal(new[] { "false", "true", "false", "false" }, trace.Select(v => v[N("after")]).ToArray());
+                // an abortion around the call aborts the callee
+                File.WriteAllText("Acc.qrz", "module Acc(nat input i; nat output o; event bool output d;) { o = i + 1; l: pause; o = i + 2; emit(d); m: pause; o = 100; }");
+                trace = Run("module Ab(nat input a; event input k; nat output r; event bool output d;) { abort { c: Acc(a, r, d); } when (k); } drivenby { system D { a = 5; pause; pause; emit(k); } }");
+                Assert.Equal(new[] { "6", "7", "7" }, trace.Select(v => v[N("r")]).ToArray());
             }
             finally { Environment.CurrentDirectory = old; Directory.Delete(dir, true); }
         }
