@@ -268,9 +268,77 @@ namespace Cyvenia.Quartz
                         QType t = QType.NewQbtv(n == null || m == null ? null : FSharpOption<int>.Some(n.Value + m.Value));
                         return T(t, Expr.NewEbtv(BtvExpr.NewBtvAppend(GetBtv(a.Item2), GetBtv(b.Item2))));
                     }
+                case UtyExpr.Tags.UtyArrAcc:
+                    {
+                        var c = ((UtyExpr.UtyArrAcc)e).item;
+                        Tuple<QType, Expr> a = TypeUtyExpr(c.Item1), i = TypeUtyExpr(c.Item2);
+                        if (!a.Item1.IsQarr) throw new TypeError("array expected for [.]");
+                        if (!i.Item1.IsQnat) throw new TypeError("nat index expected for [.]");
+                        QType t = ((QType.Qarr)a.Item1).item.Item2;
+                        return T(t, MkArrAccExpr(t, GetArr(a.Item2), GetNat(i.Item2)));
+                    }
+                case UtyExpr.Tags.UtyTupAcc:
+                    {
+                        var c = ((UtyExpr.UtyTupAcc)e).item;
+                        Tuple<QType, Expr> a = TypeUtyExpr(c.Item1);
+                        if (!a.Item1.IsQtup) throw new TypeError("tuple expected for .");
+                        FSharpList<QType> ts = ((QType.Qtup)a.Item1).item;
+                        int k = StaticNat(c.Item2);
+                        if (k >= ts.Length) throw new TypeError("tuple has no component " + k);
+                        return T(ts[k], MkTupAccExpr(ts[k], GetTup(a.Item2), k));
+                    }
+                case UtyExpr.Tags.UtyArr:
+                case UtyExpr.Tags.UtyTup:
+                    {
+                        FSharpList<Tuple<QType, Expr>> es = ListModule.Map(FSharpFunc<UtyExpr, Tuple<QType, Expr>>.FromConverter(TypeUtyExpr), e.IsUtyArr ? ((UtyExpr.UtyArr)e).item : ((UtyExpr.UtyTup)e).item);
+                        FSharpList<Expr> vs = ListModule.Map(FSharpFunc<Tuple<QType, Expr>, Expr>.FromConverter(te => te.Item2), es);
+                        if (e.IsUtyTup) return T(QType.NewQtup(ListModule.Map(FSharpFunc<Tuple<QType, Expr>, QType>.FromConverter(te => te.Item1), es)), Expr.NewEtup(TupExpr.NewTupOfExprL(vs)));
+                        if (es.Any(te => !te.Item1.Equals(es.Head.Item1))) throw new TypeError("array elements of one type expected");
+                        return T(QType.NewQarr(new Tuple<int, QType>(es.Length, es.Head.Item1)), Expr.NewEarr(ArrExpr.NewArrOfExprL(vs)));
+                    }
+                case UtyExpr.Tags.UtyBitOfBtv:
+                    {
+                        var c = ((UtyExpr.UtyBitOfBtv)e).item;
+                        return T(QType.Qbool, Expr.NewEbool(BoolExpr.NewBoolBitOfBtv(TypeBtv(c.Item1).Item2, StaticNat(c.Item2))));
+                    }
+                case UtyExpr.Tags.UtySegment:
+                    {
+                        var c = ((UtyExpr.UtySegment)e).item;
+                        int hi = StaticNat(c.Item2), lo = StaticNat(c.Item3);
+                        return T(QType.NewQbtv(FSharpOption<int>.Some(hi - lo + 1)), Expr.NewEbtv(MkBtvSegment(TypeBtv(c.Item1).Item2, hi, lo)));
+                    }
+                case UtyExpr.Tags.UtySizeOf:
+                    {
+                        Tuple<QType, Expr> a = TypeUtyExpr(((UtyExpr.UtySizeOf)e).item);
+                        FSharpOption<int> n = a.Item1.IsQarr ? FSharpOption<int>.Some(((QType.Qarr)a.Item1).item.Item1) : a.Item1.IsQbtv ? ((QType.Qbtv)a.Item1).item : null;
+                        if (n == null) throw new TypeError("array or bitvector of known size expected for sizeof");
+                        return T(QType.NewQnat(null), Expr.NewEnat(NatExpr.NewNatConst(StaticEvaluation.Nat2BL(n.Value))));
+                    }
+                case UtyExpr.Tags.UtyNat2Btv:
+                case UtyExpr.Tags.UtyInt2Btv:
+                    {
+                        Tuple<UtyExpr, UtyExpr> c = e.IsUtyNat2Btv ? ((UtyExpr.UtyNat2Btv)e).item : ((UtyExpr.UtyInt2Btv)e).item;
+                        Tuple<QType, Expr> a = TypeUtyExpr(c.Item1);
+                        int len = StaticNat(c.Item2);
+                        QType t = QType.NewQbtv(FSharpOption<int>.Some(len));
+                        if (e.IsUtyNat2Btv && a.Item1.IsQnat) return T(t, Expr.NewEbtv(MkBtvOfNat(GetNat(a.Item2), len)));
+                        if (e.IsUtyInt2Btv && (a.Item1.IsQnat || a.Item1.IsQint)) return T(t, Expr.NewEbtv(MkBtvOfInt(AsInt(a), len)));
+                        throw new TypeError((e.IsUtyNat2Btv ? "nat" : "integer") + " operand expected for a conversion to bv");
+                    }
+                case UtyExpr.Tags.UtyBtv2Nat:
+                    return T(QType.NewQnat(null), Expr.NewEnat(NatExpr.NewNatOfBtv(TypeBtv(((UtyExpr.UtyBtv2Nat)e).item).Item2)));
+                case UtyExpr.Tags.UtyBtv2Int:
+                    return T(QType.NewQint(null), Expr.NewEint(IntExpr.NewIntOfBtv(TypeBtv(((UtyExpr.UtyBtv2Int)e).item).Item2)));
                 default:
                     throw new TypeError("expression not supported by the compiler: " + e.GetType().Name);
             }
+        }
+
+        static Tuple<QType, BtvExpr> TypeBtv(UtyExpr e)
+        {
+            Tuple<QType, Expr> te = TypeUtyExpr(e);
+            if (!te.Item1.IsQbtv) throw new TypeError("bitvector expected");
+            return new Tuple<QType, BtvExpr>(te.Item1, GetBtv(te.Item2));
         }
 
         /// <summary>The value of a constant natural expression (bounds of generators).</summary>
@@ -353,6 +421,42 @@ namespace Cyvenia.Quartz
 
         static TypeInfo Wrong<L>(L line, string msg) => MkWrongTypeInfo(FSharpList<string>.Cons(Line(line) + msg, FSharpList<string>.Empty));
 
+        /// <summary>A left-hand side: a declared variable that is no input, or an array element or tuple component of one.</summary>
+        static LhsExpr TypeLhs(UtyExpr lhs)
+        {
+            switch (lhs.Tag)
+            {
+                case UtyExpr.Tags.UtyVar:
+                    {
+                        QName x = ((UtyExpr.UtyVar)lhs).item;
+                        FSharpOption<Decl> d = MapModule.TryFind(x, CurrentDecl.contents);
+                        if (d == null) throw new TypeError("undeclared identifier " + x.ToString());
+                        if (d.Value.vwz.IsInput) throw new TypeError("input " + x.ToString() + " is assigned");
+                        return LhsExpr.NewLhsVar(x, d.Value.vxb);
+                    }
+                case UtyExpr.Tags.UtyArrAcc:
+                    {
+                        var c = ((UtyExpr.UtyArrAcc)lhs).item;
+                        LhsExpr a = TypeLhs(c.Item1);
+                        Tuple<QType, Expr> i = TypeUtyExpr(c.Item2);
+                        if (!Lhs2TypeRhs(a).Item1.IsQarr) throw new TypeError("array expected for [.]");
+                        if (!i.Item1.IsQnat) throw new TypeError("nat index expected for [.]");
+                        return LhsExpr.NewLhsArrAcc(a, GetNat(i.Item2));
+                    }
+                case UtyExpr.Tags.UtyTupAcc:
+                    {
+                        var c = ((UtyExpr.UtyTupAcc)lhs).item;
+                        LhsExpr t = TypeLhs(c.Item1);
+                        QType ty = Lhs2TypeRhs(t).Item1;
+                        int k = StaticNat(c.Item2);
+                        if (!ty.IsQtup || k >= ((QType.Qtup)ty).item.Length) throw new TypeError("tuple with a component " + k + " expected");
+                        return LhsExpr.NewLhsTupAcc(t, k);
+                    }
+                default:
+                    throw new TypeError("only variables, array elements and tuple components can be assigned: " + lhs.ToString());
+            }
+        }
+
         /// <summary>
         /// An assignment lhs = rhs made by target: lhs must be a declared variable that is no input,
         /// and rhs of its type (a nat may be assigned to an int or real, an int to a real).
@@ -361,19 +465,16 @@ namespace Cyvenia.Quartz
         {
             try
             {
-                if (!lhs.IsUtyVar) throw new TypeError("only variables can be assigned: " + lhs.ToString());
-                QName x = ((UtyExpr.UtyVar)lhs).item;
-                FSharpOption<Decl> d = MapModule.TryFind(x, CurrentDecl.contents);
-                if (d == null) throw new TypeError("undeclared identifier " + x.ToString());
-                if (d.Value.vwz.IsInput) throw new TypeError("input " + x.ToString() + " is assigned");
-                QType ty = d.Value.vxb;
+                LhsExpr l = TypeLhs(lhs);
+                QName x = Cyvenia.Simulation.MacroStep.LhsVarName(l);
+                QType ty = Lhs2TypeRhs(l).Item1;
                 Tuple<QType, Expr> r = TypeUtyExpr(rhs);
                 Expr v;
                 if (ty.IsQbool && r.Item1.IsQbool || ty.IsQbtv && r.Item1.IsQbtv || ty.IsQnat && r.Item1.IsQnat || ty.IsQint && r.Item1.IsQint || ty.IsQreal && r.Item1.IsQreal) v = r.Item2;
                 else if (ty.IsQint && r.Item1.IsQnat) v = Expr.NewEint(AsInt(r));
                 else if (ty.IsQreal && (r.Item1.IsQnat || r.Item1.IsQint)) v = Expr.NewEreal(AsReal(r));
                 else throw new TypeError("type mismatch in the assignment to " + x.ToString() + ": " + Types.QType2Str(ty) + " expected");
-                return ActionInfo(target.Invoke(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(x, ty), ty, v)), FSharpList<QName>.Cons(x, FSharpList<QName>.Empty));
+                return ActionInfo(target.Invoke(new Tuple<LhsExpr, QType, Expr>(l, ty, v)), FSharpList<QName>.Cons(x, FSharpList<QName>.Empty));
             }
             catch (TypeError ex)
             {
@@ -486,10 +587,51 @@ namespace Cyvenia.Quartz
         public static TypeInfo MkTypedGenSyncParAnd<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, (a, b) => Typed(Stmt.NewParallel(new Tuple<Stmt, Stmt>(a.sux, b.sux)), new[] { a, b }));
         public static TypeInfo MkTypedGenSyncParOr<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, SyncParOr);
         public static TypeInfo MkTypedGenChoice<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, Choice);
-        /// <summary>Asynchronous parallel statements (flag: the and-form) have no synchronous compilation.</summary>
-        public static TypeInfo MkTypedGenAsyncPar<L>(L line, bool flag, FSharpList<TypeInfo> tis) => Wrong(line, "asynchronous parallel statements are not supported by the compiler");
-        /// <summary>Interleaved statements (flag: the and-form) have no synchronous compilation.</summary>
-        public static TypeInfo MkTypedGenInterleave<L>(L line, bool flag, FSharpList<TypeInfo> tis) => Wrong(line, "interleaved statements are not supported by the compiler");
+        /// <summary>A fresh oracle: a free local variable, declared with the statement.</summary>
+        static QName Oracle(string name, List<Tuple<QName, Decl>> decls)
+        {
+            QName o = Names.NewAuxName(name);
+            decls.Add(new Tuple<QName, Decl>(o, new Decl(Flow.LocVar, Storage.Event, QType.Qbool)));
+            return o;
+        }
+
+        /// <summary>Each thread suspended (strongly) under its condition, the oracles declared with the first.</summary>
+        static FSharpList<TypeInfo> Clocked(FSharpList<TypeInfo> tis, IList<BoolExpr> susp, List<Tuple<QName, Decl>> decls) =>
+            ListModule.OfSeq(tis.Select((t, k) => Typed(Stmt.NewSuspend(new Tuple<Stmt, BoolExpr>(t.sux, susp[k])), new[] { t }, k == 0 ? ListModule.OfSeq(decls) : null)));
+
+        /// <summary>
+        /// Asynchronous parallel statements (flag: the and-form, else the or-form): each thread runs
+        /// on its own clock, i.e. it is suspended in the steps its fresh oracle holds.
+        /// </summary>
+        public static TypeInfo MkTypedGenAsyncPar<L>(L line, bool flag, FSharpList<TypeInfo> tis)
+        {
+            List<Tuple<QName, Decl>> decls = new List<Tuple<QName, Decl>>();
+            BoolExpr[] susp = tis.Select(t => BoolExpr.NewBoolVar(Oracle("clk", decls))).ToArray();
+            FSharpList<TypeInfo> threads = Clocked(tis, susp, decls);
+            return flag ? MkTypedGenSyncParAnd(line, threads) : MkTypedGenSyncParOr(line, threads);
+        }
+
+        /// <summary>
+        /// Interleaved statements (flag: the and-form, else the or-form): in each step one thread
+        /// that is inside runs and the others are suspended. The thread chosen is the first one
+        /// inside whose oracle does not hold, or the last one inside.
+        /// </summary>
+        public static TypeInfo MkTypedGenInterleave<L>(L line, bool flag, FSharpList<TypeInfo> tis)
+        {
+            List<Tuple<QName, Decl>> decls = new List<Tuple<QName, Decl>>();
+            BoolExpr[] insd = tis.Select(t => Compiler.StmtInside(t.sux)).ToArray();
+            BoolExpr[] chosen = new BoolExpr[insd.Length];
+            BoolExpr before = BoolExpr.NewBoolConst(false);
+            for (int j = 0; j < insd.Length; j++)
+            {
+                BoolExpr noLater = MkBoolNeg(MkListDisj(ListModule.OfSeq(insd.Skip(j + 1))));
+                chosen[j] = MkBoolConj(MkBoolConj(insd[j], MkBoolDisj(MkBoolNeg(BoolExpr.NewBoolVar(Oracle("ilv", decls))), noLater)), MkBoolNeg(before));
+                before = MkBoolDisj(before, chosen[j]);
+            }
+            BoolExpr[] susp = Enumerable.Range(0, insd.Length).Select(k => MkListDisj(ListModule.OfSeq(chosen.Where((c, j) => j != k)))).ToArray();
+            FSharpList<TypeInfo> threads = Clocked(tis, susp, decls);
+            return flag ? MkTypedGenSyncParAnd(line, threads) : MkTypedGenSyncParOr(line, threads);
+        }
 
         static FSharpList<TypeInfo> L2(TypeInfo a, TypeInfo b) => FSharpList<TypeInfo>.Cons(a, FSharpList<TypeInfo>.Cons(b, FSharpList<TypeInfo>.Empty));
 
@@ -580,9 +722,16 @@ namespace Cyvenia.Quartz
                 case UtyStmt.Tags.UtyDuringI:
                 case UtyStmt.Tags.UtyDuringIF:
                     {
+                        // during S1 do S2: the instantaneous S2 in each step in which S1 is resumed and
+                        // does not terminate; immediate: also in the step S1 starts (S2 || during ...),
+                        // final: also in the step S1 terminates (during ...; S2)
                         Tuple<int, UtyStmt, UtyStmt> c = s is UtyStmt.UtyDuring d0 ? d0.item : s is UtyStmt.UtyDuringF d1 ? d1.item : s is UtyStmt.UtyDuringI d2 ? d2.item : ((UtyStmt.UtyDuringIF)s).item;
                         TypeInfo t1 = Uty2Stmt(c.Item2), t2 = Uty2Stmt(c.Item3);
-                        return Typed(Stmt.NewDuring(new Tuple<Stmt, Stmt>(t1.sux, t2.sux)), new[] { t1, t2 });
+                        if (!Compiler.StmtLabels(t2.sux).IsEmpty) t2 = Typed(t2.sux, new[] { t2, Wrong(c.Item1, "the do part of during must be instantaneous") });
+                        Stmt d = Stmt.NewDuring(new Tuple<Stmt, Stmt>(t1.sux, t2.sux));
+                        if (s.IsUtyDuringI || s.IsUtyDuringIF) d = Stmt.NewParallel(new Tuple<Stmt, Stmt>(t2.sux, d));
+                        if (s.IsUtyDuringF || s.IsUtyDuringIF) d = Seq(d, t2.sux);
+                        return Typed(d, new[] { t1, t2 });
                     }
                 case UtyStmt.Tags.UtyLetDec:
                     {
@@ -623,15 +772,25 @@ namespace Cyvenia.Quartz
                 case UtyStmt.Tags.UtyContFlow:
                     {
                         var c = ((UtyStmt.UtyContFlow)s).item;
-                        FSharpList<TypeInfo> acts = ListModule.Map(new ActionTypeChecker(c.Item1, "a discrete action"), c.Item4);
-                        FSharpOption<BoolExpr> until = null;
-                        if (c.Item5 != null)
+                        return ContFlow(c.Item1, c.Item2, c.Item3, ListModule.Map(new ActionTypeChecker(c.Item1, "a discrete action"), c.Item4), c.Item5);
+                    }
+                case UtyStmt.Tags.UtyGenContFlow:
+                    {
+                        // one flow with the actions for each value of the generator's index
+                        var c = ((UtyStmt.UtyGenContFlow)s).item;
+                        List<TypeInfo> acts = new List<TypeInfo>();
+                        FSharpMap<QName, UtyExpr> saved = CurrentRho.contents;
+                        try
                         {
-                            try { until = FSharpOption<BoolExpr>.Some(TypeBool(c.Item5.Value)); }
-                            catch (TypeError ex) { return Wrong(c.Item1, ex.Message); }
+                            for (int i = StaticNat(c.Item4.Item2), hi = StaticNat(c.Item4.Item3); i <= hi; i++)
+                            {
+                                CurrentRho.contents = saved.Add(c.Item4.Item1, UtyExpr.NewUtyNatConst(StaticEvaluation.Nat2BL(i)));
+                                acts.AddRange(ListModule.Map(new ActionTypeChecker(c.Item1, "a discrete action"), c.Item5));
+                            }
                         }
-                        FSharpList<Action> flow = ListModule.Collect(ActionsExtractor.Instance, acts);
-                        return Typed(Stmt.NewContFlow(new Tuple<QName, QName, FSharpList<Action>, FSharpOption<BoolExpr>>(PrefixLabel(c.Item2), PrefixLabel(c.Item3), flow, until)), acts);
+                        catch (TypeError ex) { return Wrong(c.Item1, ex.Message); }
+                        finally { CurrentRho.contents = saved; }
+                        return ContFlow(c.Item1, c.Item2, c.Item3, ListModule.OfSeq(acts), c.Item6);
                     }
                 case UtyStmt.Tags.UtyGenSequence: { var c = ((UtyStmt.UtyGenSequence)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new SequenceTypeBuilder(c.Item1)); }
                 case UtyStmt.Tags.UtyGenSyncParOr: { var c = ((UtyStmt.UtyGenSyncParOr)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new SyncParOrTypeBuilder(c.Item1)); }
@@ -641,8 +800,6 @@ namespace Cyvenia.Quartz
                 case UtyStmt.Tags.UtyGenInterleaveOr: { var c = ((UtyStmt.UtyGenInterleaveOr)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new InterleaveTypeBuilder(c.Item1)); }
                 case UtyStmt.Tags.UtyGenInterleaveAnd: { var c = ((UtyStmt.UtyGenInterleaveAnd)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new InterleaveFlaggedTypeBuilder(c.Item1)); }
                 case UtyStmt.Tags.UtyGenChoice: { var c = ((UtyStmt.UtyGenChoice)s).item; return GenStmt(c.Item1, c.Item2, c.Item3, new ChoiceTypeBuilder(c.Item1)); }
-                case UtyStmt.Tags.UtyGenContFlow:
-                    return Wrong(((UtyStmt.UtyGenContFlow)s).item.Item1, "generated flow statements are not supported by the compiler");
                 case UtyStmt.Tags.UtyCaseStmt:
                     {
                         // case c1 do S1 ... default S: nested conditionals
@@ -694,6 +851,19 @@ namespace Cyvenia.Quartz
                 default:
                     throw new Global.InternalException("Uty2Stmt: unknown statement " + s.ToString());
             }
+        }
+
+        /// <summary>A flow from label l1 (l2 the label it continues at) with its typed actions, until its condition holds.</summary>
+        static TypeInfo ContFlow(int line, QName l1, QName l2, FSharpList<TypeInfo> acts, FSharpOption<UtyExpr> until)
+        {
+            FSharpOption<BoolExpr> u = null;
+            if (until != null)
+            {
+                try { u = FSharpOption<BoolExpr>.Some(TypeBool(until.Value)); }
+                catch (TypeError ex) { return Wrong(line, ex.Message); }
+            }
+            FSharpList<Action> flow = ListModule.Collect(ActionsExtractor.Instance, acts);
+            return Typed(Stmt.NewContFlow(new Tuple<QName, QName, FSharpList<Action>, FSharpOption<BoolExpr>>(PrefixLabel(l1), PrefixLabel(l2), flow, u)), acts);
         }
 
         static TypeInfo GenStmt(int line, Tuple<QName, UtyExpr, UtyExpr> gen, UtyStmt body, FSharpFunc<FSharpList<TypeInfo>, TypeInfo> build)
