@@ -30,6 +30,9 @@ public static class WebTools
         ["QuartzTool"] = Quartz.QuartzTool,
         ["ScadProcessorTool"] = ScadBasicBlocks.ScadProcessorTool,
         ["AbacusRandomGenTool"] = AbacusSim.AbacusRandomGenTool,
+        ["PropLogicTool"] = PropLogic.PropLogicTool,
+        ["LogicProgramTool"] = LogicPrograms.LogicProgramTool,
+        ["SortingNetworkTool"] = InterconnectNetworksBySMV.SortingNetworkTool,
     };
 
     /* True when the program was started by a web server as a CGI program. */

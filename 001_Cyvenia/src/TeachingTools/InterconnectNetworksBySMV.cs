@@ -895,6 +895,65 @@ public static partial class InterconnectNetworksBySMV
   }
 
   /// <summary>
+  /// Reads Wires (n), Levels (d), Network (the comparators fixed in advance, level by level as
+  /// ParseNetworkString reads them, e.g. "[(0,1);(2,3)][(0,2);(1,3)]"; may be empty), the flag
+  /// onlyFinalCrossHalves and, if given, Size (the number of comparators, the same in all
+  /// levels: the network's size is exactly Size), fixes the slots of the search by the network, and writes the SMV model
+  /// of the search for a sorting network with n wires and d levels to the model checker NuSMV
+  /// (found on the PATH), whose answer is written to standard output: the specification is false
+  /// if the network can be completed to a sorting network, and its counterexample then gives the
+  /// comparators g_i_j_k that are TRUE.
+  /// </summary>
+  public static void SortingNetworkTool(NameValueCollection qscoll)
+  {
+    int n = int.Parse(qscoll.Get("Wires").Trim());
+    int d = int.Parse(qscoll.Get("Levels").Trim());
+    global::System.Tuple<int, int>[][] casNet = ParseNetworkString(qscoll.Get("Network").Trim());
+    onlyFinalCrossHalves = HasQueryParam(qscoll, "onlyFinalCrossHalves");
+    casMap = MapModule.Empty<global::System.Tuple<int, int, int>, bool>();
+    PredeterminedModules(d, n, casNet);
+    useSizeConstr = HasQueryParam(qscoll, "Size") ? FSharpOption<int>.Some(int.Parse(qscoll.Get("Size").Trim())) : null;
+    wffConstr = FSharpList<BoolExpr>.Empty;
+    if (useSizeConstr != null)
+    {
+      // the slots that casMap fixes are not variables of the model: the free ones hold the
+      // comparators that the fixed ones do not
+      int size = useSizeConstr.Value;
+      FSharpList<BoolExpr> gL = FSharpList<BoolExpr>.Empty;
+      for (int k = d - 1; k >= 0; k--)
+        for (int i = n - 1; i >= 0; i--)
+          for (int j = n - 1; j > i; j--)
+          {
+            FSharpOption<bool> fixedSlot = casMap.TryFind(new global::System.Tuple<int, int, int>(i, j, k));
+            if (fixedSlot == null)
+              gL = FSharpList<BoolExpr>.Cons(MakeGVar(i, j, k), gL);
+            else if (fixedSlot.Value)
+              size = size - 1;
+          }
+      wffConstr = FSharpList<BoolExpr>.Cons(MkListDisj(BuildCardinalityConstraints(size, gL.Length, gL)), FSharpList<BoolExpr>.Empty);
+    }
+    ProcessStartInfo psi = new ProcessStartInfo("NuSMV")
+    {
+      UseShellExecute = false,
+      RedirectStandardInput = true,
+      RedirectStandardOutput = true,
+      RedirectStandardError = true,
+    };
+    string answer;
+    using (Process p = Process.Start(psi))
+    {
+      global::System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+      global::System.Threading.Tasks.Task<string> errors = p.StandardError.ReadToEndAsync();
+      new SmvWriterAction(n, d).Invoke(p.StandardInput);
+      p.StandardInput.Close();
+      answer = output.Result + errors.Result;
+      p.WaitForExit();
+    }
+    PrintfModule.PrintFormatToTextWriter<FSharpFunc<int, FSharpFunc<int, Unit>>>(Console.Out, new PrintfFormat<FSharpFunc<int, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, global::System.Tuple<int, int>>("<h2>Sorting Networks with %d Wires and %d Levels</h2>\n")).Invoke(n).Invoke(d);
+    Console.Out.Write("<pre>\n" + global::System.Net.WebUtility.HtmlEncode(answer) + "</pre>\n");
+  }
+
+  /// <summary>
   /// Same rules as ParsePointPair: the first two numbers found after splitting on commas,
   /// parentheses, spaces and tabs.
   /// </summary>

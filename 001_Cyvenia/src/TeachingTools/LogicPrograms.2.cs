@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -10,6 +11,25 @@ namespace Cyvenia.TeachingTools
 {
   public static partial class LogicPrograms
   {
+    /// <summary>
+    /// Reads LogicProgram (one rule a line or separated by semicolons, "a <- b, !c") and Model (atoms
+    /// separated by commas, semicolons or spaces), and writes the dependency graphs of the program
+    /// and of its reduct by the model, then the atoms that the absence reactions and the unfounded
+    /// reactions of the program make false, starting from no known atoms, to standard output.
+    /// </summary>
+    public static void LogicProgramTool(NameValueCollection qscoll)
+    {
+      FSharpMap<string, FSharpSet<rule>> prog = ParseLogicProgram(qscoll.Get("LogicProgram").Trim());
+      FSharpSet<string> model = SetModule.OfArray(qscoll.Get("Model").Trim().Split(new char[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries));
+      FSharpMap<string, bool> env = MapModule.Empty<string, bool>();
+      Console.Out.Write("<h2>Given Program</h2>\n" + Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new ProgramWriter(prog)) + "\n");
+      Console.Out.Write("<h2>Reduct by {" + System.Net.WebUtility.HtmlEncode(string.Join(",", model)) + "}</h2>\n" + Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new ProgramWriter(Reduct(model, prog))) + "\n");
+      FSharpSet<string> absent = AbsenceReactionsClosure.Instance.Invoke(env, prog).Item3;
+      Console.Out.Write("<h2>Absence Reactions</h2>\n" + System.Net.WebUtility.HtmlEncode(string.Join(",", SetModule.Map(PrefixBang.Instance, absent))) + "\n");
+      FSharpSet<string> unfounded = UnfoundedReactionsClosure.Instance.Invoke(env, prog).Item3;
+      Console.Out.Write("<h2>Unfounded Reactions</h2>\n" + System.Net.WebUtility.HtmlEncode(string.Join(",", SetModule.Map(PrefixBang.Instance, unfounded))) + "\n");
+    }
+
     /// <summary>Adds an empty rule set for every atom used in a rule body but defined by no rule.</summary>
     internal static FSharpMap<string, FSharpSet<rule>> AddEmptyRules(FSharpMap<string, FSharpSet<rule>> prog)
     {

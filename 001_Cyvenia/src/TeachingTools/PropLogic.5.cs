@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Specialized;
 using System.IO;
+using System.Net;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
@@ -8,6 +10,29 @@ namespace Cyvenia.TeachingTools
 
     public static partial class PropLogic
     {
+
+        /// <summary>
+        /// Reads Formulas (propositional formulas separated by semicolons or line breaks) and the
+        /// flag showFalseLeaf, and writes the BDDs of the formulas in one drawing, then the
+        /// Reed-Muller normal form of each formula as its set of monomials, to standard output.
+        /// </summary>
+        public static void PropLogicTool(NameValueCollection qscoll)
+        {
+            string formulas = qscoll.Get("Formulas").Trim();
+            bool showFalseLeaf = qscoll.Get("showFalseLeaf") != null;
+            FSharpList<Cyvenia.Core.Expressions.BoolExpr> phiL = ListModule.Map(StringToPropLogicParser.ParserInstance, ListModule.OfArray(formulas.Split(new char[] { ';', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries)));
+            FSharpList<int> bddL = ListModule.Map(BoolExprBddIndexer.BoolExprBddIndexerInstance, phiL);
+            ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke("<h2>BDDs of the Formulas</h2>\n");
+            ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke(Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new BddListDotWriter(showFalseLeaf, bddL)) + "\n");
+            ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke("<h2>Reed-Muller Normal Forms</h2>\n<pre>\n");
+            foreach (Cyvenia.Core.Expressions.BoolExpr phi in phiL)
+            {
+                FSharpSet<FSharpSet<Cyvenia.Core.Expressions.BoolExpr>> rmnf = CanonicalRmnfFunction.CanonicalRmnfInstance.Invoke(phi);
+                string monomials = "{" + string.Join(",", SetModule.Map(BoolSetTextFormatter.BoolSetTextInstance, rmnf)) + "}";
+                ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke(WebUtility.HtmlEncode(phi.ToString() + " : " + monomials) + "\n");
+            }
+            ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke("</pre>\n");
+        }
 
         #region Output callbacks
 
