@@ -897,12 +897,12 @@ public static partial class InterconnectNetworksBySMV
   /// <summary>
   /// Reads Wires (n), Levels (d), Network (the comparators fixed in advance, level by level as
   /// ParseNetworkString reads them, e.g. "[(0,1);(2,3)][(0,2);(1,3)]"; may be empty), the flag
-  /// onlyFinalCrossHalves and, if given, Size (the number of comparators, the same in all
-  /// levels: the network's size is exactly Size), fixes the slots of the search by the network, and writes the SMV model
-  /// of the search for a sorting network with n wires and d levels to the model checker NuSMV
-  /// (found on the PATH), whose answer is written to standard output: the specification is false
-  /// if the network can be completed to a sorting network, and its counterexample then gives the
-  /// comparators g_i_j_k that are TRUE.
+  /// onlyFinalCrossHalves and, if given and not empty, Size (the number of comparators of the whole
+  /// network), fixes the slots of the search by the network, and writes the SMV model of the search
+  /// for a sorting network with n wires and d levels to the model checker NuSMV (found on the
+  /// PATH), whose answer is written to standard output: the specification is false if the network
+  /// can be completed to a sorting network, and its counterexample then gives the comparators
+  /// g_i_j_k that are TRUE.
   /// </summary>
   public static void SortingNetworkTool(NameValueCollection qscoll)
   {
@@ -912,7 +912,8 @@ public static partial class InterconnectNetworksBySMV
     onlyFinalCrossHalves = HasQueryParam(qscoll, "onlyFinalCrossHalves");
     casMap = MapModule.Empty<global::System.Tuple<int, int, int>, bool>();
     PredeterminedModules(d, n, casNet);
-    useSizeConstr = HasQueryParam(qscoll, "Size") ? FSharpOption<int>.Some(int.Parse(qscoll.Get("Size").Trim())) : null;
+    // a form sends its empty Size field too: then there is no size constraint
+    useSizeConstr = HasQueryParam(qscoll, "Size") && qscoll.Get("Size").Trim() != "" ? FSharpOption<int>.Some(int.Parse(qscoll.Get("Size").Trim())) : null;
     wffConstr = FSharpList<BoolExpr>.Empty;
     if (useSizeConstr != null)
     {
