@@ -33,7 +33,6 @@ public class SortingNetworkToolTests
         // (0,1)(2,3) then (0,2)(1,3) puts the least value on wire 0 and the greatest on wire 3,
         // but 1,0,1,0 stays 0,1,0,1: with the two levels fixed no sorting network is left
         string no = Tool("TeachingTool=SortingNetworkTool&Wires=4&Levels=2&Network=" + HttpUtility.UrlEncode("[(0,1);(2,3)][(0,2);(1,3)]"));
-        Assert.Contains("<h2>Sorting Networks with 4 Wires and 2 Levels</h2>", no);
         Assert.Contains("is true\n</pre>", no);
         // a third level completes it: only (1,2) sorts the two middle wires
         string yes = Tool("TeachingTool=SortingNetworkTool&Wires=4&Levels=3&Network=" + HttpUtility.UrlEncode("[(0,1);(2,3)][(0,2);(1,3)]"));

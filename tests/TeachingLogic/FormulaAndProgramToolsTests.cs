@@ -13,8 +13,8 @@ public class FormulaAndProgramToolsTests
     {
         // a | b = a xor b xor ab; a & !a is 0, the empty xor
         string page = WebToolsTests.Tool("TeachingTool=PropLogicTool&Formulas=" + HttpUtility.UrlEncode("a | b; a & !a"));
-        Assert.Contains("<h2>BDDs of the Formulas</h2>\n<svg", page);
-        Assert.Contains("a|b : {{a,b},{a},{b}}\na&amp;!a : {}\n</pre>", page);
+        Assert.Contains("<body>\n<svg", page);
+        Assert.Contains("</svg>\n\n<pre>\na|b : {{a,b},{a},{b}}\na&amp;!a : {}\n</pre>", page);
     }
 
     [Fact]
@@ -24,11 +24,10 @@ public class FormulaAndProgramToolsTests
         // absence, so c and d are unfounded. The reduct by {a,c} drops b's rule (a is in the
         // model) and the negative atoms: a becomes a fact, the edges between a and b go.
         string page = WebToolsTests.Tool("TeachingTool=LogicProgramTool&Model=a,c&LogicProgram=" + HttpUtility.UrlEncode("a <- !b; b <- !a; c <- a, d"));
-        int reduct = page.IndexOf("<h2>Reduct by {a,c}</h2>");
-        Assert.True(reduct > 0);
+        int reduct = page.IndexOf("</svg>");
         Assert.Contains("<title>b&#45;&gt;a</title>", page.Substring(0, reduct));
         Assert.DoesNotContain("<title>b&#45;&gt;a</title>", page.Substring(reduct));
         Assert.Contains("<title>a&#45;&gt;c</title>", page.Substring(reduct));
-        Assert.Contains("<h2>Absence Reactions</h2>\n!d\n<h2>Unfounded Reactions</h2>\n!c,!d\n", page);
+        Assert.Contains("</svg>\n\n<p>!d</p>\n<p>!c,!d</p>\n", page);
     }
 }

@@ -950,7 +950,6 @@ public static partial class InterconnectNetworksBySMV
       answer = output.Result + errors.Result;
       p.WaitForExit();
     }
-    PrintfModule.PrintFormatToTextWriter<FSharpFunc<int, FSharpFunc<int, Unit>>>(Console.Out, new PrintfFormat<FSharpFunc<int, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, global::System.Tuple<int, int>>("<h2>Sorting Networks with %d Wires and %d Levels</h2>\n")).Invoke(n).Invoke(d);
     Console.Out.Write("<pre>\n" + global::System.Net.WebUtility.HtmlEncode(answer) + "</pre>\n");
   }
 

@@ -22,12 +22,12 @@ namespace Cyvenia.TeachingTools
       FSharpMap<string, FSharpSet<rule>> prog = ParseLogicProgram(qscoll.Get("LogicProgram").Trim());
       FSharpSet<string> model = SetModule.OfArray(qscoll.Get("Model").Trim().Split(new char[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries));
       FSharpMap<string, bool> env = MapModule.Empty<string, bool>();
-      Console.Out.Write("<h2>Given Program</h2>\n" + Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new ProgramWriter(prog)) + "\n");
-      Console.Out.Write("<h2>Reduct by {" + System.Net.WebUtility.HtmlEncode(string.Join(",", model)) + "}</h2>\n" + Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new ProgramWriter(Reduct(model, prog))) + "\n");
+      Console.Out.Write(Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new ProgramWriter(prog)) + "\n");
+      Console.Out.Write(Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new ProgramWriter(Reduct(model, prog))) + "\n");
       FSharpSet<string> absent = AbsenceReactionsClosure.Instance.Invoke(env, prog).Item3;
-      Console.Out.Write("<h2>Absence Reactions</h2>\n" + System.Net.WebUtility.HtmlEncode(string.Join(",", SetModule.Map(PrefixBang.Instance, absent))) + "\n");
+      Console.Out.Write("<p>" + System.Net.WebUtility.HtmlEncode(string.Join(",", SetModule.Map(PrefixBang.Instance, absent))) + "</p>\n");
       FSharpSet<string> unfounded = UnfoundedReactionsClosure.Instance.Invoke(env, prog).Item3;
-      Console.Out.Write("<h2>Unfounded Reactions</h2>\n" + System.Net.WebUtility.HtmlEncode(string.Join(",", SetModule.Map(PrefixBang.Instance, unfounded))) + "\n");
+      Console.Out.Write("<p>" + System.Net.WebUtility.HtmlEncode(string.Join(",", SetModule.Map(PrefixBang.Instance, unfounded))) + "</p>\n");
     }
 
     /// <summary>Adds an empty rule set for every atom used in a rule body but defined by no rule.</summary>

@@ -13,8 +13,8 @@ namespace Cyvenia.TeachingTools
 
         /// <summary>
         /// Reads Formulas (propositional formulas separated by semicolons or line breaks) and the
-        /// flag showFalseLeaf, and writes the BDDs of the formulas in one drawing, then the
-        /// Reed-Muller normal form of each formula as its set of monomials, to standard output.
+        /// flag showFalseLeaf, and writes the BDDs of the formulas in one drawing, then each formula
+        /// with its Reed-Muller normal form (its set of monomials) to standard output.
         /// </summary>
         public static void PropLogicTool(NameValueCollection qscoll)
         {
@@ -22,14 +22,12 @@ namespace Cyvenia.TeachingTools
             bool showFalseLeaf = qscoll.Get("showFalseLeaf") != null;
             FSharpList<Cyvenia.Core.Expressions.BoolExpr> phiL = ListModule.Map(StringToPropLogicParser.ParserInstance, ListModule.OfArray(formulas.Split(new char[] { ';', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries)));
             FSharpList<int> bddL = ListModule.Map(BoolExprBddIndexer.BoolExprBddIndexerInstance, phiL);
-            ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke("<h2>BDDs of the Formulas</h2>\n");
-            ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke(Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new BddListDotWriter(showFalseLeaf, bddL)) + "\n");
-            ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke("<h2>Reed-Muller Normal Forms</h2>\n<pre>\n");
+            ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke(Cyvenia.Core.Graphs.getSvgGraph("/usr/bin/dot", new BddListDotWriter(showFalseLeaf, bddL)) + "\n<pre>\n");
             foreach (Cyvenia.Core.Expressions.BoolExpr phi in phiL)
             {
                 FSharpSet<FSharpSet<Cyvenia.Core.Expressions.BoolExpr>> rmnf = CanonicalRmnfFunction.CanonicalRmnfInstance.Invoke(phi);
                 string monomials = "{" + string.Join(",", SetModule.Map(BoolSetTextFormatter.BoolSetTextInstance, rmnf)) + "}";
-                ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke(WebUtility.HtmlEncode(phi.ToString() + " : " + monomials) + "\n");
+                ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke(WebUtility.HtmlEncode(BoolExprTextFunction.BoolExprTextInstance.Invoke(phi) + " : " + monomials) + "\n");
             }
             ConsoleStringPrinter.ConsoleStringPrinterInstance.Invoke("</pre>\n");
         }
