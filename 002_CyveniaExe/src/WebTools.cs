@@ -34,6 +34,9 @@ public static class WebTools
         ["KripkeStructuresTool"] = KripkeStructures.KripkeStructuresTool,
         ["TemporalLogicTool"] = TemporalLogic.TemporalLogicTool,
         ["MiniCTool"] = MiniC.MiniCTool,
+        ["PropLogicTool"] = PropLogic.PropLogicTool,
+        ["LogicProgramTool"] = LogicPrograms.LogicProgramTool,
+        ["SortingNetworkTool"] = InterconnectNetworksBySMV.SortingNetworkTool,
     };
 
     /* True when the program was started by a web server as a CGI program. */
