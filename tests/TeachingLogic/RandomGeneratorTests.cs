@@ -99,4 +99,18 @@ public class RandomGeneratorTests
         var ag = Assert.IsType<SpecExpr.ForallPath>(impl.Item.Item2);
         Assert.IsType<SpecExpr.Always>(ag.Item);
     }
+
+    [Fact]
+    public void IntuitionisticTranslationIsCheckedByComputeStates()
+    {
+        // 0 -> 1, 0 -> 2, 1 -> 1, 2 -> 2; a holds in 1, b in 2: !a | b holds in 2 alone
+        var k = new KripkeStructures.KripkeStructureExpl(
+            SetModule.OfSeq(new[] { "a", "b" }), SetModule.Singleton(0),
+            new[] { SetModule.Empty<string>(), SetModule.Singleton("a"), SetModule.Singleton("b") },
+            SetModule.OfSeq(new[] { Tuple.Create(0, 1), Tuple.Create(0, 2), Tuple.Create(1, 1), Tuple.Create(2, 2) }));
+        BoolExpr a = BoolExpr.NewBoolVar(Names.QName.NewBasicName(Names.InsertName("a")));
+        BoolExpr b = BoolExpr.NewBoolVar(Names.QName.NewBasicName(Names.InsertName("b")));
+        SpecExpr phi = RandomGenerator.IntuitionisticLogic2CTL(BoolExpr.NewBoolDisj(BoolExpr.NewBoolNeg(a), b));
+        Assert.Equal(new[] { 2 }, ModelCheckingExplicit.ComputeStates(Microsoft.FSharp.Core.FSharpOption<StreamWriter>.None, "s", k, phi));
+    }
 }

@@ -153,13 +153,13 @@ public static partial class RandomGenerator
         [DebuggerNonUserCode]
         internal AtomImplyAlways() { }
         /// <summary>
-        /// Builds "a implies always a" for one variable, a formula that holds only when the
+        /// Builds AG (a -> AG a) for one variable, a formula that holds only when the
         /// variable stays true from the first time it is true.
         /// </summary>
         public override SpecExpr Invoke(QName vn)
         {
             SpecExpr a = SpecExpr.NewAtom(BoolExpr.NewBoolVar(vn));
-            return SpecExpr.NewSpecImpl(new Tuple<SpecExpr, SpecExpr>(a, SpecExpr.NewAlways(a)));
+            return SpecExpr.NewForallPath(SpecExpr.NewAlways(SpecExpr.NewSpecImpl(new Tuple<SpecExpr, SpecExpr>(a, SpecExpr.NewForallPath(SpecExpr.NewAlways(a))))));
         }
 
         internal static readonly AtomImplyAlways Instance = new AtomImplyAlways();
