@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Cyvenia.TeachingTools;
@@ -120,7 +121,7 @@ public class NetworksTests
     static bool Sorts(int n, Tuple<int, int>[][] net)
     {
         // 0-1 principle, 64 inputs at a time: bit k of line i is line i of input vector k
-        for (long start = 0; start < (1L << n); start += 64) // n >= 6
+        for (long start = 0; start < (1L << n); start += 64)
         {
             var v = new ulong[n];
             for (int i = 0; i < n; i++)
@@ -135,15 +136,27 @@ public class NetworksTests
         return true;
     }
 
+    // best known sizes and depths of sorting networks for 0 to 24 wires, and the widths where the
+    // networks here are still larger or deeper, with what they have
+    static readonly int[] BestSize = { 0, 0, 1, 3, 5, 9, 12, 16, 19, 25, 29, 35, 39, 45, 51, 56, 60, 71, 77, 85, 91, 100, 107, 114, 120 };
+    static readonly int[] BestDepth = { 0, 0, 1, 3, 3, 5, 5, 6, 6, 7, 7, 8, 8, 9, 9, 9, 9, 10, 11, 11, 11, 12, 12, 12, 12 };
+    static readonly Dictionary<int, int> LargerSize = new() { [18] = 78, [19] = 88, [20] = 93, [21] = 103, [22] = 110, [23] = 118, [24] = 135 };
+    static readonly Dictionary<int, int> DeeperDepth = new() { [17] = 12, [18] = 12, [19] = 12, [20] = 12, [21] = 13, [22] = 13, [23] = 13, [24] = 13 };
+
     [Fact]
     public void SortingNetworksSortAllZeroOneInputs()
     {
-        foreach (int n in new[] { 6, 10, 13, 19, 22, 25 })
+        for (int n = 2; n <= 25; n++)
         {
-            var net = InterconnectNetworks.BestSizeNetwork(n);
-            Assert.True(Sorts(n, net), $"{n} wires");
-            foreach (var layer in net)
+            var bySize = InterconnectNetworks.BestSizeNetwork(n);
+            var byDepth = InterconnectNetworks.BestDepthNetwork(n);
+            Assert.True(Sorts(n, bySize), $"{n} wires");
+            Assert.True(Sorts(n, byDepth), $"{n} wires by depth");
+            foreach (var layer in bySize.Concat(byDepth))
                 Assert.Equal(2 * layer.Length, layer.SelectMany(c => new[] { c.Item1, c.Item2 }).Distinct().Count());
+            if (n > 24) continue;
+            Assert.True(LargerSize.GetValueOrDefault(n, BestSize[n]) == bySize.Sum(l => l.Length), $"size of {n} wires: {bySize.Sum(l => l.Length)}");
+            Assert.True(DeeperDepth.GetValueOrDefault(n, BestDepth[n]) == byDepth.Length, $"depth of {n} wires: {byDepth.Length}");
         }
         Assert.False(Sorts(6, new[] { new[] { Tuple.Create(0, 1), Tuple.Create(2, 3), Tuple.Create(4, 5) } }));
     }

@@ -241,20 +241,182 @@ public static partial class InterconnectNetworks
         }
     }
     /// <summary>
-    /// Sorting networks of small depth: 0 or 1 wires need no comparator, 2 wires one, and n
-    /// wires sort the lower n/2 and the upper n-n/2 wires in parallel and merge them with
-    /// MkMergeNetwork.
+    /// Sorting networks of the best known depth, from the published tables of sorting networks;
+    /// for 2 to 9 wires they also have the best known size, as BestSizeNetwork needs. Other widths
+    /// sort the lower n/2 and the upper n-n/2 wires in parallel and merge them with MkMergeNetwork.
     /// </summary>
     public static Tuple<int, int>[][] BestDepthNetwork(int n)
     {
+        switch (n)
+        {
+            case 3:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 2) },
+                    new[] { new Tuple<int, int>(0, 1) },
+                    new[] { new Tuple<int, int>(1, 2) }
+                };
+            case 4:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3) },
+                    new[] { new Tuple<int, int>(1, 2) }
+                };
+            case 5:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 3), new Tuple<int, int>(1, 4) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4) },
+                    new[] { new Tuple<int, int>(2, 3) }
+                };
+            case 6:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 5), new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4) },
+                    new[] { new Tuple<int, int>(0, 3), new Tuple<int, int>(2, 5) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4) }
+                };
+            case 7:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 6), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 6) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 5), new Tuple<int, int>(3, 4) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(4, 6) },
+                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6) }
+                };
+            case 8:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 6) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6) }
+                };
+            case 9:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 3), new Tuple<int, int>(1, 7), new Tuple<int, int>(2, 5), new Tuple<int, int>(4, 8) },
+                    new[] { new Tuple<int, int>(0, 7), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(7, 8) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 6), new Tuple<int, int>(5, 7) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8) },
+                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6) }
+                };
+            case 10:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 5), new Tuple<int, int>(3, 6), new Tuple<int, int>(4, 7), new Tuple<int, int>(8, 9) },
+                    new[] { new Tuple<int, int>(0, 6), new Tuple<int, int>(1, 8), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 9), new Tuple<int, int>(5, 7) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 7), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 6), new Tuple<int, int>(8, 9) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 8) },
+                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7) }
+                };
+            case 11:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 9), new Tuple<int, int>(3, 8), new Tuple<int, int>(4, 7), new Tuple<int, int>(5, 6) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 7), new Tuple<int, int>(5, 10), new Tuple<int, int>(8, 9) },
+                    new[] { new Tuple<int, int>(0, 7), new Tuple<int, int>(1, 6), new Tuple<int, int>(2, 10), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 9) },
+                    new[] { new Tuple<int, int>(0, 9), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
+                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10) }
+                };
+            case 12:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 11), new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 9), new Tuple<int, int>(3, 8), new Tuple<int, int>(4, 7), new Tuple<int, int>(5, 6) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 7), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 11), new Tuple<int, int>(8, 9) },
+                    new[] { new Tuple<int, int>(0, 7), new Tuple<int, int>(1, 6), new Tuple<int, int>(2, 10), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 9) },
+                    new[] { new Tuple<int, int>(0, 9), new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 11), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 11) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
+                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 11) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10) }
+                };
+            case 13:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 11) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(8, 12) },
+                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 12), new Tuple<int, int>(4, 10), new Tuple<int, int>(5, 11) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 9), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 11) },
+                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12) }
+                };
+            case 14:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 11) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(8, 12), new Tuple<int, int>(9, 13) },
+                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 13), new Tuple<int, int>(4, 10), new Tuple<int, int>(5, 11) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 9), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 11) },
+                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 13) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12) }
+                };
+            case 15:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 11), new Tuple<int, int>(12, 14) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(8, 12), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14) },
+                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 13), new Tuple<int, int>(4, 10), new Tuple<int, int>(5, 11), new Tuple<int, int>(6, 14) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 9), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 11), new Tuple<int, int>(13, 14) },
+                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 13) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12), new Tuple<int, int>(11, 14) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14) }
+                };
+            case 16:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 11), new Tuple<int, int>(12, 14), new Tuple<int, int>(13, 15) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(8, 12), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14), new Tuple<int, int>(11, 15) },
+                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 13), new Tuple<int, int>(4, 10), new Tuple<int, int>(5, 11), new Tuple<int, int>(6, 14), new Tuple<int, int>(7, 15) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 9), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 11), new Tuple<int, int>(13, 14) },
+                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 13) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12), new Tuple<int, int>(11, 14) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14) }
+                };
+        }
         if (n < 2)
             return Array.Empty<Tuple<int, int>[]>();
         if (n == 2)
             return new Tuple<int, int>[][] { new[] { new Tuple<int, int>(0, 1) } };
+        return SortHalvesAndMerge(n, BestDepthNetwork);
+    }
+
+    /// <summary>
+    /// Sorts the lower n/2 and the upper n-n/2 wires in parallel with the networks that sorter
+    /// gives for their widths, and merges them with MkMergeNetwork.
+    /// </summary>
+    internal static Tuple<int, int>[][] SortHalvesAndMerge(int n, Func<int, Tuple<int, int>[][]> sorter)
+    {
         int a = n / 2;
         int b = checked(n - a);
-        Tuple<int, int>[][] lower = BestDepthNetwork(a);
-        Tuple<int, int>[][] upper = ShiftNetwork(a, BestDepthNetwork(b));
+        Tuple<int, int>[][] lower = sorter(a);
+        Tuple<int, int>[][] upper = ShiftNetwork(a, sorter(b));
         int depth = Math.Max(lower.Length, upper.Length);
         Tuple<int, int>[][] paddedLower = ArrayModule.Append(ArrayModule.Create(depth - lower.Length, Array.Empty<Tuple<int, int>>()), lower);
         Tuple<int, int>[][] paddedUpper = ArrayModule.Append(ArrayModule.Create(depth - upper.Length, Array.Empty<Tuple<int, int>>()), upper);
@@ -304,12 +466,12 @@ public static partial class InterconnectNetworks
         return layers.ToArray();
     }
 
-    // the networks for 19 to 23 wires
-    internal static Tuple<int, int>[][] lxv(Unit unitVar) { return BestDepthNetwork(19); }
-    internal static Tuple<int, int>[][] lxw(Unit unitVar) { return BestDepthNetwork(20); }
-    internal static Tuple<int, int>[][] lxx(Unit unitVar) { return BestDepthNetwork(21); }
-    internal static Tuple<int, int>[][] lxy(Unit unitVar) { return BestDepthNetwork(22); }
-    internal static Tuple<int, int>[][] lxz(Unit unitVar) { return BestDepthNetwork(23); }
+    // the networks for 19 to 23 wires: the best size networks of both halves, merged
+    internal static Tuple<int, int>[][] lxv(Unit unitVar) { return SortHalvesAndMerge(19, BestSizeNetwork); }
+    internal static Tuple<int, int>[][] lxw(Unit unitVar) { return SortHalvesAndMerge(20, BestSizeNetwork); }
+    internal static Tuple<int, int>[][] lxx(Unit unitVar) { return SortHalvesAndMerge(21, BestSizeNetwork); }
+    internal static Tuple<int, int>[][] lxy(Unit unitVar) { return SortHalvesAndMerge(22, BestSizeNetwork); }
+    internal static Tuple<int, int>[][] lxz(Unit unitVar) { return SortHalvesAndMerge(23, BestSizeNetwork); }
 
     /// <summary>
     /// Returns None, which is null in F#, when s is not a valid int, so callers can match on the
