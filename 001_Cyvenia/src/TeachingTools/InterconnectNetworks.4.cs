@@ -327,24 +327,24 @@ public static partial class InterconnectNetworks
                 return new Tuple<int, int>[][]
                 {
                     new[] { new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 9), new Tuple<int, int>(3, 8), new Tuple<int, int>(4, 7), new Tuple<int, int>(5, 6) },
-                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 7), new Tuple<int, int>(5, 10), new Tuple<int, int>(8, 9) },
-                    new[] { new Tuple<int, int>(0, 7), new Tuple<int, int>(1, 6), new Tuple<int, int>(2, 10), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 9) },
-                    new[] { new Tuple<int, int>(0, 9), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
-                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9) },
-                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
-                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 5), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 8) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 7), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 6), new Tuple<int, int>(4, 9), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 9), new Tuple<int, int>(7, 8) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 7), new Tuple<int, int>(5, 6), new Tuple<int, int>(8, 9) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
                     new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10) }
                 };
             case 12:
                 return new Tuple<int, int>[][]
                 {
                     new[] { new Tuple<int, int>(0, 11), new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 9), new Tuple<int, int>(3, 8), new Tuple<int, int>(4, 7), new Tuple<int, int>(5, 6) },
-                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 7), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 11), new Tuple<int, int>(8, 9) },
-                    new[] { new Tuple<int, int>(0, 7), new Tuple<int, int>(1, 6), new Tuple<int, int>(2, 10), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 9) },
-                    new[] { new Tuple<int, int>(0, 9), new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 11), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
-                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 11) },
-                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
-                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 11) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 5), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 11) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 7), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(8, 11) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 6), new Tuple<int, int>(4, 9), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 9), new Tuple<int, int>(7, 8), new Tuple<int, int>(10, 11) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 7), new Tuple<int, int>(5, 6), new Tuple<int, int>(8, 9) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
                     new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10) }
                 };
             case 13:
@@ -353,12 +353,12 @@ public static partial class InterconnectNetworks
                     new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11) },
                     new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 11) },
                     new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(8, 12) },
-                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 12), new Tuple<int, int>(4, 10), new Tuple<int, int>(5, 11) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 9), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 11) },
-                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10) },
-                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12) },
-                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12) }
+                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 9) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 8), new Tuple<int, int>(6, 12), new Tuple<int, int>(9, 10) },
+                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 11) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12) },
+                    new[] { new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12) }
                 };
             case 14:
                 return new Tuple<int, int>[][]
@@ -366,12 +366,12 @@ public static partial class InterconnectNetworks
                     new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13) },
                     new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 11) },
                     new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(8, 12), new Tuple<int, int>(9, 13) },
-                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 13), new Tuple<int, int>(4, 10), new Tuple<int, int>(5, 11) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 9), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 11) },
-                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 13) },
-                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13) },
-                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12) }
+                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 9), new Tuple<int, int>(6, 13) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 8), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 13), new Tuple<int, int>(9, 10) },
+                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 11) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12), new Tuple<int, int>(11, 13) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12) },
+                    new[] { new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12) }
                 };
             case 15:
                 return new Tuple<int, int>[][]
@@ -379,12 +379,12 @@ public static partial class InterconnectNetworks
                     new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13) },
                     new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 11), new Tuple<int, int>(12, 14) },
                     new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(8, 12), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14) },
-                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 13), new Tuple<int, int>(4, 10), new Tuple<int, int>(5, 11), new Tuple<int, int>(6, 14) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 9), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 11), new Tuple<int, int>(13, 14) },
-                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 13) },
-                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13) },
-                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12), new Tuple<int, int>(11, 14) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14) }
+                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 9), new Tuple<int, int>(6, 13), new Tuple<int, int>(11, 14) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 14), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 13), new Tuple<int, int>(9, 10) },
+                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 11), new Tuple<int, int>(13, 14) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12), new Tuple<int, int>(11, 13) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12) },
+                    new[] { new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12) }
                 };
             case 16:
                 return new Tuple<int, int>[][]
@@ -392,12 +392,12 @@ public static partial class InterconnectNetworks
                     new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15) },
                     new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 11), new Tuple<int, int>(12, 14), new Tuple<int, int>(13, 15) },
                     new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(8, 12), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14), new Tuple<int, int>(11, 15) },
-                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 13), new Tuple<int, int>(4, 10), new Tuple<int, int>(5, 11), new Tuple<int, int>(6, 14), new Tuple<int, int>(7, 15) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 9), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 10), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 11), new Tuple<int, int>(13, 14) },
-                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 13) },
-                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13) },
-                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12), new Tuple<int, int>(11, 14) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14) }
+                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 12), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 9), new Tuple<int, int>(6, 13), new Tuple<int, int>(7, 15), new Tuple<int, int>(11, 14) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 14), new Tuple<int, int>(6, 12), new Tuple<int, int>(7, 13), new Tuple<int, int>(9, 10) },
+                    new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 12), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 11), new Tuple<int, int>(13, 14) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12), new Tuple<int, int>(11, 13) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12) },
+                    new[] { new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12) }
                 };
         }
         if (n < 2)
