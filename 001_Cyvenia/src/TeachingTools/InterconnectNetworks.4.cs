@@ -326,14 +326,14 @@ public static partial class InterconnectNetworks
             case 11:
                 return new Tuple<int, int>[][]
                 {
-                    new[] { new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 9), new Tuple<int, int>(3, 8), new Tuple<int, int>(4, 7), new Tuple<int, int>(5, 6) },
-                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 5), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 8) },
-                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 7), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6) },
-                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 6), new Tuple<int, int>(4, 9), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10) },
-                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 9), new Tuple<int, int>(7, 8) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 7), new Tuple<int, int>(5, 6), new Tuple<int, int>(8, 9) },
-                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10) }
+                    new[] { new Tuple<int, int>(0, 10), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 7), new Tuple<int, int>(4, 6) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 3), new Tuple<int, int>(5, 8), new Tuple<int, int>(6, 9), new Tuple<int, int>(7, 10) },
+                    new[] { new Tuple<int, int>(2, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 7), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(8, 9) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 7), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 8) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 9) },
+                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9) }
                 };
             case 12:
                 return new Tuple<int, int>[][]
