@@ -70,11 +70,15 @@ public class BddTests
         Init();
         int f = BDD.BoolExpr2Bdd(BoolExpr.NewBoolConj(x, y));
         var w = new StringWriter();
-        BDD.WriteBddList2DotFile(false, false, ListModule.OfSeq(new[] { f }), w);
+        BDD.WriteBddList2DotFile(true, false, ListModule.OfSeq(new[] { f }), w);
         var s = w.ToString();
         Assert.StartsWith("digraph BDD {", s);
         Assert.Contains($"n{f} [label=\"y\"]", s);
         Assert.Contains($"n{f} -> n0 [style=dashed]", s);
         Assert.EndsWith("}\n", s);
+        // the first flag is the false leaf's, as PropLogic's writers pass their showFalseLeaf
+        w = new StringWriter();
+        BDD.WriteBddList2DotFile(false, false, ListModule.OfSeq(new[] { f }), w);
+        Assert.DoesNotContain("n0 [", w.ToString());
     }
 }

@@ -494,10 +494,10 @@ public static partial class BDD {
 
     /// <summary>
     /// Writes the BDDs of bddList as one dot graph: inner nodes as circles labelled by their
-    /// variable (and by their address if showAddresses), high edges solid, low edges dashed; with
-    /// hideFalse the false leaf and the edges to it are left out.
+    /// variable (and by their address if showAddresses), high edges solid, low edges dashed; the
+    /// false leaf and the edges to it are drawn only if showFalseLeaf.
     /// </summary>
-    public static void WriteBddList2DotFile(bool showAddresses, bool hideFalse, FSharpList<int> bddList, TextWriter outStr) {
+    public static void WriteBddList2DotFile(bool showFalseLeaf, bool showAddresses, FSharpList<int> bddList, TextWriter outStr) {
         outStr.Write("digraph BDD {\n");
         outStr.Write("  node[shape=circle,fontname=Courier,fontsize=10];\n");
         HashSet<int> seen = new HashSet<int>();
@@ -514,7 +514,7 @@ public static partial class BDD {
                 continue;
             }
             if (a < 2) {
-                if (a == 1 || !hideFalse) {
+                if (a == 1 || showFalseLeaf) {
                     outStr.Write("  n{0} [shape=box,label=\"{0}\"];\n", a);
                 }
                 continue;
@@ -523,7 +523,7 @@ public static partial class BDD {
             string label = BddCaches.Exprs[n.rhg].ToString().Replace("\\", "\\\\").Replace("\"", "\\\"");
             outStr.Write("  n{0} [label=\"{1}\"];\n", a, showAddresses ? label + "\\n" + a : label);
             outStr.Write("  n{0} -> n{1};\n", a, n.rhh);
-            if (n.rhi != 0 || !hideFalse) {
+            if (n.rhi != 0 || showFalseLeaf) {
                 outStr.Write("  n{0} -> n{1} [style=dashed];\n", a, n.rhi);
             }
             todo.Push(n.rhi);
