@@ -241,7 +241,8 @@ public static partial class InterconnectNetworks
         }
     }
     /// <summary>
-    /// Sorting networks of the best known depth, from the published tables of sorting networks;
+    /// Sorting networks of the best known depth, from the published tables of sorting networks
+    /// (17 wires: found by a SAT search after the four layers of a 16 wire Green filter);
     /// for 2 to 9 wires they also have the best known size, as BestSizeNetwork needs. Other widths
     /// sort the lower n/2 and the upper n-n/2 wires in parallel and merge them with MkMergeNetwork.
     /// </summary>
@@ -398,6 +399,20 @@ public static partial class InterconnectNetworks
                     new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 10), new Tuple<int, int>(9, 12), new Tuple<int, int>(11, 13) },
                     new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12) },
                     new[] { new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12) }
+                };
+            case 17:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(9, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 15), new Tuple<int, int>(14, 16) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14), new Tuple<int, int>(11, 15), new Tuple<int, int>(12, 16) },
+                    new[] { new Tuple<int, int>(0, 9), new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 11), new Tuple<int, int>(3, 12), new Tuple<int, int>(4, 13), new Tuple<int, int>(5, 14), new Tuple<int, int>(6, 15), new Tuple<int, int>(7, 16) },
+                    new[] { new Tuple<int, int>(2, 9), new Tuple<int, int>(3, 10), new Tuple<int, int>(4, 12), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 11), new Tuple<int, int>(8, 13), new Tuple<int, int>(14, 15) },
+                    new[] { new Tuple<int, int>(3, 8), new Tuple<int, int>(4, 9), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 14), new Tuple<int, int>(10, 13), new Tuple<int, int>(11, 15) },
+                    new[] { new Tuple<int, int>(1, 9), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 8), new Tuple<int, int>(11, 13), new Tuple<int, int>(12, 14) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 9), new Tuple<int, int>(8, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 15) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(8, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15) }
                 };
         }
         if (n < 2)
