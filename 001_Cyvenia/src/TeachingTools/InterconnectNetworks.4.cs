@@ -242,7 +242,9 @@ public static partial class InterconnectNetworks
     }
     /// <summary>
     /// Sorting networks of the best known depth, from the published tables of sorting networks
-    /// (17 wires: found by a SAT search after the four layers of a 16 wire Green filter);
+    /// (17 wires: found by a SAT search after the four layers of a 16 wire Green filter; 20 wires:
+    /// found by a SAT search after the first six layers of two 10 wire networks; 18 and 19 wires
+    /// are it with wires at its ends removed);
     /// for 2 to 9 wires they also have the best known size, as BestSizeNetwork needs. Other widths
     /// sort the lower n/2 and the upper n-n/2 wires in parallel and merge them with MkMergeNetwork.
     /// </summary>
@@ -413,6 +415,51 @@ public static partial class InterconnectNetworks
                     new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 9), new Tuple<int, int>(8, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 15) },
                     new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(8, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16) },
                     new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15) }
+                };
+            case 18:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(2, 5), new Tuple<int, int>(3, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 14), new Tuple<int, int>(12, 15), new Tuple<int, int>(13, 16) },
+                    new[] { new Tuple<int, int>(0, 7), new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 8), new Tuple<int, int>(4, 6), new Tuple<int, int>(9, 15), new Tuple<int, int>(10, 17), new Tuple<int, int>(11, 13), new Tuple<int, int>(14, 16) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 8), new Tuple<int, int>(9, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 17) },
+                    new[] { new Tuple<int, int>(1, 6), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 16), new Tuple<int, int>(12, 14), new Tuple<int, int>(13, 15) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13), new Tuple<int, int>(14, 16) },
+                    new[] { new Tuple<int, int>(0, 10), new Tuple<int, int>(1, 15), new Tuple<int, int>(2, 11), new Tuple<int, int>(3, 13), new Tuple<int, int>(4, 14), new Tuple<int, int>(5, 12), new Tuple<int, int>(6, 16), new Tuple<int, int>(7, 9) },
+                    new[] { new Tuple<int, int>(1, 5), new Tuple<int, int>(3, 4), new Tuple<int, int>(6, 11), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 17), new Tuple<int, int>(12, 15), new Tuple<int, int>(13, 14) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 7), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14), new Tuple<int, int>(11, 12), new Tuple<int, int>(15, 16) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 8), new Tuple<int, int>(9, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 15), new Tuple<int, int>(14, 16) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17) }
+                };
+            case 19:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(2, 5), new Tuple<int, int>(3, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 14), new Tuple<int, int>(12, 15), new Tuple<int, int>(13, 16), new Tuple<int, int>(17, 18) },
+                    new[] { new Tuple<int, int>(0, 7), new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 8), new Tuple<int, int>(4, 6), new Tuple<int, int>(9, 15), new Tuple<int, int>(10, 17), new Tuple<int, int>(11, 13), new Tuple<int, int>(12, 18), new Tuple<int, int>(14, 16) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 8), new Tuple<int, int>(9, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 17), new Tuple<int, int>(16, 18) },
+                    new[] { new Tuple<int, int>(1, 6), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 16), new Tuple<int, int>(12, 14), new Tuple<int, int>(13, 15), new Tuple<int, int>(17, 18) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13), new Tuple<int, int>(14, 16), new Tuple<int, int>(15, 17) },
+                    new[] { new Tuple<int, int>(0, 10), new Tuple<int, int>(1, 15), new Tuple<int, int>(2, 11), new Tuple<int, int>(3, 13), new Tuple<int, int>(4, 14), new Tuple<int, int>(5, 12), new Tuple<int, int>(6, 16), new Tuple<int, int>(7, 9), new Tuple<int, int>(8, 18) },
+                    new[] { new Tuple<int, int>(1, 5), new Tuple<int, int>(3, 4), new Tuple<int, int>(6, 11), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 17), new Tuple<int, int>(12, 15), new Tuple<int, int>(13, 14) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 7), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14), new Tuple<int, int>(11, 12), new Tuple<int, int>(15, 16) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 8), new Tuple<int, int>(9, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 15), new Tuple<int, int>(14, 16) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17) }
+                };
+            case 20:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 5), new Tuple<int, int>(3, 6), new Tuple<int, int>(4, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 15), new Tuple<int, int>(13, 16), new Tuple<int, int>(14, 17), new Tuple<int, int>(18, 19) },
+                    new[] { new Tuple<int, int>(0, 6), new Tuple<int, int>(1, 8), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 9), new Tuple<int, int>(5, 7), new Tuple<int, int>(10, 16), new Tuple<int, int>(11, 18), new Tuple<int, int>(12, 14), new Tuple<int, int>(13, 19), new Tuple<int, int>(15, 17) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 18), new Tuple<int, int>(17, 19) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 7), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 6), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 17), new Tuple<int, int>(13, 15), new Tuple<int, int>(14, 16), new Tuple<int, int>(18, 19) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16), new Tuple<int, int>(17, 18) },
+                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 8), new Tuple<int, int>(11, 13), new Tuple<int, int>(12, 14), new Tuple<int, int>(15, 17), new Tuple<int, int>(16, 18) },
+                    new[] { new Tuple<int, int>(0, 18), new Tuple<int, int>(1, 11), new Tuple<int, int>(2, 16), new Tuple<int, int>(3, 12), new Tuple<int, int>(4, 14), new Tuple<int, int>(5, 15), new Tuple<int, int>(6, 13), new Tuple<int, int>(7, 17), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 19) },
+                    new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(2, 6), new Tuple<int, int>(4, 5), new Tuple<int, int>(7, 12), new Tuple<int, int>(9, 11), new Tuple<int, int>(10, 18), new Tuple<int, int>(13, 16), new Tuple<int, int>(14, 15) },
+                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 7), new Tuple<int, int>(10, 14), new Tuple<int, int>(11, 15), new Tuple<int, int>(12, 13), new Tuple<int, int>(16, 17) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13), new Tuple<int, int>(14, 16), new Tuple<int, int>(15, 17) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16), new Tuple<int, int>(17, 18) }
                 };
         }
         if (n < 2)
