@@ -243,8 +243,8 @@ public static partial class InterconnectNetworks
     /// <summary>
     /// Sorting networks of the best known depth, from the published tables of sorting networks
     /// (17 wires: found by a SAT search after the four layers of a 16 wire Green filter; 20 wires:
-    /// found by a SAT search after the first six layers of two 10 wire networks; 18 and 19 wires
-    /// are it with wires at its ends removed);
+    /// found by a SAT search after the first six layers of two 10 wire networks, 19 wires are it
+    /// with an end wire removed; 18 wires: the same search after two 9 wire networks);
     /// for 2 to 9 wires they also have the best known size, as BestSizeNetwork needs. Other widths
     /// sort the lower n/2 and the upper n-n/2 wires in parallel and merge them with MkMergeNetwork.
     /// </summary>
@@ -419,17 +419,17 @@ public static partial class InterconnectNetworks
             case 18:
                 return new Tuple<int, int>[][]
                 {
-                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(2, 5), new Tuple<int, int>(3, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 14), new Tuple<int, int>(12, 15), new Tuple<int, int>(13, 16) },
-                    new[] { new Tuple<int, int>(0, 7), new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 8), new Tuple<int, int>(4, 6), new Tuple<int, int>(9, 15), new Tuple<int, int>(10, 17), new Tuple<int, int>(11, 13), new Tuple<int, int>(14, 16) },
-                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 8), new Tuple<int, int>(9, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 17) },
-                    new[] { new Tuple<int, int>(1, 6), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 16), new Tuple<int, int>(12, 14), new Tuple<int, int>(13, 15) },
-                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17) },
-                    new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13), new Tuple<int, int>(14, 16) },
-                    new[] { new Tuple<int, int>(0, 10), new Tuple<int, int>(1, 15), new Tuple<int, int>(2, 11), new Tuple<int, int>(3, 13), new Tuple<int, int>(4, 14), new Tuple<int, int>(5, 12), new Tuple<int, int>(6, 16), new Tuple<int, int>(7, 9) },
-                    new[] { new Tuple<int, int>(1, 5), new Tuple<int, int>(3, 4), new Tuple<int, int>(6, 11), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 17), new Tuple<int, int>(12, 15), new Tuple<int, int>(13, 14) },
-                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 7), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14), new Tuple<int, int>(11, 12), new Tuple<int, int>(15, 16) },
+                    new[] { new Tuple<int, int>(0, 3), new Tuple<int, int>(1, 7), new Tuple<int, int>(2, 5), new Tuple<int, int>(4, 8), new Tuple<int, int>(9, 12), new Tuple<int, int>(10, 16), new Tuple<int, int>(11, 14), new Tuple<int, int>(13, 17) },
+                    new[] { new Tuple<int, int>(0, 7), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(9, 16), new Tuple<int, int>(11, 13), new Tuple<int, int>(12, 17), new Tuple<int, int>(14, 15) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(16, 17) },
+                    new[] { new Tuple<int, int>(1, 4), new Tuple<int, int>(3, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(10, 13), new Tuple<int, int>(12, 15), new Tuple<int, int>(14, 16) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 13), new Tuple<int, int>(12, 14), new Tuple<int, int>(15, 17) },
+                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16) },
+                    new[] { new Tuple<int, int>(0, 9), new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(8, 17), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15) },
+                    new[] { new Tuple<int, int>(1, 16), new Tuple<int, int>(2, 11), new Tuple<int, int>(3, 14), new Tuple<int, int>(4, 13), new Tuple<int, int>(5, 12), new Tuple<int, int>(6, 15), new Tuple<int, int>(7, 10), new Tuple<int, int>(8, 9) },
+                    new[] { new Tuple<int, int>(1, 5), new Tuple<int, int>(3, 7), new Tuple<int, int>(4, 8), new Tuple<int, int>(6, 11), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14), new Tuple<int, int>(12, 16) },
                     new[] { new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 7), new Tuple<int, int>(6, 8), new Tuple<int, int>(9, 11), new Tuple<int, int>(10, 12), new Tuple<int, int>(13, 15), new Tuple<int, int>(14, 16) },
-                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17) }
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16) }
                 };
             case 19:
                 return new Tuple<int, int>[][]
