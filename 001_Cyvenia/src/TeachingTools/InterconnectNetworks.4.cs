@@ -593,7 +593,7 @@ public static partial class InterconnectNetworks
         };
     }
 
-    // 22 wires, 108 comparators, found by a random search that completes a fixed prefix with comparators and prunes it
+    // 22 wires, 107 comparators, found by a random search that completes a fixed prefix with comparators and prunes it
     internal static Tuple<int, int>[][] lxy(Unit unitVar)
     {
         return new Tuple<int, int>[][]
@@ -601,20 +601,18 @@ public static partial class InterconnectNetworks
             new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17), new Tuple<int, int>(18, 19), new Tuple<int, int>(20, 21) },
             new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(1, 3), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(9, 11), new Tuple<int, int>(12, 14), new Tuple<int, int>(13, 15), new Tuple<int, int>(16, 18), new Tuple<int, int>(17, 19) },
             new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(8, 12), new Tuple<int, int>(9, 13), new Tuple<int, int>(10, 14), new Tuple<int, int>(11, 15), new Tuple<int, int>(16, 20), new Tuple<int, int>(17, 21) },
-            new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 10), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 12), new Tuple<int, int>(5, 13), new Tuple<int, int>(6, 14), new Tuple<int, int>(7, 15), new Tuple<int, int>(18, 20), new Tuple<int, int>(19, 21) },
-            new[] { new Tuple<int, int>(0, 16), new Tuple<int, int>(2, 18), new Tuple<int, int>(6, 19), new Tuple<int, int>(7, 21), new Tuple<int, int>(10, 20), new Tuple<int, int>(12, 17) },
-            new[] { new Tuple<int, int>(3, 16), new Tuple<int, int>(5, 10), new Tuple<int, int>(7, 20), new Tuple<int, int>(9, 18), new Tuple<int, int>(11, 19), new Tuple<int, int>(15, 21) },
-            new[] { new Tuple<int, int>(3, 8), new Tuple<int, int>(6, 16), new Tuple<int, int>(7, 12), new Tuple<int, int>(10, 18), new Tuple<int, int>(13, 20) },
-            new[] { new Tuple<int, int>(1, 7), new Tuple<int, int>(6, 8), new Tuple<int, int>(13, 17), new Tuple<int, int>(15, 20) },
-            new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(5, 7), new Tuple<int, int>(13, 16), new Tuple<int, int>(14, 17) },
-            new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(11, 14), new Tuple<int, int>(16, 18), new Tuple<int, int>(17, 19) },
-            new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 9), new Tuple<int, int>(11, 12), new Tuple<int, int>(14, 18), new Tuple<int, int>(15, 17), new Tuple<int, int>(19, 20) },
-            new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 6), new Tuple<int, int>(8, 9), new Tuple<int, int>(11, 13), new Tuple<int, int>(12, 16), new Tuple<int, int>(17, 19) },
-            new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 13), new Tuple<int, int>(15, 16) },
-            new[] { new Tuple<int, int>(3, 4), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 12), new Tuple<int, int>(10, 11), new Tuple<int, int>(13, 14), new Tuple<int, int>(16, 18) },
-            new[] { new Tuple<int, int>(6, 10), new Tuple<int, int>(9, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(17, 18) },
-            new[] { new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16) },
-            new[] { new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10) }
+            new[] { new Tuple<int, int>(0, 8), new Tuple<int, int>(1, 9), new Tuple<int, int>(2, 10), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 12), new Tuple<int, int>(5, 13), new Tuple<int, int>(6, 14), new Tuple<int, int>(7, 15), new Tuple<int, int>(17, 18), new Tuple<int, int>(19, 21) },
+            new[] { new Tuple<int, int>(0, 16), new Tuple<int, int>(1, 4), new Tuple<int, int>(2, 17), new Tuple<int, int>(3, 19), new Tuple<int, int>(8, 20), new Tuple<int, int>(10, 18), new Tuple<int, int>(14, 21) },
+            new[] { new Tuple<int, int>(3, 12), new Tuple<int, int>(8, 16), new Tuple<int, int>(9, 17), new Tuple<int, int>(13, 19), new Tuple<int, int>(15, 21), new Tuple<int, int>(18, 20) },
+            new[] { new Tuple<int, int>(1, 8), new Tuple<int, int>(7, 20), new Tuple<int, int>(10, 16), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 18) },
+            new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(4, 10), new Tuple<int, int>(5, 14), new Tuple<int, int>(6, 16), new Tuple<int, int>(11, 18), new Tuple<int, int>(15, 20) },
+            new[] { new Tuple<int, int>(2, 8), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 10), new Tuple<int, int>(11, 16), new Tuple<int, int>(14, 17), new Tuple<int, int>(18, 19) },
+            new[] { new Tuple<int, int>(3, 9), new Tuple<int, int>(4, 8), new Tuple<int, int>(7, 14), new Tuple<int, int>(11, 12), new Tuple<int, int>(15, 18), new Tuple<int, int>(19, 20) },
+            new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 11), new Tuple<int, int>(12, 17), new Tuple<int, int>(14, 16), new Tuple<int, int>(18, 19) },
+            new[] { new Tuple<int, int>(3, 6), new Tuple<int, int>(5, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 17) },
+            new[] { new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13), new Tuple<int, int>(14, 16) },
+            new[] { new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17) },
+            new[] { new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16), new Tuple<int, int>(17, 18) }
         };
     }
 
