@@ -141,7 +141,7 @@ public class NetworksTests
     static readonly int[] BestSize = { 0, 0, 1, 3, 5, 9, 12, 16, 19, 25, 29, 35, 39, 45, 51, 56, 60, 71, 77, 85, 91, 100, 107, 114, 120 };
     static readonly int[] BestDepth = { 0, 0, 1, 3, 3, 5, 5, 6, 6, 7, 7, 8, 8, 9, 9, 9, 9, 10, 11, 11, 11, 12, 12, 12, 12 };
     static readonly Dictionary<int, int> LargerSize = new() { [18] = 78, [21] = 101, [23] = 117, [24] = 125 };
-    static readonly Dictionary<int, int> DeeperDepth = new() { [21] = 13, [22] = 13, [23] = 13, [24] = 13 };
+    static readonly Dictionary<int, int> DeeperDepth = new() { [23] = 13, [24] = 13 };
 
     [Fact]
     public void SortingNetworksSortAllZeroOneInputs()

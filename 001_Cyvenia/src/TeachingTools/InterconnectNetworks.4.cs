@@ -244,7 +244,9 @@ public static partial class InterconnectNetworks
     /// Sorting networks of the best known depth, from the published tables of sorting networks
     /// (17 wires: found by a SAT search after the four layers of a 16 wire Green filter; 20 wires:
     /// found by a SAT search after the first six layers of two 10 wire networks, 19 wires are it
-    /// with an end wire removed; 18 wires: the same search after two 9 wire networks);
+    /// with an end wire removed; 18 wires: the same search after two 9 wire networks; 22 wires: a
+    /// 12 wire network of depth 7 whose 0-1 outputs are sorted but for three, beside a sorted 10 wire network,
+    /// then five merge layers found by a SAT search, 21 wires are it with a wire removed);
     /// for 2 to 9 wires they also have the best known size, as BestSizeNetwork needs. Other widths
     /// sort the lower n/2 and the upper n-n/2 wires in parallel and merge them with MkMergeNetwork.
     /// </summary>
@@ -460,6 +462,38 @@ public static partial class InterconnectNetworks
                     new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 7), new Tuple<int, int>(10, 14), new Tuple<int, int>(11, 15), new Tuple<int, int>(12, 13), new Tuple<int, int>(16, 17) },
                     new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(11, 13), new Tuple<int, int>(14, 16), new Tuple<int, int>(15, 17) },
                     new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16), new Tuple<int, int>(17, 18) }
+                };
+            case 21:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 10), new Tuple<int, int>(1, 11), new Tuple<int, int>(2, 7), new Tuple<int, int>(3, 6), new Tuple<int, int>(4, 5), new Tuple<int, int>(8, 9), new Tuple<int, int>(13, 16), new Tuple<int, int>(14, 17), new Tuple<int, int>(15, 18), new Tuple<int, int>(19, 20) },
+                    new[] { new Tuple<int, int>(0, 3), new Tuple<int, int>(1, 4), new Tuple<int, int>(2, 8), new Tuple<int, int>(5, 11), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 9), new Tuple<int, int>(12, 19), new Tuple<int, int>(13, 15), new Tuple<int, int>(14, 20), new Tuple<int, int>(16, 18) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 6), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 7), new Tuple<int, int>(9, 11), new Tuple<int, int>(12, 14), new Tuple<int, int>(15, 16), new Tuple<int, int>(17, 19), new Tuple<int, int>(18, 20) },
+                    new[] { new Tuple<int, int>(0, 5), new Tuple<int, int>(1, 3), new Tuple<int, int>(2, 4), new Tuple<int, int>(6, 11), new Tuple<int, int>(7, 9), new Tuple<int, int>(8, 10), new Tuple<int, int>(13, 18), new Tuple<int, int>(14, 16), new Tuple<int, int>(15, 17), new Tuple<int, int>(19, 20) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(3, 7), new Tuple<int, int>(4, 6), new Tuple<int, int>(5, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17), new Tuple<int, int>(18, 19) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(13, 15), new Tuple<int, int>(16, 18), new Tuple<int, int>(17, 19) },
+                    new[] { new Tuple<int, int>(1, 12), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16), new Tuple<int, int>(17, 18) },
+                    new[] { new Tuple<int, int>(0, 13), new Tuple<int, int>(2, 19), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 20), new Tuple<int, int>(11, 18) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 17), new Tuple<int, int>(5, 16), new Tuple<int, int>(6, 15), new Tuple<int, int>(7, 14), new Tuple<int, int>(8, 13), new Tuple<int, int>(9, 12), new Tuple<int, int>(10, 19), new Tuple<int, int>(18, 20) },
+                    new[] { new Tuple<int, int>(2, 6), new Tuple<int, int>(3, 7), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 9), new Tuple<int, int>(10, 15), new Tuple<int, int>(11, 14), new Tuple<int, int>(12, 16), new Tuple<int, int>(13, 17), new Tuple<int, int>(18, 19) },
+                    new[] { new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 8), new Tuple<int, int>(7, 9), new Tuple<int, int>(10, 13), new Tuple<int, int>(11, 12), new Tuple<int, int>(14, 16), new Tuple<int, int>(15, 17) },
+                    new[] { new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 11), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17) }
+                };
+            case 22:
+                return new Tuple<int, int>[][]
+                {
+                    new[] { new Tuple<int, int>(0, 11), new Tuple<int, int>(1, 10), new Tuple<int, int>(2, 9), new Tuple<int, int>(3, 8), new Tuple<int, int>(4, 7), new Tuple<int, int>(5, 6), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 17), new Tuple<int, int>(15, 18), new Tuple<int, int>(16, 19), new Tuple<int, int>(20, 21) },
+                    new[] { new Tuple<int, int>(0, 4), new Tuple<int, int>(1, 5), new Tuple<int, int>(2, 3), new Tuple<int, int>(6, 10), new Tuple<int, int>(7, 11), new Tuple<int, int>(8, 9), new Tuple<int, int>(12, 18), new Tuple<int, int>(13, 20), new Tuple<int, int>(14, 16), new Tuple<int, int>(15, 21), new Tuple<int, int>(17, 19) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 7), new Tuple<int, int>(6, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(12, 14), new Tuple<int, int>(13, 15), new Tuple<int, int>(16, 17), new Tuple<int, int>(18, 20), new Tuple<int, int>(19, 21) },
+                    new[] { new Tuple<int, int>(0, 6), new Tuple<int, int>(1, 4), new Tuple<int, int>(2, 3), new Tuple<int, int>(5, 11), new Tuple<int, int>(7, 10), new Tuple<int, int>(8, 9), new Tuple<int, int>(12, 13), new Tuple<int, int>(14, 19), new Tuple<int, int>(15, 17), new Tuple<int, int>(16, 18), new Tuple<int, int>(20, 21) },
+                    new[] { new Tuple<int, int>(0, 2), new Tuple<int, int>(3, 7), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 6), new Tuple<int, int>(9, 11), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16), new Tuple<int, int>(17, 18), new Tuple<int, int>(19, 20) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 3), new Tuple<int, int>(4, 5), new Tuple<int, int>(6, 9), new Tuple<int, int>(7, 8), new Tuple<int, int>(10, 11), new Tuple<int, int>(13, 15), new Tuple<int, int>(14, 16), new Tuple<int, int>(17, 19), new Tuple<int, int>(18, 20) },
+                    new[] { new Tuple<int, int>(1, 13), new Tuple<int, int>(2, 4), new Tuple<int, int>(3, 5), new Tuple<int, int>(6, 7), new Tuple<int, int>(8, 9), new Tuple<int, int>(10, 12), new Tuple<int, int>(14, 15), new Tuple<int, int>(16, 17), new Tuple<int, int>(18, 19) },
+                    new[] { new Tuple<int, int>(0, 14), new Tuple<int, int>(2, 20), new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 21), new Tuple<int, int>(11, 19) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(2, 10), new Tuple<int, int>(3, 11), new Tuple<int, int>(4, 18), new Tuple<int, int>(5, 17), new Tuple<int, int>(6, 16), new Tuple<int, int>(7, 15), new Tuple<int, int>(8, 14), new Tuple<int, int>(9, 13), new Tuple<int, int>(12, 20), new Tuple<int, int>(19, 21) },
+                    new[] { new Tuple<int, int>(1, 2), new Tuple<int, int>(3, 7), new Tuple<int, int>(4, 8), new Tuple<int, int>(5, 9), new Tuple<int, int>(6, 10), new Tuple<int, int>(11, 15), new Tuple<int, int>(12, 16), new Tuple<int, int>(13, 17), new Tuple<int, int>(14, 18), new Tuple<int, int>(19, 20) },
+                    new[] { new Tuple<int, int>(0, 1), new Tuple<int, int>(3, 5), new Tuple<int, int>(4, 6), new Tuple<int, int>(7, 9), new Tuple<int, int>(8, 10), new Tuple<int, int>(11, 13), new Tuple<int, int>(12, 14), new Tuple<int, int>(15, 17), new Tuple<int, int>(16, 18) },
+                    new[] { new Tuple<int, int>(3, 4), new Tuple<int, int>(5, 6), new Tuple<int, int>(7, 8), new Tuple<int, int>(9, 10), new Tuple<int, int>(11, 12), new Tuple<int, int>(13, 14), new Tuple<int, int>(15, 16), new Tuple<int, int>(17, 18) }
                 };
         }
         if (n < 2)
