@@ -96,6 +96,22 @@ public class MatricesTests
     }
 
     [Fact]
+    public void QrOfTallMatrixGivesOrthogonalQ()
+    {
+        var m = new double[,] { { 1, 2 }, { 3, 4 }, { 5, 6 } };
+        var (q, r) = Matrices.DecomposeQR(false, TextWriter.Null, 3, 2, m).ToValueTuple();
+        for (int i = 0; i < 3; i++)
+            for (int j = 0; j < 3; j++)
+            {
+                double qtq = 0, qr = 0;
+                for (int k = 0; k < 3; k++) qtq += q[k, i] * q[k, j];
+                for (int k = 0; k < 3 && j < 2; k++) qr += q[i, k] * r[k, j];
+                Assert.Equal(i == j ? 1.0 : 0.0, qtq, 9);
+                if (j < 2) Assert.Equal(m[i, j], qr, 9);
+            }
+    }
+
+    [Fact]
     public void CompanionMatrixHasPolynomialRoots()
     {
         var c = Matrices.CompanionMatrixOfPolynomial(new[] { 2.0, -3.0, 1.0 });

@@ -348,16 +348,19 @@ namespace Cyvenia.Analysis
                             var c = c1 / len;
                             var s = -c2 / len;
 
-                            // All four new values are computed before any is stored, because each
-                            // depends on both old rows.
-                            for (int k = 0; k <= dimCol - 1; k = k + 1)
+                            // Both new values of a column are computed before either is stored,
+                            // because each depends on both old rows. r has dimRow columns, q dimCol.
+                            for (int k = 0; k <= dimRow - 1; k = k + 1)
                             {
                                 var newrothor2 = (((c * r[j1, k]) - (s * r[i, k])));
                                 var newrotvert2 = (((s * r[j1, k]) + (c * r[i, k])));
-                                var newrothor1 = (((c * q[j1, k]) - (s * q[i, k])));
-                                var newrotvert1 = (((s * q[j1, k]) + (c * q[i, k])));
                                 r[j1, k] = newrothor2;
                                 r[i, k] = newrotvert2;
+                            }
+                            for (int k = 0; k <= dimCol - 1; k = k + 1)
+                            {
+                                var newrothor1 = (((c * q[j1, k]) - (s * q[i, k])));
+                                var newrotvert1 = (((s * q[j1, k]) + (c * q[i, k])));
                                 q[j1, k] = newrothor1;
                                 // The entry being eliminated is set to exactly 0.0 rather than the
                                 // computed value, which may hold a rounding residue.
@@ -427,14 +430,17 @@ namespace Cyvenia.Analysis
                             var c = a / len;
                             var s = (zero - b) / len;
 
-                            for (int k = 0; k <= dimCol - 1; k = k + 1)
+                            for (int k = 0; k <= dimRow - 1; k = k + 1)
                             {
                                 var newrothor2 = (((Matrices.Complex.conjugate(c)*r[j1, k]) - (Matrices.Complex.conjugate(s)*r[i, k])));
                                 var newrotvert2 = (((s*r[j1, k]) + (c*r[i, k])));
-                                var newrothor1 = (((Matrices.Complex.conjugate(c)*q[j1, k]) - (Matrices.Complex.conjugate(s)*q[i, k])));
-                                var newrotvert1 = (((s*q[j1, k]) + (c*q[i, k])));
                                 r[j1, k] = newrothor2;
                                 r[i, k] = newrotvert2;
+                            }
+                            for (int k = 0; k <= dimCol - 1; k = k + 1)
+                            {
+                                var newrothor1 = (((Matrices.Complex.conjugate(c)*q[j1, k]) - (Matrices.Complex.conjugate(s)*q[i, k])));
+                                var newrotvert1 = (((s*q[j1, k]) + (c*q[i, k])));
                                 q[j1, k] = newrothor1;
                                 q[i, k] = (k == iteration ? zero : newrotvert1);
                             }
