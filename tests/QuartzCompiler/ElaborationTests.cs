@@ -151,6 +151,20 @@ drivenby { system D { a[0] = 1; a[1] = 2; a[2] = 3; a[3] = 4; pause; a[2] = 10; 
         }
 
         [Fact]
+        public void WholeArraysAndTuplesAreAssignedAndCompared()
+        {
+            var trace = Run(@"
+module ElabMW([3] nat output arr, cpy; (nat, bool) output t; bool output eqA, eqT;) {
+  arr = [5, 6, 7]; t = (1, true); eqA = arr == cpy; eqT = t == (1, true); l: pause; cpy = arr; eqA = arr == cpy; eqT = t == (1, false);
+}");
+            Assert.Equal(new[] { "[5, 6, 7]", "[5, 6, 7]" }, trace.Select(v => v[N("arr")]).ToArray());
+            Assert.Equal(new[] { "[0, 0, 0]", "[5, 6, 7]" }, trace.Select(v => v[N("cpy")]).ToArray());
+            Assert.Equal(new[] { "(1, true)", "(1, true)" }, trace.Select(v => v[N("t")]).ToArray());
+            Assert.Equal(new[] { "false", "true" }, trace.Select(v => v[N("eqA")]).ToArray());
+            Assert.Equal(new[] { "true", "false" }, trace.Select(v => v[N("eqT")]).ToArray());
+        }
+
+        [Fact]
         public void BitvectorAccessAndConversions()
         {
             var trace = Run(@"
@@ -209,6 +223,14 @@ module ElabDuring(event bool output o; event bool output e1; event bool output e
             Assert.Equal(new[] { "false", "true", "false", "false", "false" }, trace.Select(v => v[N("o")]).ToArray());
             Assert.Equal(new[] { "false", "false", "true", "false", "false" }, trace.Select(v => v[N("e1")]).ToArray());
             Assert.Equal(new[] { "false", "false", "false", "false", "true" }, trace.Select(v => v[N("e2")]).ToArray());
+        }
+
+        [Fact]
+        public void ACallInTheDoPartOfDuringIsRefused()
+        {
+            var e = Assert.ThrowsAny<Exception>(() => UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(
+                "module ElabDurCall(nat input a; nat output x, v, w;) { during { l1: pause; l2: pause; l3: pause; } do { c: Sub(a, x, v, w); } }")));
+            Assert.Contains("the do part of during must be instantaneous", e.Message);
         }
 
         [Fact]

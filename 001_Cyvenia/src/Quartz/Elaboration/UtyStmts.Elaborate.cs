@@ -102,6 +102,11 @@ namespace Cyvenia.Quartz
             return QType.NewQnat(null);
         }
 
+        /// <summary>Types alike up to the bounds of numbers and the widths of bitvectors (arrays of one length, tuples of one arity).</summary>
+        static bool Alike(QType a, QType b) =>
+            a.Tag == b.Tag && (a.IsQarr ? ((QType.Qarr)a).item.Item1 == ((QType.Qarr)b).item.Item1 && Alike(((QType.Qarr)a).item.Item2, ((QType.Qarr)b).item.Item2)
+                : !a.IsQtup || ((QType.Qtup)a).item.Length == ((QType.Qtup)b).item.Length && ((QType.Qtup)a).item.Zip(((QType.Qtup)b).item, Alike).All(x => x));
+
         static Tuple<QType, Expr> T(QType t, Expr e) => new Tuple<QType, Expr>(t, e);
 
         internal static BoolExpr TypeBool(UtyExpr e)
@@ -164,6 +169,7 @@ namespace Cyvenia.Quartz
             Tuple<QType, Expr> a = TypeUtyExpr(args.Item1), b = TypeUtyExpr(args.Item2);
             if (a.Item1.IsQbool && b.Item1.IsQbool) return BoolExpr.NewBoolEqu(GetBool(a.Item2), GetBool(b.Item2));
             if (a.Item1.IsQbtv && b.Item1.IsQbtv) return BoolExpr.NewBtvEqu(GetBtv(a.Item2), GetBtv(b.Item2));
+            if ((a.Item1.IsQarr || a.Item1.IsQtup) && Alike(a.Item1, b.Item1)) return MkEquExpr(a.Item1, a.Item2, b.Item2);
             QType t = NumJoin(a.Item1, b.Item1, "==");
             if (t.IsQnat) return BoolExpr.NewNatEqu(GetNat(a.Item2), GetNat(b.Item2));
             if (t.IsQint) return BoolExpr.NewIntEqu(AsInt(a), AsInt(b));
@@ -470,7 +476,7 @@ namespace Cyvenia.Quartz
                 QType ty = Lhs2TypeRhs(l).Item1;
                 Tuple<QType, Expr> r = TypeUtyExpr(rhs);
                 Expr v;
-                if (ty.IsQbool && r.Item1.IsQbool || ty.IsQbtv && r.Item1.IsQbtv || ty.IsQnat && r.Item1.IsQnat || ty.IsQint && r.Item1.IsQint || ty.IsQreal && r.Item1.IsQreal) v = r.Item2;
+                if (ty.IsQbool && r.Item1.IsQbool || ty.IsQbtv && r.Item1.IsQbtv || ty.IsQnat && r.Item1.IsQnat || ty.IsQint && r.Item1.IsQint || ty.IsQreal && r.Item1.IsQreal || (ty.IsQarr || ty.IsQtup) && Alike(ty, r.Item1)) v = r.Item2;
                 else if (ty.IsQint && r.Item1.IsQnat) v = Expr.NewEint(AsInt(r));
                 else if (ty.IsQreal && (r.Item1.IsQnat || r.Item1.IsQint)) v = Expr.NewEreal(AsReal(r));
                 else throw new TypeError("type mismatch in the assignment to " + x.ToString() + ": " + Types.QType2Str(ty) + " expected");
@@ -727,7 +733,7 @@ namespace Cyvenia.Quartz
                         // final: also in the step S1 terminates (during ...; S2)
                         Tuple<int, UtyStmt, UtyStmt> c = s is UtyStmt.UtyDuring d0 ? d0.item : s is UtyStmt.UtyDuringF d1 ? d1.item : s is UtyStmt.UtyDuringI d2 ? d2.item : ((UtyStmt.UtyDuringIF)s).item;
                         TypeInfo t1 = Uty2Stmt(c.Item2), t2 = Uty2Stmt(c.Item3);
-                        if (!Compiler.StmtLabels(t2.sux).IsEmpty) t2 = Typed(t2.sux, new[] { t2, Wrong(c.Item1, "the do part of during must be instantaneous") });
+                        if (!Compiler.StmtLabels(t2.sux, true).IsEmpty) t2 = Typed(t2.sux, new[] { t2, Wrong(c.Item1, "the do part of during must be instantaneous") });
                         Stmt d = Stmt.NewDuring(new Tuple<Stmt, Stmt>(t1.sux, t2.sux));
                         if (s.IsUtyDuringI || s.IsUtyDuringIF) d = Stmt.NewParallel(new Tuple<Stmt, Stmt>(t2.sux, d));
                         if (s.IsUtyDuringF || s.IsUtyDuringIF) d = Seq(d, t2.sux);
