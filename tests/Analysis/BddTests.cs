@@ -81,4 +81,17 @@ public class BddTests
         BDD.WriteBddList2DotFile(false, false, ListModule.OfSeq(new[] { f }), w);
         Assert.DoesNotContain("n0 [", w.ToString());
     }
+
+    [Fact]
+    public void DotOutputWithoutTheFalseLeafHasNoEdgeToIt()
+    {
+        // !x has its high edge to 0; x & !x is 0, the root's edge goes there
+        Init();
+        foreach (var e in new[] { BoolExpr.NewBoolNeg(x), BoolExpr.NewBoolConj(x, BoolExpr.NewBoolNeg(x)) })
+        {
+            var w = new StringWriter();
+            BDD.WriteBddList2DotFile(false, false, ListModule.OfSeq(new[] { BDD.BoolExpr2Bdd(e) }), w);
+            Assert.DoesNotContain("n0", w.ToString());
+        }
+    }
 }

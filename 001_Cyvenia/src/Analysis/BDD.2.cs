@@ -504,7 +504,10 @@ public static partial class BDD {
         Stack<int> todo = new Stack<int>();
         int r = 0;
         foreach (int root in bddList) {
-            outStr.Write("  root{0} [shape=plaintext,label=\"f{0}\"];\n  root{0} -> n{1};\n", r, root);
+            outStr.Write("  root{0} [shape=plaintext,label=\"f{0}\"];\n", r);
+            if (root != 0 || showFalseLeaf) {
+                outStr.Write("  root{0} -> n{1};\n", r, root);
+            }
             todo.Push(root);
             r++;
         }
@@ -522,7 +525,9 @@ public static partial class BDD {
             BddNode n = MemoBdd[a];
             string label = BddCaches.Exprs[n.rhg].ToString().Replace("\\", "\\\\").Replace("\"", "\\\"");
             outStr.Write("  n{0} [label=\"{1}\"];\n", a, showAddresses ? label + "\\n" + a : label);
-            outStr.Write("  n{0} -> n{1};\n", a, n.rhh);
+            if (n.rhh != 0 || showFalseLeaf) {
+                outStr.Write("  n{0} -> n{1};\n", a, n.rhh);
+            }
             if (n.rhi != 0 || showFalseLeaf) {
                 outStr.Write("  n{0} -> n{1} [style=dashed];\n", a, n.rhi);
             }
