@@ -63,6 +63,50 @@ public class TemporalLogicTests
     static bool Empty(SpecExpr phi) => Automata.CheckEmptiness(TemporalLogic.LTL2Omega(true, phi)).Item1;
 
     [Fact]
+    public void DeterministicAutomatonChecksTheStartWithTheFirstInput()
+    {
+        // (a | X b) & G (!a & !b) has no model
+        var phi = And(SpecExpr.NewSpecDisj(System.Tuple.Create(a, X(b))), G(And(Not(a), Not(b))));
+        Assert.True(Empty(phi));
+        Assert.True(Automata.CheckEmptiness(Automata.DetAutoSymb2AutoSymb(TemporalLogic.LTL2DetOmega(phi).Item1)).Item1);
+    }
+
+    // G !a & G [b SB G b] and G [b SB a] & G [[a SU !b] SB a] both say G !a & G F b & G F !b;
+    // their automata have several fairness conditions
+    static readonly SpecExpr[] SeveralFairness = {
+        And(G(Not(a)), G(SpecExpr.NewStrongBefore(System.Tuple.Create(b, G(b))))),
+        And(G(SpecExpr.NewStrongBefore(System.Tuple.Create(b, a))), G(SpecExpr.NewStrongBefore(System.Tuple.Create(SpecExpr.NewStrongUntil(System.Tuple.Create(a, Not(b))), a)))) };
+
+    static void AssertSeveralFairnessRun(FSharpList<FSharpMap<BoolExpr, bool>> prefix, FSharpList<FSharpMap<BoolExpr, bool>> cycle)
+    {
+        Assert.All(prefix.Concat(cycle), m => Assert.False(m[BddTests.V("ta")]));
+        Assert.Contains(cycle, m => m[BddTests.V("tb")]);
+        Assert.Contains(cycle, m => !m[BddTests.V("tb")]);
+    }
+
+    [Fact]
+    public void EmptinessFindsACycleMeetingEveryFairness()
+    {
+        foreach (var phi in SeveralFairness)
+        {
+            var r = Automata.CheckEmptiness(TemporalLogic.LTL2Omega(true, phi));
+            Assert.False(r.Item1, phi.ToString());
+            AssertSeveralFairnessRun(r.Item4.Value.Item1, r.Item4.Value.Item2);
+        }
+    }
+
+    [Fact]
+    public void NuSmvEmptinessFindsACycleMeetingEveryFairness()
+    {
+        foreach (var phi in SeveralFairness)
+        {
+            var r = Automata.CheckEmptinessbyNuSMV(AutomataTests.StandIn(), TemporalLogic.LTL2Omega(true, phi));
+            Assert.False(r.Item1, phi.ToString());
+            AssertSeveralFairnessRun(r.Item2.Value.Item1, r.Item2.Value.Item2);
+        }
+    }
+
+    [Fact]
     public void OnceAtTheStartIsTheOperand()
     {
         Assert.True(Empty(And(SpecExpr.NewPastEventual(a), Not(a))));

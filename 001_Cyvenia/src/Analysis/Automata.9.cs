@@ -37,13 +37,16 @@ namespace Cyvenia.Analysis
             return Names.InsertName(prefix + k.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
-        /// <summary>∨_j (x_j ∧ guard(s_j, s_k)): some predecessor in the set x moves to s_k.</summary>
-        internal static BoolExpr DetImage(AutoBdds b, AutomatonSymb auto, List<FSharpMap<BoolExpr, bool>> states, string prefix, int k)
+        /// <summary>
+        /// ∨_j (x_j ∧ guard(s_j, s_k) ∧ (first → start(s_j))): some predecessor in the set x moves
+        /// to s_k, at the first step one whose start condition holds with the first input.
+        /// </summary>
+        internal static BoolExpr DetImage(AutoBdds b, AutomatonSymb auto, List<FSharpMap<BoolExpr, bool>> states, string prefix, int k, BoolExpr first)
         {
             List<BoolExpr> terms = new List<BoolExpr>();
             for (int j = 0; j < states.Count; j++)
             {
-                BoolExpr guard = b.Guard(auto, states[j], states[k]);
+                BoolExpr guard = MkBoolConj(b.Guard(auto, states[j], states[k]), MkBoolImpl(first, SubstituteStateVars(SetModule.OfSeq(b.stateVars), AutoBdds.TrueVars(states[j]), SetModule.Empty<BoolExpr>(), auto.envConstrs)));
                 if (BDD.BoolExpr2Bdd(guard) != 0)
                 {
                     terms.Add(MkBoolConj(DetVar(prefix, j), guard));
@@ -54,18 +57,20 @@ namespace Cyvenia.Analysis
 
         /// <summary>
         /// Subset construction: one variable qDet&lt;k&gt; per state s_k of e, true when s_k is in the
-        /// current subset; it starts as s_k is initial and its next value is whether a state of
-        /// the subset moves to s_k under the inputs. Accepting: the subset holds an accepting state.
+        /// current subset; it starts as s_k is initial for some input and its next value is whether
+        /// a state of the subset moves to s_k under the inputs, at the first step (while
+        /// qDet&lt;n&gt;, n the number of states, is true) one initial with the first input.
+        /// Accepting: the subset holds an accepting state.
         /// </summary>
         internal static DetAutomatonSymb DetSubsetSymb(string qDet, FSharpSet<FSharpSet<BoolExpr>> e, AutomatonSymb auto)
         {
             AutoBdds b = new AutoBdds(auto);
             List<FSharpMap<BoolExpr, bool>> states = DetStates(b, e);
-            List<TransEqu> equs = new List<TransEqu>();
+            List<TransEqu> equs = new List<TransEqu> { new TransEqu(DetVarId(qDet, states.Count), true, BoolExpr.NewBoolConst(false)) };
             List<BoolExpr> accepting = new List<BoolExpr>();
             for (int k = 0; k < states.Count; k++)
             {
-                equs.Add(new TransEqu(DetVarId(qDet, k), b.Holds(auto.envConstrs, states[k]), DetImage(b, auto, states, qDet, k)));
+                equs.Add(new TransEqu(DetVarId(qDet, k), b.Holds(auto.envConstrs, states[k]), DetImage(b, auto, states, qDet, k, DetVar(qDet, states.Count))));
                 if (b.Holds(auto.sysOrNxt, states[k]))
                 {
                     accepting.Add(DetVar(qDet, k));
@@ -78,21 +83,22 @@ namespace Cyvenia.Analysis
         /// Breakpoint construction for FG acceptance: besides the subset variables qDet&lt;k&gt;,
         /// variables bDet&lt;k&gt; hold the runs that stayed in accepting states since the last
         /// breakpoint (the empty set); when it is empty, it restarts from the accepting states
-        /// of the subset. Accepting: eventually it is never empty again.
+        /// of the subset (the first step as in DetSubsetSymb). Accepting: eventually it is never
+        /// empty again.
         /// </summary>
         internal static DetAutomatonSymb DetBreakpointSymb(string qDet, string bDet, FSharpSet<FSharpSet<BoolExpr>> e, AutomatonSymb auto)
         {
             AutoBdds b = new AutoBdds(auto);
             List<FSharpMap<BoolExpr, bool>> states = DetStates(b, e);
-            List<TransEqu> equs = new List<TransEqu>();
+            List<TransEqu> equs = new List<TransEqu> { new TransEqu(DetVarId(qDet, states.Count), true, BoolExpr.NewBoolConst(false)) };
             BoolExpr breakpoint = MkBoolNeg(MkListDisj(ListModule.OfSeq(Enumerable.Range(0, states.Count).Select(k => DetVar(bDet, k)))));
             for (int k = 0; k < states.Count; k++)
             {
                 bool init = b.Holds(auto.envConstrs, states[k]);
                 bool acc = b.Holds(auto.sysOrNxt, states[k]);
-                BoolExpr q = DetImage(b, auto, states, qDet, k);
+                BoolExpr q = DetImage(b, auto, states, qDet, k, DetVar(qDet, states.Count));
                 equs.Add(new TransEqu(DetVarId(qDet, k), init, q));
-                BoolExpr bNext = acc ? MkBoolIte(breakpoint, q, DetImage(b, auto, states, bDet, k)) : BoolExpr.NewBoolConst(false);
+                BoolExpr bNext = acc ? MkBoolIte(breakpoint, q, DetImage(b, auto, states, bDet, k, DetVar(qDet, states.Count))) : BoolExpr.NewBoolConst(false);
                 equs.Add(new TransEqu(DetVarId(bDet, k), init && acc, bNext));
             }
             BoolExpr condition = MkBoolNeg(breakpoint);
@@ -212,6 +218,14 @@ namespace Cyvenia.Analysis
                 if (tag == AcceptanceType.Tags.GF) visits.Add(x => acc(x.Item1));
                 HashSet<Tuple<int, bool>> reach = new HashSet<Tuple<int, bool>>();
                 path(starts, any, x => { reach.Add(x); return false; });
+                // the walks keep to the nodes that lead back to x (its strongly connected
+                // component), so that no dead end is taken for the nearest node of a condition
+                Dictionary<Tuple<int, bool>, HashSet<Tuple<int, bool>>> ahead = new Dictionary<Tuple<int, bool>, HashSet<Tuple<int, bool>>>();
+                Func<Tuple<int, bool>, Tuple<int, bool>, bool> leads = (y, x) =>
+                {
+                    if (!ahead.TryGetValue(y, out HashSet<Tuple<int, bool>> r)) { r = ahead[y] = new HashSet<Tuple<int, bool>>(); path(new[] { y }, inCycle, z => { r.Add(z); return false; }); }
+                    return r.Contains(x);
+                };
                 foreach (Tuple<int, bool> x in reach.Where(inCycle).OrderBy(x => x.Item1))
                 {
                     List<Tuple<int, bool>> c = new List<Tuple<int, bool>> { x };
@@ -219,7 +233,7 @@ namespace Cyvenia.Analysis
                     bool ok = true;
                     foreach (Func<Tuple<int, bool>, bool> v in visits)
                     {
-                        List<Tuple<int, bool>> seg = path(new[] { at }, inCycle, v);
+                        List<Tuple<int, bool>> seg = path(new[] { at }, y => inCycle(y) && leads(y, x), v);
                         if (seg == null) { ok = false; break; }
                         c.AddRange(seg.Skip(1));
                         at = seg.Last();
