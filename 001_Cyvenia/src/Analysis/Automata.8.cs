@@ -302,9 +302,15 @@ namespace Cyvenia.Analysis
                 return MkBoolConj(inputs, SubstituteStateVars(SetModule.OfSeq(stateVars), TrueVars(s), TrueVars(t), auto.sysConstrs));
             }
 
+            /// <summary>e with the state variables set as in s: a condition on the inputs.</summary>
+            internal BoolExpr At(BoolExpr e, FSharpMap<BoolExpr, bool> s)
+            {
+                return SubstituteStateVars(SetModule.OfSeq(stateVars), TrueVars(s), SetModule.Empty<BoolExpr>(), e);
+            }
+
             internal bool Holds(BoolExpr e, FSharpMap<BoolExpr, bool> s)
             {
-                return BDD.BoolExpr2Bdd(SubstituteStateVars(SetModule.OfSeq(stateVars), TrueVars(s), SetModule.Empty<BoolExpr>(), e)) != 0;
+                return BDD.BoolExpr2Bdd(At(e, s)) != 0;
             }
         }
 

@@ -46,7 +46,7 @@ namespace Cyvenia.Analysis
             List<BoolExpr> terms = new List<BoolExpr>();
             for (int j = 0; j < states.Count; j++)
             {
-                BoolExpr guard = MkBoolConj(b.Guard(auto, states[j], states[k]), MkBoolImpl(first, SubstituteStateVars(SetModule.OfSeq(b.stateVars), AutoBdds.TrueVars(states[j]), SetModule.Empty<BoolExpr>(), auto.envConstrs)));
+                BoolExpr guard = MkBoolConj(b.Guard(auto, states[j], states[k]), MkBoolImpl(first, b.At(auto.envConstrs, states[j])));
                 if (BDD.BoolExpr2Bdd(guard) != 0)
                 {
                     terms.Add(MkBoolConj(DetVar(prefix, j), guard));
@@ -91,14 +91,15 @@ namespace Cyvenia.Analysis
             AutoBdds b = new AutoBdds(auto);
             List<FSharpMap<BoolExpr, bool>> states = DetStates(b, e);
             List<TransEqu> equs = new List<TransEqu> { new TransEqu(DetVarId(qDet, states.Count), true, BoolExpr.NewBoolConst(false)) };
+            BoolExpr first = DetVar(qDet, states.Count);
             BoolExpr breakpoint = MkBoolNeg(MkListDisj(ListModule.OfSeq(Enumerable.Range(0, states.Count).Select(k => DetVar(bDet, k)))));
             for (int k = 0; k < states.Count; k++)
             {
                 bool init = b.Holds(auto.envConstrs, states[k]);
                 bool acc = b.Holds(auto.sysOrNxt, states[k]);
-                BoolExpr q = DetImage(b, auto, states, qDet, k, DetVar(qDet, states.Count));
+                BoolExpr q = DetImage(b, auto, states, qDet, k, first);
                 equs.Add(new TransEqu(DetVarId(qDet, k), init, q));
-                BoolExpr bNext = acc ? MkBoolIte(breakpoint, q, DetImage(b, auto, states, bDet, k, DetVar(qDet, states.Count))) : BoolExpr.NewBoolConst(false);
+                BoolExpr bNext = acc ? MkBoolIte(breakpoint, q, DetImage(b, auto, states, bDet, k, first)) : BoolExpr.NewBoolConst(false);
                 equs.Add(new TransEqu(DetVarId(bDet, k), init && acc, bNext));
             }
             BoolExpr condition = MkBoolNeg(breakpoint);

@@ -104,8 +104,9 @@ namespace Cyvenia.Quartz
 
         /// <summary>Types alike up to the bounds of numbers and the widths of bitvectors (arrays of one length, tuples of one arity).</summary>
         static bool Alike(QType a, QType b) =>
-            a.Tag == b.Tag && (a.IsQarr ? ((QType.Qarr)a).item.Item1 == ((QType.Qarr)b).item.Item1 && Alike(((QType.Qarr)a).item.Item2, ((QType.Qarr)b).item.Item2)
-                : !a.IsQtup || ((QType.Qtup)a).item.Length == ((QType.Qtup)b).item.Length && ((QType.Qtup)a).item.Zip(((QType.Qtup)b).item, Alike).All(x => x));
+            a is QType.Qarr x && b is QType.Qarr y ? x.item.Item1 == y.item.Item1 && Alike(x.item.Item2, y.item.Item2)
+            : a is QType.Qtup s && b is QType.Qtup t ? s.item.Length == t.item.Length && s.item.Zip(t.item, Alike).All(z => z)
+            : a.Tag == b.Tag;
 
         static Tuple<QType, Expr> T(QType t, Expr e) => new Tuple<QType, Expr>(t, e);
 
