@@ -9,9 +9,8 @@ namespace Cyvenia.Analysis
   {
     /// <summary>
     /// Orders automata by init states, transitions, GF constraint sets, accept states, then
-    /// acceptance kind, using the first difference. State, input and output sets are not part of
-    /// the ordering, so automata that differ only in those compare as 0 even though EqualsExpl
-    /// treats them as unequal.
+    /// acceptance kind, using the first difference. AutomatonExpl.CompareTo compares the input,
+    /// output and state sets first and calls this only when all three are equal.
     /// </summary>
     internal static int CompareExpl<input, output, state>(Automata.AutomatonExpl<input, output, state> @this, Automata.AutomatonExpl<input, output, state> obj, Unit unitVar) {
       int num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.InitStates, obj.InitStates);
@@ -88,8 +87,7 @@ namespace Cyvenia.Analysis
     }
     /// <summary>
     /// Combines the field hashes with the golden-ratio constant and shifts. Changing the field
-    /// order changes every hash value. Unlike the ordering, the state, input and output sets are
-    /// included here.
+    /// order changes every hash value.
     /// </summary>
     internal static int HashExpl<input, output, state>(global::System.Collections.IEqualityComparer comp, Automata.AutomatonExpl<input, output, state> @this, Unit unitVar) {
       int num = 0;
@@ -141,8 +139,8 @@ namespace Cyvenia.Analysis
       }
     }
     /// <summary>
-    /// Orders semi-symbolic automata with the same field sequence as CompareExpl. Input and output
-    /// expressions and the state set are not compared.
+    /// Orders semi-symbolic automata with the same field sequence as CompareExpl.
+    /// AutomatonSemi.CompareTo compares the input and output expressions and the state set first.
     /// </summary>
     internal static int CompareSemi<state>(Automata.AutomatonSemi<state> @this, Automata.AutomatonSemi<state> obj, Unit unitVar) {
       int num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.InitStates, obj.InitStates);
