@@ -216,6 +216,7 @@ public class MatricesTests
         w = new StringWriter();
         Matrices.PrintGeneralSimplexProblemMathML(w, gs);
         Assert.Contains("<mi>s</mi>", w.ToString());
+        Assert.EndsWith("</math></p>\n", w.ToString());
         var liq = new[] { new Matrices.LinearInequality(new[] { Q(1), Q(1, 2) }, null, FSharpOption<R>.Some(Q(4))) };
         w = new StringWriter();
         Matrices.PrintLinearInequalitySystemLatex(w, new[] { "x", "y" }, liq);

@@ -59,9 +59,9 @@ namespace Cyvenia.Analysis
                 array2[i] = double.Parse(array[i]);
                 i++;
             }
-            // Tokens come back in reverse order, so "1 2 3" yields [3, 2, 1]; callers relying on
-            // index 0 get the last number written.
-            return ArrayModule.Reverse<double>(array2);
+            // Tokens come back in written order, so "1 2 3" yields [1, 2, 3]; index 0 holds the
+            // first number written.
+            return array2;
         }
 
         internal static int HashSimplexProblem(IEqualityComparer comp, Matrices.GeneralSimplexProblem @this, Unit unitVar)
@@ -192,7 +192,7 @@ namespace Cyvenia.Analysis
                 ostr.Write("</mtr>");
             }
             ostr.Write("</mtable></mfenced>\n");
-            ostr.Write("</p></math>\n");
+            ostr.Write("</math></p>\n");
         }
     }
 }
