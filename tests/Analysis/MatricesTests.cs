@@ -129,6 +129,7 @@ public class MatricesTests
         Assert.Equal("-\\frac{1}{2}", R.toLatex(Q(1, -2)));
         Assert.Equal(Q(3, 4), R.parse("3/4"));
         Assert.True(R.isPosInfinity(Q(1) / Q(0)));
+        Assert.True(R.isPositive(Q(1, 2)) && !R.isNegative(Q(1, 2)) && R.isNegative(Q(-1)));
         Assert.Equal(Q(1, 3), R.min(Q(1, 2), Q(1, 3)));
         Assert.Equal("-5+10i", (new C(1, 2) * new C(3, 4)).ToString());
         Assert.Equal("0.44+0.08i", (new C(1, 2) / new C(3, 4)).ToString());

@@ -261,11 +261,11 @@ public static partial class Matrices {
     }
 
     public static bool isPositive(Rational r) {
-      return r.numerator != 0 && r.numerator == r.denominator;
+      return (r.numerator > 0 && r.denominator >= 0) || (r.numerator < 0 && r.denominator < 0);
     }
 
     public static bool isNegative(Rational r) {
-      return r.numerator != 0 && r.numerator != r.denominator;
+      return (r.numerator < 0 && r.denominator >= 0) || (r.numerator > 0 && r.denominator < 0);
     }
 
     public override int GetHashCode() {
