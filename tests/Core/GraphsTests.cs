@@ -22,6 +22,8 @@ namespace Cyvenia.Tests.Core
         {
             FSharpMap<string, FSharpSet<string>> m = Graphs.Rel2Map(Rel("a>b b>c a>c c>d"));
             Assert.Equal("a>b b>c c>d", Edges(Graphs.TransReduceRel<string>(null, m)));
+            // a short branch a>e>d beside a long one a>b>c>d: no edge is implied by the others
+            Assert.Equal("a>b a>e b>c c>d e>d", Edges(Graphs.TransReduceRel<string>(null, Graphs.Rel2Map(Rel("a>b b>c c>d a>e e>d")))));
             Assert.Equal(new[] { "a", "b", "c", "d" }, Graphs.TotalOrderRel<string>(null, m));
             Assert.True(Graphs.ReachableRel("a", "d", m));
             Assert.False(Graphs.ReachableRel("d", "a", m));

@@ -17,7 +17,7 @@ public static partial class Graphs
   {
     var tuple = LevelizeAcyclicRel(rootsOpt, mSuc);
     FSharpMap<a, int> levelMap = tuple.Item1;
-    return MapModule.Map(new LevelSuccessorFilter<a>(levelMap), mSuc);
+    return MapModule.Map(new LevelSuccessorFilter<a>(levelMap) { mSuc = mSuc }, mSuc);
   }
 
   /// <summary>Topologically sorted nodes of a graph</summary>
@@ -177,6 +177,7 @@ public static partial class Graphs
   internal sealed class LevelSuccessorFilter<a> : OptimizedClosures.FSharpFunc<a, FSharpSet<a>, FSharpSet<a>>
   {
     public FSharpMap<a, int> levelMap;
+    public FSharpMap<a, FSharpSet<a>> mSuc;
 
     internal LevelSuccessorFilter(FSharpMap<a, int> levelMap)
     {
@@ -185,11 +186,9 @@ public static partial class Graphs
 
     public override FSharpSet<a> Invoke(a x, FSharpSet<a> xSuc)
     {
-      // Only successors exactly one level deeper are kept, so an edge that skips levels is
-      // dropped. For example, with levels a=0, b=1, c=2 and edges a->b, b->c, a->c, the edge a->c
-      // is removed.
-      var lx = checked(levelMap[x] + 1);
-      return SetModule.Filter(new LevelEqualsPredicate<a>(levelMap, lx), xSuc);
+      // A successor is dropped only if it is reachable through another successor. For example,
+      // with edges a->b, b->c, a->c, the edge a->c is removed.
+      return new FSharpSet<a>(xSuc.Where(y => !xSuc.Remove(y).Any(z => ReachableRel(z, y, mSuc))));
     }
   }
 
