@@ -75,6 +75,18 @@ thread t {
         }
 
         [Fact]
+        public void SignedOperationWithANegativeFirstLiteral()
+        {
+            var r = Compile("int x, z;\nthread t {\n  x = 3;\n  z = -5 + x;\n}\n");
+            var sw = new StringWriter();
+            CodeGenAbacus.WriteAbacusProgramsToStream(sw, r.Item1, r.Item2, r.Item3);
+            var a = AbacusSimulationTests.Assemble(sw.ToString());
+            Abacus.SimulationRun run = Abacus.Simulate(a.Item1, a.Item2, 10000);
+            Assert.False(run.error);
+            Assert.Equal(-2L, Abacus.Signed(run.states[run.states.Length - 1].main[r.Item2["z"]]));
+        }
+
+        [Fact]
         public void WritesCommandAndGraphFiles()
         {
             var r = Compile(Sum);

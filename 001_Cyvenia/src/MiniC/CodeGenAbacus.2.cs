@@ -73,7 +73,7 @@ namespace Cyvenia.MiniC
         {
           throw new Types.ExceptionMiniC("constant " + x1 + " too big");
         }
-        CodeGenAbacus.EmitLoadConstant(progAbc, progAbcLine, true, 0, num);
+        CodeGenAbacus.EmitLoadConstant(progAbc, progAbcLine, unsgn, 0, num);
         result = 0;
       }
       return result;
