@@ -73,6 +73,17 @@ thread t {
         }
 
         [Fact]
+        public void InlinedCallsKeepTheirLocalsApartAndReevaluateLoopConditions()
+        {
+            // the first call's local x must not stand for the caller's x of its argument
+            Assert.Equal(6L, RunCompiled(ParserTests.Parse("nat x, r;\nfunction nat f(nat a) { nat x; x = 1; return a + x; }\nthread t {\n  x = 5;\n  r = f(x);\n}\n")));
+            // a call in a loop condition runs before every test
+            const string Loops = "nat n, r;\nfunction nat dec(nat a) { return a - 1; }\nthread t {\n  n = 5;\n  r = 0;\n  {0}\n  r = r + n;\n}\n";
+            Assert.Equal(5L, RunCompiled(ParserTests.Parse(Loops.Replace("{0}", "while (dec(n) > 0) { n = n - 1; r = r + 1; }"))));
+            Assert.Equal(5L, RunCompiled(ParserTests.Parse(Loops.Replace("{0}", "do { n = n - 1; r = r + 1; } while (dec(n) > 0);"))));
+        }
+
+        [Fact]
         public void CWithAnArrayLiteralCompilesAndRuns()
         {
             Assert.True(File.Exists("/usr/bin/gcc"), "gcc is needed");

@@ -155,8 +155,8 @@ namespace Cyvenia.MiniC
                         // always gets a lower index than the calls inside its arguments or body.
                         // Its temporary and its locals share that index, e.g. call 3 gives
                         // "_y_FC3" and local x becomes "_x_FC3".
-                        int fIdx = funIdx.Value;
                         funIdx.Value++;
+                        int fIdx = funIdx.Value;
                         var paramTypes = fInfo.pap;
 
                         // Expand actual arguments
@@ -279,8 +279,8 @@ namespace Cyvenia.MiniC
                 case Types.Statement.FunCall funCall:
                     {
                         var fInfo = Microsoft.FSharp.Collections.MapModule.Find(funCall.item1, funHash);
-                        int callIdx = funIdx.Value;
                         funIdx.Value++;
+                        int callIdx = funIdx.Value;
                         var paramTypes = fInfo.pap;
 
                         var argPairs = Microsoft.FSharp.Collections.ArrayModule.Unzip(
@@ -318,18 +318,19 @@ namespace Cyvenia.MiniC
 
                 case Types.Statement.WhileDo whileDo:
                     {
-                        // Statements from the condition are put before the loop, so they run once
-                        // rather than before each test. The same holds for DoWhile.
+                        // Statements from the condition are put before the loop and again at the
+                        // end of the body, so they run before each test. DoWhile runs them at the
+                        // end of its body.
                         var r  = ExpandExpr(funHash, varSubst, localDecls, funIdx, whileDo.item1);
                         var d  = ExpandStmt(funHash, varSubst, localDecls, funIdx, yOpt, fIdx, whileDo.item2);
-                        return ComposeStmts(r.Item1, Types.Statement.NewWhileDo(r.Item2, d));
+                        return ComposeStmts(r.Item1, Types.Statement.NewWhileDo(r.Item2, ComposeStmts(d, r.Item1)));
                     }
 
                 case Types.Statement.DoWhile doWhile:
                     {
                         var r  = ExpandExpr(funHash, varSubst, localDecls, funIdx, doWhile.item2);
                         var d  = ExpandStmt(funHash, varSubst, localDecls, funIdx, yOpt, fIdx, doWhile.item1);
-                        return ComposeStmts(r.Item1, Types.Statement.NewDoWhile(d, r.Item2));
+                        return Types.Statement.NewDoWhile(ComposeStmts(d, r.Item1), r.Item2);
                     }
 
                 case Types.Statement.ForLoop forLoop:
