@@ -55,6 +55,7 @@ loop:   add $2,$2,$1
             var sw = new StringWriter();
             Assert.Throws<Types.ExceptionMiniC>(() => IO.ParseAbacusProgram(sw, ListModule.OfArray(new[] { "add $1,$9,$2" })));
             Assert.Contains("syntax error: add $1,$9,$2", sw.ToString());
+            Assert.Throws<Types.ExceptionMiniC>(() => IO.ParseAbacusProgram(TextWriter.Null, ListModule.OfArray(new[] { "add $1,$-1,$2" })));
             Assert.Throws<Types.ExceptionMiniC>(() => IO.ParseAbacusProgram(TextWriter.Null, ListModule.OfArray(new[] { "#const BlockSize 3", "sync" })));
             Assert.Throws<Types.ExceptionMiniC>(() => IO.ParseAbacusProgram(TextWriter.Null, ListModule.OfArray(new[] { "j nowhere" })));
         }

@@ -179,10 +179,10 @@ namespace Cyvenia.MiniC
                 var digits = ri.Length > 1 ? ri.Substring(1) : string.Empty;
 
                 var regI = int.Parse(digits);
-                if (regI > 7)
+                if (regI < 0 || regI > 7)
                 {
                     // The empty message never reaches the caller. The catch replaces it, so parse
-                    // failures and values above 7 produce the same text.
+                    // failures and values outside 0 to 7 produce the same text.
                     throw new Types.ExceptionMiniC("");
                 }
 
