@@ -64,6 +64,8 @@ namespace Cyvenia.Tests.MiniC
             Assert.Equal(22, ps.puOutL[1][0].Item2.Value);
             Assert.Null(ps.puOutL[1][1].Item2);
             Assert.Contains(run.Item2, f => f.Contains(0));
+            // the load/store unit is numbered numPU, after the processing units
+            Assert.Contains(run.Item2, f => f.Contains(MoveCode.numPU));
             MoveCode.numPU = 4;
             MoveCode.bufSize = 4;
         }

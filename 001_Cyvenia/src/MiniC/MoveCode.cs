@@ -192,7 +192,7 @@ namespace Cyvenia.MiniC
                   // Minus one because this step is the first cycle. A latency of 3 gives 2, so the
                   // unit stays busy for two more steps.
                   ps.loadBusy = checked(latencyMap[OpCodeBED.LOAD] - 1);
-                  fired.contents = fired.contents.Add(1);
+                  fired.contents = fired.contents.Add(numPU);
                 }
                 break;
               case OpCodeBED.Tags.STORE:
@@ -204,7 +204,7 @@ namespace Cyvenia.MiniC
                 pushValue<SrcSlot>(new SrcSlot(null, null), ps.lsuAdr);
                 pushValue<SrcSlot>(new SrcSlot(null, null), ps.lsuVal);
                 ps.loadBusy = checked(latencyMap[OpCodeBED.STORE] - 1);
-                fired.contents = fired.contents.Add(1);
+                fired.contents = fired.contents.Add(numPU);
                 break;
             }
           }
