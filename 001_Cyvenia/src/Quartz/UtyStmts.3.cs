@@ -77,8 +77,7 @@ public static partial class UtyStmts
     }
 
     /// <summary>
-    /// Fields are compared lexicographically in the order item2, item3, item4, item5; item1 never
-    /// takes part, so two asserts differing only there compare as 0.
+    /// Fields are compared lexicographically in the order item2, item3, item4, item5, item1.
     /// </summary>
     internal static int CompareSpecAssert(UtyProofGoal.UtySpecAssert thisCast, UtyProofGoal.UtySpecAssert objCast, Unit unitVar)
     {
@@ -103,8 +102,13 @@ public static partial class UtyStmts
         {
             return result;
         }
-        // The condition is the last tie-breaker; a zero here means the asserts are equal on all
-        // four compared fields.
-        return thisCast.item5.CompareTo(objCast.item5, comparer);
+        // The condition breaks ties next; item1 is the last tie-breaker, so a zero means the
+        // asserts are equal on all five fields.
+        result = thisCast.item5.CompareTo(objCast.item5, comparer);
+        if (result != 0)
+        {
+            return result;
+        }
+        return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comparer, thisCast.item1, objCast.item1);
     }
 }
