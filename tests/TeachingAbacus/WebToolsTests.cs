@@ -88,6 +88,7 @@ namespace Cyvenia.Tests.TeachingAbacus
                 "#const Forwarding     " + fwd + "  // whether forwarding\r\n  0 : ldi $1,$0,0\r\n  1 : add $2,$1,$1\r\n"));
             string without = analyse("no"), with = analyse("yes");
             Assert.Contains("<div class=\"abacushtml\">", without);
+            Assert.Equal(Regex.Matches(without, "<tbody>").Count, Regex.Matches(without, "</tbody>").Count);
             Assert.Contains("step 2 after instruction [1] add $2,$1,$1", without);
             Assert.Matches("<td class=\"instruction\">add \\$2,\\$1,\\$1</td>\\s*<td>1 \\+ 2 nops</td>", without);
             Assert.Contains("<tr><td>stall cycles (nops)</td><td>2</td></tr>", without);

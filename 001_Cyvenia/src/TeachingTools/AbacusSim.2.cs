@@ -103,8 +103,8 @@ namespace Cyvenia.TeachingTools
         }
         ((TextWriter) context.Output).Write("</td>");
         ((TextWriter) context.Output).WriteLine("</tr>");
-        ((TextWriter) context.Output).WriteLine("<tbody>");
       }
+      ((TextWriter) context.Output).WriteLine("</tbody>");
       context.Output.Indent -= 2;
       ((TextWriter) context.Output).WriteLine("\t</table>");
       ((TextWriter) context.Output).WriteLine("</div>");
