@@ -219,8 +219,8 @@ public class BooleanFunctionsTests
         Assert.Equal(16, BDD.Index2BoolExpr.Length);
         Assert.Equal(2, CountModels(q4, 16));
         // the solution with a queen on (0,1): (1,3), (2,0), (3,2)
-        var queens = new[] { "01", "13", "20", "32" };
-        var cells = Enumerable.Range(0, 16).Select(c => $"{c / 4}{c % 4}");
+        var queens = new[] { "0_1", "1_3", "2_0", "3_2" };
+        var cells = Enumerable.Range(0, 16).Select(c => $"{c / 4}_{c % 4}");
         var sol = cells.Select(c => queens.Contains(c) ? V("q" + c) : BoolExpr.NewBoolNeg(V("q" + c))).Aggregate(BoolExpr.NewBoolConj);
         Assert.True(BDD.CheckImplies(BDD.BoolExpr2Bdd(sol), q4));
     }

@@ -611,8 +611,8 @@ namespace Cyvenia.TeachingTools
     // n-queens
     internal static BoolExpr MakeQVariable<TI, TJ>(System.Tuple<TI, TJ> tupledArg)
     {
-      // Name is "q" followed by both indices with no separator, e.g. (2,3) gives "q23".
-      return BoolExpr.NewBoolVar(Names.QName.NewBasicName(Names.InsertName("q" + BooleanFunctions.FormatInvariant(tupledArg.Item1) + BooleanFunctions.FormatInvariant(tupledArg.Item2))));
+      // Name is "q" followed by both indices separated by "_", e.g. (2,3) gives "q2_3".
+      return BoolExpr.NewBoolVar(Names.QName.NewBasicName(Names.InsertName("q" + BooleanFunctions.FormatInvariant(tupledArg.Item1) + "_" + BooleanFunctions.FormatInvariant(tupledArg.Item2))));
     }
 
     // Auxiliary function queen(N)
@@ -831,8 +831,8 @@ namespace Cyvenia.TeachingTools
     // Auxiliary function pigeonhole(N)
     internal static BoolExpr MakePVariable<TI, TJ>(TI i, TJ j)
     {
-      // Name is "p" followed by both indices with no separator, e.g. (2,3) gives "p23".
-      return BoolExpr.NewBoolVar(Names.QName.NewBasicName(Names.InsertName("p" + BooleanFunctions.FormatInvariant(i) + BooleanFunctions.FormatInvariant(j))));
+      // Name is "p" followed by both indices separated by "_", e.g. (2,3) gives "p2_3".
+      return BoolExpr.NewBoolVar(Names.QName.NewBasicName(Names.InsertName("p" + BooleanFunctions.FormatInvariant(i) + "_" + BooleanFunctions.FormatInvariant(j))));
     }
 
     // The row of variables p_i_0, ..., p_i_(N-1).
