@@ -512,10 +512,10 @@ namespace Cyvenia.TeachingTools {
                 return new ArithmeticNumber(a.fermatNumber, a.index, (a.number * b.number) % a.fermatNumber);
             }
             public ArithmeticNumber Negate() {
-                // No reduction is applied, so the result lies in range only when Value lies
-                // between 0 and FermatNum. For example, FermatNum 17 with Value 5 gives 12, and
-                // Value 0 gives 17 rather than 0.
-                return new ArithmeticNumber(this.fermatNumber, this.index, ((BigInteger)this.fermatNumber) - this.number);
+                // Zero maps to zero; otherwise no reduction is applied, so the result lies in range
+                // only when Value lies between 0 and FermatNum. For example, FermatNum 17 with
+                // Value 5 gives 12, and Value 0 gives 0.
+                return new ArithmeticNumber(this.fermatNumber, this.index, this.number.IsZero ? this.number : ((BigInteger)this.fermatNumber) - this.number);
             }
             /// <summary>
             /// This multiplies by the element that PowerOf2 builds from this Index and k, and the
