@@ -70,6 +70,7 @@ public class WebToolsTests
         Assert.Contains("X = 1A is not to base B=8", page);
         Assert.DoesNotContain("Y = 7 is not", page);
         Assert.DoesNotContain("<svg", page);
+        Assert.Contains("Y = 7G is not to base B=16", Tool("TeachingTool=RadixArithmeticTool&X=1A&Y=7G&radix=16&oper=NatAdd"));
     }
 
     [Fact]

@@ -25,7 +25,7 @@ public static partial class ComputerArithmetic
             return 15;
         }
         var c1 = c;
-        return int.Parse(c1.ToString());
+        return int.TryParse(c1.ToString(), out var d) ? d : int.MaxValue;
     }
 
     internal static void WriteIntOperation(string op, int B, int[] x, int[] y, int[] y1, int[] x1, int[] y2, int[] x2, System.IO.TextWriter ostr, Microsoft.FSharp.Core.Unit unitVar)
@@ -116,12 +116,12 @@ public static partial class ComputerArithmetic
             }
         } else {
             if (!Microsoft.FSharp.Collections.ArrayModule.ForAll<int>((Microsoft.FSharp.Core.FSharpFunc<int, bool>)new ComputerArithmetic.XDigitValidator(radix), x)) {
-                Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(ostr, (Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>)new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, System.Tuple<string, int>>("X = %s is not to base B=%d\n")).Invoke(X).Invoke(radix);
+                Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(ostr, (Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>)new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, System.Tuple<string, int>>("X = %s is not to base B=%d\n")).Invoke(System.Net.WebUtility.HtmlEncode(X)).Invoke(radix);
             }
             if (
                 Microsoft.FSharp.Collections.ArrayModule.ForAll<int>(
                     (Microsoft.FSharp.Core.FSharpFunc<int, bool>)new ComputerArithmetic.YDigitValidator(radix), y) == false) {
-                Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(ostr, (Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>)new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, System.Tuple<string, int>>("Y = %s is not to base B=%d\n")).Invoke(Y).Invoke(radix);
+                Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>>(ostr, (Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>)new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit>>, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, System.Tuple<string, int>>("Y = %s is not to base B=%d\n")).Invoke(System.Net.WebUtility.HtmlEncode(Y)).Invoke(radix);
             }
         }
         Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter<Microsoft.FSharp.Core.Unit>(ostr, (Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.Unit, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>)new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.Unit, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>("</body>\n"));
