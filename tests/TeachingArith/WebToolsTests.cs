@@ -142,6 +142,14 @@ public class WebToolsTests
         Assert.EndsWith("<body>\n<p>ParseNumber: digits&gt;=base</p>\n</body>\n</html>\n", page);
     }
 
+    [Fact]
+    public void RadixBaseConverterToolRejectsAPointAmongTheDigits()
+    {
+        string page = Capture(() => CyveniaExe.WebTools.Run(new[] { "tool", "TeachingTool=RadixBaseConverterTool&numberFormat=Radix-B&oldB=10&newB=2&num=1.5" }), out int rc);
+        Assert.Equal(1, rc);
+        Assert.Contains("<p>ParseNumber: digits&gt;=base</p>", page);
+    }
+
     /* Standard input of a CGI program whose server keeps the connection open: the body, then no end. */
     sealed class OpenConnection : StringReader
     {

@@ -211,7 +211,7 @@ namespace Cyvenia.TeachingTools
         {
             if ('0' <= c && c <= '9')
                 return checked(c - '0');
-            else if (c <= 'Z')
+            else if ('A' <= c && c <= 'Z')
                 return checked(c - 'A' + 10);
             else
                 throw new TeachingToolFailure("parseDigit: digit>'Z'");
