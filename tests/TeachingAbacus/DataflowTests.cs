@@ -59,6 +59,17 @@ namespace Cyvenia.Tests.TeachingAbacus
         }
 
         [Fact]
+        public void DotOfANetworkLeavesOutABufferWithoutProducerOrConsumer()
+        {
+            // a is only filled by init, and nothing consumes b
+            var dpn = DataflowStaticScheduling.ParseStaticDPN("(a:2) = init();\n(b:1) = P(a:1);");
+            var dot = new StringWriter();
+            DataflowStaticScheduling.DataflowProcessNetwork2Dot(dot, dpn);
+            Assert.Contains("ProcNodeP [label=\"P\"]", dot.ToString());
+            Assert.DoesNotContain("->", dot.ToString());
+        }
+
+        [Fact]
         public void ParseStaticDPNRejectsAnInconsistentNetwork()
         {
             // two producers of b, and ports with periods of different lengths

@@ -881,6 +881,9 @@ namespace Cyvenia.TeachingTools {
         var consumer = Network.Consumers[b];
         var pop = consumer.Item2;
         var popNode = consumer.Item1;
+        if (pushNode < 0 || popNode < 0) {
+          return null;
+        }
         string pushNodeName = Network.NodeNames[pushNode];
         string popNodeName = Network.NodeNames[popNode];
         string strPush = string.Join(":", ArrayModule.Map(DataflowStaticScheduling.CreateInvariantFormatter<int>(), push));
