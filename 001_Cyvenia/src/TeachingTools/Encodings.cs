@@ -411,6 +411,12 @@ public static partial class Encodings
 
         var leaf = (BinCodeTree.Leaf)code;
         char symbol = leaf.item;
+        if (codeTree is BinCodeTree.Leaf)
+        {
+            // A lone leaf has the empty code word (see CollectCodeWords), so no bit is read and
+            // the bits cannot tell how many symbols there were: decoding ends.
+            return "";
+        }
         // Each decoded symbol restarts the walk at the root codeTree, so recursion depth equals
         // the number of decoded symbols.
         return symbol.ToString() + DecodeWord(codeTree, codeTree, s);
@@ -500,7 +506,7 @@ public static partial class Encodings
         // A blank would not show as a node name, so it is written as BLANK. Equal symbols share
         // one DOT node.
         string label = ((symbol == ' ') ? "BLANK" : symbol.ToString());
-        name = label;
+        name = "\"" + label.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         FSharpFunc<string, string>.InvokeFast(ExtraTopLevelOperators.PrintFormatToTextWriter(ostr, new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpUnit>>>, TextWriter, FSharpUnit, FSharpUnit, Tuple<string, string, string>>("  %s [%s,label=%s];\n")), name, nodeStyle, name);
         // A leaf's symbol must appear in probList, or Find throws.
         return new Tuple<int, double, string>(i, MapModule.Find(symbol, MapModule.OfList(probList)), name);
