@@ -54,6 +54,19 @@ public class InductionTests
     }
 
     [Fact]
+    public void AnUnsafeInitialStateIsACounterexampleThoughΦIsInductive()
+    {
+        // every state goes to 0, the initial state 3 violates Φ = !(x0 & x1): Φ is inductive,
+        // but the counterexample of length 1 stands
+        var k = System((x0, x1, n0, n1) => MkBoolConj(MkBoolNeg(n0), MkBoolNeg(n1)));
+        var k3 = new ModelCheckingInduction.KripkeStructureBDD(k.stateIdxEnc, k.NowVarExprs, k.NxtVarExprs, BDD.BoolExpr2Bdd(MkBoolConj(V("x0"), V("x1"))), k.TransPhiId, k.SafePhiId);
+        var html = new StringWriter();
+        var res = ModelCheckingInduction.PropertyDirectedReachability(html, k3);
+        Assert.False(res.Item1, html.ToString());
+        Assert.Single(res.Item2.Value);
+    }
+
+    [Fact]
     public void ModelsAndEvaluationOfBdds()
     {
         var k = System((x0, x1, n0, n1) => MkBoolEqu(n0, x1));

@@ -92,7 +92,7 @@ namespace Cyvenia.TeachingTools
                     PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("was successul: Φ is a valid safety property.</li>\n"));
                     // Closure of 𝒥 alone proves nothing; the proof also relies on the first check
                     // having shown that 𝒥 implies Φ.
-                    k_ec = FSharpOption<Tuple<bool, FSharpList<FSharpList<BoolExpr>>>>.Some(new Tuple<bool, FSharpList<FSharpList<BoolExpr>>>(
+                    k_ec = k_ec ?? FSharpOption<Tuple<bool, FSharpList<FSharpList<BoolExpr>>>>.Some(new Tuple<bool, FSharpList<FSharpList<BoolExpr>>>(
                         true, FSharpList<FSharpList<BoolExpr>>.Empty
                     ));
                 }
@@ -116,7 +116,7 @@ namespace Cyvenia.TeachingTools
                     PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("the initial states 𝒥(x), the simple induction proof "));
                     PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("was successul: Φ is a valid safety property.</li>\n"));
                     // The empty list means a proof was found, with no trace attached.
-                    k_ec = FSharpOption<Tuple<bool, FSharpList<FSharpList<BoolExpr>>>>.Some(new Tuple<bool, FSharpList<FSharpList<BoolExpr>>>(
+                    k_ec = k_ec ?? FSharpOption<Tuple<bool, FSharpList<FSharpList<BoolExpr>>>>.Some(new Tuple<bool, FSharpList<FSharpList<BoolExpr>>>(
                         true, FSharpList<FSharpList<BoolExpr>>.Empty
                     ));
                 }
