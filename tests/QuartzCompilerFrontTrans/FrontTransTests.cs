@@ -128,6 +128,14 @@ namespace Cyvenia.Tests.QuartzCompiler
         }
 
         [Fact]
+        public void ContinuationStartedOnlyWhereItsStatementIs()
+        {
+            // if (a) { c1: c2: o = true; if (b) } : the follow-ups of the continuation need a
+            Stmt cont = Stmt.NewContFlow(Tuple.Create(N("c1"), N("c2"), ListModule.OfArray(new[] { Emit("o") }), Microsoft.FSharp.Core.FSharpOption<BoolExpr>.Some(V("b"))));
+            Check(Stmt.NewConditional(Tuple.Create(V("a"), cont, Stmt.Nothing)), "a", "b");
+        }
+
+        [Fact]
         public void LocalDeclaredInALoop()
         {
             // do { { bool x; nat n; x = true; n = 1; lq: pause; m = n + 1; next(n) = n + 1 } } while (a):

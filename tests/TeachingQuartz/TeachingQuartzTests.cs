@@ -75,6 +75,18 @@ public class TeachingQuartzTests
     }
 
     [Fact]
+    public void WeakSuspensionResumesAtItsActiveLabels()
+    {
+        // weak_suspend { lw: pause; o = true } when (a): resumed at lw while a holds, control
+        // stays at lw (next(lw) again), as with the strong suspension above
+        Stmt s = Stmt.NewSuspendW(Tuple.Create(Seq(Pause("lw"), Act(Set("o"))), V("a")));
+        var follow = Assert.Single(Step(Labels(), s).rsdStmts);
+        TQuartz.FrontSOS resumed = Step(Labels("lw"), follow.Item3);
+        Assert.Contains(Tuple.Create(V("a"), Labels("lw"), follow.Item3), resumed.rsdStmts);
+        Assert.Contains(Tuple.Create(V("a"), SetNext("lw")), resumed.surfActs);
+    }
+
+    [Fact]
     public void AbortAndLocalDeclarationRules()
     {
         // abort { l: pause; o = true } when (a): from the next step on the abort is immediate

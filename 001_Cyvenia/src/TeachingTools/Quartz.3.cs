@@ -304,7 +304,7 @@ namespace Cyvenia.TeachingTools
             FSharpSet<QName> allLabels = sos.labelSet.Add(suspLabel) + knownLabels;
             ImmediateSuspLabels.contents = ImmediateSuspLabels.contents.Add(suspLabel, allLabels);
             BoolExpr resumeCond = MkBoolConj(guard, MkBoolNeg(prmtSimp));
-            FSharpSet<QName> activeLabels = SetModule.Intersect<QName>(lbl, sos.labelSet);
+            FSharpSet<QName> activeLabels = SetModule.Intersect<QName>(lbl, allLabels);
             FSharpSet<QName> resumeLabels;
             if (activeLabels.IsEmpty)
             {
@@ -400,7 +400,7 @@ namespace Cyvenia.TeachingTools
             // An absent F# option is null at runtime, so this test detects None.
             if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<FSharpOption<BoolExpr>>(guardOption, null))
             {
-              // With no guard, gStrt is false and gPrmt is ¬false. Only the follow-up on nextLabel
+              // With no guard, gStrt is false and gPrmt reduces to strt ∧ ¬prmt. Only the follow-up on nextLabel
               // that repeats this statement can then be taken.
               guardValue = BoolExpr.NewBoolConst(false);
             }
@@ -408,11 +408,10 @@ namespace Cyvenia.TeachingTools
             {
               guardValue = OptionModule.GetValue<BoolExpr>(guardOption);
             }
-            // Neither follow-up guard is conjoined with strt. Only the actions are gated by strt ∧
-            // ¬prmt.
-            BoolExpr gStrt = guardValue;
-            BoolExpr gPrmt = MkBoolNeg(gStrt);
+            // Both follow-up guards and the actions are gated by strt ∧ ¬prmt.
             BoolExpr actionGuard = MkBoolConj(strtSimp, MkBoolNeg(prmtSimp));
+            BoolExpr gStrt = MkBoolConj(actionGuard, guardValue);
+            BoolExpr gPrmt = MkBoolConj(actionGuard, MkBoolNeg(guardValue));
             FSharpList<Tuple<BoolExpr, Action>> guardedActions = ListModule.Map<Action, Tuple<BoolExpr, Action>>(new RenameActClosure(rho, actionGuard), actions);
             FSharpList<Tuple<BoolExpr, FSharpSet<QName>, Stmt>> nextStmts = FSharpList<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>.Cons(new Tuple<BoolExpr, FSharpSet<QName>, Stmt>(gStrt, SetModule.Singleton<QName>(gLab), Stmt.Nothing), FSharpList<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>.Cons(new Tuple<BoolExpr, FSharpSet<QName>, Stmt>(gPrmt, SetModule.Singleton<QName>(nextLabel), stmt), FSharpList<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>.Empty));
             FSharpSet<Tuple<BoolExpr, FSharpSet<QName>, Stmt>> stmtSet = new FSharpSet<Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(nextStmts);
