@@ -508,7 +508,7 @@ namespace Cyvenia.TeachingTools
                         var qnTag = (QName.GenericName)qn;
                         var qn1 = qnTag.Item.Item2;
                         var n = qnTag.Item.Item1;
-                        return QName.NewGenericName(Tuple.Create(n, SuffixQName(n, qn1)));
+                        return QName.NewGenericName(Tuple.Create(n, SuffixQName(i, qn1)));
                     }
                 case QName.Tags.InstancedName:
                     {
@@ -522,7 +522,7 @@ namespace Cyvenia.TeachingTools
                         var qnTag = (QName.IncarnatedName)qn;
                         var qn1 = qnTag.Item.Item2;
                         var n = qnTag.Item.Item1;
-                        return QName.NewIncarnatedName(Tuple.Create(n, SuffixQName(n, qn1)));
+                        return QName.NewIncarnatedName(Tuple.Create(n, SuffixQName(i, qn1)));
                     }
                 case QName.Tags.DerivedName:
                     {
@@ -537,7 +537,7 @@ namespace Cyvenia.TeachingTools
                         var ty = qnTag.Item.Item2;
                         var qn1 = qnTag.Item.Item3;
                         var n = qnTag.Item.Item1;
-                        return QName.NewTypemapName(Tuple.Create(n, ty, SuffixQName(n, qn1)));
+                        return QName.NewTypemapName(Tuple.Create(n, ty, SuffixQName(i, qn1)));
                     }
                 default: throw new Exception("Any QName-case must follow the pattern:"
                         + " QName.QNXX((n, qn)) (see Quartz.SuffixQName)");
