@@ -87,6 +87,22 @@ public class TeachingQuartzTests
     }
 
     [Fact]
+    public void DelayedAssignmentReadsALocalIndexFromItsIncarnation()
+    {
+        // { nat i; next(o[i]) = true; }: the array o keeps its name, the local index i is read
+        // as its incarnation i@0, as in the immediate o[i] = true
+        var i = Tuple.Create(N("i"), new Decl(Flow.LocVar, Storage.Memorized, QType.NewQnat(null)));
+        QType arr = QType.NewQarr(Tuple.Create(2, QType.Qbool));
+        LhsExpr oi = LhsExpr.NewLhsArrAcc(LhsExpr.NewLhsVar(N("o"), arr), NatExpr.NewNatVar(N("i"), null));
+        Action nxt = Action.NewAssignNxt(Tuple.Create(oi, QType.Qbool, Expr.NewEbool(True)));
+        Stmt block = Stmt.NewLocDec(Tuple.Create(ListModule.OfArray(new[] { i }), Act(nxt)));
+        var ga = Assert.Single(Step(Labels(), block).surfActs);
+        var lhs = Assert.IsType<LhsExpr.LhsArrAcc>(((Action.AssignNxt)ga.Item2).item.Item1);
+        Assert.Equal(LhsExpr.NewLhsVar(N("o"), arr), lhs.item1);
+        Assert.Equal(NatExpr.NewNatVar(QName.NewIncarnatedName(Tuple.Create(0, N("i"))), null), lhs.item2);
+    }
+
+    [Fact]
     public void AbortAndLocalDeclarationRules()
     {
         // abort { l: pause; o = true } when (a): from the next step on the abort is immediate

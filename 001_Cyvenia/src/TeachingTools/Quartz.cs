@@ -58,7 +58,7 @@ namespace Cyvenia.TeachingTools
             {
               global::Cyvenia.Core.Expressions.LhsExpr lhs2 = global::Cyvenia.TeachingTools.Quartz.RenameLhs(rho, lhs);
               global::Cyvenia.Core.Expressions.Expr e2 = global::Cyvenia.Core.Expressions.SubstExpr(rho, e);
-              return global::Cyvenia.Core.Actions.Action.NewAssignNxt(new global::System.Tuple<global::Cyvenia.Core.Expressions.LhsExpr, global::Cyvenia.Core.Types.QType, global::Cyvenia.Core.Expressions.Expr>(lhs, t, e2));
+              return global::Cyvenia.Core.Actions.Action.NewAssignNxt(new global::System.Tuple<global::Cyvenia.Core.Expressions.LhsExpr, global::Cyvenia.Core.Types.QType, global::Cyvenia.Core.Expressions.Expr>(lhs2, t, e2));
             }
           }
 
