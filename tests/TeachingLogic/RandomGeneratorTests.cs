@@ -81,6 +81,7 @@ public class RandomGeneratorTests
         Assert.Contains("\\end{document}", Read(dir, "RandomSatLTL.tex"));
         Assert.StartsWith("digraph", Read(dir, "LTL1_Auto.gv").TrimStart());
         Assert.Contains("\\end{document}", Read(dir, "RandomThmLTL.tex"));
+        Assert.Equal(2, Read(dir, "RandomThmLTL.tex").Split("\\item ").Length - 1);
         Directory.Delete(dir, true);
     }
 

@@ -74,10 +74,10 @@ public static partial class RandomGenerator
         PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\section{LTL Theorems}\n"));
         PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\begin{enumerate}\n"));
         PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("%% ==============================================================\n"));
-        int count = 1;
-        // The counter starts at 1 and the loop runs while count < numTheorems, so the file
-        // receives numTheorems - 1 items; with numTheorems = 5 four theorems are written, and with
-        // 1 or less none are, and the loop is skipped.
+        int count = 0;
+        // The counter starts at 0 and the loop runs while count < numTheorems, so the file
+        // receives numTheorems items; with numTheorems = 5 five theorems are written, and with
+        // 0 or less none are, and the loop is skipped.
         while (count < numTheorems)
         {
             // The loop has no attempt limit; if the generator rarely yields a theorem for the
