@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
+using System.Net;
 
 namespace Cyvenia.TeachingTools
 {
@@ -18,10 +19,10 @@ namespace Cyvenia.TeachingTools
             Console.Write("<h1>Your input has been received</h1>\n");
 
             Console.Write("<pre>\n");
-            Console.Write("    Family Name : {0}\n", familyName);
-            Console.Write("    First Name : {0}\n", firstName);
-            Console.Write("    Matr.No. : {0}\n", matr);
-            Console.Write("    Exam : {0}\n", examName);
+            Console.Write("    Family Name : {0}\n", WebUtility.HtmlEncode(familyName));
+            Console.Write("    First Name : {0}\n", WebUtility.HtmlEncode(firstName));
+            Console.Write("    Matr.No. : {0}\n", WebUtility.HtmlEncode(matr));
+            Console.Write("    Exam : {0}\n", WebUtility.HtmlEncode(examName));
             Console.Write("</pre>\n");
             Console.Write("Thank you for your information!");
 
