@@ -99,6 +99,8 @@ public class OrdersGamesMemoryTests
         Assert.Contains("execution is therefore data-order consistent", steinkeNutt(StoreBuffering));
         // a1 -> a2 -> b1 -> b2 puts the write of x before its read in the data order
         Assert.Contains("execution is therefore not data-order consistent", steinkeNutt(MessagePassing));
+        // without the constraints line thread B is still read
+        Assert.Contains("--> the execution is not sequentially consistent", Check(StoreBuffering.Replace("constraints\n", ""), WeakMemory.SequentialConsistency));
         // a sequentially consistent run is printed in its order
         string sc = Check("thread A\na1: write(x,1)\nthread B\nb1: read(x,1)\nconstraints\na1 -> b1\n", WeakMemory.SequentialConsistency);
         Assert.Contains("  a1: write(x,1)\n  b1: read(x,1)\n--> the execution is sequentially consistent", sc);

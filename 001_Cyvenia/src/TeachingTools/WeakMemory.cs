@@ -82,9 +82,9 @@ namespace Cyvenia.TeachingTools
                 Tuple<string, string, string, int> item8 = ParseAction(item2);
                 return ParseThreads(parseConstr, threadName, FSharpList<Tuple<string, string, string, int>>.Cons(item8, actL), item3);
             }
-            // If the input has no "constraints" line, the last open thread is dropped: this base
-            // case returns an empty thread list and does not include the thread in progress.
-            return new Tuple<FSharpList<Tuple<string, FSharpList<Tuple<string, string, string, int>>>>, FSharpList<Tuple<string, string>>>(FSharpList<Tuple<string, FSharpList<Tuple<string, string, string, int>>>>.Empty, FSharpList<Tuple<string, string>>.Empty);
+            // If the input has no "constraints" line, this base case closes the thread in progress
+            // and returns it with an empty constraint list.
+            return new Tuple<FSharpList<Tuple<string, FSharpList<Tuple<string, string, string, int>>>>, FSharpList<Tuple<string, string>>>(FSharpList<Tuple<string, FSharpList<Tuple<string, string, string, int>>>>.Cons(new Tuple<string, FSharpList<Tuple<string, string, string, int>>>(threadName, ListModule.Reverse(actL)), FSharpList<Tuple<string, FSharpList<Tuple<string, string, string, int>>>>.Empty), FSharpList<Tuple<string, string>>.Empty);
         }
 
         /// <summary>
