@@ -122,8 +122,8 @@ public static partial class CircuitSynthesis {
     public override int Invoke(FSharpList<BoolExpr> y) {
       if (checkTernary) {
         // Both lookups throw KeyNotFoundException if env lacks the variable, so env must assign
-        // every variable of y; y needs at least two elements here, and more than index.
-        bool first = env[y[index]];
+        // every variable of y; y needs at least two elements here.
+        bool first = env[y[0]];
         bool second = env[y[1]];
         // Ternary encoding from this code: (true,true) is 2, (true,false) is 0, (false,_) is 1.
         if (first) {
