@@ -66,6 +66,7 @@ public class RandomGeneratorTests
         string tex = Read(dir, "RandomAutomata.tex");
         Assert.Contains("\\section{Example 1}", tex);
         Assert.Contains("Explicit Representation", tex);
+        Assert.Equal(2, tex.Split("Explicit Representation").Length - 1);
         Assert.Contains("\\end{document}", tex);
         Directory.Delete(dir, true);
     }

@@ -23,8 +23,8 @@ namespace Cyvenia.TeachingTools
     public static partial class RandomGenerator
     {
         /// <summary>
-        /// Builds one LaTeX file of random exercises. `problem` starts at 1 and must reach
-        /// `numProblems`, so the loop runs until `numProblems - 1` automata have passed the check
+        /// Builds one LaTeX file of random exercises. `problem` starts at 1 and must pass
+        /// `numProblems`, so the loop runs until `numProblems` automata have passed the check
         /// below. `RandomAutomata.tex` in the working directory is overwritten on each call.
         /// </summary>
         [CompilationArgumentCounts(new int[] { 1, 1, 1, 1, 1, 1 })]
@@ -61,7 +61,7 @@ namespace Cyvenia.TeachingTools
             // This is rejection sampling. A random draw is kept only when the explicit automaton
             // has both an initial and an accepting state. Because the draws are random, the number
             // of iterations is unbounded.
-            while (problem < numProblems)
+            while (problem <= numProblems)
             {
                 // The section header is printed before the draw is tested, so it is written on
                 // every iteration, including draws that are later rejected.
