@@ -70,6 +70,7 @@ public class WebToolsTests
         Assert.Contains("X = 1A is not to base B=8", page);
         Assert.DoesNotContain("Y = 7 is not", page);
         Assert.DoesNotContain("<svg", page);
+        Assert.Contains("Y = 7G is not to base B=16", Tool("TeachingTool=RadixArithmeticTool&X=1A&Y=7G&radix=16&oper=NatAdd"));
     }
 
     [Fact]
@@ -139,6 +140,14 @@ public class WebToolsTests
         string page = Capture(() => CyveniaExe.WebTools.Run(new[] { "tool", "TeachingTool=RadixBaseConverterTool&numberFormat=Radix-B&oldB=2&newB=10&num=1,2" }), out int rc);
         Assert.Equal(1, rc);
         Assert.EndsWith("<body>\n<p>ParseNumber: digits&gt;=base</p>\n</body>\n</html>\n", page);
+    }
+
+    [Fact]
+    public void RadixBaseConverterToolRejectsAPointAmongTheDigits()
+    {
+        string page = Capture(() => CyveniaExe.WebTools.Run(new[] { "tool", "TeachingTool=RadixBaseConverterTool&numberFormat=Radix-B&oldB=10&newB=2&num=1.5" }), out int rc);
+        Assert.Equal(1, rc);
+        Assert.Contains("<p>ParseNumber: digits&gt;=base</p>", page);
     }
 
     /* Standard input of a CGI program whose server keeps the connection open: the body, then no end. */

@@ -66,6 +66,7 @@ public class RandomGeneratorTests
         string tex = Read(dir, "RandomAutomata.tex");
         Assert.Contains("\\section{Example 1}", tex);
         Assert.Contains("Explicit Representation", tex);
+        Assert.Equal(2, tex.Split("Explicit Representation").Length - 1);
         Assert.Contains("\\end{document}", tex);
         Directory.Delete(dir, true);
     }
@@ -81,6 +82,7 @@ public class RandomGeneratorTests
         Assert.Contains("\\end{document}", Read(dir, "RandomSatLTL.tex"));
         Assert.StartsWith("digraph", Read(dir, "LTL1_Auto.gv").TrimStart());
         Assert.Contains("\\end{document}", Read(dir, "RandomThmLTL.tex"));
+        Assert.Equal(2, Read(dir, "RandomThmLTL.tex").Split("\\item ").Length - 1);
         Directory.Delete(dir, true);
     }
 
