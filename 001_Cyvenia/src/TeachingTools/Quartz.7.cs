@@ -132,7 +132,7 @@ namespace Cyvenia.TeachingTools
             /// <summary>
             /// Lazy cross product of the two step sets. Each left step is paired with every right
             /// step: the conditions are conjoined, the label sets united and the statements
-            /// combined by lhf. If either set is empty, nothing is produced. States: 0 not started,
+            /// combined by CombineParallel. If either set is empty, nothing is produced. States: 0 not started,
             /// 2 inner enumerator open, 3 just yielded an item, 1 inner enumerator finished, 4
             /// done.
             /// </summary>
@@ -213,11 +213,11 @@ namespace Cyvenia.TeachingTools
                         var phi2 = tupledArg1.Item1;
                         var lbls2 = tupledArg1.Item2;
                         // The left condition is the first operand, matching the order of the
-                        // statements given to lhf.
+                        // statements given to CombineParallel.
                         var conj = Cyvenia.Core.Expressions.MkBoolConj(LeftCondition, phi2);
                         // Set union, so a label that occurs on both sides appears once.
                         var labels = LeftLabels + lbls2;
-                        var stmt = lhf(LeftStmt, s2);
+                        var stmt = CombineParallel(LeftStmt, s2);
                         // State 3 makes the next call skip the outer MoveNext and continue with
                         // the same left step.
                         StateCounter = 3;
@@ -591,7 +591,7 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// The residual statement is passed to lhg with the stored guard. The other tuple items
+            /// The residual statement is passed to AbortIf with the stored guard. The other tuple items
             /// are unchanged.
             /// </summary>
             public override Tuple<a, T1, Stmt> Invoke(Tuple<a, T1, Stmt> tupledArg)
@@ -599,7 +599,7 @@ namespace Cyvenia.TeachingTools
                 var e = tupledArg.Item1;
                 var n = tupledArg.Item2;
                 var s = tupledArg.Item3;
-                return new Tuple<a, T1, Stmt>(e, n, lhg(s, Guard));
+                return new Tuple<a, T1, Stmt>(e, n, AbortIf(s, Guard));
             }
         }
 
@@ -616,7 +616,7 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// The residual statement is passed to lhh with the stored guard. The other tuple items
+            /// The residual statement is passed to AbortWeakly with the stored guard. The other tuple items
             /// are unchanged.
             /// </summary>
             public override Tuple<a, T1, Stmt> Invoke(Tuple<a, T1, Stmt> tupledArg)
@@ -624,7 +624,7 @@ namespace Cyvenia.TeachingTools
                 var e = tupledArg.Item1;
                 var n = tupledArg.Item2;
                 var s = tupledArg.Item3;
-                return new Tuple<a, T1, Stmt>(e, n, lhh(s, Guard));
+                return new Tuple<a, T1, Stmt>(e, n, AbortWeakly(s, Guard));
             }
         }
 
@@ -648,7 +648,7 @@ namespace Cyvenia.TeachingTools
                 var e = tupledArg.Item1;
                 var n = tupledArg.Item2;
                 var s = tupledArg.Item3;
-                return new Tuple<a, T1, Stmt>(e, n, lhg(s, Guard));
+                return new Tuple<a, T1, Stmt>(e, n, AbortIf(s, Guard));
             }
         }
 
@@ -672,7 +672,7 @@ namespace Cyvenia.TeachingTools
                 var e = tupledArg.Item1;
                 var n = tupledArg.Item2;
                 var s = tupledArg.Item3;
-                return new Tuple<a, T1, Stmt>(e, n, lhh(s, Guard));
+                return new Tuple<a, T1, Stmt>(e, n, AbortWeakly(s, Guard));
             }
         }
     }

@@ -94,21 +94,6 @@ namespace Cyvenia.TeachingTools
     }
 
     /// <summary>
-    /// The residual statement of one side of a parallel statement run in parallel with the other.
-    /// </summary>
-    internal static Stmt lhf(Stmt s1, Stmt s2) => CombineParallel(s1, s2);
-
-    /// <summary>
-    /// The residual statement of an abort: from the next step on the abort is checked at once.
-    /// </summary>
-    internal static Stmt lhg(Stmt s, BoolExpr b) => AbortIf(s, b);
-
-    /// <summary>
-    /// The residual statement of a weak abort: from the next step on the abort is checked at once.
-    /// </summary>
-    internal static Stmt lhh(Stmt s, BoolExpr b) => AbortWeakly(s, b);
-
-    /// <summary>
     /// The action that keeps a label of a suspended statement active: next(l) = true.
     /// </summary>
     internal static Action lho(QName l)
