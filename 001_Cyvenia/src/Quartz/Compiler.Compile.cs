@@ -422,13 +422,13 @@ namespace Cyvenia.Quartz
         internal static BoolExpr LocalBlock(CompileState cs, FSharpList<Tuple<QName, Decl>> decls, Stmt body, BoolExpr strt, GrdActSink sink)
         {
             FSharpMap<QName, Expr> rho = cs.Rho;
-            FSharpList<Tuple<QName, Decl, QName>> ids = Cyvenia.TeachingTools.Quartz.lhx(strt == null ? 0 : cs.Loop, rho, decls);
+            FSharpList<Tuple<QName, Decl, QName>> ids = Cyvenia.TeachingTools.Quartz.IncarnateLocals(strt == null ? 0 : cs.Loop, rho, decls);
             foreach (Tuple<QName, Decl, QName> xdy in ids)
             {
                 cs.AddLocal(xdy.Item1, new Decl(Flow.LocVar, xdy.Item2.vxa, xdy.Item2.vxb));
                 cs.AddLocal(xdy.Item3, new Decl(Flow.LocVar, Storage.Event, xdy.Item2.vxb));
             }
-            cs.Rho = Cyvenia.TeachingTools.Quartz.lhy(rho, ids);
+            cs.Rho = Cyvenia.TeachingTools.Quartz.AddIncarnations(rho, ids);
             int at = sink.Data.Count;
             BoolExpr i = strt == null ? Depth(cs, body, sink) : Surface(cs, body, strt, sink);
             BoolExpr stay = MkBoolNeg(Abbreviate(cs, i));

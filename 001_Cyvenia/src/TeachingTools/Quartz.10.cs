@@ -256,7 +256,7 @@ namespace Cyvenia.TeachingTools
     }
 
     /// <summary>
-    /// Closure over a shared array of path sets. Each invocation hands the path list to lip and
+    /// Closure over a shared array of path sets. Each invocation hands the path list to RecordPath and
     /// ignores the length component of the tuple.
     /// </summary>
     [Serializable]
@@ -274,9 +274,9 @@ namespace Cyvenia.TeachingTools
       {
         FSharpList<Tuple<BoolExpr, int>> pathStep = tupledArg.Item1;
         int length = tupledArg.Item2;
-        // lip mutates allPaths through the captured array reference, so every recorder built on
+        // RecordPath mutates allPaths through the captured array reference, so every recorder built on
         // the same array adds into one collection.
-        lip(this.allPaths, pathStep);
+        RecordPath(this.allPaths, pathStep);
         return null;
       }
     }

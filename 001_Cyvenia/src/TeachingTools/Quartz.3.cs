@@ -82,7 +82,7 @@ namespace Cyvenia.TeachingTools
             // (g ∧ inst_then) ∨ (¬g ∧ inst_else), where g is the guard after substitution with
             // rho. Its value does not depend on strt.
             BoolExpr instantCondition = MkBoolDisj(prstCond, prstCond2);
-            FSharpMap<QName, Aif.Transfer> transferMap = lhd<QName>(sos.transferMap, sos2.transferMap);
+            FSharpMap<QName, Aif.Transfer> transferMap = MergeTransferMaps<QName>(sos.transferMap, sos2.transferMap);
             FSharpMap<QName, Expr> substitutionMap = sos2.substitutionMap;
             FSharpSet<QName> labelSet = sos.labelSet + sos2.labelSet;
             return new FrontSOS(stmtSet, actionSet, instantCondition, transferMap, substitutionMap, labelSet);
@@ -103,7 +103,7 @@ namespace Cyvenia.TeachingTools
             FSharpSet<Tuple<BoolExpr, Action>> actionSet = sos.actionSet + sos2.actionSet;
             // The sequence finishes at once only if both parts do.
             BoolExpr instantCondition = MkBoolConj(sos.instantCondition, sos2.instantCondition);
-            FSharpMap<QName, Aif.Transfer> transferMap = lhd<QName>(sos.transferMap, sos2.transferMap);
+            FSharpMap<QName, Aif.Transfer> transferMap = MergeTransferMaps<QName>(sos.transferMap, sos2.transferMap);
             FSharpMap<QName, Expr> substitutionMap = sos2.substitutionMap;
             FSharpSet<QName> labelSet = sos.labelSet + sos2.labelSet;
             return new FrontSOS(stmtSet, actionSet, instantCondition, transferMap, substitutionMap, labelSet);
@@ -142,7 +142,7 @@ namespace Cyvenia.TeachingTools
             }
             FSharpSet<Tuple<BoolExpr, Action>> actionSet = sos.actionSet + sos2.actionSet;
             BoolExpr instantCondition = MkBoolConj(sos.instantCondition, sos2.instantCondition);
-            FSharpMap<QName, Aif.Transfer> transferMap = lhd<QName>(sos.transferMap, sos2.transferMap);
+            FSharpMap<QName, Aif.Transfer> transferMap = MergeTransferMaps<QName>(sos.transferMap, sos2.transferMap);
             FSharpMap<QName, Expr> substitutionMap = sos2.substitutionMap;
             FSharpSet<QName> labelSet = sos.labelSet + sos2.labelSet;
             return new FrontSOS(stmtSet, actionSet, instantCondition, transferMap, substitutionMap, labelSet);
@@ -374,8 +374,8 @@ namespace Cyvenia.TeachingTools
             Stmt.LocDec locDec = (Stmt.LocDec)stmt;
             FSharpList<Tuple<QName, Decl>> decls = locDec.item.Item1;
             Stmt body = locDec.item.Item2;
-            FSharpList<Tuple<QName, Decl, QName>> idList = lhx(depth, rho, decls);
-            FSharpMap<QName, Expr> rho2 = lhy(rho, idList);
+            FSharpList<Tuple<QName, Decl, QName>> idList = IncarnateLocals(depth, rho, decls);
+            FSharpMap<QName, Expr> rho2 = AddIncarnations(rho, idList);
             // The body sees rho2, built from the declarations. The returned substitution map is
             // the one the body produced from rho2.
             FrontSOS sos = FrontTrans(withCF, depth, rho2, strtSimp, prmtSimp, lbl, body);
@@ -385,7 +385,7 @@ namespace Cyvenia.TeachingTools
             FSharpFunc<Tuple<BoolExpr, Action>, Tuple<BoolExpr, Action>> mapping = new DisableDelayedGrdActClosure(decls, clause);
             // The transfer map is computed under strt ∧ ¬prmt.
             BoolExpr strt3 = MkBoolConj(strtSimp, MkBoolNeg(prmtSimp));
-            return new FrontSOS(SetModule.Map<Tuple<BoolExpr, FSharpSet<QName>, Stmt>, Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(MakeDeclarationScope<BoolExpr, FSharpSet<QName>>(decls), sos.stmtSet), SetModule.Map<Tuple<BoolExpr, Action>, Tuple<BoolExpr, Action>>(mapping, sos.actionSet), sos.instantCondition, lib(sos, strt3, idList), sos.substitutionMap, sos.labelSet);
+            return new FrontSOS(SetModule.Map<Tuple<BoolExpr, FSharpSet<QName>, Stmt>, Tuple<BoolExpr, FSharpSet<QName>, Stmt>>(MakeDeclarationScope<BoolExpr, FSharpSet<QName>>(decls), sos.stmtSet), SetModule.Map<Tuple<BoolExpr, Action>, Tuple<BoolExpr, Action>>(mapping, sos.actionSet), sos.instantCondition, LocalTransferMap(sos, strt3, idList), sos.substitutionMap, sos.labelSet);
           }
           case Stmt.Tags.ModuleCall:
             throw new Cyvenia.Core.Global.TodoException("not implemented: module call");

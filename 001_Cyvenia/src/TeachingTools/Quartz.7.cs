@@ -494,12 +494,12 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// Every name is given the same StartCondition; only the action, built by lho, depends
+            /// Every name is given the same StartCondition; only the action, built by ResumeLabelAction, depends
             /// on the name.
             /// </summary>
             public override Tuple<BoolExpr, Action> Invoke(QName x)
             {
-                return new Tuple<BoolExpr, Action>(StartCondition, lho(x));
+                return new Tuple<BoolExpr, Action>(StartCondition, ResumeLabelAction(x));
             }
         }
 
@@ -543,11 +543,11 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// Like StartActionFactory, but the action is built by lhq.
+            /// Like StartActionFactory, but the action is built by WeakResumeLabelAction.
             /// </summary>
             public override Tuple<BoolExpr, Action> Invoke(QName x)
             {
-                return new Tuple<BoolExpr, Action>(StartCondition, lhq(x));
+                return new Tuple<BoolExpr, Action>(StartCondition, WeakResumeLabelAction(x));
             }
         }
 

@@ -176,8 +176,8 @@ namespace Cyvenia.TeachingTools
                             return num;
                         }
                         // Only when SCC index and labels are both equal does ordering fall through
-                        // to the remaining fields, compared by lic.
-                        return Quartz.lic(this, obj, null);
+                        // to the remaining fields, compared by CompareNodeOfEFSM.
+                        return Quartz.CompareNodeOfEFSM(this, obj, null);
                     }
                     // A non-null node sorts after null.
                     return 1;
@@ -230,9 +230,9 @@ namespace Cyvenia.TeachingTools
                         {
                             return num;
                         }
-                        // The remaining fields are compared by lid, which also receives the
+                        // The remaining fields are compared by CompareNodeOfEFSMWith, which also receives the
                         // supplied comparer.
-                        return Quartz.lid(comp, this, b, null);
+                        return Quartz.CompareNodeOfEFSMWith(comp, this, b, null);
                     }
                     return 1;
                 }

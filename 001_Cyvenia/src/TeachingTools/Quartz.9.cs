@@ -247,14 +247,14 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// True when node s has at least one edge in its rsdStmtSet that passes lim for the
+            /// True when node s has at least one edge in its rsdStmtSet that passes LeavesScc for the
             /// node's own component.
             /// </summary>
             public override bool Invoke(int s)
             {
                 NodeOfEFSM node = efsm[s];
                 int scc = node.sccIndexValue;
-                FSharpSet<Edge> edges = SetModule.Filter<Edge>(lim<BoolExpr>(efsm, scc), node.rsdStmtSet);
+                FSharpSet<Edge> edges = SetModule.Filter<Edge>(LeavesScc<BoolExpr>(efsm, scc), node.rsdStmtSet);
                 return !edges.IsEmpty;
             }
         }
@@ -310,13 +310,13 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// The state argument is ignored; only the node's edges accepted by lin for its own
+            /// The state argument is ignored; only the node's edges accepted by StaysInScc for its own
             /// component become one-edge paths.
             /// </summary>
             public override FSharpSet<PathToNode> Invoke(T state, NodeOfEFSM n)
             {
                 int scc = n.sccIndexValue;
-                return SetModule.Map<Edge, PathToNode>(SingleEdgePathBuilder.Instance, SetModule.Filter<Edge>(lin<BoolExpr>(efsm, scc), n.rsdStmtSet));
+                return SetModule.Map<Edge, PathToNode>(SingleEdgePathBuilder.Instance, SetModule.Filter<Edge>(StaysInScc<BoolExpr>(efsm, scc), n.rsdStmtSet));
             }
         }
 

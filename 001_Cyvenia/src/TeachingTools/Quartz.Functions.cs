@@ -1,8 +1,8 @@
 // The functions of the teaching Quartz module whose bodies the other Quartz*.cs files call but do not hold:
-// the lifted helpers of FrontTrans (lhd ... lib), the time-shifting of expressions (Timed*Expr), the guards
+// the lifted helpers of FrontTrans (MergeTransferMaps ... LocalTransferMap), the time-shifting of expressions (Timed*Expr), the guards
 // of delayed assignments to local variables (DisableGuard, DisableDelayedGuard), the EFSM of a statement
 // (ComputeStateTrans, AddSinkState, EfsmDotWriter/EfsmDotWriter2), the expression parser of the invariant
-// files (ParseExpressionString) and the Compile page of QuartzTool (ljl).
+// files (ParseExpressionString) and the Compile page of QuartzTool (PrintCompilePage).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -88,7 +88,7 @@ namespace Cyvenia.TeachingTools
     /// Joins the transfer maps of two parts of a statement: a variable transferred in both gets the
     /// selections of both (those of m2 first).
     /// </summary>
-    internal static FSharpMap<b, Transfer> lhd<b>(FSharpMap<b, Transfer> m1, FSharpMap<b, Transfer> m2)
+    internal static FSharpMap<b, Transfer> MergeTransferMaps<b>(FSharpMap<b, Transfer> m1, FSharpMap<b, Transfer> m2)
     {
       return MapModule.Fold<b, Transfer, FSharpMap<b, Transfer>>(MapUpdater<b>(), m1, m2);
     }
@@ -96,7 +96,7 @@ namespace Cyvenia.TeachingTools
     /// <summary>
     /// The action that keeps a label of a suspended statement active: next(l) = true.
     /// </summary>
-    internal static Action lho(QName l)
+    internal static Action ResumeLabelAction(QName l)
     {
       return Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(l, QType.Qbool), QType.Qbool, Expr.NewEbool(BoolExpr.NewBoolConst(true))));
     }
@@ -104,7 +104,7 @@ namespace Cyvenia.TeachingTools
     /// <summary>
     /// The same action for the labels of a weakly suspended statement.
     /// </summary>
-    internal static Action lhq(QName l)
+    internal static Action WeakResumeLabelAction(QName l)
     {
       return Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(l, QType.Qbool), QType.Qbool, Expr.NewEbool(BoolExpr.NewBoolConst(true))));
     }
@@ -113,7 +113,7 @@ namespace Cyvenia.TeachingTools
     /// The local variables of a block with the incarnation that the block uses at this loop depth:
     /// x is read and written as x@depth in the step the block is entered.
     /// </summary>
-    internal static FSharpList<Tuple<QName, Decl, QName>> lhx(int depth, FSharpMap<QName, Expr> rho, FSharpList<Tuple<QName, Decl>> xdcl)
+    internal static FSharpList<Tuple<QName, Decl, QName>> IncarnateLocals(int depth, FSharpMap<QName, Expr> rho, FSharpList<Tuple<QName, Decl>> xdcl)
     {
       return ListModule.Map<Tuple<QName, Decl>, Tuple<QName, Decl, QName>>(FSharpFunc<Tuple<QName, Decl>, Tuple<QName, Decl, QName>>.FromConverter(xd => new Tuple<QName, Decl, QName>(xd.Item1, xd.Item2, QName.NewIncarnatedName(new Tuple<int, QName>(depth, xd.Item1)))), xdcl);
     }
@@ -121,7 +121,7 @@ namespace Cyvenia.TeachingTools
     /// <summary>
     /// rho extended by the incarnations of the local variables.
     /// </summary>
-    internal static FSharpMap<QName, Expr> lhy(FSharpMap<QName, Expr> rho, FSharpList<Tuple<QName, Decl, QName>> idList)
+    internal static FSharpMap<QName, Expr> AddIncarnations(FSharpMap<QName, Expr> rho, FSharpList<Tuple<QName, Decl, QName>> idList)
     {
       FSharpMap<QName, Expr> rho2 = rho;
       foreach (Tuple<QName, Decl, QName> xdy in idList)
@@ -135,7 +135,7 @@ namespace Cyvenia.TeachingTools
     /// The transfer map of a block: at the end of a step in which the block was entered and did not
     /// terminate, each local variable takes the value of its incarnation.
     /// </summary>
-    internal static FSharpMap<QName, Transfer> lib(FrontSOS sos, BoolExpr strt, FSharpList<Tuple<QName, Decl, QName>> idList)
+    internal static FSharpMap<QName, Transfer> LocalTransferMap(FrontSOS sos, BoolExpr strt, FSharpList<Tuple<QName, Decl, QName>> idList)
     {
       BoolExpr goDepth = MkBoolConj(strt, MkBoolNeg(sos.instantCondition));
       FSharpMap<QName, Transfer> m = sos.transferMap;
@@ -433,9 +433,9 @@ namespace Cyvenia.TeachingTools
     /// Order of two EFSM nodes with equal SCC index and labels: statement, edges, guarded actions,
     /// transfers, instant condition.
     /// </summary>
-    internal static int lic(NodeOfEFSM @this, NodeOfEFSM obj, Unit unitVar) => lid(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+    internal static int CompareNodeOfEFSM(NodeOfEFSM @this, NodeOfEFSM obj, Unit unitVar) => CompareNodeOfEFSMWith(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
 
-    internal static int lid(IComparer comp, NodeOfEFSM @this, NodeOfEFSM obj, Unit unitVar)
+    internal static int CompareNodeOfEFSMWith(IComparer comp, NodeOfEFSM @this, NodeOfEFSM obj, Unit unitVar)
     {
       int c = @this.stmtValue.CompareTo(obj.stmtValue, comp);
       if (c != 0) return c;
@@ -451,17 +451,17 @@ namespace Cyvenia.TeachingTools
     /// <summary>
     /// Edges that leave the given SCC.
     /// </summary>
-    internal static FSharpFunc<Tuple<T, int>, bool> lim<T>(NodeOfEFSM[] efsm, int scc) => new OutsideSccPredicate<T>(efsm, scc);
+    internal static FSharpFunc<Tuple<T, int>, bool> LeavesScc<T>(NodeOfEFSM[] efsm, int scc) => new OutsideSccPredicate<T>(efsm, scc);
 
     /// <summary>
     /// Edges that stay in the given SCC.
     /// </summary>
-    internal static FSharpFunc<Tuple<T, int>, bool> lin<T>(NodeOfEFSM[] efsm, int scc) => new SccMemberPredicate<T>(efsm, scc);
+    internal static FSharpFunc<Tuple<T, int>, bool> StaysInScc<T>(NodeOfEFSM[] efsm, int scc) => new SccMemberPredicate<T>(efsm, scc);
 
     /// <summary>
     /// Records a path in the path set of the node it ends in.
     /// </summary>
-    internal static void lip(FSharpSet<PathToNode>[] allPaths, EdgePath path)
+    internal static void RecordPath(FSharpSet<PathToNode>[] allPaths, EdgePath path)
     {
       int target = ListModule.Last<Edge>(path).Item2;
       allPaths[target] = allPaths[target].Add(new PathToNode(path, target));
@@ -638,7 +638,7 @@ namespace Cyvenia.TeachingTools
     /// control flow and data flow, surface and depth); with flattenModule the system linked from
     /// the module and each driver, as one flat list of abbreviations and guarded actions.
     /// </summary>
-    internal static void ljl(QModule mdl, bool noinline, bool inline, Unit unitVar)
+    internal static void PrintCompilePage(QModule mdl, bool noinline, bool inline, Unit unitVar)
     {
       TextWriter o = Console.Out;
       if (noinline || !inline)

@@ -74,7 +74,7 @@ namespace Cyvenia.TeachingTools {
               }
           }else {
               if (string.Equals("Compile", qscoll.Get("action"))) {
-                  Quartz.ljl(mdl, noinline, inline, null);
+                  Quartz.PrintCompilePage(mdl, noinline, inline, null);
               }else {
                   AIFModule qlib = Compiler.Compile(true, mdl);
                   AIFSystem system = Compiler.Link(qlib);
