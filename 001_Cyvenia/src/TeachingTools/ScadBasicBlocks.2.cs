@@ -1,6 +1,6 @@
 // More of ScadBasicBlocks that no file of the first commit holds: the pages of the tool's tasks
-// (lcd: ScheduleBasicBlock and DPN2MoveCode, lcf: VertexDisjointPathCode), the drawings of a
-// network (lbx, lbz), the levels of its nodes and buffers, and its two inputs: a MiniC basic block
+// (PrintSchedulePage: ScheduleBasicBlock and DPN2MoveCode, PrintVertexDisjointPage: VertexDisjointPathCode), the drawings of a
+// network (WriteDpnDot, PrintDpnGraph), the levels of its nodes and buffers, and its two inputs: a MiniC basic block
 // or a dataflow graph written as equations "(outputs) = Process(inputs);".
 namespace Cyvenia.TeachingTools
 {
@@ -21,13 +21,13 @@ namespace Cyvenia.TeachingTools
     public static partial class ScadBasicBlocks
     {
         // the network as a dot graph with its nodes in rows (optNodeOrd)
-        internal static void lbx(DPN.DataflowProcessNetwork dpn, FSharpOption<FSharpList<int>[]> optNodeOrd, StreamWriter sw)
+        internal static void WriteDpnDot(DPN.DataflowProcessNetwork dpn, FSharpOption<FSharpList<int>[]> optNodeOrd, StreamWriter sw)
         {
             DPN.DPN2Dot(sw, dpn, optNodeOrd, null, null);
         }
 
         // the drawing of the network (as SVG by dot, else its dot text), some edges highlighted
-        internal static void lbz(bool asSvg, DPN.DataflowProcessNetwork dpn, FSharpOption<FSharpList<int>[]> optNodeOrd, FSharpOption<FSharpSet<Tuple<int, int>>> optEdgeSet)
+        internal static void PrintDpnGraph(bool asSvg, DPN.DataflowProcessNetwork dpn, FSharpOption<FSharpList<int>[]> optNodeOrd, FSharpOption<FSharpSet<Tuple<int, int>>> optEdgeSet)
         {
             if (asSvg)
             {
@@ -301,7 +301,7 @@ namespace Cyvenia.TeachingTools
         /// switched outputs of Copy nodes allowed): the constraints if asked for, the nodes of each
         /// unit in their order, the network coloured by units, and the move code.
         /// </summary>
-        internal static void lcd(FSharpTypeFunc hasControlFlowThread, string progTxt, string dfgTxt, bool showConstraints, bool levelize,
+        internal static void PrintSchedulePage(FSharpTypeFunc hasControlFlowThread, string progTxt, string dfgTxt, bool showConstraints, bool levelize,
             FSharpFunc<BoolExpr, FSharpOption<FSharpMap<BoolExpr, bool>>> optSatSolver, bool allowDupSw, Unit unitVar)
         {
             FSharpOption<DPN.DataflowProcessNetwork> optDpn = ReadNetwork(hasControlFlowThread, progTxt, dfgTxt);
@@ -310,7 +310,7 @@ namespace Cyvenia.TeachingTools
             DPN.DataflowProcessNetwork dpn = optDpn.Value;
             FSharpOption<Tuple<FSharpMap<int, int>, FSharpMap<string, int>, int>> optLevelInfo = levelize ? FSharpOption<Tuple<FSharpMap<int, int>, FSharpMap<string, int>, int>>.Some(LevelizeDPN(dpn)) : null;
             Console.Out.Write("<h3>Dataflow Process Network</h3>\n");
-            lbz(true, dpn, optLevelInfo == null ? null : FSharpOption<FSharpList<int>[]>.Some(LevelRows(optLevelInfo.Value)), null);
+            PrintDpnGraph(true, dpn, optLevelInfo == null ? null : FSharpOption<FSharpList<int>[]>.Some(LevelRows(optLevelInfo.Value)), null);
             var c = CodeGenSCAD.MkConstraintsSAT(MoveCode.numPU, allowDupSw, optLevelInfo, dpn);
             if (showConstraints)
             {
@@ -342,7 +342,7 @@ namespace Cyvenia.TeachingTools
         }
 
         // the page of VertexDisjointPathCode
-        internal static void lcf(NameValueCollection qscoll, FSharpTypeFunc hasControlFlowThread, Unit unitVar)
+        internal static void PrintVertexDisjointPage(NameValueCollection qscoll, FSharpTypeFunc hasControlFlowThread, Unit unitVar)
         {
             string progTxt = (qscoll.Get("ProgramMiniC") ?? "").Trim();
             string dfgTxt = (qscoll.Get("DataflowGraph") ?? "").Trim();

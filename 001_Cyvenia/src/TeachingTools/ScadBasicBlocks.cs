@@ -72,7 +72,7 @@ namespace Cyvenia.TeachingTools
 
             // The drawing is written before the textual listings, so it comes first in the HTML
             // output.
-            lbz(true, dpnS,
+            PrintDpnGraph(true, dpnS,
                 FSharpOption<FSharpList<int>[]>.Some(vdcoverS),
                 FSharpOption<FSharpSet<Tuple<int, int>>>.Some(edgSetS));
 
@@ -152,12 +152,12 @@ namespace Cyvenia.TeachingTools
             // Both task names take the same path; an unknown task prints only the heading.
             if (String.Equals(sty, "ScheduleBasicBlock") || String.Equals(sty, "DPN2MoveCode"))
             {
-                lcd(hasControlFlowThread, progTxt, dfgTxt, noMultiCycleOp, noDirectWire, optSatSolver, allowDupSwL, null);
+                PrintSchedulePage(hasControlFlowThread, progTxt, dfgTxt, noMultiCycleOp, noDirectWire, optSatSolver, allowDupSwL, null);
                 return;
             }
             if (String.Equals(sty, "VertexDisjointPathCode"))
             {
-                lcf(qscoll, hasControlFlowThread, null);
+                PrintVertexDisjointPage(qscoll, hasControlFlowThread, null);
                 return;
             }
         }
@@ -176,7 +176,7 @@ namespace Cyvenia.TeachingTools
 
             public override Unit Invoke(StreamWriter sw)
             {
-                lbx(dpn, optNodeOrd, sw);
+                WriteDpnDot(dpn, optNodeOrd, sw);
                 // F# unit is represented as null, so returning null is the expected result.
                 return null;
             }
