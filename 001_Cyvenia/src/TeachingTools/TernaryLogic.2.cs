@@ -492,12 +492,12 @@ public static partial class TernaryLogic
         }
 
         /// <summary>
-        /// Sets are immutable, so c itself never changes. When lpj(c) is false the same set comes
+        /// Sets are immutable, so c itself never changes. When HasSeveralLiterals(c) is false the same set comes
         /// back, and removing a Bot that is absent yields an equal set.
         /// </summary>
         public override FSharpSet<TernaryExpression> Invoke(FSharpSet<TernaryExpression> c)
         {
-            if (lpj(c))
+            if (HasSeveralLiterals(c))
             {
                 return c.Remove(Bot);
             }
@@ -522,12 +522,12 @@ public static partial class TernaryLogic
         }
 
         /// <summary>
-        /// Passes the cell itself rather than its current int, so lpk works on the shared contents
+        /// Passes the cell itself rather than its current int, so InputLiterals works on the shared contents
         /// at call time.
         /// </summary>
         public override FSharpSet<TernaryExpression> Invoke(FSharpList<THREE> arg00)
         {
-            return lpk(idx, arg00);
+            return InputLiterals(idx, arg00);
         }
     }
 

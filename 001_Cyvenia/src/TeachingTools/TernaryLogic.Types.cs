@@ -1,6 +1,6 @@
 // The ternary values THREE, the base of the TernaryExpression union (tag, Tags, factories, Is*,
 // structural equality and order) with its cases TernConst .. TernImpl, the lattice functions leq and
-// inf, the lifted functions lpj and lpk, and the Invoke halves of the closures that lack them.
+// inf, the lifted functions HasSeveralLiterals and InputLiterals, and the Invoke halves of the closures that lack them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -263,7 +263,7 @@ namespace Cyvenia.TeachingTools
     }
 
     /// <summary>Whether a set of literals holds more than one literal (only then the BOT literal is left out).</summary>
-    internal static bool lpj(FSharpSet<TernaryExpression> c)
+    internal static bool HasSeveralLiterals(FSharpSet<TernaryExpression> c)
     {
       return SetModule.Count(c) > 1;
     }
@@ -272,7 +272,7 @@ namespace Cyvenia.TeachingTools
     /// The literals of an input vector: its i-th value, read into the index cell, gives the literal
     /// of the variable x_i: x_i for TRUE, ¬x_i for FALSE, and absent(x_i) for BOT.
     /// </summary>
-    internal static FSharpSet<TernaryExpression> lpk(FSharpRef<int> idx, FSharpList<THREE> l)
+    internal static FSharpSet<TernaryExpression> InputLiterals(FSharpRef<int> idx, FSharpList<THREE> l)
     {
       List<TernaryExpression> literals = new List<TernaryExpression>();
       idx.contents = 0;
@@ -296,17 +296,17 @@ namespace Cyvenia.TeachingTools
 
     internal sealed partial class IndexedSetOne
     {
-      public override FSharpSet<TernaryExpression> Invoke(FSharpList<THREE> arg00) => lpk(idx, arg00);
+      public override FSharpSet<TernaryExpression> Invoke(FSharpList<THREE> arg00) => InputLiterals(idx, arg00);
     }
 
     internal sealed partial class IndexedSetTwo
     {
-      public override FSharpSet<TernaryExpression> Invoke(FSharpList<THREE> arg00) => lpk(idx, arg00);
+      public override FSharpSet<TernaryExpression> Invoke(FSharpList<THREE> arg00) => InputLiterals(idx, arg00);
     }
 
     internal sealed partial class IndexedSetThree
     {
-      public override FSharpSet<TernaryExpression> Invoke(FSharpList<THREE> arg00) => lpk(idx, arg00);
+      public override FSharpSet<TernaryExpression> Invoke(FSharpList<THREE> arg00) => InputLiterals(idx, arg00);
     }
 
     internal sealed partial class StringThreeCurried
