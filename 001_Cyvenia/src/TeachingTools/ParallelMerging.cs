@@ -132,7 +132,7 @@ namespace Cyvenia.TeachingTools
 			PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("</ul>\n"));
 			PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<ul>\n"));
 			// The merge is logged inside its own <ul> so it nests beside the two sub-sorts.
-			int[] result = ParallelMerging.lsm(array4, array7);
+			int[] result = ParallelMerging.MergeAndLog(array4, array7, null);
 			PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("</ul>\n"));
 			PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("</li>\n"));
 			return result;
@@ -161,14 +161,6 @@ namespace Cyvenia.TeachingTools
 			{
 				outStr.Value.Write(s);
 			}
-		}
-
-		/// <summary>
-		/// The merge step of ParallelMergeSort: merges the two sorted halves and logs the merge.
-		/// </summary>
-		internal static int[] lsm(int[] a, int[] b)
-		{
-			return MergeAndLog(a, b, null);
 		}
 
 		[CompilationMapping(SourceConstructFlags.Value)]
