@@ -139,7 +139,7 @@ namespace Cyvenia.TeachingTools
 		}
 
 		/// <summary>
-		/// Merges a and b, then writes one Merge list item through lsh; the merge result is
+		/// Merges a and b, then writes one Merge list item through WriteToOutStr; the merge result is
 		/// returned unchanged.
 		/// </summary>
 		internal static int[] MergeAndLog(int[] a, int[] b, Microsoft.FSharp.Core.Unit unitVar)
@@ -148,14 +148,14 @@ namespace Cyvenia.TeachingTools
 			string t = String.Join(",", a.Select((int x) => x.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 			string s = String.Join(",", b.Select((int x) => x.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 			string v = String.Join(",", array.Select((int x) => x.ToString(System.Globalization.CultureInfo.InvariantCulture)));
-			ParallelMerging.lsh(String.Concat(new string[] { "<li> Merge([", t, "],[", s, "]) = [", v, "]</li>\n" }));
+			ParallelMerging.WriteToOutStr(String.Concat(new string[] { "<li> Merge([", t, "],[", s, "]) = [", v, "]</li>\n" }));
 			return array;
 		}
 
 		/// <summary>
 		/// Writes s to outStr, if there is one.
 		/// </summary>
-		internal static void lsh(string s)
+		internal static void WriteToOutStr(string s)
 		{
 			if (outStr != null)
 			{
