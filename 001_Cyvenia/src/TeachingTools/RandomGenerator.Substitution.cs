@@ -279,23 +279,10 @@ public static partial class RandomGenerator {
             // Every line starts with "=" and ends with a doubled backslash and a newline, so the
             // steps form one chain of typeset equalities.
             ostr.Write($"= {RenameStateVars(nowL, nxtL, psiStr)} \\\\\n");
-            FSharpList<BoolExpr> nowL1 = nowL;
-            FSharpList<BoolExpr> nxtL1 = nxtL;
-            StreamWriter ostr1 = ostr;
-            bool printNew2Old1 = printNew2Old;
-            string quantS1 = quantS;
-            FSharpFunc<Tuple<BoolExpr, BoolExpr>, BoolExpr> boolOp1 = boolOp;
-            FSharpList<BoolExpr> varL1 = rest;
             // The reassignments stand in for a tail call with rest and varNew, so the state
             // carries on into the next step without recursion depth.
             phi = varNew;
-            varL = varL1;
-            boolOp = boolOp1;
-            quantS = quantS1;
-            printNew2Old = printNew2Old1;
-            ostr = ostr1;
-            nxtL = nxtL1;
-            nowL = nowL1;
+            varL = rest;
         }
 
         return phi;

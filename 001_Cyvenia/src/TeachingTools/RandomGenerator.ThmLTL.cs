@@ -32,7 +32,7 @@ public static partial class RandomGenerator
         // For the binary form, #2 is written before #1, so a caller writing \UNTIL{b}{a} gets a U
         // b.
         string body = (argNum == 1 ? PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("%s #1")) : PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("\\left[#2\\; %s\\; #1\\right]"))).Invoke(opargs);
-        FSharpFunc<string, FSharpFunc<int, FSharpFunc<string, Unit>>> printer = PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<FSharpFunc<string, FSharpFunc<int, FSharpFunc<string, Unit>>>, TextWriter, Unit, Unit, Tuple<string, int, string>>("\\newcommand{%s}[%d]{%s}\n"));
+        FSharpFunc<string, FSharpFunc<int, FSharpFunc<string, Unit>>> printer = PrintFormatToTextWriter(ostr, new PrintfFormat<FSharpFunc<string, FSharpFunc<int, FSharpFunc<string, Unit>>>, TextWriter, Unit, Unit, Tuple<string, int, string>>("\\newcommand{%s}[%d]{%s}\n"));
         FSharpFunc<string, int>.InvokeFast<string, Unit>(new StringIntStringClosure(printer), cmd, argNum, body);
     }
 
@@ -44,8 +44,8 @@ public static partial class RandomGenerator
         StreamWriter ostr = new StreamWriter("RandomThmLTL.tex");
         // The preamble must come before \begin{document}, because \newcommand macros used by
         // TempLogicExpr2Latex have to be defined first.
-        PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\documentclass{scrarticle}\n\n"));
-        PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\usepackage{graphicx}\n"));
+        PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\documentclass{scrarticle}\n\n"));
+        PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\usepackage{graphicx}\n"));
         // Future operators carry no decoration; the underlined variants mark the strong versions,
         // and the P prefix adds the left arrow for past operators.
         WriteNewCommand(ostr, over: false, under: false, 1, "\\NEXT", "X");
@@ -69,11 +69,11 @@ public static partial class RandomGenerator
         WriteNewCommand(ostr, over: true, under: true, 2, "\\PSUNTIL", "U");
         WriteNewCommand(ostr, over: true, under: true, 2, "\\PSWHEN", "W");
         WriteNewCommand(ostr, over: true, under: true, 2, "\\PSBEFORE", "B");
-        PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\begin{document}\n\n"));
-        PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("%% ==============================================================\n"));
-        PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\section{LTL Theorems}\n"));
-        PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\begin{enumerate}\n"));
-        PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("%% ==============================================================\n"));
+        PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\begin{document}\n\n"));
+        PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("%% ==============================================================\n"));
+        PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\section{LTL Theorems}\n"));
+        PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\begin{enumerate}\n"));
+        PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("%% ==============================================================\n"));
         int count = 0;
         // The counter starts at 0 and the loop runs while count < numTheorems, so the file
         // receives numTheorems items; with numTheorems = 5 five theorems are written, and with
@@ -96,20 +96,20 @@ public static partial class RandomGenerator
                 // Both the raw formula and its simplified form are rendered, but only the
                 // simplified form was checked; the raw one is listed on the basis that
                 // simplification keeps meaning.
-                PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Unit>>, TextWriter, Unit, Unit, Tuple<string, string>>("\\item $%s$; simplified to $%s$\n")).Invoke(Specifications.TempLogicExpr2Latex(specExpr)).Invoke(Specifications.TempLogicExpr2Latex(se));
+                PrintFormatToTextWriter(ostr, new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Unit>>, TextWriter, Unit, Unit, Tuple<string, string>>("\\item $%s$; simplified to $%s$\n")).Invoke(Specifications.TempLogicExpr2Latex(specExpr)).Invoke(Specifications.TempLogicExpr2Latex(se));
                 // Each candidate is echoed to the console with its verdict, so progress remains
                 // visible while the loop searches.
-                PrintFormatToTextWriter((TextWriter)Console.Out, new PrintfFormat<FSharpFunc<SpecExpr, Unit>, TextWriter, Unit, Unit, SpecExpr>("thm: %O\n")).Invoke(specExpr);
+                PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<SpecExpr, Unit>, TextWriter, Unit, Unit, SpecExpr>("thm: %O\n")).Invoke(specExpr);
                 count = checked(count + 1);
             }
             else
             {
-                PrintFormatToTextWriter((TextWriter)Console.Out, new PrintfFormat<FSharpFunc<SpecExpr, Unit>, TextWriter, Unit, Unit, SpecExpr>("no thm: %O\n")).Invoke(specExpr);
+                PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<SpecExpr, Unit>, TextWriter, Unit, Unit, SpecExpr>("no thm: %O\n")).Invoke(specExpr);
             }
         }
-        PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\end{enumerate}\n"));
-        PrintFormatToTextWriter((TextWriter)ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\end{document}\n\n"));
-        ((TextWriter)ostr).Close();
+        PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\end{enumerate}\n"));
+        PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("\\end{document}\n\n"));
+        ostr.Close();
     }
 
     /// <summary>
