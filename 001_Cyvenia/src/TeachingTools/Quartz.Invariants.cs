@@ -345,9 +345,8 @@ namespace Cyvenia.TeachingTools
         {
             try
             {
-                FSharpMap<QName, Decl> decls2 = decls;
                 StreamReader fileRead = new StreamReader(invFile);
-                FSharpList<Tuple<BoolExpr, FSharpMap<int, BoolExpr>>> res = ParseSafetyBlocks(decls2, fileRead);
+                FSharpList<Tuple<BoolExpr, FSharpMap<int, BoolExpr>>> res = ParseSafetyBlocks(decls, fileRead);
                 fileRead.Close();
                 return res;
             }
