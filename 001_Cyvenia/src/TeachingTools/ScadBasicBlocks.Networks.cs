@@ -1,4 +1,4 @@
-// More of ScadBasicBlocks that no file of the first commit holds: the pages of the tool's tasks
+// More of ScadBasicBlocks: the pages of the tool's tasks
 // (PrintSchedulePage: ScheduleBasicBlock and DPN2MoveCode, PrintVertexDisjointPage: VertexDisjointPathCode), the drawings of a
 // network (WriteDpnDot, PrintDpnGraph), the levels of its nodes and buffers, and its two inputs: a MiniC basic block
 // or a dataflow graph written as equations "(outputs) = Process(inputs);".
