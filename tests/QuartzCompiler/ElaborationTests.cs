@@ -39,10 +39,10 @@ drivenby {
         public void ElaborateModuleGivesTypedStatements()
         {
             QModule m = UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(Counter));
-            Assert.Equal("ElabCount", m.tdc);
-            Assert.Equal(3, m.tdd.Length);
+            Assert.Equal("ElabCount", m.name);
+            Assert.Equal(3, m.decls.Length);
             // loop S is do S while(true) inside the local declaration of c
-            Stmt.LocDec loc = Assert.IsType<Stmt.LocDec>(m.tde.tda);
+            Stmt.LocDec loc = Assert.IsType<Stmt.LocDec>(m.body.stmt);
             Assert.Equal(N("c"), loc.item.Item1.Head.Item1);
             Stmt.DoWhile loop = Assert.IsType<Stmt.DoWhile>(loc.item.Item2);
             Assert.Equal(BoolExpr.NewBoolConst(true), loop.item.Item2);
@@ -51,8 +51,8 @@ drivenby {
             Assert.Equal(BoolExpr.NewBoolVar(N("inc")), cond.item.Item1);
             Stmt.Action inc = Assert.IsType<Stmt.Action>(cond.item.Item2);
             Assert.True(inc.item.IsAssignNxt);
-            DeclStmt drv = Assert.Single(m.tdg);
-            Assert.Equal("Twice", Names.NameOfIndex(drv.tcy));
+            DeclStmt drv = Assert.Single(m.drivers);
+            Assert.Equal("Twice", Names.NameOfIndex(drv.name));
         }
 
         [Fact]
@@ -121,7 +121,7 @@ drivenby {
         {
             QModule m = UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(
                 "module ElabPrn(event input a; event bool output o;) { if (a) { emit(o); } l: pause; }"));
-            string s = m.tde.tda.ToString();
+            string s = m.body.stmt.ToString();
             Assert.StartsWith("Sequence", s);
             Assert.Contains("Conditional (a, Action (AssignNow (o, Qbool, true)), Nothing)", s);
             Assert.Contains("Pause (BasicName", s);
@@ -257,7 +257,7 @@ module ElabAsync(event bool output a; event bool output b; event bool output c; 
 module ElabFlow(hybrid [2] real x;) {
   l1: l2: flow (i = 0 .. 1) { x[i] <- 1.0; } until (x[0] > 2.0);
 }"));
-            Stmt.ContFlow f = Assert.IsType<Stmt.ContFlow>(m.tde.tda);
+            Stmt.ContFlow f = Assert.IsType<Stmt.ContFlow>(m.body.stmt);
             Assert.Equal(2, f.item.Item3.Length);
             Aif.AIFModule a = Compiler.Compile(true, m);
             Assert.Equal(new[] { "x[0] <- 1", "x[1] <- 1" }, a.vkc.vio.Select(ga => ga.Item2.ToString()).ToArray());

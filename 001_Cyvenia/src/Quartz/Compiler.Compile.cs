@@ -490,12 +490,12 @@ namespace Cyvenia.Quartz
         public static AIFModule Compile(bool preempt, QModule qm)
         {
             FSharpList<AIFModule> drivers = FSharpList<AIFModule>.Empty;
-            for (FSharpList<DeclStmt> ds = ListModule.Reverse(qm.tdg); !ds.IsEmpty; ds = ds.Tail)
+            for (FSharpList<DeclStmt> ds = ListModule.Reverse(qm.drivers); !ds.IsEmpty; ds = ds.Tail)
             {
                 DeclStmt d = ds.Head;
-                drivers = FSharpList<AIFModule>.Cons(CompileDeclStmt(false, d.tcy, FSharpList<Tuple<QName, Decl>>.Empty, d.tcz, d.tda, FSharpList<AIFModule>.Empty), drivers);
+                drivers = FSharpList<AIFModule>.Cons(CompileDeclStmt(false, d.name, FSharpList<Tuple<QName, Decl>>.Empty, d.decls, d.stmt, FSharpList<AIFModule>.Empty), drivers);
             }
-            return CompileDeclStmt(preempt, InsertName(qm.tdc), qm.tdd, qm.tde.tcz, qm.tde.tda, drivers);
+            return CompileDeclStmt(preempt, InsertName(qm.name), qm.decls, qm.body.decls, qm.body.stmt, drivers);
         }
 
         static Action AssignNowBool(QName x, BoolExpr b) =>

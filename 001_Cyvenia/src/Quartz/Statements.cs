@@ -175,21 +175,21 @@ namespace Cyvenia.Quartz.Statements
     }
 
     /// <summary>
-    /// A statement with its declarations: the name index of the module, observer or driver (tcy),
-    /// its declarations (tcz) and its statement (tda).
+    /// A statement with its declarations: the name index of the module, observer or driver,
+    /// its declarations and its statement.
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class DeclStmt : IEquatable<DeclStmt>, IStructuralEquatable, IComparable<DeclStmt>, IComparable, IStructuralComparable
     {
-        internal readonly int tcy_;
-        internal readonly FSharpList<Tuple<QName, Decl>> tcz_;
-        internal readonly Stmt tda_;
-        public DeclStmt(int tcy, FSharpList<Tuple<QName, Decl>> tcz, Stmt tda) { tcy_ = tcy; tcz_ = tcz; tda_ = tda; }
-        public int tcy => tcy_;
-        public FSharpList<Tuple<QName, Decl>> tcz => tcz_;
-        public Stmt tda => tda_;
-        object[] Fields() => new object[] { tcy_, tcz_, tda_ };
+        internal readonly int name_;
+        internal readonly FSharpList<Tuple<QName, Decl>> decls_;
+        internal readonly Stmt stmt_;
+        public DeclStmt(int name, FSharpList<Tuple<QName, Decl>> decls, Stmt stmt) { name_ = name; decls_ = decls; stmt_ = stmt; }
+        public int name => name_;
+        public FSharpList<Tuple<QName, Decl>> decls => decls_;
+        public Stmt stmt => stmt_;
+        object[] Fields() => new object[] { name_, decls_, stmt_ };
         public int CompareTo(object obj, IComparer comp) => obj == null ? 1 : Cyvenia.Systems.Aif.CompareFields(comp, Fields(), ((DeclStmt)obj).Fields());
         public int CompareTo(DeclStmt obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
         public int CompareTo(object obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
@@ -202,29 +202,29 @@ namespace Cyvenia.Quartz.Statements
     }
 
     /// <summary>
-    /// An elaborated Quartz module: its name (tdc), its interface (tdd), its body with the local
-    /// declarations made at module level (tde), its observers with their proof goals (tdf) and its
-    /// drivers (tdg).
+    /// An elaborated Quartz module: its name, its interface (decls), its body with the local
+    /// declarations made at module level, its observers with their proof goals and its
+    /// drivers.
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class QModule : IEquatable<QModule>, IStructuralEquatable, IComparable<QModule>, IComparable, IStructuralComparable
     {
-        internal readonly string tdc_;
-        internal readonly FSharpList<Tuple<QName, Decl>> tdd_;
-        internal readonly DeclStmt tde_;
-        internal readonly FSharpList<Tuple<FSharpOption<DeclStmt>, FSharpList<ProofGoal>>> tdf_;
-        internal readonly FSharpList<DeclStmt> tdg_;
-        public QModule(string tdc, FSharpList<Tuple<QName, Decl>> tdd, DeclStmt tde, FSharpList<Tuple<FSharpOption<DeclStmt>, FSharpList<ProofGoal>>> tdf, FSharpList<DeclStmt> tdg)
+        internal readonly string name_;
+        internal readonly FSharpList<Tuple<QName, Decl>> decls_;
+        internal readonly DeclStmt body_;
+        internal readonly FSharpList<Tuple<FSharpOption<DeclStmt>, FSharpList<ProofGoal>>> observers_;
+        internal readonly FSharpList<DeclStmt> drivers_;
+        public QModule(string name, FSharpList<Tuple<QName, Decl>> decls, DeclStmt body, FSharpList<Tuple<FSharpOption<DeclStmt>, FSharpList<ProofGoal>>> observers, FSharpList<DeclStmt> drivers)
         {
-            tdc_ = tdc; tdd_ = tdd; tde_ = tde; tdf_ = tdf; tdg_ = tdg;
+            name_ = name; decls_ = decls; body_ = body; observers_ = observers; drivers_ = drivers;
         }
-        public string tdc => tdc_;
-        public FSharpList<Tuple<QName, Decl>> tdd => tdd_;
-        public DeclStmt tde => tde_;
-        public FSharpList<Tuple<FSharpOption<DeclStmt>, FSharpList<ProofGoal>>> tdf => tdf_;
-        public FSharpList<DeclStmt> tdg => tdg_;
-        object[] Fields() => new object[] { tdc_, tdd_, tde_, tdf_, tdg_ };
+        public string name => name_;
+        public FSharpList<Tuple<QName, Decl>> decls => decls_;
+        public DeclStmt body => body_;
+        public FSharpList<Tuple<FSharpOption<DeclStmt>, FSharpList<ProofGoal>>> observers => observers_;
+        public FSharpList<DeclStmt> drivers => drivers_;
+        object[] Fields() => new object[] { name_, decls_, body_, observers_, drivers_ };
         public int CompareTo(object obj, IComparer comp) => obj == null ? 1 : Cyvenia.Systems.Aif.CompareFields(comp, Fields(), ((QModule)obj).Fields());
         public int CompareTo(QModule obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
         public int CompareTo(object obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);

@@ -659,7 +659,7 @@ namespace Cyvenia.TeachingTools
       if (noinline || !inline)
       {
         Tuple<BoolExpr, BoolExpr, BoolExpr, FSharpList<Tuple<BoolExpr, Action>>, FSharpList<Tuple<BoolExpr, Action>>, FSharpList<Tuple<BoolExpr, Action>>, FSharpList<Tuple<BoolExpr, Action>>> r = getCompilationResult(mdl);
-        PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(o, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<h3>Compilation of Quartz Module %s</h3>\n")).Invoke(mdl.tdc);
+        PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(o, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<h3>Compilation of Quartz Module %s</h3>\n")).Invoke(mdl.name);
         PrintfModule.PrintFormatToTextWriter<FSharpFunc<BoolExpr, Unit>>(o, new PrintfFormat<FSharpFunc<BoolExpr, Unit>, TextWriter, Unit, Unit, BoolExpr>("<p>instantaneous: %O</p>\n")).Invoke(r.Item1);
         PrintfModule.PrintFormatToTextWriter<FSharpFunc<BoolExpr, Unit>>(o, new PrintfFormat<FSharpFunc<BoolExpr, Unit>, TextWriter, Unit, Unit, BoolExpr>("<p>inside: %O</p>\n")).Invoke(r.Item2);
         PrintfModule.PrintFormatToTextWriter<FSharpFunc<BoolExpr, Unit>>(o, new PrintfFormat<FSharpFunc<BoolExpr, Unit>, TextWriter, Unit, Unit, BoolExpr>("<p>terminate: %O</p>\n")).Invoke(r.Item3);
@@ -677,7 +677,7 @@ namespace Cyvenia.TeachingTools
         AIFSystem system = Cyvenia.Quartz.Compiler.Link(Cyvenia.Quartz.Compiler.Compile(true, mdl));
         foreach (SystemPart p in system.vku)
         {
-          PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, FSharpFunc<string, Unit>>>(o, new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Unit>>, TextWriter, Unit, Unit, Tuple<string, string>>("<h3>Flattened Quartz Module %s (Driver %s)</h3>\n")).Invoke(mdl.tdc).Invoke(NameOfIndex(p.vix));
+          PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, FSharpFunc<string, Unit>>>(o, new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Unit>>, TextWriter, Unit, Unit, Tuple<string, string>>("<h3>Flattened Quartz Module %s (Driver %s)</h3>\n")).Invoke(mdl.name).Invoke(NameOfIndex(p.vix));
           PrintfModule.PrintFormatToTextWriter<Unit>(o, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<h4>Abbreviations</h4>\n"));
           PrintTransitionList(p.vja);
           PrintfModule.PrintFormatToTextWriter<Unit>(o, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<h4>Control Flow</h4>\n"));

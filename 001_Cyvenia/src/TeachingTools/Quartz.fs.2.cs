@@ -34,7 +34,7 @@ namespace Cyvenia.TeachingTools {
           bool showHiddenVar = Array.Exists<string>(simulOptions, (string option) => string.Equals(option, "showHiddenVars"));
           bool noinline = Array.Exists<string>(GetCheckedValues(qscoll, "optionCompile"), (string option) => string.Equals(option, "compileModule"));
           bool inline = Array.Exists<string>(GetCheckedValues(qscoll, "optionFlatten"), (string option) => string.Equals(option, "flattenModule"));
-          PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<h3>Quartz Module %s</h3>\n")).Invoke(mdl.tdc);
+          PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<h3>Quartz Module %s</h3>\n")).Invoke(mdl.name);
           PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<div class=\"code\">\n"));
           PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<pre>\n"));
           // Both CR and LF are split on, and empty entries are removed. As a result, blank lines
@@ -54,7 +54,7 @@ namespace Cyvenia.TeachingTools {
                   NodeOfEFSM[] efsmWithSinkState;
                   FSharpSet<int> sccOfEFSM;
                   int scc;
-                  NodeOfEFSM[] stateTrans = Quartz.ComputeStateTrans(addGAs, mdl.tde.tda);
+                  NodeOfEFSM[] stateTrans = Quartz.ComputeStateTrans(addGAs, mdl.body.stmt);
                   NodeOfEFSM[] efsm;
                   if (addSinkState) {
                       efsm = Quartz.AddSinkState(stateTrans);
@@ -67,7 +67,7 @@ namespace Cyvenia.TeachingTools {
                   // count as 3 SCCs.
                   sccOfEFSM = SetModule.OfArray<int>(Array.ConvertAll<NodeOfEFSM, int>(efsmWithSinkState, (NodeOfEFSM node) => node.sccIndexValue));
                   scc = SetModule.Count<int>(sccOfEFSM);
-                  PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<h3> EFSM of Quartz Module %s</h3>\n")).Invoke(mdl.tdc);
+                  PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<h3> EFSM of Quartz Module %s</h3>\n")).Invoke(mdl.name);
                   PrintfModule.PrintFormatToTextWriter<FSharpFunc<int, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit, int>("<p>The EFSM has %d SCCs:</p>\n")).Invoke(scc);
                   // Rendering relies on the dot executable being present at this fixed path.
                   PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("%s\n")).Invoke(Core.Graphs.getSvgGraph("/usr/bin/dot", new EfsmDotWriter2(showStates, showGAs, showTransfers, efsmWithSinkState)));
