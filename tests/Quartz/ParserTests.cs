@@ -74,7 +74,7 @@ satisfies {
             Assert.Equal(Tuple.Create(10, N("l")), pause.item);
             // the specification: one observer with an assumption and an assertion
             var obs = Assert.Single(m.observers);
-            Assert.Equal("Spec", Names.NameOfIndex(obs.Item1.suf));
+            Assert.Equal("Spec", Names.NameOfIndex(obs.Item1.name));
             Assert.Equal(2, obs.Item2.Length);
             var assert = Assert.IsType<UtyStmts.UtyProofGoal.UtySpecAssert>(obs.Item2.Tail.Head);
             Assert.Equal(Specifications.VerifTask.ProveA, assert.item2);

@@ -265,7 +265,7 @@ satisfies { observer Obs { S1 : assert G (a -> o); } }
 drivenby { system D1 { emit(a); pause; } system D2 { pause; emit(a); } }");
             var m = Cyvenia.Quartz.UtyStmts.Uty2Module(uty);
             Aif.AIFSystem sys = Cyvenia.Quartz.Compiler.Link(Cyvenia.Quartz.Compiler.Compile(true, m));
-            var specs = ListModule.OfSeq(uty.observers.Zip(m.observers, (o, t) => new Aif.Specification(QName.NewBasicName(o.Item1.suf), t.Item2)));
+            var specs = ListModule.OfSeq(uty.observers.Zip(m.observers, (o, t) => new Aif.Specification(QName.NewBasicName(o.Item1.name), t.Item2)));
 
             var w = new System.IO.StringWriter();
             AifPrinter.WriteXMLSystem(w, sys, specs);

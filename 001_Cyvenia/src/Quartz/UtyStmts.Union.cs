@@ -1290,32 +1290,32 @@ namespace Cyvenia.Quartz
     }
 
     /// <summary>
-    /// An observer or a driver: its name index (suf), its declarations and its statement.
+    /// An observer or a driver: its name index, its declarations and its statement.
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class UtyDeclStmt : IEquatable<UtyDeclStmt>, IStructuralEquatable, IComparable<UtyDeclStmt>, IComparable, IStructuralComparable
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal readonly int suf_;
+      internal readonly int name_;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal readonly FSharpList<Tuple<QName, Decl>> sug_;
+      internal readonly FSharpList<Tuple<QName, Decl>> decls_;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      internal readonly UtyStmt suh_;
+      internal readonly UtyStmt stmt_;
 
-      public UtyDeclStmt(int suf, FSharpList<Tuple<QName, Decl>> sug, UtyStmt suh)
+      public UtyDeclStmt(int name, FSharpList<Tuple<QName, Decl>> decls, UtyStmt stmt)
       {
-        this.suf_ = suf;
-        this.sug_ = sug;
-        this.suh_ = suh;
+        this.name_ = name;
+        this.decls_ = decls;
+        this.stmt_ = stmt;
       }
 
       [CompilationMapping(SourceConstructFlags.Field, 0)]
-      public int suf => suf_;
+      public int name => name_;
       [CompilationMapping(SourceConstructFlags.Field, 1)]
-      public FSharpList<Tuple<QName, Decl>> sug => sug_;
+      public FSharpList<Tuple<QName, Decl>> decls => decls_;
       [CompilationMapping(SourceConstructFlags.Field, 2)]
-      public UtyStmt suh => suh_;
+      public UtyStmt stmt => stmt_;
 
       public int CompareTo(UtyDeclStmt obj) => CompareTo((object)obj, LanguagePrimitives.GenericComparer);
       public int CompareTo(object obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
@@ -1324,25 +1324,25 @@ namespace Cyvenia.Quartz
         UtyDeclStmt that = (UtyDeclStmt)obj;
         if (that == null) return 1;
         int c;
-        c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<int>(comp, suf_, that.suf_);
+        c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<int>(comp, name_, that.name_);
         if (c != 0) return c;
-        c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpList<Tuple<QName, Decl>>>(comp, sug_, that.sug_);
+        c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpList<Tuple<QName, Decl>>>(comp, decls_, that.decls_);
         if (c != 0) return c;
-        c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<UtyStmt>(comp, suh_, that.suh_);
+        c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<UtyStmt>(comp, stmt_, that.stmt_);
         if (c != 0) return c;
         return 0;
       }
 
-      public bool Equals(object obj, IEqualityComparer comp) => obj is UtyDeclStmt that && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<int>(comp, suf_, that.suf_) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Tuple<QName, Decl>>>(comp, sug_, that.sug_) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtyStmt>(comp, suh_, that.suh_);
+      public bool Equals(object obj, IEqualityComparer comp) => obj is UtyDeclStmt that && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<int>(comp, name_, that.name_) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpList<Tuple<QName, Decl>>>(comp, decls_, that.decls_) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<UtyStmt>(comp, stmt_, that.stmt_);
       public bool Equals(UtyDeclStmt obj) => Equals(obj, LanguagePrimitives.GenericEqualityERComparer);
       public override bool Equals(object obj) => obj is UtyDeclStmt that && Equals(that);
 
       public int GetHashCode(IEqualityComparer comp)
       {
         int h = 0;
-        h = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtyStmt>(comp, suh_) + ((h << 6) + (h >> 2)));
-        h = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpList<Tuple<QName, Decl>>>(comp, sug_) + ((h << 6) + (h >> 2)));
-        h = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<int>(comp, suf_) + ((h << 6) + (h >> 2)));
+        h = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<UtyStmt>(comp, stmt_) + ((h << 6) + (h >> 2)));
+        h = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpList<Tuple<QName, Decl>>>(comp, decls_) + ((h << 6) + (h >> 2)));
+        h = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<int>(comp, name_) + ((h << 6) + (h >> 2)));
         return h;
       }
       public override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);

@@ -905,14 +905,14 @@ namespace Cyvenia.Quartz
             FSharpMap<QName, Decl> saved = CurrentDecl.contents;
             try
             {
-                CurrentDecl.contents = DeclMapOf(ListModule.Map(InputDeclConverter<QName>.Instance, obsDecls).Concat(obs.sug));
+                CurrentDecl.contents = DeclMapOf(ListModule.Map(InputDeclConverter<QName>.Instance, obsDecls).Concat(obs.decls));
                 List<string> errs = new List<string>();
                 FSharpOption<DeclStmt> ds = null;
-                if (!obs.sug.IsEmpty || !obs.suh.IsUtyNothing)
+                if (!obs.decls.IsEmpty || !obs.stmt.IsUtyNothing)
                 {
-                    TypeInfo t = Uty2Stmt(obs.suh);
+                    TypeInfo t = Uty2Stmt(obs.stmt);
                     errs.AddRange(t.suu);
-                    ds = FSharpOption<DeclStmt>.Some(new DeclStmt(obs.suf, ListModule.Append(obs.sug, t.suv), t.sux));
+                    ds = FSharpOption<DeclStmt>.Some(new DeclStmt(obs.name, ListModule.Append(obs.decls, t.suv), t.sux));
                 }
                 List<ProofGoal> pgs = new List<ProofGoal>();
                 foreach (UtyProofGoal g in goals)
@@ -944,10 +944,10 @@ namespace Cyvenia.Quartz
             try
             {
                 IEnumerable<Tuple<QName, Decl>> seen = moduleDecls.Select(xd => xd.Item2.vwz.IsInput ? new Tuple<QName, Decl>(xd.Item1, new Decl(Flow.Output, xd.Item2.vxa, xd.Item2.vxb)) : xd);
-                CurrentDecl.contents = DeclMapOf(seen.Concat(drv.sug));
-                TypeInfo t = Uty2Stmt(drv.suh);
-                if (!t.suu.IsEmpty) throw Failure(new LabelledBlockPrinter("type-checking of driver " + Names.NameOfIndex(drv.suf) + " failed", ErrorLines(t.suu)));
-                return new DeclStmt(drv.suf, ListModule.Append(drv.sug, t.suv), t.sux);
+                CurrentDecl.contents = DeclMapOf(seen.Concat(drv.decls));
+                TypeInfo t = Uty2Stmt(drv.stmt);
+                if (!t.suu.IsEmpty) throw Failure(new LabelledBlockPrinter("type-checking of driver " + Names.NameOfIndex(drv.name) + " failed", ErrorLines(t.suu)));
+                return new DeclStmt(drv.name, ListModule.Append(drv.decls, t.suv), t.sux);
             }
             finally { CurrentDecl.contents = saved; }
         }
