@@ -61,7 +61,7 @@ namespace Cyvenia.Quartz
             {
                 // The stored actions go through ssx before they are returned, unlike the name and
                 // declaration extractors, which return their fields as they are.
-                return ssx(tyS.suw);
+                return ssx(tyS.actions);
             }
 
             internal static readonly ActionsExtractor Instance = new ActionsExtractor();
@@ -76,7 +76,7 @@ namespace Cyvenia.Quartz
 
             public override FSharpList<QName> Invoke(TypeInfo tyS)
             {
-                return tyS.sut;
+                return tyS.written;
             }
 
             internal static readonly NamesExtractor Instance = new NamesExtractor();
@@ -91,7 +91,7 @@ namespace Cyvenia.Quartz
 
             public override FSharpList<Tuple<QName, Decl>> Invoke(TypeInfo tyS)
             {
-                return tyS.suv;
+                return tyS.decls;
             }
 
             internal static readonly DeclarationsExtractor Instance = new DeclarationsExtractor();

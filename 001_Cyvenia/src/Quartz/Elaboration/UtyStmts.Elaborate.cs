@@ -27,27 +27,27 @@ namespace Cyvenia.Quartz
     public static partial class UtyStmts
     {
         /// <summary>
-        /// The result of type-checking a statement: the variables it writes (sut), the error
-        /// messages (suu, empty if it is well typed), the declarations it introduces (suv), its
-        /// actions (suw, read for the actions of a flow) and the typed statement (sux).
+        /// The result of type-checking a statement: the variables it writes, the error
+        /// messages (empty if it is well typed), the declarations it introduces, its
+        /// actions (read for the actions of a flow) and the typed statement.
         /// </summary>
         [Serializable]
         public sealed class TypeInfo
         {
-            internal readonly FSharpList<QName> sut_;
-            internal readonly FSharpList<string> suu_;
-            internal readonly FSharpList<Tuple<QName, Decl>> suv_;
-            internal readonly FSharpList<Action> suw_;
-            internal readonly Stmt sux_;
-            public TypeInfo(FSharpList<QName> sut, FSharpList<string> suu, FSharpList<Tuple<QName, Decl>> suv, FSharpList<Action> suw, Stmt sux)
+            internal readonly FSharpList<QName> written_;
+            internal readonly FSharpList<string> errors_;
+            internal readonly FSharpList<Tuple<QName, Decl>> decls_;
+            internal readonly FSharpList<Action> actions_;
+            internal readonly Stmt stmt_;
+            public TypeInfo(FSharpList<QName> written, FSharpList<string> errors, FSharpList<Tuple<QName, Decl>> decls, FSharpList<Action> actions, Stmt stmt)
             {
-                sut_ = sut; suu_ = suu; suv_ = suv; suw_ = suw; sux_ = sux;
+                written_ = written; errors_ = errors; decls_ = decls; actions_ = actions; stmt_ = stmt;
             }
-            public FSharpList<QName> sut => sut_;
-            public FSharpList<string> suu => suu_;
-            public FSharpList<Tuple<QName, Decl>> suv => suv_;
-            public FSharpList<Action> suw => suw_;
-            public Stmt sux => sux_;
+            public FSharpList<QName> written => written_;
+            public FSharpList<string> errors => errors_;
+            public FSharpList<Tuple<QName, Decl>> decls => decls_;
+            public FSharpList<Action> actions => actions_;
+            public Stmt stmt => stmt_;
         }
 
         // ---- the state of the elaboration (App.Configuration.GlobalState) ----
@@ -73,9 +73,9 @@ namespace Cyvenia.Quartz
         static TypeInfo Typed(Stmt s, IEnumerable<TypeInfo> parts, FSharpList<Tuple<QName, Decl>> decls = null)
         {
             TypeInfo[] ps = parts.ToArray();
-            return new TypeInfo(ListModule.OfSeq(ps.SelectMany(p => p.sut)), ListModule.OfSeq(ps.SelectMany(p => p.suu)),
-                ListModule.Append(decls ?? FSharpList<Tuple<QName, Decl>>.Empty, ListModule.OfSeq(ps.SelectMany(p => p.suv))),
-                ListModule.OfSeq(ps.SelectMany(p => p.suw)), s);
+            return new TypeInfo(ListModule.OfSeq(ps.SelectMany(p => p.written)), ListModule.OfSeq(ps.SelectMany(p => p.errors)),
+                ListModule.Append(decls ?? FSharpList<Tuple<QName, Decl>>.Empty, ListModule.OfSeq(ps.SelectMany(p => p.decls))),
+                ListModule.OfSeq(ps.SelectMany(p => p.actions)), s);
         }
 
         /// <summary>The actions of a typed statement as Core actions.</summary>
@@ -569,7 +569,7 @@ namespace Cyvenia.Quartz
         {
             QName done = Names.NewAuxName("por");
             Action emit = Action.NewAssignNow(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(done, QType.Qbool), QType.Qbool, Expr.NewEbool(BoolExpr.NewBoolConst(true))));
-            Stmt par = Stmt.NewParallel(new Tuple<Stmt, Stmt>(Seq(t1.sux, Stmt.NewAction(emit)), Seq(t2.sux, Stmt.NewAction(emit))));
+            Stmt par = Stmt.NewParallel(new Tuple<Stmt, Stmt>(Seq(t1.stmt, Stmt.NewAction(emit)), Seq(t2.stmt, Stmt.NewAction(emit))));
             FSharpList<Tuple<QName, Decl>> loc = FSharpList<Tuple<QName, Decl>>.Cons(new Tuple<QName, Decl>(done, new Decl(Flow.LocVar, Storage.Event, QType.Qbool)), FSharpList<Tuple<QName, Decl>>.Empty);
             return Typed(Stmt.NewLocDec(new Tuple<FSharpList<Tuple<QName, Decl>>, Stmt>(loc, Stmt.NewAbortWI(new Tuple<Stmt, BoolExpr>(par, BoolExpr.NewBoolVar(done))))), new[] { t1, t2 });
         }
@@ -579,7 +579,7 @@ namespace Cyvenia.Quartz
         {
             QName oracle = Names.NewAuxName("choice");
             FSharpList<Tuple<QName, Decl>> decl = FSharpList<Tuple<QName, Decl>>.Cons(new Tuple<QName, Decl>(oracle, new Decl(Flow.LocVar, Storage.Event, QType.Qbool)), FSharpList<Tuple<QName, Decl>>.Empty);
-            return Typed(Stmt.NewConditional(new Tuple<BoolExpr, Stmt, Stmt>(BoolExpr.NewBoolVar(oracle), t1.sux, t2.sux)), new[] { t1, t2 }, decl);
+            return Typed(Stmt.NewConditional(new Tuple<BoolExpr, Stmt, Stmt>(BoolExpr.NewBoolVar(oracle), t1.stmt, t2.stmt)), new[] { t1, t2 }, decl);
         }
 
         static TypeInfo Fold<L>(L line, FSharpList<TypeInfo> tis, Func<TypeInfo, TypeInfo, TypeInfo> f)
@@ -590,8 +590,8 @@ namespace Cyvenia.Quartz
             return acc;
         }
 
-        public static TypeInfo MkTypedGenSequence<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, (a, b) => Typed(Seq(a.sux, b.sux), new[] { a, b }));
-        public static TypeInfo MkTypedGenSyncParAnd<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, (a, b) => Typed(Stmt.NewParallel(new Tuple<Stmt, Stmt>(a.sux, b.sux)), new[] { a, b }));
+        public static TypeInfo MkTypedGenSequence<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, (a, b) => Typed(Seq(a.stmt, b.stmt), new[] { a, b }));
+        public static TypeInfo MkTypedGenSyncParAnd<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, (a, b) => Typed(Stmt.NewParallel(new Tuple<Stmt, Stmt>(a.stmt, b.stmt)), new[] { a, b }));
         public static TypeInfo MkTypedGenSyncParOr<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, SyncParOr);
         public static TypeInfo MkTypedGenChoice<L>(L line, FSharpList<TypeInfo> tis) => Fold(line, tis, Choice);
         /// <summary>A fresh oracle: a free local variable, declared with the statement.</summary>
@@ -604,7 +604,7 @@ namespace Cyvenia.Quartz
 
         /// <summary>Each thread suspended (strongly) under its condition, the oracles declared with the first.</summary>
         static FSharpList<TypeInfo> Clocked(FSharpList<TypeInfo> tis, IList<BoolExpr> susp, List<Tuple<QName, Decl>> decls) =>
-            ListModule.OfSeq(tis.Select((t, k) => Typed(Stmt.NewSuspend(new Tuple<Stmt, BoolExpr>(t.sux, susp[k])), new[] { t }, k == 0 ? ListModule.OfSeq(decls) : null)));
+            ListModule.OfSeq(tis.Select((t, k) => Typed(Stmt.NewSuspend(new Tuple<Stmt, BoolExpr>(t.stmt, susp[k])), new[] { t }, k == 0 ? ListModule.OfSeq(decls) : null)));
 
         /// <summary>
         /// Asynchronous parallel statements (flag: the and-form, else the or-form): each thread runs
@@ -626,7 +626,7 @@ namespace Cyvenia.Quartz
         public static TypeInfo MkTypedGenInterleave<L>(L line, bool flag, FSharpList<TypeInfo> tis)
         {
             List<Tuple<QName, Decl>> decls = new List<Tuple<QName, Decl>>();
-            BoolExpr[] insd = tis.Select(t => Compiler.StmtInside(t.sux)).ToArray();
+            BoolExpr[] insd = tis.Select(t => Compiler.StmtInside(t.stmt)).ToArray();
             BoolExpr[] chosen = new BoolExpr[insd.Length];
             BoolExpr before = BoolExpr.NewBoolConst(false);
             for (int j = 0; j < insd.Length; j++)
@@ -660,12 +660,12 @@ namespace Cyvenia.Quartz
             {
                 // the parts are checked all the same, so that their errors are reported too
                 TypeInfo r = f(BoolExpr.NewBoolConst(true));
-                return Typed(r.sux, new[] { Wrong(line, ex.Message), r });
+                return Typed(r.stmt, new[] { Wrong(line, ex.Message), r });
             }
             return f(b);
         }
 
-        static TypeInfo Unary(UtyStmt s, Func<Stmt, Stmt> f) { TypeInfo t = Uty2Stmt(s); return Typed(f(t.sux), new[] { t }); }
+        static TypeInfo Unary(UtyStmt s, Func<Stmt, Stmt> f) { TypeInfo t = Uty2Stmt(s); return Typed(f(t.stmt), new[] { t }); }
 
         /// <summary>Type-checks a statement and translates it to a typed statement.</summary>
         public static TypeInfo Uty2Stmt(UtyStmt s)
@@ -684,7 +684,7 @@ namespace Cyvenia.Quartz
                 case UtyStmt.Tags.UtyConditional:
                     {
                         var c = ((UtyStmt.UtyConditional)s).item;
-                        return Guarded(c.Item1, c.Item2, b => { TypeInfo t1 = Uty2Stmt(c.Item3), t2 = Uty2Stmt(c.Item4); return Typed(Stmt.NewConditional(new Tuple<BoolExpr, Stmt, Stmt>(b, t1.sux, t2.sux)), new[] { t1, t2 }); });
+                        return Guarded(c.Item1, c.Item2, b => { TypeInfo t1 = Uty2Stmt(c.Item3), t2 = Uty2Stmt(c.Item4); return Typed(Stmt.NewConditional(new Tuple<BoolExpr, Stmt, Stmt>(b, t1.stmt, t2.stmt)), new[] { t1, t2 }); });
                     }
                 case UtyStmt.Tags.UtySequence:
                     {
@@ -734,10 +734,10 @@ namespace Cyvenia.Quartz
                         // final: also in the step S1 terminates (during ...; S2)
                         Tuple<int, UtyStmt, UtyStmt> c = s is UtyStmt.UtyDuring d0 ? d0.item : s is UtyStmt.UtyDuringF d1 ? d1.item : s is UtyStmt.UtyDuringI d2 ? d2.item : ((UtyStmt.UtyDuringIF)s).item;
                         TypeInfo t1 = Uty2Stmt(c.Item2), t2 = Uty2Stmt(c.Item3);
-                        if (!Compiler.StmtLabels(t2.sux, true).IsEmpty) t2 = Typed(t2.sux, new[] { t2, Wrong(c.Item1, "the do part of during must be instantaneous") });
-                        Stmt d = Stmt.NewDuring(new Tuple<Stmt, Stmt>(t1.sux, t2.sux));
-                        if (s.IsUtyDuringI || s.IsUtyDuringIF) d = Stmt.NewParallel(new Tuple<Stmt, Stmt>(t2.sux, d));
-                        if (s.IsUtyDuringF || s.IsUtyDuringIF) d = Seq(d, t2.sux);
+                        if (!Compiler.StmtLabels(t2.stmt, true).IsEmpty) t2 = Typed(t2.stmt, new[] { t2, Wrong(c.Item1, "the do part of during must be instantaneous") });
+                        Stmt d = Stmt.NewDuring(new Tuple<Stmt, Stmt>(t1.stmt, t2.stmt));
+                        if (s.IsUtyDuringI || s.IsUtyDuringIF) d = Stmt.NewParallel(new Tuple<Stmt, Stmt>(t2.stmt, d));
+                        if (s.IsUtyDuringF || s.IsUtyDuringIF) d = Seq(d, t2.stmt);
                         return Typed(d, new[] { t1, t2 });
                     }
                 case UtyStmt.Tags.UtyLetDec:
@@ -761,8 +761,8 @@ namespace Cyvenia.Quartz
                         TypeInfo t;
                         try { t = Uty2Stmt(c.Item3); }
                         finally { CurrentDecl.contents = saved; }
-                        TypeInfo r = Typed(Stmt.NewLocDec(new Tuple<FSharpList<Tuple<QName, Decl>>, Stmt>(c.Item2, t.sux)), new[] { t });
-                        return errs.Count == 0 ? r : Typed(r.sux, new[] { r, MkWrongTypeInfo(ListModule.OfSeq(errs)) });
+                        TypeInfo r = Typed(Stmt.NewLocDec(new Tuple<FSharpList<Tuple<QName, Decl>>, Stmt>(c.Item2, t.stmt)), new[] { t });
+                        return errs.Count == 0 ? r : Typed(r.stmt, new[] { r, MkWrongTypeInfo(ListModule.OfSeq(errs)) });
                     }
                 case UtyStmt.Tags.UtyModuleCall:
                     {
@@ -815,7 +815,7 @@ namespace Cyvenia.Quartz
                         foreach (Tuple<UtyExpr, UtyStmt> cs in ListModule.Reverse(c.Item2))
                         {
                             TypeInfo rest = acc;
-                            acc = Guarded(c.Item1, cs.Item1, b => { TypeInfo t = Uty2Stmt(cs.Item2); return Typed(Stmt.NewConditional(new Tuple<BoolExpr, Stmt, Stmt>(b, t.sux, rest.sux)), new[] { t, rest }); });
+                            acc = Guarded(c.Item1, cs.Item1, b => { TypeInfo t = Uty2Stmt(cs.Item2); return Typed(Stmt.NewConditional(new Tuple<BoolExpr, Stmt, Stmt>(b, t.stmt, rest.stmt)), new[] { t, rest }); });
                         }
                         return acc;
                     }
@@ -911,8 +911,8 @@ namespace Cyvenia.Quartz
                 if (!obs.decls.IsEmpty || !obs.stmt.IsUtyNothing)
                 {
                     TypeInfo t = Uty2Stmt(obs.stmt);
-                    errs.AddRange(t.suu);
-                    ds = FSharpOption<DeclStmt>.Some(new DeclStmt(obs.name, ListModule.Append(obs.decls, t.suv), t.sux));
+                    errs.AddRange(t.errors);
+                    ds = FSharpOption<DeclStmt>.Some(new DeclStmt(obs.name, ListModule.Append(obs.decls, t.decls), t.stmt));
                 }
                 List<ProofGoal> pgs = new List<ProofGoal>();
                 foreach (UtyProofGoal g in goals)
@@ -946,8 +946,8 @@ namespace Cyvenia.Quartz
                 IEnumerable<Tuple<QName, Decl>> seen = moduleDecls.Select(xd => xd.Item2.vwz.IsInput ? new Tuple<QName, Decl>(xd.Item1, new Decl(Flow.Output, xd.Item2.vxa, xd.Item2.vxb)) : xd);
                 CurrentDecl.contents = DeclMapOf(seen.Concat(drv.decls));
                 TypeInfo t = Uty2Stmt(drv.stmt);
-                if (!t.suu.IsEmpty) throw Failure(new LabelledBlockPrinter("type-checking of driver " + Names.NameOfIndex(drv.name) + " failed", ErrorLines(t.suu)));
-                return new DeclStmt(drv.name, ListModule.Append(drv.decls, t.suv), t.sux);
+                if (!t.errors.IsEmpty) throw Failure(new LabelledBlockPrinter("type-checking of driver " + Names.NameOfIndex(drv.name) + " failed", ErrorLines(t.errors)));
+                return new DeclStmt(drv.name, ListModule.Append(drv.decls, t.decls), t.stmt);
             }
             finally { CurrentDecl.contents = saved; }
         }
@@ -969,13 +969,13 @@ namespace Cyvenia.Quartz
             foreach (Tuple<QName, Decl> xd in ListModule.Filter(UntypedDeclFilter<QName>.Instance, m.decls))
                 errs.Add("the type of " + xd.Item1.ToString() + " is not okay");
             TypeInfo body = Uty2Stmt(m.body);
-            errs.AddRange(body.suu);
+            errs.AddRange(body.errors);
             if (errs.Count > 0) throw Failure(new LabelledBlockPrinter("type-checking of module " + Names.NameOfIndex(m.name) + " failed", ErrorLines(errs)));
             FSharpList<QName> allNames = ListModule.Map(KeySelector.Instance, m.decls);
             FSharpList<DeclStmt> drivers = ListModule.Map(new DriverDeclMapper(allNames, m.decls), m.drivers);
             FSharpList<Tuple<FSharpOption<DeclStmt>, FSharpList<ProofGoal>>> observers = ListModule.Map(new ObserverGoalMapper(allNames, FSharpList<QName>.Empty, m.decls), m.observers);
             CurrentDecl.contents = DeclMapOf(m.decls);
-            return new QModule(Names.NameOfIndex(m.name), m.decls, new DeclStmt(m.name, body.suv, body.sux), observers, drivers);
+            return new QModule(Names.NameOfIndex(m.name), m.decls, new DeclStmt(m.name, body.decls, body.stmt), observers, drivers);
         }
 
         /// <summary>
