@@ -27,22 +27,22 @@ namespace Cyvenia.Quartz
 
                 if (act is UtyAction.UtyAssignFlw assignFlw)
                 {
-                    return TypeCheckAssign<int>(LineNumber, AssignFlowTarget.swe, allFlags, assignFlw.item.Item1, assignFlw.item.Item2);
+                    return TypeCheckAssign<int>(LineNumber, AssignFlowTarget.Make, allFlags, assignFlw.item.Item1, assignFlw.item.Item2);
                 }
                 if (act is UtyAction.UtyAssignDrv assignDrv)
                 {
-                    return TypeCheckAssign<int>(LineNumber, AssignDriveTarget.swf, allFlags, assignDrv.item.Item1, assignDrv.item.Item2);
+                    return TypeCheckAssign<int>(LineNumber, AssignDriveTarget.Make, allFlags, assignDrv.item.Item1, assignDrv.item.Item2);
                 }
                 if (act is UtyAction.UtyConstrain constrain)
                 {
-                    return TypeCheckCondAct<int>(LineNumber, ConstrainTarget.swg, constrain.item.Item1,
+                    return TypeCheckCondAct<int>(LineNumber, ConstrainTarget.Make, constrain.item.Item1,
                         FSharpOption<Tuple<bool, bool, bool>>.Some(constrain.item.Item2), constrain.item.Item3);
                 }
                 if (act is UtyAction.UtyRelease release)
                 {
                     // Release carries no flag triple of its own, so it reuses the all-true flags
                     // that the assignments use.
-                    return TypeCheckCondAct<int>(LineNumber, ssw<FSharpOption<Tuple<bool, bool, bool>>>(), release.item.Item1, allFlags, release.item.Item2);
+                    return TypeCheckCondAct<int>(LineNumber, MakeRelease<FSharpOption<Tuple<bool, bool, bool>>>(), release.item.Item1, allFlags, release.item.Item2);
                 }
                 // The message is built from StatementName, so it reads as "<statement> is inside a
                 // flow-statement".
@@ -59,9 +59,9 @@ namespace Cyvenia.Quartz
 
             public override FSharpList<Cyvenia.Core.Actions.Action> Invoke(TypeInfo tyS)
             {
-                // The stored actions go through ssx before they are returned, unlike the name and
+                // The stored actions go through CoreActions before they are returned, unlike the name and
                 // declaration extractors, which return their fields as they are.
-                return ssx(tyS.actions);
+                return CoreActions(tyS.actions);
             }
 
             internal static readonly ActionsExtractor Instance = new ActionsExtractor();
@@ -519,9 +519,9 @@ namespace Cyvenia.Quartz
                 QType type = decl.vxb;
                 Storage storage = decl.vxa;
                 Flow flow = decl.vwz;
-                // Keeps the name, storage and type unchanged and replaces only the flow with stn
+                // Keeps the name, storage and type unchanged and replaces only the flow with LabelToLocVar
                 // of the old flow.
-                return new Tuple<T, Decl>(name, new Decl(stn(flow), storage, type));
+                return new Tuple<T, Decl>(name, new Decl(LabelToLocVar(flow), storage, type));
             }
 
             internal static readonly FlowNormalizer<T> Instance = new FlowNormalizer<T>();

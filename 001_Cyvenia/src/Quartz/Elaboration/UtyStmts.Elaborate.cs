@@ -79,10 +79,10 @@ namespace Cyvenia.Quartz
         }
 
         /// <summary>The actions of a typed statement as Core actions.</summary>
-        internal static FSharpList<Action> ssx(FSharpList<Action> acts) => acts;
+        internal static FSharpList<Action> CoreActions(FSharpList<Action> acts) => acts;
 
         /// <summary>The flow of a declaration as the compiler keeps it: labels become local variables.</summary>
-        internal static Flow stn(Flow f) => f.IsLabel ? Flow.LocVar : f;
+        internal static Flow LabelToLocVar(Flow f) => f.IsLabel ? Flow.LocVar : f;
 
         // ---- expressions ----
 
@@ -403,24 +403,24 @@ namespace Cyvenia.Quartz
         [Serializable]
         internal sealed class AssignFlowTarget
         {
-            internal static readonly FSharpFunc<Tuple<LhsExpr, QType, Expr>, Action> swe = FSharpFunc<Tuple<LhsExpr, QType, Expr>, Action>.FromConverter(Action.NewAssignFlw);
+            internal static readonly FSharpFunc<Tuple<LhsExpr, QType, Expr>, Action> Make = FSharpFunc<Tuple<LhsExpr, QType, Expr>, Action>.FromConverter(Action.NewAssignFlw);
         }
 
         [Serializable]
         internal sealed class AssignDriveTarget
         {
-            internal static readonly FSharpFunc<Tuple<LhsExpr, QType, Expr>, Action> swf = FSharpFunc<Tuple<LhsExpr, QType, Expr>, Action>.FromConverter(Action.NewAssignDrv);
+            internal static readonly FSharpFunc<Tuple<LhsExpr, QType, Expr>, Action> Make = FSharpFunc<Tuple<LhsExpr, QType, Expr>, Action>.FromConverter(Action.NewAssignDrv);
         }
 
         [Serializable]
         internal sealed class ConstrainTarget
         {
-            internal static readonly FSharpFunc<Tuple<QName, FSharpOption<Tuple<bool, bool, bool>>, BoolExpr>, Action> swg =
+            internal static readonly FSharpFunc<Tuple<QName, FSharpOption<Tuple<bool, bool, bool>>, BoolExpr>, Action> Make =
                 FSharpFunc<Tuple<QName, FSharpOption<Tuple<bool, bool, bool>>, BoolExpr>, Action>.FromConverter(t => Action.NewConstrain(new Tuple<QName, Tuple<bool, bool, bool>, BoolExpr>(t.Item1, t.Item2.Value, t.Item3)));
         }
 
         /// <summary>The release of a constraint, whatever its flags.</summary>
-        internal static FSharpFunc<Tuple<QName, T, BoolExpr>, Action> ssw<T>() =>
+        internal static FSharpFunc<Tuple<QName, T, BoolExpr>, Action> MakeRelease<T>() =>
             FSharpFunc<Tuple<QName, T, BoolExpr>, Action>.FromConverter(t => Action.NewRelease(new Tuple<QName, BoolExpr>(t.Item1, t.Item3)));
 
         static TypeInfo ActionInfo(Action a, FSharpList<QName> written) =>
