@@ -7,10 +7,10 @@ using Microsoft.FSharp.Collections;
 using FSharp.Text.Lexing;
 using FSharp.Text.Parsing;
 
-using reset = Cyvenia.Core.Types;
-using src = Cyvenia.Core.Declarations;
-using edl = Cyvenia.Core.Specifications;
-using impl = Cyvenia.Quartz.UtyExprs;
+using Types = Cyvenia.Core.Types;
+using Declarations = Cyvenia.Core.Declarations;
+using Specifications = Cyvenia.Core.Specifications;
+using UtyExprs = Cyvenia.Quartz.UtyExprs;
 using static Cyvenia.Core.Types;
 using Cyvenia.Core;
 using static Cyvenia.Core.Declarations;
@@ -28,7 +28,7 @@ namespace Cyvenia.Quartz {
     {
       // Input positions are 1-based over the rule's right-hand side; position 1 is the type and
       // position 2 the flow/name list, so reordering grammar symbols means changing these indices.
-      reset.QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<reset.QType>(parseState.GetInput(1));
+      Types.QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Types.QType>(parseState.GetInput(1));
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Memorized;
       // Each (flow, name) pair becomes (name, Decl) with the same type and memorized storage; list
@@ -44,9 +44,9 @@ namespace Cyvenia.Quartz {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public Storage store;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    public reset.QType qty;
+    public Types.QType qty;
     [DebuggerNonUserCode]
-    internal StoreTypeDeclMapper(Storage store,reset.QType qty)
+    internal StoreTypeDeclMapper(Storage store,Types.QType qty)
     {
       this.store=store;
       this.qty=qty;
@@ -76,7 +76,7 @@ namespace Cyvenia.Quartz {
       // Position 2 holds the flow/name list, the same slot as in the memorized rule.
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Event;
-      reset.QType qty=reset.QType.Qbool;
+      Types.QType qty=Types.QType.Qbool;
       return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new StoreTypeDeclMapper(store,qty),flowNames);
     }
 
@@ -86,9 +86,9 @@ namespace Cyvenia.Quartz {
   internal sealed class StorageTypeDeclMapper : FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>
   {
     public Storage DeclStorage;
-    public reset.QType DeclType;
+    public Types.QType DeclType;
     [DebuggerNonUserCode]
-    internal StorageTypeDeclMapper(Storage DeclStorage,reset.QType DeclType)
+    internal StorageTypeDeclMapper(Storage DeclStorage,Types.QType DeclType)
     {
       this.DeclStorage=DeclStorage;
       this.DeclType=DeclType;
@@ -114,7 +114,7 @@ namespace Cyvenia.Quartz {
     public override object Invoke(IParseState parseState)
     {
       Storage store=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Storage>(parseState.GetInput(1));
-      reset.QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<reset.QType>(parseState.GetInput(2));
+      Types.QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Types.QType>(parseState.GetInput(2));
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(3));
       return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new StorageTypeDeclMapper(store,qty),flowNames);
     }
@@ -124,11 +124,11 @@ namespace Cyvenia.Quartz {
   [Serializable]
   internal sealed class TypeStorageDeclMapper : FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>
   {
-    public reset.QType DeclType;
+    public Types.QType DeclType;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public Storage store;
     [DebuggerNonUserCode]
-    internal TypeStorageDeclMapper(reset.QType DeclType,Storage store)
+    internal TypeStorageDeclMapper(Types.QType DeclType,Storage store)
     {
       this.DeclType=DeclType;
       this.store=store;
@@ -153,7 +153,7 @@ namespace Cyvenia.Quartz {
     /// </summary>
     public override object Invoke(IParseState parseState)
     {
-      reset.QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<reset.QType>(parseState.GetInput(1));
+      Types.QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Types.QType>(parseState.GetInput(1));
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Memorized;
       return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new TypeStorageDeclMapper(qty,store),flowNames);
@@ -167,9 +167,9 @@ namespace Cyvenia.Quartz {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public Storage store;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    public reset.QType qty;
+    public Types.QType qty;
     [DebuggerNonUserCode]
-    internal EventBoolDeclMapper(Storage store,reset.QType qty)
+    internal EventBoolDeclMapper(Storage store,Types.QType qty)
     {
       this.store=store;
       this.qty=qty;
@@ -196,7 +196,7 @@ namespace Cyvenia.Quartz {
     {
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Event;
-      reset.QType qty=reset.QType.Qbool;
+      Types.QType qty=Types.QType.Qbool;
       return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new EventBoolDeclMapper(store,qty),flowNames);
     }
 
@@ -263,7 +263,7 @@ namespace Cyvenia.Quartz {
     /// </summary>
     public override object Invoke(IParseState parseState)
     {
-      return FSharpList<Tuple<edl.FixSign,QName,UtyExprs.UtyExpr>>.Empty;
+      return FSharpList<Tuple<Specifications.FixSign,QName,UtyExprs.UtyExpr>>.Empty;
     }
 
     internal static readonly EmptyFixSpecList Instance=new EmptyFixSpecList();
@@ -283,9 +283,9 @@ namespace Cyvenia.Quartz {
     {
       QName name=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<QName>(parseState.GetInput(2));
       UtyExprs.UtyExpr expr=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(4));
-      FSharpList<Tuple<edl.FixSign,QName,UtyExprs.UtyExpr>> rest=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<edl.FixSign,QName,UtyExprs.UtyExpr>>>(parseState.GetInput(6));
+      FSharpList<Tuple<Specifications.FixSign,QName,UtyExprs.UtyExpr>> rest=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Specifications.FixSign,QName,UtyExprs.UtyExpr>>>(parseState.GetInput(6));
       // Consing onto the rest keeps equations in the order written.
-      return FSharpList<Tuple<edl.FixSign,QName,UtyExprs.UtyExpr>>.Cons(new Tuple<edl.FixSign,QName,UtyExprs.UtyExpr>(edl.FixSign.Mu,name,expr),rest);
+      return FSharpList<Tuple<Specifications.FixSign,QName,UtyExprs.UtyExpr>>.Cons(new Tuple<Specifications.FixSign,QName,UtyExprs.UtyExpr>(Specifications.FixSign.Mu,name,expr),rest);
     }
 
     internal static readonly MuSpecCons Instance=new MuSpecCons();
@@ -305,8 +305,8 @@ namespace Cyvenia.Quartz {
     {
       QName name=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<QName>(parseState.GetInput(2));
       UtyExprs.UtyExpr expr=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyExprs.UtyExpr>(parseState.GetInput(4));
-      FSharpList<Tuple<edl.FixSign,QName,UtyExprs.UtyExpr>> rest=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<edl.FixSign,QName,UtyExprs.UtyExpr>>>(parseState.GetInput(6));
-      return FSharpList<Tuple<edl.FixSign,QName,UtyExprs.UtyExpr>>.Cons(new Tuple<edl.FixSign,QName,UtyExprs.UtyExpr>(edl.FixSign.Nu,name,expr),rest);
+      FSharpList<Tuple<Specifications.FixSign,QName,UtyExprs.UtyExpr>> rest=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Specifications.FixSign,QName,UtyExprs.UtyExpr>>>(parseState.GetInput(6));
+      return FSharpList<Tuple<Specifications.FixSign,QName,UtyExprs.UtyExpr>>.Cons(new Tuple<Specifications.FixSign,QName,UtyExprs.UtyExpr>(Specifications.FixSign.Nu,name,expr),rest);
     }
 
     internal static readonly NuSpecCons Instance=new NuSpecCons();
