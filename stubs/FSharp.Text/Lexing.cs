@@ -1,7 +1,7 @@
 // Stand-in for FsLexYacc's runtime, namespace FSharp.Text.Lexing (not served by NuGet here).
 // Own code written from the callers in 001_Cyvenia/src: the positions that parse errors print
 // (pos_lnum, pos_cnum, pos_bol), LexBuffer<char>.FromTextReader/FromString, the type UnicodeTables that
-// the lexer table holders in src/o/ad name, and a small API for the hand-written lexers (below).
+// the lexer table holders in src/App/ParserTables name, and a small API for the hand-written lexers (below).
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -36,7 +36,7 @@ namespace FSharp.Text.Lexing
     }
 
     /// <summary>
-    /// Only a type here: the fields of this type in the lexer holders (src/o/ad) are never given a value,
+    /// Only a type here: the fields of this type in the lexer holders (src/App/ParserTables) are never given a value,
     /// since the lexers are written by hand over LexBuffer (see below).
     /// </summary>
     public sealed class UnicodeTables

@@ -1,7 +1,7 @@
 // The Quartz lexer (Lexer.token), written by hand for the parser of Parser.cs: it reads the words of
 // App.Configuration.Keywords, identifiers, the constants that the actions hand to StaticEvaluation (0b.., 0o.., 0x..,
 // decimal, real), the operators and the three bracket pairs ( ) [ ] { }, skips blanks and // comments, and keeps
-// Parser.ParsedLineNo at the line of the token it returns. Its tables holder is src/o/ad/Quartz/Quartz.lex.cs.
+// Parser.ParsedLineNo at the line of the token it returns. Its tables holder is src/App/ParserTables/Quartz/Lexer.cs.
 using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;

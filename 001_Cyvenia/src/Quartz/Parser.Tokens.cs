@@ -1,5 +1,5 @@
 // The token union of the Quartz parser (Parser.token), written for Parser.cs (token_to_string,
-// _fsyacc_dataOfToken) and the tables of src/o/ad/Quartz: the tags are the order of token_to_string and of the
+// _fsyacc_dataOfToken) and the tables of src/App/ParserTables/Quartz: the tags are the order of token_to_string and of the
 // %token list of Quartz.y. ID, BVCONST, OCTCONST, HEXCONST, NATCONST and REALCONST carry their lexeme.
 using System;
 using System.Collections;
@@ -17,8 +17,8 @@ namespace Cyvenia.Quartz
     /// </summary>
     public static int ParsedLineNo
     {
-      get { return o.ad.Quartz.Parser.ParsedLineNo; }
-      set { o.ad.Quartz.Parser.ParsedLineNo = value; }
+      get { return App.ParserTables.Quartz.Parser.ParsedLineNo; }
+      set { App.ParserTables.Quartz.Parser.ParsedLineNo = value; }
     }
 
     /// <summary>

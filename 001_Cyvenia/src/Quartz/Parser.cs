@@ -1041,7 +1041,7 @@ namespace Cyvenia.Quartz {
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static ushort[] _fsyacc_gotos { get {
-        return o.ad.Quartz.Parser.gotos;
+        return App.ParserTables.Quartz.Parser.gotos;
       } }
     
     /// <summary>
@@ -1050,7 +1050,7 @@ namespace Cyvenia.Quartz {
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static ushort[] _fsyacc_sparseGotoTableRowOffsets { get {
-        return o.ad.Quartz.Parser.sparseGotoTableRowOffsets;
+        return App.ParserTables.Quartz.Parser.sparseGotoTableRowOffsets;
       } }
     
     /// <summary>
@@ -1058,12 +1058,12 @@ namespace Cyvenia.Quartz {
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static ushort[] _fsyacc_stateToProdIdxsTableElements { get {
-        return o.ad.Quartz.Parser.stateToProdIdxsTableElements;
+        return App.ParserTables.Quartz.Parser.stateToProdIdxsTableElements;
       } }
     
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static ushort[] _fsyacc_stateToProdIdxsTableRowOffsets { get {
-        return o.ad.Quartz.Parser.stateToProdIdxsTableRowOffsets;
+        return App.ParserTables.Quartz.Parser.stateToProdIdxsTableRowOffsets;
       } }
     
     /// <summary>
@@ -1071,12 +1071,12 @@ namespace Cyvenia.Quartz {
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static ushort[] _fsyacc_actionTableElements { get {
-        return o.ad.Quartz.Parser.actionTableElements;
+        return App.ParserTables.Quartz.Parser.actionTableElements;
       } }
     
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static ushort[] _fsyacc_actionTableRowOffsets { get {
-        return o.ad.Quartz.Parser.actionTableRowOffsets;
+        return App.ParserTables.Quartz.Parser.actionTableRowOffsets;
       } }
     
     /// <summary>
@@ -1084,7 +1084,7 @@ namespace Cyvenia.Quartz {
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static ushort[] _fsyacc_reductionSymbolCounts { get {
-        return o.ad.Quartz.Parser.reductionSymbolCounts;
+        return App.ParserTables.Quartz.Parser.reductionSymbolCounts;
       } }
     
     /// <summary>
@@ -1092,7 +1092,7 @@ namespace Cyvenia.Quartz {
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static ushort[] _fsyacc_productionToNonTerminalTable { get {
-        return o.ad.Quartz.Parser.productionToNonTerminalTable;
+        return App.ParserTables.Quartz.Parser.productionToNonTerminalTable;
       } }
     
     /// <summary>
@@ -1100,7 +1100,7 @@ namespace Cyvenia.Quartz {
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static ushort[] _fsyacc_immediateActions { get {
-        return o.ad.Quartz.Parser.immediateActions;
+        return App.ParserTables.Quartz.Parser.immediateActions;
       } }
     
     /// <summary>
@@ -1109,7 +1109,7 @@ namespace Cyvenia.Quartz {
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static System.Lazy<Microsoft.FSharp.Core.FSharpFunc<FSharp.Text.Parsing.IParseState, object>[]> _fsyacc_reductions { get {
-        return o.ad.Quartz.Parser.reductions;
+        return App.ParserTables.Quartz.Parser.reductions;
       } }
     
     /// <summary>
@@ -1118,7 +1118,7 @@ namespace Cyvenia.Quartz {
     /// </summary>
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static FSharp.Text.Parsing.Tables<Parser.token> tables { get {
-        return o.ad.Quartz.Parser.tables;
+        return App.ParserTables.Quartz.Parser.tables;
       } }
     
     [Microsoft.FSharp.Core.CompilationArgumentCounts(new int[] {1, 1, 1})]

@@ -2,7 +2,7 @@
    reductions array of Parser.11.cs (ParseActionTable), so the actions here stay empty and the rules stand in
    exactly the order of that array: start productions 0..3 come from %start, file rule j is production 4+j.
    Every $k an action reads with GetInput(k) stands at position k of its rule (see the number after each rule).
-   The tables in src/o/ad/Quartz/Parser.tables.cs are made from this file (README.md: "Quartz parse tables").
+   The tables in src/App/ParserTables/Quartz/Parser.tables.cs are made from this file (README.md: "Quartz parse tables").
    Spellings: the keywords are listed in src/App/Configuration/Keywords.cs, the operators and brackets in Lexer.cs
    (DEL ( ), BDEL [ ], DDEL { }). */
 

@@ -2,7 +2,7 @@ using System.Diagnostics;
 using FSharp.Text.Lexing;
 using Microsoft.FSharp.Core;
 
-namespace o.ad.Systems;
+namespace App.ParserTables.Systems;
 
 internal static partial class Lexer
 {

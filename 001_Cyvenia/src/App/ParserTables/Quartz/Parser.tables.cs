@@ -1,6 +1,6 @@
 // Parse tables written by stubs/FSharp.Text/tables-from-bison.py from 001_Cyvenia/src/Quartz/Quartz.y
 // (bison --xml); do not edit by hand.
-namespace o.ad.Quartz
+namespace App.ParserTables.Quartz
 {
   internal static partial class Parser
   {

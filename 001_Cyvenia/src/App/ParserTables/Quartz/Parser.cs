@@ -1,4 +1,4 @@
-namespace o.ad.Quartz {
+namespace App.ParserTables.Quartz {
   /// <summary>
   /// Every member is a static field, so one set of tables serves every parse in the process. The
   /// attributes hide each field from debugger variable windows.

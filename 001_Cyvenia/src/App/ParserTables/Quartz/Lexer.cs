@@ -2,7 +2,7 @@
 #nullable enable
 using System.Diagnostics;
 using FSharp.Text.Lexing;
-namespace o.ad.Quartz
+namespace App.ParserTables.Quartz
 {
     internal static partial class Lexer {
         /// <summary>
