@@ -1,5 +1,5 @@
 /* Quartz.y: the grammar behind Parser.cs (Cyvenia.Quartz.Parser). Bison syntax; the semantic actions are the C#
-   reductions array of Parser.11.cs (ParseActionTable), so the actions here stay empty and the rules stand in
+   reductions array of Parser.ActionTable.cs (ParseActionTable), so the actions here stay empty and the rules stand in
    exactly the order of that array: start productions 0..3 come from %start, file rule j is production 4+j.
    Every $k an action reads with GetInput(k) stands at position k of its rule (see the number after each rule).
    The tables in src/App/ParserTables/Quartz/Parser.tables.cs are made from this file (README.md: "Quartz parse tables").
