@@ -1,4 +1,4 @@
-// Module functions of UtyExprs that the closures of UtyExprs.fs.cs call: free variables, substitution (with its
+// Module functions of UtyExprs that the closures of UtyExprs.ViewsAndClosures.cs call: free variables, substitution (with its
 // name-capture check) and the body of BoundBodyFunc.
 using System;
 using System.Collections.Generic;
