@@ -26,19 +26,16 @@ namespace Cyvenia.Quartz
           // GetInput is 1-based over the rule's right-hand side. Positions 1, 3 and 5 are never
           // read here, so their values are dropped. The cast unboxes, so a stored value that is
           // not a boxed int throws InvalidCastException instead of being converted.
-          int item = (int)((Func<int>)(() => {
-                      var obj = ((FSharp.Text.Parsing.IParseState)(parseState)).GetInput(2);
-                      return ((int)(obj));
-                  }))();
+          int item = (int)parseState.GetInput(2);
           // UnboxGeneric throws if the value at position 4 has another type. The grammar's
           // declared type for that symbol must stay UtyStmt.
-          UtyStmts.UtyStmt item2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyStmts.UtyStmt>(((FSharp.Text.Parsing.IParseState)(parseState)).GetInput(4));
+          UtyStmts.UtyStmt item2 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<UtyStmts.UtyStmt>(parseState.GetInput(4));
           // Same rule for position 6, which must hold the declaration-statement list produced by
           // the recursive part of the rule.
-          FSharpList<UtyStmts.UtyDeclStmt> item3 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<UtyStmts.UtyDeclStmt>>(((FSharp.Text.Parsing.IParseState)(parseState)).GetInput(6));
+          FSharpList<UtyStmts.UtyDeclStmt> item3 = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<UtyStmts.UtyDeclStmt>>(parseState.GetInput(6));
           // The statement always starts with an empty (QName, Decl) list. The result is boxed
           // because the parser stack keeps every value as object.
-          return (object)FSharpList<UtyStmts.UtyDeclStmt>.Cons(new UtyStmts.UtyDeclStmt(item, ListModule.Empty<Tuple<Cyvenia.Core.Names.QName, Cyvenia.Core.Declarations.Decl>>(), item2), item3);
+          return FSharpList<UtyStmts.UtyDeclStmt>.Cons(new UtyStmts.UtyDeclStmt(item, ListModule.Empty<Tuple<Cyvenia.Core.Names.QName, Cyvenia.Core.Declarations.Decl>>(), item2), item3);
       }
       /// <summary>
       /// The action holds no state, so one shared instance serves every reduction.

@@ -25,7 +25,7 @@ namespace Cyvenia.Quartz
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(2);
                 UtyExprs.UtyExpr x2 = (UtyExprs.UtyExpr)parseState.GetInput(4);
 
-                return (object)UtyStmts.UtyStmt.NewUtyAbort(new System.Tuple<int, UtyStmts.UtyStmt, UtyExprs.UtyExpr>(
+                return UtyStmts.UtyStmt.NewUtyAbort(new System.Tuple<int, UtyStmts.UtyStmt, UtyExprs.UtyExpr>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -44,7 +44,7 @@ namespace Cyvenia.Quartz
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(2);
                 UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(4);
 
-                return (object)UtyStmts.UtyStmt.NewUtyDuring(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyDuring(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -61,7 +61,7 @@ namespace Cyvenia.Quartz
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(3);
                 UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(5);
 
-                return (object)UtyStmts.UtyStmt.NewUtyDuringI(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyDuringI(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -77,7 +77,7 @@ namespace Cyvenia.Quartz
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(3);
                 UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(5);
 
-                return (object)UtyStmts.UtyStmt.NewUtyDuringF(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyDuringF(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -93,7 +93,7 @@ namespace Cyvenia.Quartz
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(4);
                 UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(6);
 
-                return (object)UtyStmts.UtyStmt.NewUtyDuringIF(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyDuringIF(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -109,7 +109,7 @@ namespace Cyvenia.Quartz
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(2);
                 UtyExprs.UtyExpr x2 = (UtyExprs.UtyExpr)parseState.GetInput(4);
 
-                return (object)UtyStmts.UtyStmt.NewUtyDoWhile(new System.Tuple<int, UtyStmts.UtyStmt, UtyExprs.UtyExpr>(
+                return UtyStmts.UtyStmt.NewUtyDoWhile(new System.Tuple<int, UtyStmts.UtyStmt, UtyExprs.UtyExpr>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -125,7 +125,7 @@ namespace Cyvenia.Quartz
                 UtyExprs.UtyExpr x1 = (UtyExprs.UtyExpr)parseState.GetInput(2);
                 UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(3);
 
-                return (object)UtyStmts.UtyStmt.NewUtyWhileDo(new System.Tuple<int, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyWhileDo(new System.Tuple<int, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -140,7 +140,7 @@ namespace Cyvenia.Quartz
                 // The loop body is the only value taken; other slots are tokens.
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(2);
 
-                return (object)UtyStmts.UtyStmt.NewUtyLoop(new System.Tuple<int, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyLoop(new System.Tuple<int, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1
                     ));
             }
@@ -157,7 +157,7 @@ namespace Cyvenia.Quartz
                 UtyExprs.UtyExpr x2 = (UtyExprs.UtyExpr)parseState.GetInput(4);
                 UtyStmts.UtyStmt x3 = (UtyStmts.UtyStmt)parseState.GetInput(5);
 
-                return (object)UtyStmts.UtyStmt.NewUtyLoopEach(new System.Tuple<int, QName, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyLoopEach(new System.Tuple<int, QName, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2, x3
                     ));
             }
@@ -175,7 +175,7 @@ namespace Cyvenia.Quartz
                 // With no label written, a fresh name from NewLabelName() fills the QName slot so
                 // every loop-each node carries a label, matching the shape built by
                 // LoopEachNamedRule.
-                return (object)UtyStmts.UtyStmt.NewUtyLoopEach(new System.Tuple<int, QName, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyLoopEach(new System.Tuple<int, QName, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
                         ParsedLineNo, NewLabelName(), x1, x2
                     ));
             }
@@ -191,7 +191,7 @@ namespace Cyvenia.Quartz
                 QName x1 = (QName)parseState.GetInput(1);
                 UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(4);
 
-                return (object)UtyStmts.UtyStmt.NewUtyAlways(new System.Tuple<int, QName, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyAlways(new System.Tuple<int, QName, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -207,7 +207,7 @@ namespace Cyvenia.Quartz
                 // same node shape.
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(2);
 
-                return (object)UtyStmts.UtyStmt.NewUtyAlways(new System.Tuple<int, QName, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyAlways(new System.Tuple<int, QName, UtyStmts.UtyStmt>(
                         ParsedLineNo, NewLabelName(), x1
                     ));
             }
@@ -224,7 +224,7 @@ namespace Cyvenia.Quartz
                 QName x1 = (QName)parseState.GetInput(1);
                 UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(5);
 
-                return (object)UtyStmts.UtyStmt.NewUtyAlwaysI(new System.Tuple<int, QName, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyAlwaysI(new System.Tuple<int, QName, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -239,7 +239,7 @@ namespace Cyvenia.Quartz
                 // The body is at input 3; a generated label fills the name slot.
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(3);
 
-                return (object)UtyStmts.UtyStmt.NewUtyAlwaysI(new System.Tuple<int, QName, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyAlwaysI(new System.Tuple<int, QName, UtyStmts.UtyStmt>(
                         ParsedLineNo, NewLabelName(), x1
                     ));
             }
@@ -258,7 +258,7 @@ namespace Cyvenia.Quartz
                 UtyExprs.UtyExpr x3 = (UtyExprs.UtyExpr)parseState.GetInput(6);
                 UtyStmts.UtyStmt x4 = (UtyStmts.UtyStmt)parseState.GetInput(7);
 
-                return (object)UtyStmts.UtyStmt.NewUtyEveryDo(new System.Tuple<int, QName, QName, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyEveryDo(new System.Tuple<int, QName, QName, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2, x3, x4
                     ));
             }
@@ -275,7 +275,7 @@ namespace Cyvenia.Quartz
 
                 // Both label slots get separate NewLabelName() calls, so the two generated names
                 // are distinct; the node has the same five-field shape as the named form.
-                return (object)UtyStmts.UtyStmt.NewUtyEveryDo(new System.Tuple<int, QName, QName, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyEveryDo(new System.Tuple<int, QName, QName, UtyExprs.UtyExpr, UtyStmts.UtyStmt>(
                         ParsedLineNo, NewLabelName(), NewLabelName(), x1, x2
                     ));
             }
@@ -293,7 +293,7 @@ namespace Cyvenia.Quartz
                 // An if without else gets an explicit nothing statement as its else branch, so the
                 // conditional node always has two statement children; the nothing node shares the
                 // if's line number.
-                return (object)UtyStmts.UtyStmt.NewUtyConditional(new System.Tuple<int, UtyExprs.UtyExpr, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyConditional(new System.Tuple<int, UtyExprs.UtyExpr, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2, UtyStmts.UtyStmt.NewUtyNothing(ParsedLineNo)
                     ));
             }
@@ -310,7 +310,7 @@ namespace Cyvenia.Quartz
                 UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(3);
                 UtyStmts.UtyStmt x3 = (UtyStmts.UtyStmt)parseState.GetInput(5);
 
-                return (object)UtyStmts.UtyStmt.NewUtyConditional(new System.Tuple<int, UtyExprs.UtyExpr, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyConditional(new System.Tuple<int, UtyExprs.UtyExpr, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2, x3
                     ));
             }
@@ -328,7 +328,7 @@ namespace Cyvenia.Quartz
                     (FSharpList<System.Tuple<UtyExprs.UtyExpr, UtyStmts.UtyStmt>>)parseState.GetInput(2);
 			    UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(4);
 
-                return (object)UtyStmts.UtyStmt.NewUtyCaseStmt(new System.Tuple<int, 
+                return UtyStmts.UtyStmt.NewUtyCaseStmt(new System.Tuple<int, 
                         FSharpList<System.Tuple<UtyExprs.UtyExpr, UtyStmts.UtyStmt>>, UtyStmts.UtyStmt>(
                             ParsedLineNo, x1, x2
                         ));
@@ -345,7 +345,7 @@ namespace Cyvenia.Quartz
                 UtyStmts.UtyStmt x1 = (UtyStmts.UtyStmt)parseState.GetInput(2);
                 UtyStmts.UtyStmt x2 = (UtyStmts.UtyStmt)parseState.GetInput(4);
 
-                return (object)UtyStmts.UtyStmt.NewUtyChoice(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
+                return UtyStmts.UtyStmt.NewUtyChoice(new System.Tuple<int, UtyStmts.UtyStmt, UtyStmts.UtyStmt>(
                         ParsedLineNo, x1, x2
                     ));
             }
@@ -367,7 +367,7 @@ namespace Cyvenia.Quartz
                 // production shifts these slots.
                 UtyExprs.UtyExpr x4 = (UtyExprs.UtyExpr)parseState.GetInput(10);
 
-                return (object)UtyStmts.UtyStmt.NewUtyContFlow(new System.Tuple<int, QName, QName, 
+                return UtyStmts.UtyStmt.NewUtyContFlow(new System.Tuple<int, QName, QName, 
                         FSharpList<UtyStmts.UtyAction>, FSharpOption<UtyExprs.UtyExpr>>(
                         ParsedLineNo, x1, x2, x3, FSharpOption<UtyExprs.UtyExpr>.Some(x4)
                     ));
@@ -384,7 +384,7 @@ namespace Cyvenia.Quartz
                 QName x1 = (QName)parseState.GetInput(1);
                 FSharpList<UtyStmts.UtyAction> x2 = (FSharpList<UtyStmts.UtyAction>)parseState.GetInput(5);
 
-                return (object)UtyStmts.UtyStmt.NewUtyContFlow(new System.Tuple<int, QName, QName, 
+                return UtyStmts.UtyStmt.NewUtyContFlow(new System.Tuple<int, QName, QName, 
                         FSharpList<UtyStmts.UtyAction>, FSharpOption<UtyExprs.UtyExpr>>(
                         ParsedLineNo, x1, NewLabelName(), x2, null
                     ));
@@ -401,7 +401,7 @@ namespace Cyvenia.Quartz
                 FSharpList<UtyStmts.UtyAction> x1 = (FSharpList<UtyStmts.UtyAction>)parseState.GetInput(3);
                 UtyExprs.UtyExpr x2 = (UtyExprs.UtyExpr)parseState.GetInput(6);
 
-                return (object)UtyStmts.UtyStmt.NewUtyContFlow(new System.Tuple<int, QName, QName, 
+                return UtyStmts.UtyStmt.NewUtyContFlow(new System.Tuple<int, QName, QName, 
                         FSharpList<UtyStmts.UtyAction>, FSharpOption<UtyExprs.UtyExpr>>(
                         ParsedLineNo, NewLabelName(), NewLabelName(), x1, FSharpOption<UtyExprs.UtyExpr>.Some(x2)
                     ));
@@ -417,7 +417,7 @@ namespace Cyvenia.Quartz
                 // Only the action list is taken from the matched values.
                 FSharpList<UtyStmts.UtyAction> x1 = (FSharpList<UtyStmts.UtyAction>)parseState.GetInput(3);
 
-                return (object)UtyStmts.UtyStmt.NewUtyContFlow(new System.Tuple<int, QName, QName, 
+                return UtyStmts.UtyStmt.NewUtyContFlow(new System.Tuple<int, QName, QName, 
                         FSharpList<UtyStmts.UtyAction>, FSharpOption<UtyExprs.UtyExpr>>(
                         ParsedLineNo, NewLabelName(), NewLabelName(), x1, null
                     ));
@@ -442,7 +442,7 @@ namespace Cyvenia.Quartz
                 UtyExprs.UtyExpr x4 = tuple.Item3;
                 UtyExprs.UtyExpr x5 = tuple.Item4;
 
-                return (object)UtyStmts.UtyStmt.NewUtyGenSequence(new System.Tuple<int, 
+                return UtyStmts.UtyStmt.NewUtyGenSequence(new System.Tuple<int, 
                     System.Tuple<QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr>, UtyStmts.UtyStmt>(
                             x1, new System.Tuple<QName, UtyExprs.UtyExpr, UtyExprs.UtyExpr>(x3, x4, x5), x2
                         ));

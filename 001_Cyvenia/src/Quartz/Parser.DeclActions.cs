@@ -33,7 +33,7 @@ namespace Cyvenia.Quartz {
       Storage store=Storage.Memorized;
       // Each (flow, name) pair becomes (name, Decl) with the same type and memorized storage; list
       // order is kept and an empty name list gives an empty declaration list.
-      return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new StoredDeclTupleMapper(qty,store),flowNames);
+      return ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>(new StoredDeclTupleMapper(qty,store),flowNames);
     }
 
     internal static readonly MemorizedDeclMapper Instance=new MemorizedDeclMapper();
@@ -77,7 +77,7 @@ namespace Cyvenia.Quartz {
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Event;
       Types.QType qty=Types.QType.Qbool;
-      return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new StoreTypeDeclMapper(store,qty),flowNames);
+      return ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>(new StoreTypeDeclMapper(store,qty),flowNames);
     }
 
     internal static readonly EventDeclMapper Instance=new EventDeclMapper();
@@ -116,7 +116,7 @@ namespace Cyvenia.Quartz {
       Storage store=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Storage>(parseState.GetInput(1));
       Types.QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Types.QType>(parseState.GetInput(2));
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(3));
-      return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new StorageTypeDeclMapper(store,qty),flowNames);
+      return ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>(new StorageTypeDeclMapper(store,qty),flowNames);
     }
 
     internal static readonly StorageTypedDeclMapper Instance=new StorageTypedDeclMapper();
@@ -156,7 +156,7 @@ namespace Cyvenia.Quartz {
       Types.QType qty=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Types.QType>(parseState.GetInput(1));
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Memorized;
-      return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new TypeStorageDeclMapper(qty,store),flowNames);
+      return ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>(new TypeStorageDeclMapper(qty,store),flowNames);
     }
 
     internal static readonly MemorizedTypedDeclMapper Instance=new MemorizedTypedDeclMapper();
@@ -197,7 +197,7 @@ namespace Cyvenia.Quartz {
       FSharpList<Tuple<Flow,QName>> flowNames=LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpList<Tuple<Flow,QName>>>(parseState.GetInput(2));
       Storage store=Storage.Event;
       Types.QType qty=Types.QType.Qbool;
-      return (object) ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>((FSharpFunc<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>) new EventBoolDeclMapper(store,qty),flowNames);
+      return ListModule.Map<Tuple<Flow,QName>,Tuple<QName,Cyvenia.Core.Declarations.Decl>>(new EventBoolDeclMapper(store,qty),flowNames);
     }
 
     internal static readonly EventBoolDeclListMapper Instance=new EventBoolDeclListMapper();
