@@ -27,7 +27,6 @@ public class BddTests
         Assert.Equal(0, BDD.Apply(BDD.BinBoolOps.CONJ, BDD.BoolExpr2Bdd(x), BDD.Negate(BDD.BoolExpr2Bdd(x))));
         var root = BDD.MemoBdd[f];
         Assert.Equal(2, root.varIndex);
-        Assert.Equal(root.rhi, root.lowChild);
         Assert.Equal(BDD.BoolExpr2Bdd(BoolExpr.NewBoolConj(x, y)), root.lowChild);
         Assert.True(BDD.CheckImplies(BDD.BoolExpr2Bdd(BoolExpr.NewBoolConj(x, y)), f));
         Assert.False(BDD.CheckImplies(f, BDD.BoolExpr2Bdd(z)));

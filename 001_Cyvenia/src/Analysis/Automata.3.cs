@@ -121,7 +121,7 @@ namespace Cyvenia.Analysis
 
         /// <summary>
         /// Walks down from bddAdr while the decision variable of the node is in inputVarL. At each
-        /// such node the rhi branch is handled by recursion and the loop continues down rhh. The
+        /// such node the lowChild branch is handled by recursion and the loop continues down highChild. The
         /// first node whose variable is not an input is added to the set. So the set holds the
         /// sub-diagrams reached once all leading input decisions are made.
         /// </summary>
@@ -130,7 +130,7 @@ namespace Cyvenia.Analysis
             while (true)
             {
                 BDD.BddNode bddNode = BDD.MemoBdd[bddAdr];
-                BoolExpr value = BDD.Index2BoolExpr[bddNode.rhg];
+                BoolExpr value = BDD.Index2BoolExpr[bddNode.varIndex];
                 // value is passed twice only because ContainsExpr takes a second argument that it
                 // never reads.
                 if (!ContainsExpr(value, value, inputVarL))
@@ -138,8 +138,8 @@ namespace Cyvenia.Analysis
                     break;
                 }
 
-                CollectBddNodes(inputVarL, allTransRels, bddNode.rhi);
-                bddAdr = bddNode.rhh;
+                CollectBddNodes(inputVarL, allTransRels, bddNode.lowChild);
+                bddAdr = bddNode.highChild;
             }
 
             allTransRels.contents = allTransRels.contents.Add(bddAdr);

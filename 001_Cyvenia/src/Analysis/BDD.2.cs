@@ -24,47 +24,42 @@ public static partial class BDD {
     /// </summary>
     [Serializable]
     public sealed class BddNode : IEquatable<BddNode>, IStructuralEquatable, IComparable<BddNode>, IComparable, IStructuralComparable {
-        internal int rhg;
-        internal int rhi;
-        internal int rhh;
-        internal FSharpOption<BoolExpr> rhj;
-
         public BddNode(int varIndex, int lowChild, int highChild, FSharpOption<BoolExpr> atom) {
-            rhg = varIndex;
-            rhi = lowChild;
-            rhh = highChild;
-            rhj = atom;
+            this.varIndex = varIndex;
+            this.lowChild = lowChild;
+            this.highChild = highChild;
+            this.atom = atom;
         }
 
-        public int varIndex => rhg;
-        public int lowChild => rhi;
-        public int highChild => rhh;
-        public FSharpOption<BoolExpr> atom => rhj;
+        public int varIndex { get; }
+        public int lowChild { get; }
+        public int highChild { get; }
+        public FSharpOption<BoolExpr> atom { get; }
 
         public int CompareTo(BddNode obj) {
             if (obj == null) return 1;
-            int c = rhg.CompareTo(obj.rhg);
+            int c = varIndex.CompareTo(obj.varIndex);
             if (c != 0) return c;
-            c = rhi.CompareTo(obj.rhi);
+            c = lowChild.CompareTo(obj.lowChild);
             if (c != 0) return c;
-            c = rhh.CompareTo(obj.rhh);
+            c = highChild.CompareTo(obj.highChild);
             if (c != 0) return c;
-            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(LanguagePrimitives.GenericComparer, rhj, obj.rhj);
+            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(LanguagePrimitives.GenericComparer, atom, obj.atom);
         }
 
         public int CompareTo(object obj) => CompareTo((BddNode)obj);
 
         public int CompareTo(object obj, IComparer comp) => CompareTo((BddNode)obj);
 
-        public int GetHashCode(IEqualityComparer comp) => ((rhg * 31 + rhi) * 31 + rhh);
+        public int GetHashCode(IEqualityComparer comp) => ((varIndex * 31 + lowChild) * 31 + highChild);
 
         public override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
 
         public bool Equals(object obj, IEqualityComparer comp) => Equals(obj as BddNode);
 
         public bool Equals(BddNode obj) {
-            return obj != null && rhg == obj.rhg && rhi == obj.rhi && rhh == obj.rhh
-                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(rhj, obj.rhj);
+            return obj != null && varIndex == obj.varIndex && lowChild == obj.lowChild && highChild == obj.highChild
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(atom, obj.atom);
         }
 
         public override bool Equals(object obj) => Equals(obj as BddNode);
@@ -245,11 +240,11 @@ public static partial class BDD {
         }
     }
 
-    internal static int TopVar(int adr) => adr < 2 ? -1 : MemoBdd[adr].rhg;
+    internal static int TopVar(int adr) => adr < 2 ? -1 : MemoBdd[adr].varIndex;
 
-    internal static int Low(int adr, int var) => adr >= 2 && MemoBdd[adr].rhg == var ? MemoBdd[adr].rhi : adr;
+    internal static int Low(int adr, int var) => adr >= 2 && MemoBdd[adr].varIndex == var ? MemoBdd[adr].lowChild : adr;
 
-    internal static int High(int adr, int var) => adr >= 2 && MemoBdd[adr].rhg == var ? MemoBdd[adr].rhh : adr;
+    internal static int High(int adr, int var) => adr >= 2 && MemoBdd[adr].varIndex == var ? MemoBdd[adr].highChild : adr;
 
     internal static bool CacheFind(BddAlgorithm alg, FSharpList<int> args, out int result) {
         return BddCaches.ApplyCache.TryGetValue(new Tuple<BddAlgorithm, FSharpList<int>>(alg, args), out result);
@@ -347,9 +342,9 @@ public static partial class BDD {
             int a = todo.Pop();
             if (a >= 2 && seen.Add(a)) {
                 BddNode n = MemoBdd[a];
-                vars.Add(n.rhg);
-                todo.Push(n.rhi);
-                todo.Push(n.rhh);
+                vars.Add(n.varIndex);
+                todo.Push(n.lowChild);
+                todo.Push(n.highChild);
             }
         }
         return SetModule.OfSeq(vars);
@@ -360,16 +355,16 @@ public static partial class BDD {
             return f;
         }
         BddNode n = MemoBdd[f];
-        if (vars.IsEmpty || vars.MinimumElement > n.rhg) {
+        if (vars.IsEmpty || vars.MinimumElement > n.varIndex) {
             return f;
         }
         FSharpList<int> args = ListModule.OfArray(new int[] { varsBdd, f });
         if (CacheFind(BddAlgorithm.ExistsAlg, args, out int res)) {
             return res;
         }
-        int high = ExistsVars(varsBdd, vars, n.rhh);
-        int low = ExistsVars(varsBdd, vars, n.rhi);
-        res = vars.Contains(n.rhg) ? Apply(BinBoolOps.DISJ, high, low) : MkBddNode(n.rhg, high, low);
+        int high = ExistsVars(varsBdd, vars, n.highChild);
+        int low = ExistsVars(varsBdd, vars, n.lowChild);
+        res = vars.Contains(n.varIndex) ? Apply(BinBoolOps.DISJ, high, low) : MkBddNode(n.varIndex, high, low);
         return CacheStore(BddAlgorithm.ExistsAlg, args, res);
     }
 
@@ -400,10 +395,10 @@ public static partial class BDD {
                 return r;
             }
             BddNode n = MemoBdd[a];
-            FSharpOption<int> w = m.TryFind(n.rhg);
-            int v = VarBdd(w == null ? n.rhg : w.Value);
-            int high = rel(n.rhh);
-            int low = rel(n.rhi);
+            FSharpOption<int> w = m.TryFind(n.varIndex);
+            int v = VarBdd(w == null ? n.varIndex : w.Value);
+            int high = rel(n.highChild);
+            int low = rel(n.lowChild);
             r = Apply(BinBoolOps.DISJ, Apply(BinBoolOps.CONJ, v, high), Apply(BinBoolOps.CONJ, Negate(v), low));
             memo[a] = r;
             return r;
@@ -417,8 +412,8 @@ public static partial class BDD {
         }
         else if (adr >= 2) {
             BddNode n = MemoBdd[adr];
-            CollectPaths(n.rhi, path.Add(n.rhg, false), paths);
-            CollectPaths(n.rhh, path.Add(n.rhg, true), paths);
+            CollectPaths(n.lowChild, path.Add(n.varIndex, false), paths);
+            CollectPaths(n.highChild, path.Add(n.varIndex, true), paths);
         }
     }
 
@@ -437,13 +432,13 @@ public static partial class BDD {
         FSharpMap<int, bool> path = MapModule.Empty<int, bool>();
         while (bdd >= 2) {
             BddNode n = MemoBdd[bdd];
-            if (n.rhi != 0) {
-                path = path.Add(n.rhg, false);
-                bdd = n.rhi;
+            if (n.lowChild != 0) {
+                path = path.Add(n.varIndex, false);
+                bdd = n.lowChild;
             }
             else {
-                path = path.Add(n.rhg, true);
-                bdd = n.rhh;
+                path = path.Add(n.varIndex, true);
+                bdd = n.highChild;
             }
         }
         return path;
@@ -523,16 +518,16 @@ public static partial class BDD {
                 continue;
             }
             BddNode n = MemoBdd[a];
-            string label = BddCaches.Exprs[n.rhg].ToString().Replace("\\", "\\\\").Replace("\"", "\\\"");
+            string label = BddCaches.Exprs[n.varIndex].ToString().Replace("\\", "\\\\").Replace("\"", "\\\"");
             outStr.Write("  n{0} [label=\"{1}\"];\n", a, showAddresses ? label + "\\n" + a : label);
-            if (n.rhh != 0 || showFalseLeaf) {
-                outStr.Write("  n{0} -> n{1};\n", a, n.rhh);
+            if (n.highChild != 0 || showFalseLeaf) {
+                outStr.Write("  n{0} -> n{1};\n", a, n.highChild);
             }
-            if (n.rhi != 0 || showFalseLeaf) {
-                outStr.Write("  n{0} -> n{1} [style=dashed];\n", a, n.rhi);
+            if (n.lowChild != 0 || showFalseLeaf) {
+                outStr.Write("  n{0} -> n{1} [style=dashed];\n", a, n.lowChild);
             }
-            todo.Push(n.rhi);
-            todo.Push(n.rhh);
+            todo.Push(n.lowChild);
+            todo.Push(n.highChild);
         }
         outStr.Write("}\n");
     }

@@ -10,8 +10,8 @@ namespace Cyvenia.TeachingTools
   public static partial class ModelCheckingInduction
   {
     /// <summary>
-    /// Walks from bddAdr down to a leaf, taking the high child (rhh) when m maps the node's
-    /// variable rhg to true and the low child (rhi) otherwise. Every variable met on the path must
+    /// Walks from bddAdr down to a leaf, taking the high child (highChild) when m maps the node's
+    /// variable varIndex to true and the low child (lowChild) otherwise. Every variable met on the path must
     /// be in m, or Find throws.
     /// </summary>
     public static bool evalBDD(FSharpMap<int, bool> m, int bddAdr)
@@ -27,12 +27,12 @@ namespace Cyvenia.TeachingTools
           case 1:
             return true;
         }
-        if (MapModule.Find<int, bool>(memoBdd.rhg, m))
+        if (MapModule.Find<int, bool>(memoBdd.varIndex, m))
         {
-          bddAdr = memoBdd.rhh;
+          bddAdr = memoBdd.highChild;
           continue;
         }
-        bddAdr = memoBdd.rhi;
+        bddAdr = memoBdd.lowChild;
       }
     }
 
@@ -106,10 +106,10 @@ namespace Cyvenia.TeachingTools
       }
       catch (Exception)
       {
-        Tuple<int, FSharpList<Tuple<int, bool>>> tuples1 = ModelCheckingInduction.FindMinimalPathNode(minPaths, memoBdd.rhh);
+        Tuple<int, FSharpList<Tuple<int, bool>>> tuples1 = ModelCheckingInduction.FindMinimalPathNode(minPaths, memoBdd.highChild);
         FSharpList<Tuple<int, bool>> item1 = tuples1.Item2;
         int item2 = tuples1.Item1;
-        Tuple<int, FSharpList<Tuple<int, bool>>> tuples2 = ModelCheckingInduction.FindMinimalPathNode(minPaths, memoBdd.rhi);
+        Tuple<int, FSharpList<Tuple<int, bool>>> tuples2 = ModelCheckingInduction.FindMinimalPathNode(minPaths, memoBdd.lowChild);
         FSharpList<Tuple<int, bool>> item3 = tuples2.Item2;
         int item4 = tuples2.Item1;
         int num = 0;
@@ -120,12 +120,12 @@ namespace Cyvenia.TeachingTools
         {
           // checked makes an overflow in the path length throw instead of wrapping.
           num = checked(item2 + 1);
-          tuples3 = FSharpList<Tuple<int, bool>>.Cons(new Tuple<int, bool>(memoBdd.rhg, true), item1);
+          tuples3 = FSharpList<Tuple<int, bool>>.Cons(new Tuple<int, bool>(memoBdd.varIndex, true), item1);
         }
         else
         {
           num = checked(item4 + 1);
-          tuples3 = FSharpList<Tuple<int, bool>>.Cons(new Tuple<int, bool>(memoBdd.rhg, false), item3);
+          tuples3 = FSharpList<Tuple<int, bool>>.Cons(new Tuple<int, bool>(memoBdd.varIndex, false), item3);
         }
         FSharpRef<FSharpMap<int, Tuple<int, FSharpList<Tuple<int, bool>>>>> fSharpRef = minPaths;
         Tuple<int, FSharpList<Tuple<int, bool>>> tuples4 = new Tuple<int, FSharpList<Tuple<int, bool>>>(num, tuples3);

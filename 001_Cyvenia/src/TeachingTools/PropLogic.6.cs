@@ -193,7 +193,7 @@ namespace Cyvenia.TeachingTools
                 {
                     if (a[0] == 0) return 0;
                     if (a[0] == 1 || a[1] <= 1) return a[1];
-                    int n = Math.Max(BDD.MemoBdd[a[0]].rhg, BDD.MemoBdd[a[1]].rhg);
+                    int n = Math.Max(BDD.MemoBdd[a[0]].varIndex, BDD.MemoBdd[a[1]].varIndex);
                     int fHigh = BddCofactor(a[0], n, true), fLow = BddCofactor(a[0], n, false);
                     int gHigh = BddCofactor(a[1], n, true), gLow = BddCofactor(a[1], n, false);
                     if (fLow == 0) return BddCallValue(vComp, name, new[] { fHigh, gHigh });
@@ -218,7 +218,7 @@ namespace Cyvenia.TeachingTools
             int n = -1;
             for (int i = first; i < vArgs.Length; i++)
             {
-                if (vArgs[i] > 1) n = Math.Max(n, BDD.MemoBdd[vArgs[i]].rhg);
+                if (vArgs[i] > 1) n = Math.Max(n, BDD.MemoBdd[vArgs[i]].varIndex);
             }
             if (n < 0) return BddCallValue(vComp, vCallName, vArgs);
             int[] highArgs = (int[])vArgs.Clone();

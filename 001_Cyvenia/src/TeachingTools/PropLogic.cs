@@ -70,7 +70,7 @@ namespace Cyvenia.TeachingTools
                         // Indices 0 and 1 are constants, so composing into them changes nothing.
                         if (vArgs[1] <= 1) return vArgs[1]; // terminal
                         var vNode = BDD.MemoBdd[vArgs[1]];
-                        int m = vNode.rhg;
+                        int m = vNode.varIndex;
                         // n above the top level of the second argument means that level cannot
                         // occur below it, so the argument is returned unchanged.
                         if (n > m) return vArgs[1]; // terminal
@@ -79,7 +79,7 @@ namespace Cyvenia.TeachingTools
                             // At the level being replaced, the node becomes ITE(replacement, high,
                             // low). For example, with vArgs[0] = 7 and a node whose high is 4 and
                             // low is 2, the step becomes ITE(7, 4, 2).
-                            BddCallExpr result = BddCallExpr.NewBddCallApply("ITE", Array.ConvertAll(new[] { vArgs[0], vNode.rhh, vNode.rhi }, BddCallExpr.NewBddArg), vRes);
+                            BddCallExpr result = BddCallExpr.NewBddCallApply("ITE", Array.ConvertAll(new[] { vArgs[0], vNode.highChild, vNode.lowChild }, BddCallExpr.NewBddArg), vRes);
                             // Each table entry lists the rewritten call followed by the known
                             // result, so the display can show "call = rewrite = result".
                             callTable.contents = callTable.contents.Add(call, ListModule.OfArray(new[] { result, BddCallExpr.NewBddArg(vRes) }));
@@ -100,12 +100,12 @@ namespace Cyvenia.TeachingTools
                         // Both operands are split on the larger of their two top levels. An
                         // operand whose top level lies elsewhere does not depend on that variable,
                         // so it is used unchanged as both its high and its low part.
-                        int n = Math.Max(vNode.rhg, vNode2.rhg);
+                        int n = Math.Max(vNode.varIndex, vNode2.varIndex);
                         int fHigh, fLow;
-                        if (vNode.rhg == n)
+                        if (vNode.varIndex == n)
                         {
-                            fHigh = vNode.rhh;
-                            fLow = vNode.rhi;
+                            fHigh = vNode.highChild;
+                            fLow = vNode.lowChild;
                         }
                         else
                         {
@@ -113,10 +113,10 @@ namespace Cyvenia.TeachingTools
                             fLow = vArgs[0];
                         }
                         int gHigh, gLow;
-                        if (vNode2.rhg == n)
+                        if (vNode2.varIndex == n)
                         {
-                            gHigh = vNode2.rhh;
-                            gLow = vNode2.rhi;
+                            gHigh = vNode2.highChild;
+                            gLow = vNode2.lowChild;
                         }
                         else
                         {
@@ -150,12 +150,12 @@ namespace Cyvenia.TeachingTools
                             return vArgs[1]; // terminal
                         var vNode = BDD.MemoBdd[vArgs[0]];
                         var vNode2 = BDD.MemoBdd[vArgs[1]];
-                        int n = Math.Max(vNode.rhg, vNode2.rhg);
+                        int n = Math.Max(vNode.varIndex, vNode2.varIndex);
                         int fHigh, fLow;
-                        if (vNode.rhg == n)
+                        if (vNode.varIndex == n)
                         {
-                            fHigh = vNode.rhh;
-                            fLow = vNode.rhi;
+                            fHigh = vNode.highChild;
+                            fLow = vNode.lowChild;
                         }
                         else
                         {
@@ -163,10 +163,10 @@ namespace Cyvenia.TeachingTools
                             fLow = vArgs[0];
                         }
                         int gHigh, gLow;
-                        if (vNode2.rhg == n)
+                        if (vNode2.varIndex == n)
                         {
-                            gHigh = vNode2.rhh;
-                            gLow = vNode2.rhi;
+                            gHigh = vNode2.highChild;
+                            gLow = vNode2.lowChild;
                         }
                         else
                         {
@@ -190,7 +190,7 @@ namespace Cyvenia.TeachingTools
                         // When the function operand carries the top variable, both sides are
                         // expanded as usual. Otherwise that variable occurs only in the care set
                         // and is dropped by OR-ing its two branches.
-                        if (n == vNode2.rhg)
+                        if (n == vNode2.varIndex)
                         {
                             return ExpandBddCall(vComp, callTable, call, vCallName, vArgs, vRes);
                         }
@@ -221,25 +221,25 @@ namespace Cyvenia.TeachingTools
                         // A variable-set top level above the function's top means that variable
                         // does not occur in the function, so it is skipped by moving on to the
                         // next variable in the set.
-                        if (vNode.rhg > vNode2.rhg)
+                        if (vNode.varIndex > vNode2.varIndex)
                         {
-                            BddCallExpr result = BddCallExpr.NewBddCallApply(vCallName, Array.ConvertAll(new[] { vNode.rhh, vArgs[1] }, BddCallExpr.NewBddArg), vRes);
+                            BddCallExpr result = BddCallExpr.NewBddCallApply(vCallName, Array.ConvertAll(new[] { vNode.highChild, vArgs[1] }, BddCallExpr.NewBddArg), vRes);
                             callTable.contents = callTable.contents.Add(call, ListModule.OfArray(new[] { result, BddCallExpr.NewBddArg(vRes) }));
                             call = result;
                             continue;
                         }
                         // When both tops match, the variable is eliminated by OR-ing the two
                         // cofactors. Each cofactor keeps quantifying the rest of the set, which is
-                        // vNode.rhh.
-                        if (vNode.rhg == vNode2.rhg)
+                        // vNode.highChild.
+                        if (vNode.varIndex == vNode2.varIndex)
                         {
-                            BddCallExpr[] lowArgs = Array.ConvertAll(new[] { vNode.rhh, vNode2.rhi }, BddCallExpr.NewBddArg);
+                            BddCallExpr[] lowArgs = Array.ConvertAll(new[] { vNode.highChild, vNode2.lowChild }, BddCallExpr.NewBddArg);
                             // Cofactor results are computed directly with BDD.Exists so the
                             // recorded steps can show their values before they are replayed.
-                            int lowValue = BDD.Exists(vNode.rhh, vNode2.rhi);
+                            int lowValue = BDD.Exists(vNode.highChild, vNode2.lowChild);
                             BddCallExpr lowCall = BddCallExpr.NewBddCallApply("Exists", lowArgs, lowValue);
-                            BddCallExpr[] highArgs = Array.ConvertAll(new[] { vNode.rhh, vNode2.rhh }, BddCallExpr.NewBddArg);
-                            int highValue = BDD.Exists(vNode.rhh, vNode2.rhh);
+                            BddCallExpr[] highArgs = Array.ConvertAll(new[] { vNode.highChild, vNode2.highChild }, BddCallExpr.NewBddArg);
+                            int highValue = BDD.Exists(vNode.highChild, vNode2.highChild);
                             BddCallExpr highCall = BddCallExpr.NewBddCallApply("Exists", highArgs, highValue);
                             BddCallExpr combinedCall = BddCallExpr.NewBddCallApply("OR", new[] { highCall, lowCall }, vRes);
                             BddCallExpr combinedArg = BddCallExpr.NewBddCallApply("OR", new[] { BddCallExpr.NewBddArg(highValue), BddCallExpr.NewBddArg(lowValue) }, vRes);
@@ -252,17 +252,17 @@ namespace Cyvenia.TeachingTools
                             continue;
                         }
                         {
-                            BddCallExpr[] lowArgs = Array.ConvertAll(new[] { vArgs[0], vNode2.rhi }, BddCallExpr.NewBddArg);
-                            int lowValue = BDD.Exists(vArgs[0], vNode2.rhi);
+                            BddCallExpr[] lowArgs = Array.ConvertAll(new[] { vArgs[0], vNode2.lowChild }, BddCallExpr.NewBddArg);
+                            int lowValue = BDD.Exists(vArgs[0], vNode2.lowChild);
                             BddCallExpr lowCall = BddCallExpr.NewBddCallApply("Exists", lowArgs, lowValue);
-                            BddCallExpr[] highArgs = Array.ConvertAll(new[] { vArgs[0], vNode2.rhh }, BddCallExpr.NewBddArg);
-                            int highValue = BDD.Exists(vArgs[0], vNode2.rhh);
+                            BddCallExpr[] highArgs = Array.ConvertAll(new[] { vArgs[0], vNode2.highChild }, BddCallExpr.NewBddArg);
+                            int highValue = BDD.Exists(vArgs[0], vNode2.highChild);
                             BddCallExpr highCall = BddCallExpr.NewBddCallApply("Exists", highArgs, highValue);
                             // A function variable that is not in the set stays in the result, so
                             // the step is shown as a node on that variable with quantified
                             // branches. Its result vRes is returned directly instead of being
                             // rewritten further.
-                            BoolExpr e = BDD.Index2BoolExpr[vNode2.rhg];
+                            BoolExpr e = BDD.Index2BoolExpr[vNode2.varIndex];
                             BddCallExpr nodeCall = BddCallExpr.NewBddCallNode(new Tuple<BoolExpr, BddCallExpr, BddCallExpr, int>(e, highCall, lowCall, vRes));
                             BddCallExpr nodeArg = BddCallExpr.NewBddCallNode(new Tuple<BoolExpr, BddCallExpr, BddCallExpr, int>(e, BddCallExpr.NewBddArg(highValue), BddCallExpr.NewBddArg(lowValue), vRes));
                             callTable.contents = callTable.contents.Add(call, ListModule.OfArray(new[] { nodeCall, nodeArg, BddCallExpr.NewBddArg(vRes) }));
@@ -277,22 +277,22 @@ namespace Cyvenia.TeachingTools
                         if (vArgs[0] <= 1 || vArgs[1] <= 1) return vArgs[1]; // terminal
                         var vNode = BDD.MemoBdd[vArgs[0]];
                         var vNode2 = BDD.MemoBdd[vArgs[1]];
-                        if (vNode.rhg > vNode2.rhg)
+                        if (vNode.varIndex > vNode2.varIndex)
                         {
-                            BddCallExpr result = BddCallExpr.NewBddCallApply(vCallName, Array.ConvertAll(new[] { vNode.rhh, vArgs[1] }, BddCallExpr.NewBddArg), vRes);
+                            BddCallExpr result = BddCallExpr.NewBddCallApply(vCallName, Array.ConvertAll(new[] { vNode.highChild, vArgs[1] }, BddCallExpr.NewBddArg), vRes);
                             callTable.contents = callTable.contents.Add(call, ListModule.OfArray(new[] { result, BddCallExpr.NewBddArg(vRes) }));
                             call = result;
                             continue;
                         }
                         // Forall mirrors Exists, except that the two cofactors are combined with
                         // AND instead of OR.
-                        if (vNode.rhg == vNode2.rhg)
+                        if (vNode.varIndex == vNode2.varIndex)
                         {
-                            BddCallExpr[] lowArgs = Array.ConvertAll(new[] { vNode.rhh, vNode2.rhi }, BddCallExpr.NewBddArg);
-                            int lowValue = BDD.Forall(vNode.rhh, vNode2.rhi);
+                            BddCallExpr[] lowArgs = Array.ConvertAll(new[] { vNode.highChild, vNode2.lowChild }, BddCallExpr.NewBddArg);
+                            int lowValue = BDD.Forall(vNode.highChild, vNode2.lowChild);
                             BddCallExpr lowCall = BddCallExpr.NewBddCallApply("Forall", lowArgs, lowValue);
-                            BddCallExpr[] highArgs = Array.ConvertAll(new[] { vNode.rhh, vNode2.rhh }, BddCallExpr.NewBddArg);
-                            int highValue = BDD.Forall(vNode.rhh, vNode2.rhh);
+                            BddCallExpr[] highArgs = Array.ConvertAll(new[] { vNode.highChild, vNode2.highChild }, BddCallExpr.NewBddArg);
+                            int highValue = BDD.Forall(vNode.highChild, vNode2.highChild);
                             BddCallExpr highCall = BddCallExpr.NewBddCallApply("Forall", highArgs, highValue);
                             BddCallExpr combinedCall = BddCallExpr.NewBddCallApply("AND", new[] { highCall, lowCall }, vRes);
                             BddCallExpr combinedArg = BddCallExpr.NewBddCallApply("AND", new[] { BddCallExpr.NewBddArg(highValue), BddCallExpr.NewBddArg(lowValue) }, vRes);
@@ -303,13 +303,13 @@ namespace Cyvenia.TeachingTools
                             continue;
                         }
                         {
-                            BddCallExpr[] lowArgs = Array.ConvertAll(new[] { vArgs[0], vNode2.rhi }, BddCallExpr.NewBddArg);
-                            int lowValue = BDD.Forall(vArgs[0], vNode2.rhi);
+                            BddCallExpr[] lowArgs = Array.ConvertAll(new[] { vArgs[0], vNode2.lowChild }, BddCallExpr.NewBddArg);
+                            int lowValue = BDD.Forall(vArgs[0], vNode2.lowChild);
                             BddCallExpr lowCall = BddCallExpr.NewBddCallApply("Forall", lowArgs, lowValue);
-                            BddCallExpr[] highArgs = Array.ConvertAll(new[] { vArgs[0], vNode2.rhh }, BddCallExpr.NewBddArg);
-                            int highValue = BDD.Forall(vArgs[0], vNode2.rhh);
+                            BddCallExpr[] highArgs = Array.ConvertAll(new[] { vArgs[0], vNode2.highChild }, BddCallExpr.NewBddArg);
+                            int highValue = BDD.Forall(vArgs[0], vNode2.highChild);
                             BddCallExpr highCall = BddCallExpr.NewBddCallApply("Forall", highArgs, highValue);
-                            BoolExpr e = BDD.Index2BoolExpr[vNode2.rhg];
+                            BoolExpr e = BDD.Index2BoolExpr[vNode2.varIndex];
                             BddCallExpr nodeCall = BddCallExpr.NewBddCallNode(new Tuple<BoolExpr, BddCallExpr, BddCallExpr, int>(e, highCall, lowCall, vRes));
                             BddCallExpr nodeArg = BddCallExpr.NewBddCallNode(new Tuple<BoolExpr, BddCallExpr, BddCallExpr, int>(e, BddCallExpr.NewBddArg(highValue), BddCallExpr.NewBddArg(lowValue), vRes));
                             callTable.contents = callTable.contents.Add(call, ListModule.OfArray(new[] { nodeCall, nodeArg, BddCallExpr.NewBddArg(vRes) }));
