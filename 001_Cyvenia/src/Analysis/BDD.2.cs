@@ -483,7 +483,7 @@ public static partial class BDD {
     }
 
     /// <summary>The variable of an index paired with the value (index → literal pair).</summary>
-    internal static Tuple<BoolExpr, a> rhc<a>(Tuple<int, a> tupledArg) {
+    internal static Tuple<BoolExpr, a> IndexPairToVarPair<a>(Tuple<int, a> tupledArg) {
         return new Tuple<BoolExpr, a>(BddCaches.Exprs[tupledArg.Item1], tupledArg.Item2);
     }
 

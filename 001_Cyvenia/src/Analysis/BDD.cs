@@ -13,7 +13,7 @@ public static partial class BDD {
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute]
         public override object Specialize<a>() {
-            // Each specialization wraps BDD.rhc at type a; the shared Instance is passed as the
+            // Each specialization wraps BDD.IndexPairToVarPair at type a; the shared Instance is passed as the
             // parent.
             return new NodeLookupFunc<a>(this);
         }
@@ -34,7 +34,7 @@ public static partial class BDD {
         }
 
         public override System.Tuple<Cyvenia.Core.Expressions.BoolExpr, a> Invoke(System.Tuple<int, a> tupledArg) {
-            return BDD.rhc<a>(tupledArg);
+            return BDD.IndexPairToVarPair<a>(tupledArg);
         }
     }
 
