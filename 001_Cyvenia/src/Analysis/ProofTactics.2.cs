@@ -167,12 +167,12 @@ namespace Cyvenia.Analysis
             }
             public override string Invoke(int i)
             {
-                // Throws when the root goal's pem is None, since OptionModule.GetValue has no
+                // Throws when the root goal's Label is None, since OptionModule.GetValue has no
                 // fallback; the callback only suits goals that already carry label text.
-                // GetRootGoal(i) must give a key present in CurrProofContext.pev, and the lookup
+                // GetRootGoal(i) must give a key present in CurrProofContext.ProofTree, and the lookup
                 // reads whatever proof context is current at call time, not when Instance was
                 // built.
-                return OptionModule.GetValue(CurrProofContext.pev[GetRootGoal(i)].pem);
+                return OptionModule.GetValue(CurrProofContext.ProofTree[GetRootGoal(i)].Label);
             }
 
             /// <summary>

@@ -14,7 +14,7 @@ namespace Cyvenia.Analysis
     {
         /// <summary>
         /// A goal of the proof tree: the assumptions (Sequent), the direction flag, the formula to
-        /// prove, its label (pem), the node it was derived from, the tactic that derived it, and
+        /// prove, its label, the node it was derived from, the tactic that derived it, and
         /// the subgoals a tactic replaced it with.
         /// </summary>
         [Serializable]
@@ -23,7 +23,7 @@ namespace Cyvenia.Analysis
             internal FSharpList<SpecExpr> Sequent;
             internal bool Forward;
             internal SpecExpr SpecExpr;
-            internal FSharpOption<string> pem;
+            internal FSharpOption<string> Label;
             internal FSharpOption<int> Parent;
             internal FSharpOption<string> Tactic;
             internal FSharpList<int> Children;
@@ -33,13 +33,13 @@ namespace Cyvenia.Analysis
                 Sequent = sequent;
                 Forward = forward;
                 SpecExpr = specExpr;
-                pem = label;
+                Label = label;
                 Parent = parent;
                 Tactic = tactic;
                 Children = children;
             }
 
-            internal object[] Fields => new object[] { Sequent, Forward, SpecExpr, pem, Parent, Tactic, Children };
+            internal object[] Fields => new object[] { Sequent, Forward, SpecExpr, Label, Parent, Tactic, Children };
 
             public int CompareTo(ProofTreeNode obj) => obj == null ? 1 : LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(LanguagePrimitives.GenericComparer, Fields, obj.Fields);
             public int CompareTo(object obj) => CompareTo((ProofTreeNode)obj);
@@ -53,7 +53,7 @@ namespace Cyvenia.Analysis
 
         /// <summary>
         /// The state of a proof: the system it is about (None for none), its declarations and
-        /// three maps of definitions, the proof tree by node id (ProofTree = pev), the node ids by
+        /// three maps of definitions, the proof tree by node id (ProofTree), the node ids by
         /// goal name, the open goals (CurrentBranch, the first is worked on), the closed goals,
         /// and the next node id.
         /// </summary>
@@ -65,7 +65,7 @@ namespace Cyvenia.Analysis
             internal FSharpMap<QName, Expr> InitDefs;
             internal FSharpMap<QName, Expr> NowDefs;
             internal FSharpMap<QName, Expr> NextDefs;
-            internal Dictionary<int, ProofTreeNode> pev;
+            public Dictionary<int, ProofTreeNode> ProofTree { get; }
             internal Dictionary<string, int> GoalNames;
             internal FSharpList<int> CurrentBranch;
             internal FSharpList<int> ClosedGoals;
@@ -78,14 +78,12 @@ namespace Cyvenia.Analysis
                 InitDefs = initDefs;
                 NowDefs = nowDefs;
                 NextDefs = nextDefs;
-                pev = proofTree;
+                ProofTree = proofTree;
                 GoalNames = goalNames;
                 CurrentBranch = currentBranch;
                 ClosedGoals = closedGoals;
                 NextNode = nextNode;
             }
-
-            public Dictionary<int, ProofTreeNode> ProofTree => pev;
         }
 
         /// <summary>The proof the tactics work on.</summary>
@@ -103,20 +101,20 @@ namespace Cyvenia.Analysis
             {
                 int id = CurrProofContext.NextNode;
                 CurrProofContext.NextNode = id + 1;
-                CurrProofContext.pev[id] = new ProofTreeNode(g.Item2, g.Item1, g.Item3, null, FSharpOption<int>.Some(current), FSharpOption<string>.Some(tactic), FSharpList<int>.Empty);
+                CurrProofContext.ProofTree[id] = new ProofTreeNode(g.Item2, g.Item1, g.Item3, null, FSharpOption<int>.Some(current), FSharpOption<string>.Some(tactic), FSharpList<int>.Empty);
                 ids.Add(id);
             }
-            ProofTreeNode node = CurrProofContext.pev[current];
-            CurrProofContext.pev[current] = new ProofTreeNode(node.Sequent, node.Forward, node.SpecExpr, node.pem, node.Parent, FSharpOption<string>.Some(tactic), ListModule.OfSeq(ids));
+            ProofTreeNode node = CurrProofContext.ProofTree[current];
+            CurrProofContext.ProofTree[current] = new ProofTreeNode(node.Sequent, node.Forward, node.SpecExpr, node.Label, node.Parent, FSharpOption<string>.Some(tactic), ListModule.OfSeq(ids));
             CurrProofContext.CurrentBranch = ListModule.Append(ListModule.OfSeq(ids), CurrProofContext.CurrentBranch.Tail);
         }
 
         /// <summary>The root of the proof tree that node i belongs to.</summary>
         internal static int GetRootGoal(int i)
         {
-            while (CurrProofContext.pev[i].Parent != null)
+            while (CurrProofContext.ProofTree[i].Parent != null)
             {
-                i = CurrProofContext.pev[i].Parent.Value;
+                i = CurrProofContext.ProofTree[i].Parent.Value;
             }
             return i;
         }
