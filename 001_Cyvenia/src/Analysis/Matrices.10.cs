@@ -82,7 +82,7 @@ public static partial class Matrices
   }
 
   /// <summary>Order of the fields after idx and tab (see GeneralSimplexProblem.CompareTo).</summary>
-  internal static int qxt(IComparer comp, GeneralSimplexProblem @this, GeneralSimplexProblem obj, Unit unitVar)
+  internal static int CompareSimplexProblemRestWith(IComparer comp, GeneralSimplexProblem @this, GeneralSimplexProblem obj, Unit unitVar)
   {
     int num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this.BasicIndices, obj.BasicIndices);
     if (num != 0) return num;
@@ -95,9 +95,9 @@ public static partial class Matrices
     return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this.EvalValues, obj.EvalValues);
   }
 
-  internal static int qxs(GeneralSimplexProblem @this, GeneralSimplexProblem obj, Unit unitVar)
+  internal static int CompareSimplexProblemRest(GeneralSimplexProblem @this, GeneralSimplexProblem obj, Unit unitVar)
   {
-    return qxt(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+    return CompareSimplexProblemRestWith(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
   }
 
   /// <summary>Rows are lines, entries are separated by blanks or tabs.</summary>

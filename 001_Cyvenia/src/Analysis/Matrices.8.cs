@@ -247,7 +247,7 @@ namespace Cyvenia.Analysis
 
       /// <summary>
       /// Ordering is lexicographic over the fields in declaration order: idx first, then tab, then
-      /// the remaining fields through qxs. Reordering these checks changes the sort order of
+      /// the remaining fields through CompareSimplexProblemRest. Reordering these checks changes the sort order of
       /// tableaux.
       /// </summary>
       public int CompareTo(global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem obj)
@@ -282,7 +282,7 @@ namespace Cyvenia.Analysis
             }
 
             // idx and tab are equal at this point, so the remaining fields decide the order.
-            return global::Cyvenia.Analysis.Matrices.qxs(this, obj, null);
+            return global::Cyvenia.Analysis.Matrices.CompareSimplexProblemRest(this, obj, null);
           }
 
           // Every non-null value sorts after null.
@@ -340,7 +340,7 @@ namespace Cyvenia.Analysis
 
             // The caller's comparer is passed on so the later fields are ordered consistently with
             // idx and tab.
-            return global::Cyvenia.Analysis.Matrices.qxt(comp, this, _, null);
+            return global::Cyvenia.Analysis.Matrices.CompareSimplexProblemRestWith(comp, this, _, null);
           }
 
           return 1;
@@ -355,7 +355,7 @@ namespace Cyvenia.Analysis
       }
 
       /// <summary>
-      /// The hash is computed by qxu with the supplied comparer. Equal tableaux must hash equally,
+      /// The hash is computed by HashSimplexProblem with the supplied comparer. Equal tableaux must hash equally,
       /// so any field added to Equals has to be hashed there too.
       /// </summary>
       public int GetHashCode(global::System.Collections.IEqualityComparer comp)
