@@ -60,8 +60,8 @@ public static partial class CircuitSynthesis {
     }
     public override FSharpList<BoolExpr> Invoke(int i) {
       // Each index i gets the base name "x" plus i, e.g. 7 gives "x7"; length is passed twice on
-      // purpose to match psx's parameter list.
-      return psx<int>(quantity, valueLimit, length, "x" + i.ToString(null, CultureInfo.InvariantCulture), length);
+      // purpose to match PrefixedVars's parameter list.
+      return PrefixedVars<int>(quantity, valueLimit, length, "x" + i.ToString(null, CultureInfo.InvariantCulture), length);
     }
   }
   [Serializable]

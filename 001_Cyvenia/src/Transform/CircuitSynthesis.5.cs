@@ -445,9 +445,9 @@ namespace Cyvenia.Transform
                 // sorts before a non-null one and equal to another null.
                 if (this != null)
                 {
-                    // Delegates to pqe with a null comparer. What that does is defined outside
+                    // Delegates to CompareLeveledCircuits with a null comparer. What that does is defined outside
                     // this type.
-                    return pqe(this, obj, null);
+                    return CompareLeveledCircuits(this, obj, null);
                 }
 
                 if (obj != null)

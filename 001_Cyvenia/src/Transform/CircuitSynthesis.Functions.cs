@@ -105,7 +105,7 @@ namespace Cyvenia.Transform
     }
 
     /// <summary>Order of leveled circuits (LeveledCircuit.CompareTo); a null comparer is the generic one.</summary>
-    internal static int pqe(LeveledCircuit c1, LeveledCircuit c2, System.Collections.IComparer comp)
+    internal static int CompareLeveledCircuits(LeveledCircuit c1, LeveledCircuit c2, System.Collections.IComparer comp)
     {
       return c1.CompareTo(c2, comp ?? LanguagePrimitives.GenericComparer);
     }
@@ -113,20 +113,20 @@ namespace Cyvenia.Transform
     internal static string DotId(string s) => "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
 
     /// <summary>The dot node id of a gate: "G_" and its output wires joined by "_".</summary>
-    internal static string pqq(Nat outputs)
+    internal static string GateNodeId(Nat outputs)
     {
       return DotId("G_" + string.Join("_", ListModule.Map(ObjectToStringFunc<BoolExpr>.Instance, outputs)));
     }
 
     /// <summary>The dot node a wire comes from: its gate's node, or the wire's own node for an input.</summary>
-    internal static string pqs(FSharpRef<FSharpMap<BoolExpr, string>> GateOfWire, BoolExpr wire)
+    internal static string WireSourceNode(FSharpRef<FSharpMap<BoolExpr, string>> GateOfWire, BoolExpr wire)
     {
       FSharpOption<string> gate = MapModule.TryFind(wire, GateOfWire.contents);
       return gate != null ? gate.Value : DotId(wire.ToString());
     }
 
     /// <summary>n Boolean variables prefix_0 .. prefix_(n-1).</summary>
-    internal static Nat psx<T>(int quantity, int valueLimit, int length, string prefix, int n)
+    internal static Nat PrefixedVars<T>(int quantity, int valueLimit, int length, string prefix, int n)
     {
       return ListModule.Map(new PrefixedVarFactory<int>(prefix), ListModule.OfSeq(System.Linq.Enumerable.Range(0, Math.Max(n, 0))));
     }
@@ -180,13 +180,13 @@ namespace Cyvenia.Transform
       {
         ostr.Write("    { rank=same;");
         foreach (Tuple<CircuitGate, Nat> g in level)
-          ostr.Write(" " + pqq(g.Item2) + ";");
+          ostr.Write(" " + GateNodeId(g.Item2) + ";");
         ostr.Write(" }\n");
         foreach (Tuple<CircuitGate, Nat> g in level)
         {
           WriteGateGraph(ostr, GateOfWire, g.Item1, g.Item2);
           foreach (BoolExpr w in g.Item2)
-            GateOfWire.contents = GateOfWire.contents.Add(w, pqq(g.Item2));
+            GateOfWire.contents = GateOfWire.contents.Add(w, GateNodeId(g.Item2));
         }
       }
       int k = 0;
@@ -196,7 +196,7 @@ namespace Cyvenia.Transform
           string outNode = DotId("out_" + k.ToString());
           k = checked(k + 1);
           ostr.Write("    " + outNode + " [label=" + DotId(y.ToString()) + ",shape=plaintext];\n");
-          ostr.Write("    " + pqs(GateOfWire, y) + " -> " + outNode + ";\n");
+          ostr.Write("    " + WireSourceNode(GateOfWire, y) + " -> " + outNode + ";\n");
         }
       ostr.Write("}\n");
     }

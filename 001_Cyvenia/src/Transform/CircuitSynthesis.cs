@@ -12,7 +12,7 @@ namespace Cyvenia.Transform
         {
             // Every edge of this gate targets this one node id, which is built from all of its
             // output wires together.
-            string node = pqq(outputs);
+            string node = GateNodeId(outputs);
             // Bit-vector gates share the symbol of their scalar form, so the label alone does not
             // tell them apart.
             string label = g switch
@@ -33,7 +33,7 @@ namespace Cyvenia.Transform
                 ostr.Write($"    {node} [label=\"{text}\",shape=rectangle,color=black,style=\"filled\",fillcolor=bisque];\n");
 
             void Edge(BoolExpr wire) =>
-                ostr.Write($"    {pqs(GateOfWire, wire)} -> {node};\n");
+                ostr.Write($"    {WireSourceNode(GateOfWire, wire)} -> {node};\n");
 
             // Adds one edge per wire in list order; an empty list adds none.
             void Edges(FSharpList<BoolExpr> wires)
