@@ -1,5 +1,5 @@
 // Utils' records ExprMapping and BasicExprFolding, the folds of Boolean, bit-vector, array and
-// tuple expressions (foldNatExpr and foldIntExpr stand in Utils.2.cs) and the case folders they use.
+// tuple expressions (foldNatExpr and foldIntExpr stand in Utils.FoldNatInt.cs) and the case folders they use.
 using System;
 using System.Diagnostics;
 using Microsoft.FSharp.Core;
