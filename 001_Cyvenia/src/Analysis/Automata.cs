@@ -364,7 +364,7 @@ namespace Cyvenia.Analysis
     internal static FSharpList<global::Cyvenia.Core.Expressions.BoolExpr> FlattenConjuncts(global::Cyvenia.Core.Expressions.BoolExpr phi) {
       switch (phi.Tag)
       {
-        case 3:
+        case global::Cyvenia.Core.Expressions.BoolExpr.Tags.BoolConj:
           global::Cyvenia.Core.Expressions.BoolExpr.BoolConj boolConj = (global::Cyvenia.Core.Expressions.BoolExpr.BoolConj) phi;
           global::Cyvenia.Core.Expressions.BoolExpr right = boolConj.item2;
           global::Cyvenia.Core.Expressions.BoolExpr left = boolConj.item1;
@@ -380,7 +380,7 @@ namespace Cyvenia.Analysis
     internal static FSharpList<global::Cyvenia.Core.Expressions.BoolExpr> FlattenDisjuncts(global::Cyvenia.Core.Expressions.BoolExpr phi) {
       switch (phi.Tag)
       {
-        case 4:
+        case global::Cyvenia.Core.Expressions.BoolExpr.Tags.BoolDisj:
           global::Cyvenia.Core.Expressions.BoolExpr.BoolDisj boolDisj = (global::Cyvenia.Core.Expressions.BoolExpr.BoolDisj) phi;
           global::Cyvenia.Core.Expressions.BoolExpr right = boolDisj.item2;
           global::Cyvenia.Core.Expressions.BoolExpr left = boolDisj.item1;
@@ -455,14 +455,14 @@ namespace Cyvenia.Analysis
     internal static FSharpList<Tuple<int, bool>> CollectLiterals(global::Cyvenia.Core.Expressions.BoolExpr mt) {
       switch (mt.Tag)
       {
-        case 0:
+        case global::Cyvenia.Core.Expressions.BoolExpr.Tags.BoolVar:
           global::Cyvenia.Core.Expressions.BoolExpr.BoolVar boolVar = (global::Cyvenia.Core.Expressions.BoolExpr.BoolVar) mt;
           if (boolVar.item.Tag == 0)
           {
             return FSharpList<Tuple<int, bool>>.Cons(Tuple.Create<int, bool>(((global::Cyvenia.Core.Names.QName.BasicName) boolVar.item).item, true), FSharpList<Tuple<int, bool>>.Empty);
           }
           return FSharpList<Tuple<int, bool>>.Empty;
-        case 2:
+        case global::Cyvenia.Core.Expressions.BoolExpr.Tags.BoolNeg:
           global::Cyvenia.Core.Expressions.BoolExpr.BoolNeg boolNeg = (global::Cyvenia.Core.Expressions.BoolExpr.BoolNeg) mt;
           if (boolNeg.item.Tag == 0)
           {
@@ -473,7 +473,7 @@ namespace Cyvenia.Analysis
             }
           }
           return FSharpList<Tuple<int, bool>>.Empty;
-        case 3:
+        case global::Cyvenia.Core.Expressions.BoolExpr.Tags.BoolConj:
           global::Cyvenia.Core.Expressions.BoolExpr.BoolConj boolConj = (global::Cyvenia.Core.Expressions.BoolExpr.BoolConj) mt;
           global::Cyvenia.Core.Expressions.BoolExpr right = boolConj.item2;
           global::Cyvenia.Core.Expressions.BoolExpr left = boolConj.item1;
