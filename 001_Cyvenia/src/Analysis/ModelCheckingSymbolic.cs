@@ -1268,48 +1268,48 @@ namespace Cyvenia.Analysis
            // under Next is therefore collected as the plain atom, not in its BoolNext form.
            switch (e.Tag)
            {
-             case 0:
+             case BoolExpr.Tags.BoolVar:
                return SetModule.Singleton<BoolExpr>(e);
-             case 1:
+             case BoolExpr.Tags.BoolConst:
                // Tag 1 contributes no atoms.
                return SetModule.Empty<BoolExpr>();
-             case 2:
+             case BoolExpr.Tags.BoolNeg:
                e = ((BoolExpr.BoolNeg)e).item;
                continue;
-             case 3:
+             case BoolExpr.Tags.BoolConj:
              {
                BoolExpr.BoolConj conj = (BoolExpr.BoolConj)e;
                FSharpSet<BoolExpr> leftAtoms = ModelCheckingSymbolic.CollectAtoms(conj.item1);
                FSharpSet<BoolExpr> rightAtoms = ModelCheckingSymbolic.CollectAtoms(conj.item2);
                return leftAtoms + rightAtoms;
              }
-             case 4:
+             case BoolExpr.Tags.BoolDisj:
              {
                BoolExpr.BoolDisj disj = (BoolExpr.BoolDisj)e;
                FSharpSet<BoolExpr> leftAtoms = ModelCheckingSymbolic.CollectAtoms(disj.item1);
                FSharpSet<BoolExpr> rightAtoms = ModelCheckingSymbolic.CollectAtoms(disj.item2);
                return leftAtoms + rightAtoms;
              }
-             case 5:
+             case BoolExpr.Tags.BoolImpl:
              {
                BoolExpr.BoolImpl impl = (BoolExpr.BoolImpl)e;
                FSharpSet<BoolExpr> leftAtoms = ModelCheckingSymbolic.CollectAtoms(impl.item1);
                FSharpSet<BoolExpr> rightAtoms = ModelCheckingSymbolic.CollectAtoms(impl.item2);
                return leftAtoms + rightAtoms;
              }
-             case 6:
+             case BoolExpr.Tags.BoolEqu:
              {
                BoolExpr.BoolEqu equ = (BoolExpr.BoolEqu)e;
                FSharpSet<BoolExpr> leftAtoms = ModelCheckingSymbolic.CollectAtoms(equ.item1);
                FSharpSet<BoolExpr> rightAtoms = ModelCheckingSymbolic.CollectAtoms(equ.item2);
                return leftAtoms + rightAtoms;
              }
-             case 22:
+             case BoolExpr.Tags.BoolIte:
              {
                BoolExpr.BoolIte ite = (BoolExpr.BoolIte)e;
                return SetModule.UnionMany(ListModule.Map<BoolExpr, FSharpSet<BoolExpr>>(f, FSharpList<BoolExpr>.Cons(ite.item1, FSharpList<BoolExpr>.Cons(ite.item2, FSharpList<BoolExpr>.Cons(ite.item3, FSharpList<BoolExpr>.Empty)))));
              }
-             case 23:
+             case BoolExpr.Tags.BoolCase:
              {
                BoolExpr.BoolCase caseExpr = (BoolExpr.BoolCase)e;
                BoolExpr defaultExpr = caseExpr.item2;
@@ -1332,7 +1332,7 @@ namespace Cyvenia.Analysis
                FSharpSet<BoolExpr> branchAtoms = guardAtoms + valueAtoms;
                return remainingAtoms + branchAtoms;
              }
-             case 24:
+             case BoolExpr.Tags.BoolNext:
                e = ((BoolExpr.BoolNext)e).item;
                continue;
              // Any tag not listed here is taken as an atom itself, the same as tag 0.
