@@ -13,7 +13,7 @@ namespace Cyvenia.Analysis
     /// output and state sets first and calls this only when all three are equal.
     /// </summary>
     internal static int CompareExpl<input, output, state>(Automata.AutomatonExpl<input, output, state> @this, Automata.AutomatonExpl<input, output, state> obj, Unit unitVar) {
-      int num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.InitStates, obj.InitStates);
+      int num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.InitStates, obj.InitStates);
       if (num < 0) {
         return num;
       } else {
@@ -21,7 +21,7 @@ namespace Cyvenia.Analysis
           return num;
         }
       }
-      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<global::System.Tuple<state, input, global::Microsoft.FSharp.Core.FSharpOption<output>, state>>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.TransitionSet, obj.TransitionSet);
+      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<global::System.Tuple<state, input, global::Microsoft.FSharp.Core.FSharpOption<output>, state>>>(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.TransitionSet, obj.TransitionSet);
       if (num < 0) {
         return num;
       } else {
@@ -29,7 +29,7 @@ namespace Cyvenia.Analysis
           return num;
         }
       }
-      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<global::Microsoft.FSharp.Collections.FSharpSet<state>>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.GfConstraintSets, obj.GfConstraintSets);
+      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<global::Microsoft.FSharp.Collections.FSharpSet<state>>>(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.GfConstraintSets, obj.GfConstraintSets);
       if (num < 0) {
         return num;
       } else {
@@ -37,7 +37,7 @@ namespace Cyvenia.Analysis
           return num;
         }
       }
-      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.AcceptStates, obj.AcceptStates);
+      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.AcceptStates, obj.AcceptStates);
       if (num < 0) {
         return num;
       } else {
@@ -45,7 +45,7 @@ namespace Cyvenia.Analysis
           return num;
         }
       }
-      return @this.AcceptanceKind.CompareTo((object)obj.AcceptanceKind, (global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer);
+      return @this.AcceptanceKind.CompareTo((object)obj.AcceptanceKind, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer);
     }
     /// <summary>
     /// Same field order as CompareExpl, but the caller's comparer is used for every field.
@@ -143,7 +143,7 @@ namespace Cyvenia.Analysis
     /// AutomatonSemi.CompareTo compares the input and output expressions and the state set first.
     /// </summary>
     internal static int CompareSemi<state>(Automata.AutomatonSemi<state> @this, Automata.AutomatonSemi<state> obj, Unit unitVar) {
-      int num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.InitStates, obj.InitStates);
+      int num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.InitStates, obj.InitStates);
       if (num < 0) {
         return num;
       } else {
@@ -151,7 +151,7 @@ namespace Cyvenia.Analysis
           return num;
         }
       }
-      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<global::System.Tuple<state, global::Cyvenia.Core.Expressions.BoolExpr, state>>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.TransitionSet, obj.TransitionSet);
+      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<global::System.Tuple<state, global::Cyvenia.Core.Expressions.BoolExpr, state>>>(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.TransitionSet, obj.TransitionSet);
       if (num < 0) {
         return num;
       } else {
@@ -159,7 +159,7 @@ namespace Cyvenia.Analysis
           return num;
         }
       }
-      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<global::Microsoft.FSharp.Collections.FSharpSet<state>>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.GfConstraintSets, obj.GfConstraintSets);
+      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<global::Microsoft.FSharp.Collections.FSharpSet<state>>>(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.GfConstraintSets, obj.GfConstraintSets);
       if (num < 0) {
         return num;
       } else {
@@ -167,7 +167,7 @@ namespace Cyvenia.Analysis
           return num;
         }
       }
-      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>((global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.AcceptStates, obj.AcceptStates);
+      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Microsoft.FSharp.Collections.FSharpSet<state>>(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.AcceptStates, obj.AcceptStates);
       if (num < 0) {
         return num;
       } else {
@@ -175,7 +175,7 @@ namespace Cyvenia.Analysis
           return num;
         }
       }
-      return @this.AcceptanceKind.CompareTo((object)obj.AcceptanceKind, (global::System.Collections.IComparer)global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer);
+      return @this.AcceptanceKind.CompareTo((object)obj.AcceptanceKind, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer);
     }
     /// <summary>
     /// Same field order as CompareSemi, using the caller's comparer throughout.
