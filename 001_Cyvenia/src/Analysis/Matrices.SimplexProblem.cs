@@ -301,7 +301,7 @@ namespace Cyvenia.Analysis
       {
         // A non-null object of another type makes the cast throw InvalidCastException instead of
         // returning a comparison result.
-        return CompareTo((global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem)((global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem)obj));
+        return CompareTo((global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem)obj);
       }
 
       /// <summary>
@@ -314,7 +314,7 @@ namespace Cyvenia.Analysis
         global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem _ = (global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem)obj;
         if (this != null)
         {
-          if ((global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem)((global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem)obj) != null)
+          if (_ != null)
           {
             int num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, IdxNames, _.IdxNames);
             if (num < 0)
@@ -346,7 +346,7 @@ namespace Cyvenia.Analysis
           return 1;
         }
 
-        if ((global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem)((global::Cyvenia.Analysis.Matrices.GeneralSimplexProblem)obj) != null)
+        if (_ != null)
         {
           return -1;
         }
