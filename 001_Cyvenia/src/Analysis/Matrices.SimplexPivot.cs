@@ -159,19 +159,17 @@ public static partial class Matrices
         // tokens, so indexing fails. A single token serves as both bounds with no coefficients.
         FSharpOption<Matrices.Rational> item = Matrices.ParseBound(array[0]);
         FSharpOption<Matrices.Rational> item2 = Matrices.ParseBound(array[checked(result - 1)]);
-        FSharpOption<Matrices.Rational> lowBound = item;
         // The coefficients are the tokens strictly between the two bounds. With two or fewer
         // tokens there are none.
         string[] array2 = result > 2 ? ArrayModule.GetSubArray(array, 1, checked(result - 2)) : Array.Empty<string>();
         Matrices.Rational[] array3 = new Matrices.Rational[array2.Length];
-        FSharpOption<Matrices.Rational> lowBound2 = lowBound;
         int num = 0;
         while (num < array3.Length)
         {
             array3[num] = Matrices.Rational.parse(array2[num]);
             num++;
         }
-        return new Tuple<FSharpOption<Matrices.Rational>, Matrices.Rational[], FSharpOption<Matrices.Rational>>(lowBound2, array3, item2);
+        return new Tuple<FSharpOption<Matrices.Rational>, Matrices.Rational[], FSharpOption<Matrices.Rational>>(item, array3, item2);
     }
 
     internal static Matrices.Rational[] ComputePivotRow(Matrices.GeneralSimplexProblem gs, int i, int j)
