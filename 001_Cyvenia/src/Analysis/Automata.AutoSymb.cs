@@ -378,11 +378,10 @@ namespace Cyvenia.Analysis
       else {
         c = "";
       }
-      string d = c;
       FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, Unit>>> e = PrintfModule.PrintFormatToTextWriter<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, Unit>>>>(outStr, (new PrintfFormat<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, Unit>>>, System.IO.TextWriter, Unit, Unit, System.Tuple<int, string, string>>(
                 "  State%d [label=\"%s\"%s]\n"
             )));
-      FSharpFunc<int, string>.InvokeFast<string, Unit>(new Automata.DotStatePrinter(e), idx, b, d);
+      FSharpFunc<int, string>.InvokeFast<string, Unit>(new Automata.DotStatePrinter(e), idx, b, c);
     }
   }
 }
