@@ -46,24 +46,19 @@ namespace Cyvenia.TeachingTools
     }
 
     // Exclusive or of two Boolean expressions (sum bits of the adders).
-    internal static BoolExpr nkw(BoolExpr a, BoolExpr b) => Expressions.MkBoolNeg(Expressions.MkBoolEqu(a, b));
-    internal static BoolExpr nkx(BoolExpr a, BoolExpr b) => BooleanFunctions.nkw(a, b);
-    internal static BoolExpr nkz(BoolExpr a, BoolExpr b) => BooleanFunctions.nkw(a, b);
+    internal static BoolExpr Xor(BoolExpr a, BoolExpr b) => Expressions.MkBoolNeg(Expressions.MkBoolEqu(a, b));
 
     // The binary representation of a natural number k, least significant bit first; 0 gives [].
-    internal static int[] nlf(int k)
+    internal static int[] NatToBits(int k)
     {
       FSharpList<int> bits = FSharpList<int>.Empty;
       for (int m = k; m > 0; m = m / 2)
         bits = FSharpList<int>.Cons(m % 2, bits);
       return ArrayModule.Reverse<int>(ArrayModule.OfList<int>(bits));
     }
-    internal static int[] nlh(int k) => BooleanFunctions.nlf(k);
-    internal static int[] nlj(int k) => BooleanFunctions.nlf(k);
 
     // A binary digit as a Boolean constant.
-    internal static BoolExpr nlg(int b) => BoolExpr.NewBoolConst(b == 1);
-    internal static BoolExpr nli(int b) => BooleanFunctions.nlg(b);
+    internal static BoolExpr BitToBoolConst(int b) => BoolExpr.NewBoolConst(b == 1);
 
     // Computes an n-bit adder as a combinational Boolean IF circuit.
     public static BoolExpr[] MkNatAdd(BoolExpr[] x, BoolExpr[] y)
@@ -161,7 +156,7 @@ namespace Cyvenia.TeachingTools
         // pairs.
         return FSharpList<BoolExpr[]>.Cons(new BoolExpr[2]
         {
-          BooleanFunctions.nkz(first, BooleanFunctions.nkz(second, third)),
+          BooleanFunctions.Xor(first, BooleanFunctions.Xor(second, third)),
           Expressions.MkBoolDisj(Expressions.MkBoolConj(third, Expressions.MkBoolDisj(second, first)), Expressions.MkBoolConj(second, first))
         }, BooleanFunctions.CompressColumns(tailOrNull2.TailOrNull));
       }
@@ -272,14 +267,14 @@ namespace Cyvenia.TeachingTools
     {
       BoolExpr[] array1 = BooleanFunctions.MkPopulationCount(x);
       // Binary representation of k
-      int[] array2 = BooleanFunctions.nlf(k);
+      int[] array2 = BooleanFunctions.NatToBits(k);
       if (array2 == null)
         throw new System.ArgumentNullException("array");
       BoolExpr[] array3 = new BoolExpr[array2.Length];
       int i = 0;
       while (i < array3.Length)
       {
-        array3[i] = BooleanFunctions.nlg(array2[i]);
+        array3[i] = BooleanFunctions.BitToBoolConst(array2[i]);
         i = i + 1;
       }
       BoolExpr[] y1 = array3;
@@ -311,14 +306,14 @@ namespace Cyvenia.TeachingTools
     {
       BoolExpr[] array1 = BooleanFunctions.MkPopulationCount(x);
       // Binary representation of k
-      int[] array2 = BooleanFunctions.nlh(k);
+      int[] array2 = BooleanFunctions.NatToBits(k);
       if (array2 == null)
         throw new System.ArgumentNullException("array");
       BoolExpr[] array3 = new BoolExpr[array2.Length];
       int i = 0;
       while (i < array3.Length)
       {
-        array3[i] = BooleanFunctions.nli(array2[i]);
+        array3[i] = BooleanFunctions.BitToBoolConst(array2[i]);
         i = i + 1;
       }
       BoolExpr[] y1 = array3;
@@ -379,7 +374,7 @@ namespace Cyvenia.TeachingTools
       while (index1 <= num3)
       {
         // The binary representation of index1.
-        int[] z = BooleanFunctions.nlj(index1);
+        int[] z = BooleanFunctions.NatToBits(index1);
         BoolExpr xi = BoolExpr.NewBoolConst(true);
         int num4;
         int index2 = 0;
@@ -1022,7 +1017,7 @@ namespace Cyvenia.TeachingTools
         FSharpList<BoolExpr> fSharpList =
         ListModule.Tail<BoolExpr>(sum);
         BoolExpr boolExpr2 =
-        BooleanFunctions.nkw(boolExpr1, BooleanFunctions.nkw(xi, yi));
+        BooleanFunctions.Xor(boolExpr1, BooleanFunctions.Xor(xi, yi));
         return FSharpList<
         BoolExpr>.Cons(Expressions.MkBoolDisj(Expressions.MkBoolConj(xi, yi),
         Expressions.MkBoolConj(boolExpr1, Expressions.MkBoolDisj(xi, yi))),
@@ -1047,7 +1042,7 @@ namespace Cyvenia.TeachingTools
         FSharpList<BoolExpr> fSharpList =
         ListModule.Tail<BoolExpr>(sum);
         BoolExpr boolExpr2 =
-        BooleanFunctions.nkx(boolExpr1, BooleanFunctions.nkx(xi, yi));
+        BooleanFunctions.Xor(boolExpr1, BooleanFunctions.Xor(xi, yi));
         return FSharpList<
         BoolExpr>.Cons(Expressions.MkBoolDisj(Expressions.MkBoolConj(xi, yi),
         Expressions.MkBoolConj(boolExpr1, Expressions.MkBoolDisj(xi, yi))),
