@@ -20,11 +20,11 @@ public static partial class ComputerArithmetic {
 
     // Symbolic names are longer than digits, so they get the smaller font.
     string vfs = printVars ? "8px" : "12px";
-    int unit = checked(mnu + mnu);
+    int unit = checked(CellSize + CellSize);
     // Width leaves room for n digit cells plus two more units for the incoming arrow and its
     // label.
     int M = checked((n+2)*unit);
-    int N = checked(3*mnu);
+    int N = checked(3*CellSize);
     string fstr  = "font-family=\"verdana\" font-size=\""+vfs+"\" text-anchor=middle baseline-shift=-6";
     string fstr2 = "font-family=\"verdana\" font-size=\""+vfs+"\" text-anchor=middle baseline-shift=+6";
     string fstr3 = "font-family=\"verdana\" font-size=\""+vfs+"\" text-anchor=left baseline-shift=-6";
@@ -46,15 +46,15 @@ public static partial class ComputerArithmetic {
 
     for (int i = 0; i <= n-1; i++) WriteDiagramSvg( ostr, printVars, x, y, n, z, b, unit, fstr, fstr2, fstr3, i );
     //
-    var pos = Tuple.Create( checked((n-0+1)*unit), mnu );
+    var pos = Tuple.Create( checked((n-0+1)*unit), CellSize );
     int px = pos.Item1;                      // first x position of nodes in row
     // row1 and row2 are x coordinates and col1 is a y coordinate.
-    int row1 = checked(px+mnu+mnu/2);        // the center of the label is placed at 'row1'
-    int row2 = checked(px+mnu+mnu);          // the start of the arrow is placed at 'row2'
-    int col1 = checked(mnu+mnu/2);           // the y position of nodes in column
+    int row1 = checked(px+CellSize+CellSize/2);        // the center of the label is placed at 'row1'
+    int row2 = checked(px+CellSize+CellSize);          // the start of the arrow is placed at 'row2'
+    int col1 = checked(CellSize+CellSize/2);           // the y position of nodes in column
     // The arrow runs leftwards into the lowest cell and is labelled 0 as its initial input.
     ostr.Write( string.Format( CultureInfo.InvariantCulture, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{3}\" {4}/>\n",
-      row2, col1, checked(px+mnu), col1, "style=\"stroke:blue;stroke-width:2\" marker-end=\"url(#myArrow)\"" ));
+      row2, col1, checked(px+CellSize), col1, "style=\"stroke:blue;stroke-width:2\" marker-end=\"url(#myArrow)\"" ));
     //
     ostr.Write( string.Format( CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", 
        row1, col1, fstr2, "0"));
@@ -172,7 +172,7 @@ public static partial class ComputerArithmetic {
       return dig2str(pp[i,j]);
     }
   // the size of a cell of the diagrams (and half the distance between cells)
-  internal static int mnu => 40;
+  internal static int CellSize => 40;
   //
   // one cell of the carry-ripple subtraction: it computes x[i]-y[i]-b[i] and yields the digit
   // z[i] (arrow down) and the borrow b[i+1] (arrow left); the last cell turns its borrow into
@@ -180,15 +180,15 @@ public static partial class ComputerArithmetic {
   internal static void WriteDiagramSvg(TextWriter ostr, bool printVars, int[] x, int[] y, int N, int[] z, int[] b,
       int unit2, string fstr, string fstr2, string fstr3, int i) {
     int px = checked((N - i + 1) * unit2);
-    int leftOut = checked(px - mnu);
-    int labelX = checked(px + mnu / 2);
-    int labelLeft = checked(px - mnu / 2);
-    int midY = checked(mnu + mnu / 2);
-    int downY = checked(mnu + mnu);
-    int labelDownY = checked(downY + mnu / 2);
-    int endDownY = checked(downY + mnu);
+    int leftOut = checked(px - CellSize);
+    int labelX = checked(px + CellSize / 2);
+    int labelLeft = checked(px - CellSize / 2);
+    int midY = checked(CellSize + CellSize / 2);
+    int downY = checked(CellSize + CellSize);
+    int labelDownY = checked(downY + CellSize / 2);
+    int endDownY = checked(downY + CellSize);
     string arrow = "style=\"stroke:blue;stroke-width:2\" marker-end=\"url(#myArrow)\"";
-    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<rect x=\"{0}\" y=\"{1}\" width=\"{2}\" height=\"{2}\" style=\"fill: rgb(220,220,255)\"/>\n", px, mnu, mnu));
+    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<rect x=\"{0}\" y=\"{1}\" width=\"{2}\" height=\"{2}\" style=\"fill: rgb(220,220,255)\"/>\n", px, CellSize, CellSize));
     ostr.Write(string.Format(CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", labelX, midY, fstr, DigitTextOfX(printVars, x, i) + "-" + DigitTextOfY(printVars, y, i)));
     ostr.Write(string.Format(CultureInfo.InvariantCulture, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{0}\" y2=\"{2}\" {3}/>\n", labelX, downY, endDownY, arrow));
     ostr.Write(string.Format(CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", checked(labelX + 4), labelDownY, fstr3, DigitTextOfS(printVars, z, i)));
@@ -199,14 +199,14 @@ public static partial class ComputerArithmetic {
       ostr.Write(string.Format(CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", checked(leftOut + 4), labelDownY, fstr3, DigitTextOfS(printVars, z, N)));
       return;
     }
-    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{1}\" {3}/>\n", px, midY, checked(px - mnu), arrow));
+    ostr.Write(string.Format(CultureInfo.InvariantCulture, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{1}\" {3}/>\n", px, midY, checked(px - CellSize), arrow));
     ostr.Write(string.Format(CultureInfo.InvariantCulture, "<text x=\"{0}\" y=\"{1}\" {2}>{3}</text>", labelLeft, midY, fstr2, DigitTextOfC(printVars, b, checked(i + 1))));
   }
   //
   internal static Tuple<int,int> GridPosition (int M,int unit2,int i,int j) {
     // Cells with equal i+j share an x position; larger i moves a cell upwards.
     int x = checked((i+j+1)*unit2);
-    int y = checked((M-i-1) * unit2+mnu);
+    int y = checked((M-i-1) * unit2+CellSize);
     return Tuple.Create(x, y);
     }
   //

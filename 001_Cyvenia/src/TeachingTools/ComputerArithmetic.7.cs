@@ -95,8 +95,8 @@ namespace Cyvenia.TeachingTools
       bool yNeg = y[checked(y.Length - 1)] >= b;
       int[] x0 = ArrayModule.Append(x, new int[] { QuotientDigitBound(B, x, b, x.Length, 0) });
       int[] y0 = ArrayModule.Append(y, new int[] { QuotientDigitBound(B, y, b, y.Length, 0) });
-      int[] ax = ZeroReduce(xNeg ? nen(B, x0) : x0);
-      int[] ay = ZeroReduce(yNeg ? nen(B, y0) : y0);
+      int[] ax = ZeroReduce(xNeg ? RadixComplement(B, x0) : x0);
+      int[] ay = ZeroReduce(yNeg ? RadixComplement(B, y0) : y0);
       if (doPrint) {
         ostr.Write("{0} = {1}{2} (radix-{3})\n", num2Str(x, B), xNeg ? "-" : "", num2Str(ax, B), B);
         ostr.Write("{0} = {1}{2} (radix-{3})\n", num2Str(y, B), yNeg ? "-" : "", num2Str(ay, B), B);
@@ -105,8 +105,8 @@ namespace Cyvenia.TeachingTools
       Tuple<int[], int[]> qr = NatDivRestore(ostr, doPrint, B, ax, ay);
       int[] q0 = ArrayModule.Append(qr.Item1, new int[] { 0 });
       int[] r0 = ArrayModule.Append(qr.Item2, new int[] { 0 });
-      int[] q = SignReduce(B, (xNeg != yNeg) ? nen(B, q0) : q0);
-      int[] r = SignReduce(B, xNeg ? nen(B, r0) : r0);
+      int[] q = SignReduce(B, (xNeg != yNeg) ? RadixComplement(B, q0) : q0);
+      int[] r = SignReduce(B, xNeg ? RadixComplement(B, r0) : r0);
       if (doPrint)
         ostr.Write("\nhence, as {0}-complement numbers: {1} = {2} * {3} + {4}\n", B, num2Str(x, B), num2Str(y, B), num2Str(q, B), num2Str(r, B));
       return new Tuple<int[], int[]>(q, r);

@@ -14,7 +14,7 @@ namespace Cyvenia.TeachingTools
       // Reduce throws on an empty primes array, so at least one modulus is required; P grows as
       // the product of all of them, which BigInteger absorbs without overflow.
       System.Numerics.BigInteger product = ArrayModule.Reduce(FuncConvert.FromFunc<BigInteger, BigInteger, BigInteger>((x, y) => x * y), primes);
-      ngf(quiet, PrintfModule.PrintFormatToStringThen<FSharpFunc<BigInteger, string>>(new PrintfFormat<FSharpFunc<BigInteger, string>, Unit, string, string, System.Numerics.BigInteger>("<p>Product of all prime numbers is P=%A.</p>\n")).Invoke(product));
+      PrintUnlessQuiet(quiet, PrintfModule.PrintFormatToStringThen<FSharpFunc<BigInteger, string>>(new PrintfFormat<FSharpFunc<BigInteger, string>, Unit, string, string, System.Numerics.BigInteger>("<p>Product of all prime numbers is P=%A.</p>\n")).Invoke(product));
       System.Numerics.BigInteger[] pp = new System.Numerics.BigInteger[primes.Length];
       for (int i = 0; i < pp.Length; i++)
       {
@@ -35,15 +35,15 @@ namespace Cyvenia.TeachingTools
       // and 5: unit[0] = 10 and unit[1] = 6, and residues (2,3) give (2*10 + 3*6) mod 15 = 38 mod
       // 15 = 8.
       System.Numerics.BigInteger[] units = ArrayModule.Map2<BigInteger, BigInteger, BigInteger>(new CrtCombiner(product), alpha, pp);
-      ngf(quiet, "<h3>Encoding of Unit Vectors</h3>\n");
-      ngf(quiet, "<ul>\n");
+      PrintUnlessQuiet(quiet, "<h3>Encoding of Unit Vectors</h3>\n");
+      PrintUnlessQuiet(quiet, "<ul>\n");
       // The checked subtraction leaves last at -1 only for an empty array, but Reduce above has
       // already thrown in that case.
       int last = checked(ArrayModule.Length(primes) - 1);
       for (int i = 0; i <= last; i++)
       {
-        ngf(quiet, PrintfModule.PrintFormatToStringThen<FSharpFunc<int, string>>(new PrintfFormat<FSharpFunc<int, string>, Unit, string, string, int>("<li>computing unit[%d]:\n")).Invoke(i));
-        ngf(quiet, "<ul>\n");
+        PrintUnlessQuiet(quiet, PrintfModule.PrintFormatToStringThen<FSharpFunc<int, string>>(new PrintfFormat<FSharpFunc<int, string>, Unit, string, string, int>("<li>computing unit[%d]:\n")).Invoke(i));
+        PrintUnlessQuiet(quiet, "<ul>\n");
         // Every printed value is built before it is written, so formatting runs even when quiet is
         // set; only the output is suppressed.
         string ppLine = FSharpFunc<int, int>.InvokeFast(PrintfModule.PrintFormatToStringThen<FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, string>>>>(new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, string>>>, Unit, string, string, Tuple<int, int, System.Numerics.BigInteger>>("<li>pp[%d] := P/prime[%d] = %A </li>\n")), i, i, pp[i]);
@@ -53,23 +53,23 @@ namespace Cyvenia.TeachingTools
         string checkLine = FSharpFunc<BigInteger, BigInteger>.InvokeFast(checkFormat, alpha[i], pp[i], primes[i]);
         FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>>>>> unitFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>>>>>>(new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, FSharpFunc<System.Numerics.BigInteger, string>>>>>>>>, Unit, string, string, Tuple<int, int, int, System.Numerics.BigInteger, System.Numerics.BigInteger, System.Numerics.BigInteger, System.Numerics.BigInteger, Tuple<System.Numerics.BigInteger>>>("<li>unit[%d] := (alpha[%d] * pp[%d]) mod %A = (%A * %A) mod %A = %A</li>\n"));
         FSharpFunc<BigInteger, FSharpFunc<BigInteger, FSharpFunc<BigInteger, string>>> unitRest = FSharpFunc<int, int>.InvokeFast(unitFormat, i, i, i, product, alpha[i]);
-        ngf(quiet, ppLine);
-        ngf(quiet, alphaLine);
-        ngf(quiet, checkLine);
-        ngf(quiet, FSharpFunc<BigInteger, BigInteger>.InvokeFast(unitRest, pp[i], product, units[i]));
-        ngf(quiet, "</ul></li>\n");
+        PrintUnlessQuiet(quiet, ppLine);
+        PrintUnlessQuiet(quiet, alphaLine);
+        PrintUnlessQuiet(quiet, checkLine);
+        PrintUnlessQuiet(quiet, FSharpFunc<BigInteger, BigInteger>.InvokeFast(unitRest, pp[i], product, units[i]));
+        PrintUnlessQuiet(quiet, "</ul></li>\n");
       }
-      ngf(quiet, "</ul>\n");
-      ngf(quiet, "<h3>Decoding of Given RNS Numbers</h3>\n");
-      ngf(quiet, "<ul>\n");
+      PrintUnlessQuiet(quiet, "</ul>\n");
+      PrintUnlessQuiet(quiet, "<h3>Decoding of Given RNS Numbers</h3>\n");
+      PrintUnlessQuiet(quiet, "<ul>\n");
       System.Numerics.BigInteger[] decoded = new System.Numerics.BigInteger[rnsNums.Length];
       for (int i = 0; i < decoded.Length; i++)
       {
         // Each RNS number must list one residue per prime, in the same order as primes, because it
         // is combined index by index with units.
-        decoded[i] = ngh(quiet, product, units, rnsNums[i]);
+        decoded[i] = DecodeRnsNumber(quiet, product, units, rnsNums[i]);
       }
-      ngf(quiet, "</ul>\n");
+      PrintUnlessQuiet(quiet, "</ul>\n");
       return decoded;
     }
 
@@ -166,8 +166,8 @@ namespace Cyvenia.TeachingTools
       return new ZFnumScaler(mI);
     }
 
-    // ngf quiet s prints s unless quiet is set
-    internal static void ngf(bool quiet, string s)
+    // PrintUnlessQuiet quiet s prints s unless quiet is set
+    internal static void PrintUnlessQuiet(bool quiet, string s)
     {
       if (!quiet)
       {
@@ -175,8 +175,8 @@ namespace Cyvenia.TeachingTools
       }
     }
 
-    // ngh quiet P units x decodes the RNS number x as (sum of x[i]*unit[i]) mod P
-    internal static BigInteger ngh(bool quiet, BigInteger product, BigInteger[] units, BigInteger[] x)
+    // DecodeRnsNumber quiet P units x decodes the RNS number x as (sum of x[i]*unit[i]) mod P
+    internal static BigInteger DecodeRnsNumber(bool quiet, BigInteger product, BigInteger[] units, BigInteger[] x)
     {
       BigInteger sum = BigInteger.Zero;
       for (int i = 0; i < units.Length; i++)
@@ -188,7 +188,7 @@ namespace Cyvenia.TeachingTools
       {
         r = r + product;
       }
-      ngf(quiet, "<li>(" + string.Join(",", x) + ") decodes to (" + string.Join(" + ", ArrayModule.Map2<BigInteger, BigInteger, string>(FuncConvert.FromFunc<BigInteger, BigInteger, string>((xi, ui) => xi + "*" + ui), x, units)) + ") mod " + product + " = " + r + "</li>\n");
+      PrintUnlessQuiet(quiet, "<li>(" + string.Join(",", x) + ") decodes to (" + string.Join(" + ", ArrayModule.Map2<BigInteger, BigInteger, string>(FuncConvert.FromFunc<BigInteger, BigInteger, string>((xi, ui) => xi + "*" + ui), x, units)) + ") mod " + product + " = " + r + "</li>\n");
       return r;
     }
 

@@ -175,7 +175,7 @@ namespace Cyvenia.TeachingTools
             // complementing or reducing.
             int[] nat0 = ArrayModule.Append(nat, new int[] {0});
             if (x < 0)
-                return SignReduce(radixBase, nen(radixBase, nat0));
+                return SignReduce(radixBase, RadixComplement(radixBase, nat0));
             else 
                 return SignReduce(radixBase, nat0);
         }
@@ -394,13 +394,13 @@ namespace Cyvenia.TeachingTools
                 value = value - BigInteger.Pow(oldB, x.Length);
             int[] nat0 = ArrayModule.Append(NatToDigits(BigInteger.Abs(value), newB), new int[] {0});
             if (value < 0)
-                return new Tuple<BigInteger, int[]>(value, SignReduce(newB, nen(newB, nat0)));
+                return new Tuple<BigInteger, int[]>(value, SignReduce(newB, RadixComplement(newB, nat0)));
             else
                 return new Tuple<BigInteger, int[]>(value, SignReduce(newB, nat0));
         }
 
-        // nen B x is the B-complement of x with the same number of digits, i.e., B^|x| - x
-        internal static int[] nen(int B, int[] x)
+        // RadixComplement B x is the B-complement of x with the same number of digits, i.e., B^|x| - x
+        internal static int[] RadixComplement(int B, int[] x)
         {
             int n = x.Length;
             int[] z = new int[n];
