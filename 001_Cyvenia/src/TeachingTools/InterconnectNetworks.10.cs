@@ -25,19 +25,19 @@ namespace Cyvenia.TeachingTools
         // Each call recomputes from the captured array and bounds, and nothing is cached between
         // calls. The array reference is stored as given, so later writes to it by the caller show
         // up here.
-        return lxk(this.values, i, upper, lower);
+        return ComparatorBdd(this.values, i, upper, lower);
       }
     }
 
     [Serializable]
-    internal sealed partial class LxkArgumentHolder : FSharpFunc<int, int>
+    internal sealed partial class ComparatorBddHolder : FSharpFunc<int, int>
     {
       public int n;
       public int[] x;
       public int k;
 
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-      internal LxkArgumentHolder(int n, int[] x, int k)
+      internal ComparatorBddHolder(int n, int[] x, int k)
       {
         this.n = n;
         this.x = x;
@@ -46,7 +46,7 @@ namespace Cyvenia.TeachingTools
 
       public override int Invoke(int i)
       {
-        return lxk(this.x, i, this.n, this.k);
+        return ComparatorBdd(this.x, i, this.n, this.k);
       }
     }
 

@@ -336,13 +336,13 @@ namespace Cyvenia.TeachingTools
       /// </summary>
       internal static readonly BoolSetConjunctionFormatter Instance = new BoolSetConjunctionFormatter();
     }
-    // lyo p is the first and lys p the second line of the link p
-    internal static T lyo<T>(global::System.Tuple<T, T> pair)
+    // FirstLine p is the first and SecondLine p the second line of the link p
+    internal static T FirstLine<T>(global::System.Tuple<T, T> pair)
     {
       return pair.Item1;
     }
 
-    internal static T lys<T>(global::System.Tuple<T, T> pair)
+    internal static T SecondLine<T>(global::System.Tuple<T, T> pair)
     {
       return pair.Item2;
     }
@@ -374,9 +374,9 @@ namespace Cyvenia.TeachingTools
       }
       public override T Invoke(global::System.Tuple<T, T> pair)
       {
-        // Both halves of the pair have type T. The pair goes to lyo whole, with no check here, so
-        // a null pair reaches lyo unchanged.
-        return lyo<T>(pair);
+        // Both halves of the pair have type T. The pair goes to FirstLine whole, with no check here, so
+        // a null pair reaches FirstLine unchanged.
+        return FirstLine<T>(pair);
       }
     }
     [global::System.Serializable]
@@ -394,13 +394,13 @@ namespace Cyvenia.TeachingTools
           throw new global::System.ArgumentNullException("array");
         }
         // The output has the same length as the input, and result[index] depends only on
-        // array[index], so positions line up with the pairs. A null element is passed to lyo as it
+        // array[index], so positions line up with the pairs. A null element is passed to FirstLine as it
         // is.
         int[] result = new int[array.Length];
         int index = 0;
         for (; index < result.Length; index = index + 1)
         {
-          result[index] = lyo<int>(array[index]);
+          result[index] = FirstLine<int>(array[index]);
         }
         return result;
       }
@@ -523,8 +523,8 @@ namespace Cyvenia.TeachingTools
       }
       public override T Invoke(global::System.Tuple<T, T> pair)
       {
-        // The pair goes to lys whole, with no check here, so a null pair reaches lys unchanged.
-        return lys<T>(pair);
+        // The pair goes to SecondLine whole, with no check here, so a null pair reaches SecondLine unchanged.
+        return SecondLine<T>(pair);
       }
     }
     [global::System.Serializable]
@@ -542,12 +542,12 @@ namespace Cyvenia.TeachingTools
           throw new global::System.ArgumentNullException("array");
         }
         // The output has the same length as the input, and result[index] depends only on
-        // array[index]. A null element is passed to lys as it is.
+        // array[index]. A null element is passed to SecondLine as it is.
         int[] result = new int[array.Length];
         int index = 0;
         for (; index < result.Length; index = index + 1)
         {
-          result[index] = lys<int>(array[index]);
+          result[index] = SecondLine<int>(array[index]);
         }
         return result;
       }

@@ -168,15 +168,15 @@ public static partial class InterconnectNetworks
                 };
             case 17:
                 // Cases 17 to 21 cover 19 to 23 wires.
-                return lxv(null);
+                return BestSizeNetwork19(null);
             case 18:
-                return lxw(null);
+                return BestSizeNetwork20(null);
             case 19:
-                return lxx(null);
+                return BestSizeNetwork21(null);
             case 20:
-                return lxy(null);
+                return BestSizeNetwork22(null);
             case 21:
-                return lxz(null);
+                return BestSizeNetwork23(null);
             case 22:
                 // 24 wires also reuse BestDepthNetwork.
                 return BestDepthNetwork(24);
@@ -563,7 +563,7 @@ public static partial class InterconnectNetworks
     }
 
     // 19 wires, 85 comparators, found by a random search that completes a fixed prefix with comparators and prunes it
-    internal static Tuple<int, int>[][] lxv(Unit unitVar)
+    internal static Tuple<int, int>[][] BestSizeNetwork19(Unit unitVar)
     {
         return new Tuple<int, int>[][]
         {
@@ -585,7 +585,7 @@ public static partial class InterconnectNetworks
     }
 
     // 20 wires, 91 comparators, found by a random search that completes a fixed prefix with comparators and prunes it
-    internal static Tuple<int, int>[][] lxw(Unit unitVar)
+    internal static Tuple<int, int>[][] BestSizeNetwork20(Unit unitVar)
     {
         return new Tuple<int, int>[][]
         {
@@ -606,7 +606,7 @@ public static partial class InterconnectNetworks
     }
 
     // 21 wires, 101 comparators, found by a random search that completes a fixed prefix with comparators and prunes it
-    internal static Tuple<int, int>[][] lxx(Unit unitVar)
+    internal static Tuple<int, int>[][] BestSizeNetwork21(Unit unitVar)
     {
         return new Tuple<int, int>[][]
         {
@@ -628,7 +628,7 @@ public static partial class InterconnectNetworks
     }
 
     // 22 wires, 107 comparators, found by a random search that completes a fixed prefix with comparators and prunes it
-    internal static Tuple<int, int>[][] lxy(Unit unitVar)
+    internal static Tuple<int, int>[][] BestSizeNetwork22(Unit unitVar)
     {
         return new Tuple<int, int>[][]
         {
@@ -651,7 +651,7 @@ public static partial class InterconnectNetworks
     }
 
     // 23 wires, 117 comparators, found by a random search that completes a fixed prefix with comparators and prunes it
-    internal static Tuple<int, int>[][] lxz(Unit unitVar)
+    internal static Tuple<int, int>[][] BestSizeNetwork23(Unit unitVar)
     {
         return new Tuple<int, int>[][]
         {

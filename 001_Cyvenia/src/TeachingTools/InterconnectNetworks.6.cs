@@ -49,10 +49,10 @@ namespace Cyvenia.TeachingTools
             Console.Out.Write("    background-color: #eee;\n");
             Console.Out.Write("}\n");
             Console.Out.Write("</style>\n");
-            // The page is printed only when lyd accepts the parsed permutation and r1, r2 and r3
-            // each pass OptionNotNullPredicate. The && skips the parameter check when lyd fails,
+            // The page is printed only when IsPartialPermutation accepts the parsed permutation and r1, r2 and r3
+            // each pass OptionNotNullPredicate. The && skips the parameter check when IsPartialPermutation fails,
             // and ForAll stops at the first of the three that fails.
-            if (lyd(permutation) && ListModule.ForAll<FSharpOption<int>>(InterconnectNetworks.OptionNotNullPredicate.NotNullInstance, FSharpList<FSharpOption<int>>.Cons(r1_prep, FSharpList<FSharpOption<int>>.Cons(r2_prep, FSharpList<FSharpOption<int>>.Cons(r3_prep, FSharpList<FSharpOption<int>>.Empty))))) {
+            if (IsPartialPermutation(permutation) && ListModule.ForAll<FSharpOption<int>>(InterconnectNetworks.OptionNotNullPredicate.NotNullInstance, FSharpList<FSharpOption<int>>.Cons(r1_prep, FSharpList<FSharpOption<int>>.Cons(r2_prep, FSharpList<FSharpOption<int>>.Cons(r3_prep, FSharpList<FSharpOption<int>>.Empty))))) {
                 // The trimmed raw string is passed along with the parsed array. Null is how F#
                 // unit is passed from C#.
                 PrintClosConfiguration(input, permutation, r1_prep, r2_prep, r3_prep, null);

@@ -10,38 +10,38 @@ namespace Cyvenia.TeachingTools
 {
     public static partial class InterconnectNetworks
     {
-        // lwu x is the number of different lines in x, lxb x the number of lines 0..max x
-        internal static int lwu(int[] x)
+        // CountDistinctLines x is the number of different lines in x, LineCount x the number of lines 0..max x
+        internal static int CountDistinctLines(int[] x)
         {
             return SetModule.OfArray(x).Count;
         }
 
-        internal static int lxb(int[] x)
+        internal static int LineCount(int[] x)
         {
             return checked(ArrayMaxOrDefault(x) + 1);
         }
 
-        // lxa p is the greater line of the link p
-        internal static T lxa<T>(Tuple<T, T> p)
+        // GreaterLine p is the greater line of the link p
+        internal static T GreaterLine<T>(Tuple<T, T> p)
         {
             return LanguagePrimitives.HashCompare.GenericLessThanIntrinsic(p.Item1, p.Item2) ? p.Item2 : p.Item1;
         }
 
-        // lwx dnf1 dnf2 is the product of the two families of sets
-        internal static FSharpFunc<IEnumerable<FSharpSet<T>>, FSharpSet<FSharpSet<T>>> lwx<T>(IEnumerable<FSharpSet<T>> dnf1)
+        // SetFamilyProduct dnf1 dnf2 is the product of the two families of sets
+        internal static FSharpFunc<IEnumerable<FSharpSet<T>>, FSharpSet<FSharpSet<T>>> SetFamilyProduct<T>(IEnumerable<FSharpSet<T>> dnf1)
         {
             return new SetFamilyHolder<T>(dnf1);
         }
 
-        // lxg xBDD yBDD xVars level maps each line to its BDD after the comparator level
-        internal static FSharpFunc<int, int> lxg(FSharpList<int> xBDD, FSharpList<int> yBDD, int xVars, IEnumerable<Tuple<int, int>> level)
+        // BddsAfterLevel xBDD yBDD xVars level maps each line to its BDD after the comparator level
+        internal static FSharpFunc<int, int> BddsAfterLevel(FSharpList<int> xBDD, FSharpList<int> yBDD, int xVars, IEnumerable<Tuple<int, int>> level)
         {
             return new BddLevelFunction(xBDD, yBDD, xVars, level);
         }
 
-        // lxk values i upper lower: the comparator (lower, upper) puts the conjunction (the
+        // ComparatorBdd values i upper lower: the comparator (lower, upper) puts the conjunction (the
         // minimum) of its lines on line lower and their disjunction on line upper
-        internal static int lxk(int[] values, int i, int upper, int lower)
+        internal static int ComparatorBdd(int[] values, int i, int upper, int lower)
         {
             if (i == lower)
             {
@@ -67,12 +67,12 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// Composes two steps: func1 maps the pairs to an int array, then lwu reduces that
+            /// Composes two steps: func1 maps the pairs to an int array, then CountDistinctLines reduces that
             /// array to the count.
             /// </summary>
             public override int Invoke(Tuple<int, int>[] x)
             {
-                return lwu(func1.Invoke(x));
+                return CountDistinctLines(func1.Invoke(x));
             }
         }
 
@@ -140,12 +140,12 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// The two-argument path applies lwx to the first family and then the result to the
+            /// The two-argument path applies SetFamilyProduct to the first family and then the result to the
             /// second. Callers that pass both arguments avoid building an intermediate closure.
             /// </summary>
             public override FSharpSet<FSharpSet<T>> Invoke(IEnumerable<FSharpSet<T>> dnf1, IEnumerable<FSharpSet<T>> dnf2)
             {
-                return lwx<T>(dnf1).Invoke(dnf2);
+                return SetFamilyProduct<T>(dnf1).Invoke(dnf2);
             }
         }
 
@@ -232,12 +232,12 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// lwx takes a sequence of sets. An FSharpSet is enumerable, so the set family passes
+            /// SetFamilyProduct takes a sequence of sets. An FSharpSet is enumerable, so the set family passes
             /// straight in, and the adapter narrows the result back to a set-to-set function.
             /// </summary>
             public override FSharpFunc<FSharpSet<FSharpSet<BoolExpr>>, FSharpSet<FSharpSet<BoolExpr>>> Invoke(FSharpSet<FSharpSet<BoolExpr>> arg00)
             {
-                FSharpFunc<IEnumerable<FSharpSet<BoolExpr>>, FSharpSet<FSharpSet<BoolExpr>>> clo = lwx<BoolExpr>(arg00);
+                FSharpFunc<IEnumerable<FSharpSet<BoolExpr>>, FSharpSet<FSharpSet<BoolExpr>>> clo = SetFamilyProduct<BoolExpr>(arg00);
                 return new SetFamilyClosureAdapter(clo);
             }
 
@@ -274,12 +274,12 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// Tuple elements are passed through unchanged to lxa. This type function gives each
+            /// Tuple elements are passed through unchanged to GreaterLine. This type function gives each
             /// element type its own instance, which keeps a link to the shared factory.
             /// </summary>
             public override T Invoke(Tuple<T, T> tupledArg)
             {
-                return lxa<T>(tupledArg);
+                return GreaterLine<T>(tupledArg);
             }
         }
 
@@ -307,7 +307,7 @@ namespace Cyvenia.TeachingTools
                     var array2 = new int[array.Length];
                     for (int index = 0; index < array2.Length; index = index + 1)
                     {
-                        array2[index] = lxa(array[index]);
+                        array2[index] = GreaterLine(array[index]);
                     }
 
                     return array2;
@@ -330,12 +330,12 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// Same composition as CountOfPairsFunction, but the reduction is lxb instead of lwu,
+            /// Same composition as CountOfPairsFunction, but the reduction is LineCount instead of CountDistinctLines,
             /// so the two counts may differ for the same input.
             /// </summary>
             public override int Invoke(Tuple<int, int>[] x)
             {
-                return lxb(func1.Invoke(x));
+                return LineCount(func1.Invoke(x));
             }
         }
 
@@ -559,7 +559,7 @@ namespace Cyvenia.TeachingTools
                 {
                     if (c.Item1 == i || c.Item2 == i)
                     {
-                        return lxk(values, i, c.Item2, c.Item1);
+                        return ComparatorBdd(values, i, c.Item2, c.Item1);
                     }
                 }
                 return values[i];
@@ -602,12 +602,12 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// Every call builds a new level closure from lxg using the captured lists, the
+            /// Every call builds a new level closure from BddsAfterLevel using the captured lists, the
             /// captured variable count and the given pair array. Nothing is cached between calls.
             /// </summary>
             public override FSharpFunc<int, int> Invoke(Tuple<int, int>[] arg00)
             {
-                FSharpFunc<int, int> clo = lxg(xBDD, yBDD, xVars, arg00);
+                FSharpFunc<int, int> clo = BddsAfterLevel(xBDD, yBDD, xVars, arg00);
                 return new IntFunctionWrapper(clo);
             }
         }
@@ -774,13 +774,13 @@ namespace Cyvenia.TeachingTools
             }
 
             /// <summary>
-            /// Arguments reach lxk as values, i, upper, lower, which is the reverse of the
+            /// Arguments reach ComparatorBdd as values, i, upper, lower, which is the reverse of the
             /// lower-then-upper order of the constructor. Keep this order when changing either
             /// side.
             /// </summary>
             public override int Invoke(int i)
             {
-                return lxk(values, i, upper, lower);
+                return ComparatorBdd(values, i, upper, lower);
             }
         }
 

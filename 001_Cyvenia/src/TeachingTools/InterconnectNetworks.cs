@@ -191,14 +191,14 @@ namespace Cyvenia.TeachingTools
       return new Tuple<int[], int>(maxperm, maxres);
     }
 
-    /* luu c t is the line on which input t leaves the first column of switches c */
-    internal static int luu(bool[,] c, int t)
+    /* FirstColumnOutputLine c t is the line on which input t leaves the first column of switches c */
+    internal static int FirstColumnOutputLine(bool[,] c, int t)
     {
       return c[t / 2, 0] ? GetPartnerIndex(t) : t;
     }
 
-    /* lyd p holds if the defined values of the partial permutation p are distinct and in 0..|p|-1 */
-    internal static bool lyd(FSharpOption<int>[] p)
+    /* IsPartialPermutation p holds if the defined values of the partial permutation p are distinct and in 0..|p|-1 */
+    internal static bool IsPartialPermutation(FSharpOption<int>[] p)
     {
       FSharpOption<int>[] defined = p.Where(x => x != null).ToArray();
       return defined.All(x => 0 <= x.Value && x.Value < p.Length)
@@ -401,7 +401,7 @@ namespace Cyvenia.TeachingTools
           // Each input t is placed at the position that its first-column switch setting sends it
           // to, and then through the shuffle. The first half of perm feeds the upper subnetwork
           // and the second half feeds the lower one.
-          perm[ShuffleIndex(N2, luu(c, t))] = p[t];
+          perm[ShuffleIndex(N2, FirstColumnOutputLine(c, t))] = p[t];
         }
 
         // Composing perm now to the two top/bottom so that it becomes a Beneš
