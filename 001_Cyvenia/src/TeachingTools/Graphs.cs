@@ -82,7 +82,7 @@ namespace Cyvenia.TeachingTools
     /// Writes the graph of the successor map in suc as dot graph: its keys are the nodes, and an
     /// undirected graph has each edge once.
     /// </summary>
-    internal static void lgi(Boolean directed, FSharpRef<FSharpMap<String, FSharpSet<String>>> suc, System.IO.TextWriter ostr)
+    internal static void Graph2Dot(Boolean directed, FSharpRef<FSharpMap<String, FSharpSet<String>>> suc, System.IO.TextWriter ostr)
     {
       Func<String, String> id = s => "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
       ostr.Write(directed ? "digraph G {\n" : "graph G {\n");
@@ -167,7 +167,7 @@ namespace Cyvenia.TeachingTools
       /// </summary>
       public override Microsoft.FSharp.Core.Unit Invoke(System.IO.StreamWriter arg00)
       {
-        Graphs.lgi(directed, Successors, arg00);
+        Graphs.Graph2Dot(directed, Successors, arg00);
         return null;
       }
     }
