@@ -134,7 +134,7 @@ public class LogicLibraryTests
         Assert.Equal(SetModule.Singleton("o1"), a2.Item3);
         Assert.True(LogicPrograms.AbsenceReactions(a2.Item1, p01b).Item3.IsEmpty);   // o2 needs st, still open
         var dot = new StringWriter();
-        LogicPrograms.lof(prog, dot);
+        LogicPrograms.DependencyGraph2Dot(prog, dot);
         Assert.Contains("\"b\" -> \"a\" [style=dashed];", dot.ToString());
     }
 }

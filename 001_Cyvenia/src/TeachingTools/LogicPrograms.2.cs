@@ -42,7 +42,7 @@ namespace Cyvenia.TeachingTools
     }
 
     /// <summary>Writes the dependency graph of a program in dot: an edge from each body atom to the head, dashed where the atom occurs negated.</summary>
-    internal static void lof(FSharpMap<string, FSharpSet<rule>> prog, TextWriter outStr)
+    internal static void DependencyGraph2Dot(FSharpMap<string, FSharpSet<rule>> prog, TextWriter outStr)
     {
       FSharpRef<FSharpSet<string>> nodes = new FSharpRef<FSharpSet<string>>(SetModule.Empty<string>());
       FSharpRef<FSharpMap<string, FSharpSet<string>>> graph = new FSharpRef<FSharpMap<string, FSharpSet<string>>>(MapModule.Empty<string, FSharpSet<string>>());

@@ -682,7 +682,7 @@ namespace Cyvenia.TeachingTools
 
       public override Unit Invoke(StreamWriter writer)
       {
-        lof(program, writer);
+        DependencyGraph2Dot(program, writer);
         // null is the runtime value of F# unit.
         return null;
       }
