@@ -1,5 +1,5 @@
 // More of the teaching class MiniC that no file of the first commit holds: the dot graphs of a
-// process network (mfq) and of the network with its nodes in rows by level (mfr).
+// process network (ProcessNetwork2Dot) and of the network with its nodes in rows by level (LeveledNetwork2Dot).
 using System.IO;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -9,12 +9,12 @@ namespace Cyvenia.TeachingTools
 {
     public static partial class MiniC
     {
-        internal static void mfq(DPN.DataflowProcessNetwork dpn, StreamWriter stw)
+        internal static void ProcessNetwork2Dot(DPN.DataflowProcessNetwork dpn, StreamWriter stw)
         {
             DPN.DPN2Dot(stw, dpn, null, null, null);
         }
 
-        internal static void mfr(DPN.DataflowProcessNetwork dpnLeveled, StreamWriter stw)
+        internal static void LeveledNetwork2Dot(DPN.DataflowProcessNetwork dpnLeveled, StreamWriter stw)
         {
             DPN.DPN2Dot(stw, dpnLeveled, FSharpOption<FSharpList<int>[]>.Some(ScadBasicBlocks.LevelRows(ScadBasicBlocks.LevelizeDPN(dpnLeveled))), null, null);
         }

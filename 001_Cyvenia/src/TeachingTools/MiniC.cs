@@ -84,7 +84,7 @@ namespace Cyvenia.TeachingTools
             /// </summary>
             public override Unit Invoke(StreamWriter stw)
             {
-                MiniC.mfq(Network, stw);
+                MiniC.ProcessNetwork2Dot(Network, stw);
                 // FSharpFunc<_, Unit> callers ignore the result, and F# represents the unit value
                 // as null, so returning null is the expected unit value.
                 return null;
@@ -104,9 +104,9 @@ namespace Cyvenia.TeachingTools
 
             public override Unit Invoke(StreamWriter stw)
             {
-                // This uses mfr, not mfq, so output differs from ProcessNetworkWriter even for the
+                // This uses LeveledNetwork2Dot, not ProcessNetwork2Dot, so output differs from ProcessNetworkWriter even for the
                 // same network.
-                MiniC.mfr(dpnLeveled, stw);
+                MiniC.LeveledNetwork2Dot(dpnLeveled, stw);
                 return null;
             }
         }
