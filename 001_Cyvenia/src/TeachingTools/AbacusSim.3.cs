@@ -78,7 +78,7 @@ namespace Cyvenia.TeachingTools
 
             public override Unit Invoke(StreamWriter arg00)
             {
-                AbacusSim.mfs(rawConfl, Program, nextInstr, arg00);
+                AbacusSim.ProgramConflicts2Dot(rawConfl, Program, nextInstr, arg00);
                 // The F# unit value is represented as null.
                 return null;
             }

@@ -1,5 +1,5 @@
 // More of AbacusSim that no file of the first commit holds: the statistics tab of the report
-// (printStats), the drawing of a program's control flow with its read-after-write conflicts (mfs),
+// (printStats), the drawing of a program's control flow with its read-after-write conflicts (ProgramConflicts2Dot),
 // and the parts of three printing closures.
 using System;
 using System.Globalization;
@@ -51,7 +51,7 @@ namespace Cyvenia.TeachingTools
         /// and its read-after-write conflicts (i, j, r: instruction j reads register r written by
         /// instruction i) as dashed red edges.
         /// </summary>
-        internal static void mfs(FSharpSet<Tuple<int, int, int>> rawConfl, AbacusInstr[] p, FSharpSet<Tuple<int, int>> nextInstr, StreamWriter sw)
+        internal static void ProgramConflicts2Dot(FSharpSet<Tuple<int, int, int>> rawConfl, AbacusInstr[] p, FSharpSet<Tuple<int, int>> nextInstr, StreamWriter sw)
         {
             sw.WriteLine("digraph Program {");
             sw.WriteLine("  node [shape=box,fontname=\"monospace\"];");
