@@ -134,7 +134,7 @@ namespace Cyvenia.TeachingTools
       /// <summary>
       /// Order follows the typeAtom, typeX, typeEX fields first, and the first nonzero result wins;
       /// reordering these steps changes how sorted collections of cubes are arranged. If all three
-      /// sets tie, the result comes from mop.
+      /// sets tie, the result comes from CompareLaterSets.
       /// </summary>
       public int CompareTo(cubeOfAtoms obj)
       {
@@ -175,7 +175,7 @@ namespace Cyvenia.TeachingTools
             }
             // Ties on the first three sets are settled here, so two cubes differing only in later
             // sets are still ordered.
-            return mop(this, obj, null);
+            return CompareLaterSets(this, obj, null);
           }
           return 1;
         }
@@ -233,9 +233,9 @@ namespace Cyvenia.TeachingTools
             {
               return num;
             }
-            // As above, a tie on the first three sets falls through to moq with the supplied
+            // As above, a tie on the first three sets falls through to CompareLaterSetsWith with the supplied
             // comparer.
-            return moq(comp, this, other, null);
+            return CompareLaterSetsWith(comp, this, other, null);
           }
           return 1;
         }
@@ -254,7 +254,7 @@ namespace Cyvenia.TeachingTools
       {
         if ((this as object) != null)
         {
-          return mor(comp, this, null);
+          return CubeHash(comp, this, null);
         }
         return 0;
       }
@@ -275,7 +275,7 @@ namespace Cyvenia.TeachingTools
         {
           if (obj != null)
           {
-            return mos(this, obj, comp, null);
+            return CubeEquals(this, obj, comp, null);
           }
           return false;
         }

@@ -119,9 +119,9 @@ namespace Cyvenia.TeachingTools
         internal static FSharpSet<SpecExpr>[] AllSets(cubeOfAtoms c) => new[] { c.Base, c.Formulas, c.Guards, c.Dependents, c.Assumptions, c.Outputs, c.Constraints, c.Exclusions };
 
         /// <summary>The order of two cubes on their last five sets, the first three being equal.</summary>
-        internal static int mop(cubeOfAtoms a, cubeOfAtoms b, Unit unitVar) => moq(LanguagePrimitives.GenericComparer, a, b, unitVar);
+        internal static int CompareLaterSets(cubeOfAtoms a, cubeOfAtoms b, Unit unitVar) => CompareLaterSetsWith(LanguagePrimitives.GenericComparer, a, b, unitVar);
 
-        internal static int moq(IComparer comp, cubeOfAtoms a, cubeOfAtoms b, Unit unitVar)
+        internal static int CompareLaterSetsWith(IComparer comp, cubeOfAtoms a, cubeOfAtoms b, Unit unitVar)
         {
             FSharpSet<SpecExpr>[] x = LaterSets(a), y = LaterSets(b);
             for (int i = 0; i < x.Length; i++)
@@ -132,14 +132,14 @@ namespace Cyvenia.TeachingTools
             return 0;
         }
 
-        internal static int mor(IEqualityComparer comp, cubeOfAtoms a, Unit unitVar)
+        internal static int CubeHash(IEqualityComparer comp, cubeOfAtoms a, Unit unitVar)
         {
             int h = 0;
             foreach (FSharpSet<SpecExpr> x in AllSets(a)) h = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, x) + ((h << 6) + (h >> 2)));
             return h;
         }
 
-        internal static bool mos(cubeOfAtoms a, cubeOfAtoms b, IEqualityComparer comp, Unit unitVar)
+        internal static bool CubeEquals(cubeOfAtoms a, cubeOfAtoms b, IEqualityComparer comp, Unit unitVar)
         {
             FSharpSet<SpecExpr>[] x = AllSets(a), y = AllSets(b);
             for (int i = 0; i < x.Length; i++)
