@@ -66,7 +66,7 @@ namespace Cyvenia.TeachingTools
                 PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, FSharpFunc<string, Unit>>>(Console.Out, format);
             // InvokeFast passes both strings at once; the factory still wraps the partial result
             // so each stage holds one argument.
-            return FSharpFunc<string, string>.InvokeFast<Unit>(new FirstPrinterFactory(printer), mwv(n), joined);
+            return FSharpFunc<string, string>.InvokeFast<Unit>(new FirstPrinterFactory(printer), ShowSymbol(n), joined);
         }
         internal static readonly FirstSetPrinter SharedFirstPrinter = new FirstSetPrinter();
     }
@@ -106,7 +106,7 @@ namespace Cyvenia.TeachingTools
             var format = new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Unit>>, TextWriter, Unit, Unit, Tuple<string, string>>("    Follow(%s) = %s\n");
             FSharpFunc<string, FSharpFunc<string, Unit>> printer =
                 PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, FSharpFunc<string, Unit>>>(Console.Out, format);
-            return FSharpFunc<string, string>.InvokeFast<Unit>(new FollowPrinterFactory(printer), mwv(n), joined);
+            return FSharpFunc<string, string>.InvokeFast<Unit>(new FollowPrinterFactory(printer), ShowSymbol(n), joined);
         }
         internal static readonly FollowSetPrinter<T> SharedFollowPrinter = new FollowSetPrinter<T>();
     }
@@ -153,7 +153,7 @@ namespace Cyvenia.TeachingTools
             var format = new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Unit>>, TextWriter, Unit, Unit, Tuple<string, string>>("    Follow(%s) = %s\n");
             FSharpFunc<string, FSharpFunc<string, Unit>> printer =
                 PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, FSharpFunc<string, Unit>>>(Console.Out, format);
-            return FSharpFunc<string, string>.InvokeFast<Unit>(new FollowEpsilonFactory(printer), mwv(n), joined);
+            return FSharpFunc<string, string>.InvokeFast<Unit>(new FollowEpsilonFactory(printer), ShowSymbol(n), joined);
         }
         internal static readonly FollowSetEpsilonPrinter<T> SharedFollowEpsilonPrinter = new FollowSetEpsilonPrinter<T>();
     }
@@ -164,7 +164,7 @@ namespace Cyvenia.TeachingTools
         }
         public override string Invoke(Tuple<Symbol, Symbol[]> production) {
             // Writes the left side, an arrow, then the formatted right side, e.g. "E -> E + T".
-            return string.Concat(mxb(production.Item1), " -> ", mxc(production.Item2));
+            return string.Concat(ShowSymbol(production.Item1), " -> ", ShowRhs(production.Item2));
         }
         internal static readonly ProductionFormatter SharedProductionFormatter = new ProductionFormatter();
     }

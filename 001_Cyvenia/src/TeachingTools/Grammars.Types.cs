@@ -1,6 +1,6 @@
 // The grammar symbols Symbol (NS = nonterminal, TS = terminal) and the SLR(1) table entries
 // ActionSLR1 (unions with tag, Tags, factories, Is*, structural equality and order), the printers of
-// symbols and productions (ShowSymbol, SymbolLabel, mwv, mxb, mxc), the dot writers of the LR(0)
+// symbols and productions (ShowSymbol, SymbolLabel, ShowRhs), the dot writers of the LR(0)
 // automaton and of SLR(1) parse trees, and the Invoke halves of the closures that lack them.
 using System;
 using System.Collections;
@@ -231,14 +231,8 @@ namespace Cyvenia.TeachingTools
       return ShowSymbol(s).Replace("\\", "\\\\").Replace("\"", "\\\"");
     }
 
-    /// <summary>The symbol whose First or Follow set is printed.</summary>
-    internal static string mwv(Symbol n) => ShowSymbol(n);
-
-    /// <summary>The left-hand side of a production.</summary>
-    internal static string mxb(Symbol lhs) => ShowSymbol(lhs);
-
     /// <summary>The right-hand side of a production, its symbols separated by blanks; ϵ if it is empty.</summary>
-    internal static string mxc(Symbol[] rhs)
+    internal static string ShowRhs(Symbol[] rhs)
     {
       return EpsilonDisplay.Instance.Invoke(string.Join(" ", ArrayModule.Map(SymbolToText.Instance, rhs)));
     }
@@ -248,7 +242,7 @@ namespace Cyvenia.TeachingTools
     {
       string[] alpha = ArrayModule.Map(SymbolToText.Instance, item.Item2);
       string[] beta = ArrayModule.Map(SymbolToText.Instance, item.Item3);
-      return mxb(item.Item1) + " -> " + string.Join(" ", ArrayModule.Append(alpha, ArrayModule.Append(new[] { "." }, beta)));
+      return ShowSymbol(item.Item1) + " -> " + string.Join(" ", ArrayModule.Append(alpha, ArrayModule.Append(new[] { "." }, beta)));
     }
 
     /// <summary>
