@@ -10,9 +10,9 @@ namespace Cyvenia.TeachingTools {
 
     /// <summary>
     /// The nodes that still have firings left in the period (rv) and whose input buffers hold at
-    /// least the tokens of their current phase (the head of the rate list ahr of each buffer).
+    /// least the tokens of their current phase (the head of the rate list consumerRates of each buffer).
     /// </summary>
-    internal static int[] SelectFirableNodes(CycloStaticDPN dpn, int[] rv, int[][] ahr, int[] state) {
+    internal static int[] SelectFirableNodes(CycloStaticDPN dpn, int[] rv, int[][] consumerRates, int[] state) {
       var res = new List<int>();
       foreach (Tuple<int, int[], int[]> equation in dpn.Equations) {
         int node = equation.Item1;
@@ -20,7 +20,7 @@ namespace Cyvenia.TeachingTools {
           continue;
         bool enough = true;
         foreach (int buf in equation.Item2)
-          if (ahr[buf].Length > 0 && state[buf] < ahr[buf][0])
+          if (consumerRates[buf].Length > 0 && state[buf] < consumerRates[buf][0])
             enough = false;
         if (enough)
           res.Add(node);

@@ -336,9 +336,9 @@ namespace Cyvenia.TeachingTools {
         for (int i = 0; i < ar.Length; i++) {
           ar[i] = dpn.Producers[i].Item2;
         }
-        int[][] ahr = new int[dimColP][];
-        for (int i = 0; i < ahr.Length; i++) {
-          ahr[i] = dpn.Consumers[i].Item2;
+        int[][] consumerRates = new int[dimColP][];
+        for (int i = 0; i < consumerRates.Length; i++) {
+          consumerRates[i] = dpn.Consumers[i].Item2;
         }
         int[] initStateMulti = ArrayModule.Copy(s);
         FSharpList<Tuple<FSharpSet<int>, int[]>> schedule = FSharpList<Tuple<FSharpSet<int>, int[]>>.Empty;
@@ -363,7 +363,7 @@ namespace Cyvenia.TeachingTools {
         bool firable = true;
         // Each round fires every firable node once, as one concurrent step.
         while (numberTransitions > 0 && firable) {
-          FSharpSet<int> active = SetModule.OfArray(SelectFirableNodes(dpn, rvVector, ahr, initStateMulti));
+          FSharpSet<int> active = SetModule.OfArray(SelectFirableNodes(dpn, rvVector, consumerRates, initStateMulti));
           if (active.IsEmpty) {
             firable = false;
           } else {
@@ -379,7 +379,7 @@ namespace Cyvenia.TeachingTools {
                   int buf = inputs[idVal];
                   // Only the current phase, element 0, is consumed or produced. The rotation after
                   // the firing then moves every port of this node to its next phase.
-                  initStateMulti[buf] -= ahr[buf][0];
+                  initStateMulti[buf] -= consumerRates[buf][0];
                 }
                 for (int idVal = 0; idVal < outputs.Length; idVal++) {
                   int buf = outputs[idVal];
@@ -389,7 +389,7 @@ namespace Cyvenia.TeachingTools {
                 numberTransitions -= 1;
                 for (int idVal = 0; idVal < inputs.Length; idVal++) {
                   int buf = inputs[idVal];
-                  RotateLeft(ahr[buf]);
+                  RotateLeft(consumerRates[buf]);
                 }
                 for (int idVal = 0; idVal < outputs.Length; idVal++) {
                   int buf = outputs[idVal];
