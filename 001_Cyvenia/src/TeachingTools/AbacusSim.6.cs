@@ -7,7 +7,7 @@ using Microsoft.FSharp.Core;
 namespace Cyvenia.TeachingTools;
 
 public static partial class AbacusSim {
-  internal sealed partial class PrintLineClosureAtz : FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>, FSharpFunc<string, Unit>> {
+  internal sealed partial class PrintLineClosureSix : FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>, FSharpFunc<string, Unit>> {
     /// <summary>
     /// Returns a one-string writer bound to this format; each call to it writes one formatted line
     /// to the run's output, so reports build up line by line.
@@ -21,7 +21,7 @@ public static partial class AbacusSim {
       // so a line goes to the writer that was current at this point even if the output is swapped
       // later.
       clo1 = PrintfModule.PrintFormatLineToTextWriter(context.Output, format);
-      return new LineWriterAtz(clo1);
+      return new LineWriterSix(clo1);
     }
   }
 

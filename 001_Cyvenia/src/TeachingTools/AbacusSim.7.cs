@@ -64,22 +64,22 @@ namespace Cyvenia.TeachingTools
             sw.WriteLine("}");
         }
 
-        internal sealed partial class PrintLineClosureAtz
+        internal sealed partial class PrintLineClosureSix
         {
             public AbacusContext context;
 
-            internal PrintLineClosureAtz(AbacusContext context)
+            internal PrintLineClosureSix(AbacusContext context)
             {
                 this.context = context;
             }
         }
 
         [Serializable]
-        internal sealed class LineWriterAtz : FSharpFunc<string, Unit>
+        internal sealed class LineWriterSix : FSharpFunc<string, Unit>
         {
             public FSharpFunc<string, Unit> Inner;
 
-            internal LineWriterAtz(FSharpFunc<string, Unit> clo1)
+            internal LineWriterSix(FSharpFunc<string, Unit> clo1)
             {
                 Inner = clo1;
             }
