@@ -12,10 +12,10 @@ namespace Cyvenia.TeachingTools
     internal static void printNavBar(AbacusSim.AbacusContext context)
     {
       FSharpTypeFunc navEntryFormat = (FSharpTypeFunc) new AbacusSim.ContextTypeFunc(context);
-      ((TextWriter) context.Output).WriteLine("<div class=\"navbar\">");
-      ((TextWriter) context.Output).WriteLine("\t<ul>");
-      ((TextWriter) context.Output).WriteLine("\t\t<li><a href=\"#\">overview</a></li>");
-      ((TextWriter) context.Output).WriteLine("\t\t<li>steps:</li>");
+      context.Output.WriteLine("<div class=\"navbar\">");
+      context.Output.WriteLine("\t<ul>");
+      context.Output.WriteLine("\t\t<li><a href=\"#\">overview</a></li>");
+      context.Output.WriteLine("\t\t<li>steps:</li>");
       // Indent is raised for the list entries. It must drop by the same amount before the closing
       // tags.
       context.Output.Indent += 2;
@@ -25,19 +25,19 @@ namespace Cyvenia.TeachingTools
         FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit>, FSharpFunc<string, FSharpFunc<int, Unit>>> printFormat = (FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit>, FSharpFunc<string, FSharpFunc<int, Unit>>>) (object) navEntryFormat.Specialize<FSharpFunc<string, FSharpFunc<int, Unit>>>();
         // Anchor ids are IdPrefix + "_step" + index and must match the ids the step sections use.
         // %02d pads to two digits: 7 is shown as "07", and 123 stays "123".
-        FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>, string>.InvokeFast<int, Unit>((FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>, FSharpFunc<string, FSharpFunc<int, Unit>>>) new AbacusSim.NavStepLinkWriter(context), new PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>("<li><a href=\"#%s\">%02d</a></li>"), context.IdPrefix + PrintfModule.PrintFormatToStringThen<FSharpFunc<int, string>>(new PrintfFormat<FSharpFunc<int, string>, Unit, string, string, int>("_step%d")).Invoke(index), index);
+        FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>, string>.InvokeFast<int, Unit>(new AbacusSim.NavStepLinkWriter(context), new PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>("<li><a href=\"#%s\">%02d</a></li>"), context.IdPrefix + PrintfModule.PrintFormatToStringThen<FSharpFunc<int, string>>(new PrintfFormat<FSharpFunc<int, string>, Unit, string, string, int>("_step%d")).Invoke(index), index);
       }
       // The error entry comes after all step links, so it is always the last item in the list.
       if (context.Simulation.error)
-        ((TextWriter) context.Output).WriteLine("<li class=\"error\">ERROR</li>");
+        context.Output.WriteLine("<li class=\"error\">ERROR</li>");
       // This restores the indent raised before the entries, so the closing tags line up with the
       // opening ones.
       context.Output.Indent -= 2;
-      ((TextWriter) context.Output).WriteLine("\t</ul>");
-      ((TextWriter) context.Output).WriteLine("</div>");
+      context.Output.WriteLine("\t</ul>");
+      context.Output.WriteLine("</div>");
     }
 
-    internal static FSharpFunc<AbacusState, bool> CreateStatePredicate(int num) => (FSharpFunc<AbacusState, bool>) new AbacusSim.RegisterValueTest(num);
+    internal static FSharpFunc<AbacusState, bool> CreateStatePredicate(int num) => new AbacusSim.RegisterValueTest(num);
 
     internal static FSharpOption<int> FindFirstOccurrenceStep(
       AbacusSim.AbacusContext context,
@@ -65,49 +65,48 @@ namespace Cyvenia.TeachingTools
     {
       FSharpTypeFunc tableHeadFormat = (FSharpTypeFunc) new AbacusSim.LineWriterFactory(context);
       FSharpTypeFunc headFormat = (FSharpTypeFunc) new AbacusSim.StepPrintfFunc(context);
-      ((TextWriter) context.Output).WriteLine("<div class=\"step default\">");
-      ((TextWriter) context.Output).WriteLine("\t<table class=\"step\">");
+      context.Output.WriteLine("<div class=\"step default\">");
+      context.Output.WriteLine("\t<table class=\"step\">");
       // This pairs with the decrement after the table body. Keep the two balanced, or later report
       // sections inherit the wrong indent.
       context.Output.Indent += 2;
-      ((TextWriter) context.Output).WriteLine("<thead>");
+      context.Output.WriteLine("<thead>");
       // The start link points at IdPrefix + "_step0". It is written only when there is at least
       // one step.
       if (context.Simulation.steps.Length > 0)
       {
         FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit>, FSharpFunc<string, Unit>> printFormat0 = (FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit>, FSharpFunc<string, Unit>>) (object) tableHeadFormat.Specialize<FSharpFunc<string, Unit>>();
-        FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>, string>.InvokeFast<Unit>((FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>, FSharpFunc<string, Unit>>) new AbacusSim.StartLinkWriter(context), new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("\t<tr><td colspan=\"2\"></td><td><a href=\"#%s\">start</a></td></tr>"), context.IdPrefix + "_step0");
+        FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>, string>.InvokeFast<Unit>(new AbacusSim.StartLinkWriter(context), new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("\t<tr><td colspan=\"2\"></td><td><a href=\"#%s\">start</a></td></tr>"), context.IdPrefix + "_step0");
       }
-      ((TextWriter) context.Output).WriteLine("\t<tr><td></td><td>instruction</td><td>first occurence in step</td>");
-      ((TextWriter) context.Output).WriteLine("</thead>");
-      ((TextWriter) context.Output).WriteLine("<tbody>");
+      context.Output.WriteLine("\t<tr><td></td><td>instruction</td><td>first occurence in step</td>");
+      context.Output.WriteLine("</thead>");
+      context.Output.WriteLine("<tbody>");
       for (int index1 = 0; index1 < context.InstrArray.Length; ++index1)
       {
-        ((TextWriter) context.Output).Write("\t<tr>");
+        context.Output.Write("\t<tr>");
         FSharpFunc<PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit>, FSharpFunc<int, Unit>> printFormat1 = (FSharpFunc<PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit>, FSharpFunc<int, Unit>>) (object) headFormat.Specialize<FSharpFunc<int, Unit>>();
-        FSharpFunc<PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit, int>, int>.InvokeFast<Unit>((FSharpFunc<PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit, int>, FSharpFunc<int, Unit>>) new AbacusSim.CellIndexWriter(context), new PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit, int>("<td>%02d</td>"), index1);
+        FSharpFunc<PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit, int>, int>.InvokeFast<Unit>(new AbacusSim.CellIndexWriter(context), new PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit, int>("<td>%02d</td>"), index1);
         FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit>, FSharpFunc<string, Unit>> printFormat2 = (FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit>, FSharpFunc<string, Unit>>) (object) headFormat.Specialize<FSharpFunc<string, Unit>>();
-        FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>, string>.InvokeFast<Unit>((FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>, FSharpFunc<string, Unit>>) new AbacusSim.InstructionCellWriter(context), new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<td class=\"instruction\">%s</td>"), context.InstrArray[index1].ToString());
-        ((TextWriter) context.Output).Write("<td>");
+        FSharpFunc<PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>, string>.InvokeFast<Unit>(new AbacusSim.InstructionCellWriter(context), new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<td class=\"instruction\">%s</td>"), context.InstrArray[index1].ToString());
+        context.Output.Write("<td>");
         // The instruction index is the search key, so row n links to the first step that satisfies
         // CreateStatePredicate(n).
         FSharpOption<int> fsharpOption = AbacusSim.FindFirstOccurrenceStep(context, index1);
         if (fsharpOption != null)
         {
-          FSharpOption<int> source = fsharpOption;
-          int num = source.Value;
+          int num = fsharpOption.Value;
           FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit>, FSharpFunc<string, FSharpFunc<int, Unit>>> printFormat3 = (FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit>, FSharpFunc<string, FSharpFunc<int, Unit>>>) (object) headFormat.Specialize<FSharpFunc<string, FSharpFunc<int, Unit>>>();
           // The visible number is the step number from FindFirstOccurrenceStep, so it also counts
           // the start as step 0.
-          FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>, string>.InvokeFast<int, Unit>((FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>, FSharpFunc<string, FSharpFunc<int, Unit>>>) new AbacusSim.PairLineFormatter(context), new PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>("\t<a href=\"#%s\"> %d </a>"), context.IdPrefix + PrintfModule.PrintFormatToStringThen<FSharpFunc<int, string>>(new PrintfFormat<FSharpFunc<int, string>, Unit, string, string, int>("_step%d")).Invoke(num), num);
+          FSharpFunc<PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>, string>.InvokeFast<int, Unit>(new AbacusSim.PairLineFormatter(context), new PrintfFormat<FSharpFunc<string, FSharpFunc<int, Unit>>, TextWriter, Unit, Unit, Tuple<string, int>>("\t<a href=\"#%s\"> %d </a>"), context.IdPrefix + PrintfModule.PrintFormatToStringThen<FSharpFunc<int, string>>(new PrintfFormat<FSharpFunc<int, string>, Unit, string, string, int>("_step%d")).Invoke(num), num);
         }
-        ((TextWriter) context.Output).Write("</td>");
-        ((TextWriter) context.Output).WriteLine("</tr>");
+        context.Output.Write("</td>");
+        context.Output.WriteLine("</tr>");
       }
-      ((TextWriter) context.Output).WriteLine("</tbody>");
+      context.Output.WriteLine("</tbody>");
       context.Output.Indent -= 2;
-      ((TextWriter) context.Output).WriteLine("\t</table>");
-      ((TextWriter) context.Output).WriteLine("</div>");
+      context.Output.WriteLine("\t</table>");
+      context.Output.WriteLine("</div>");
     }
 
     /// <summary>
