@@ -23,7 +23,7 @@ namespace Cyvenia.TeachingTools
                           int r)
         {
             FSharpSet<Tuple<int, int, int>> candidates =
-              SetModule.Filter<Tuple<int, int, int>>((FSharpFunc<Tuple<int, int, int>, bool>)(new InterconnectNetworks.EdgeMatcher(l, r)), edges.contents);
+              SetModule.Filter<Tuple<int, int, int>>(new InterconnectNetworks.EdgeMatcher(l, r), edges.contents);
 
             // Set order on the tuples compares l and r first, and these are fixed by the filter,
             // so the minimum has the smallest middle index.
@@ -66,11 +66,11 @@ namespace Cyvenia.TeachingTools
             FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>> arg00_5t = PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>, TextWriter, Unit, Unit, Tuple<int, int, int>>("  <li>%d %dx%d switches in the left column</li>\n"));
             // Each left switch is n1 x r2, with one output to every middle switch. A middle switch
             // is r1 x r3, and a right switch is r2 x n3.
-            FSharpFunc<int, int>.InvokeFast<int, Unit>((FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>)(new InterconnectNetworks.LeftColumnWriter(arg00_5t)), r1, n1, r2);
+            FSharpFunc<int, int>.InvokeFast<int, Unit>(new InterconnectNetworks.LeftColumnWriter(arg00_5t), r1, n1, r2);
             FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>> arg00_5t_2 = PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>, TextWriter, Unit, Unit, Tuple<int, int, int>>("  <li>%d %dx%d switches in the middle column</li>\n"));
-            FSharpFunc<int, int>.InvokeFast<int, Unit>((FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>)(new InterconnectNetworks.MiddleColumnWriter(arg00_5t_2)), r2, r1, r3);
+            FSharpFunc<int, int>.InvokeFast<int, Unit>(new InterconnectNetworks.MiddleColumnWriter(arg00_5t_2), r2, r1, r3);
             FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>> arg00_5t_3 = PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>, TextWriter, Unit, Unit, Tuple<int, int, int>>("  <li>%d %dx%d switches in the right column</li>\n"));
-            FSharpFunc<int, int>.InvokeFast<int, Unit>((FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>)(new InterconnectNetworks.RightColumnWriter(arg00_5t_3)), r3, r2, n3);
+            FSharpFunc<int, int>.InvokeFast<int, Unit>(new InterconnectNetworks.RightColumnWriter(arg00_5t_3), r3, r2, n3);
             PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("</ul>\n"));
             PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("The partial permutation given is %s,\n")).Invoke(permString);
             PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>(" which means the following routes among the switches:\n"));
@@ -160,16 +160,16 @@ namespace Cyvenia.TeachingTools
                         // The left switch gets input j % n1 and leaves on local output `routing`.
                         // That is the middle switch, because each left switch has one link per
                         // middle switch.
-                        FSharpFunc<int, int>.InvokeFast<int, int, Unit>((FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>>)(new InterconnectNetworks.FirstRouteCellWriter(arg00_6e)), left, j % n1, left, routing);
+                        FSharpFunc<int, int>.InvokeFast<int, int, Unit>(new InterconnectNetworks.FirstRouteCellWriter(arg00_6e), left, j % n1, left, routing);
                         FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>> arg00_6e_2 = PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>>, TextWriter, Unit, Unit, Tuple<int, int, int, int>>("<td>%d.%d</td><td>%d.%d</td>"));
                         // The middle switch receives on local input `left` and sends on local
                         // output `right`. Its ports are indexed by the neighbouring switch
                         // numbers.
-                        FSharpFunc<int, int>.InvokeFast<int, int, Unit>((FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>>)(new InterconnectNetworks.SecondRouteCellWriter(arg00_6e_2)), routing, left, routing, right);
+                        FSharpFunc<int, int>.InvokeFast<int, int, Unit>(new InterconnectNetworks.SecondRouteCellWriter(arg00_6e_2), routing, left, routing, right);
                         FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>> arg00_6e_3 = PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>>, TextWriter, Unit, Unit, Tuple<int, int, int, int>>("<td>%d.%d</td><td>%d.%d</td>"));
                         // The right switch receives on local input `routing` and delivers to p[j]
                         // % n3. For example, with n3 = 4, output 6 is address 1.2.
-                        FSharpFunc<int, int>.InvokeFast<int, int, Unit>((FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>>)(new InterconnectNetworks.ThirdRouteCellWriter(arg00_6e_3)), right, routing, right, OptionModule.GetValue<int>(perm[j]) % n3);
+                        FSharpFunc<int, int>.InvokeFast<int, int, Unit>(new InterconnectNetworks.ThirdRouteCellWriter(arg00_6e_3), right, routing, right, OptionModule.GetValue<int>(perm[j]) % n3);
                         PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<FSharpFunc<int, Unit>, TextWriter, Unit, Unit, int>("<td>%d</td>")).Invoke(OptionModule.GetValue<int>(perm[j]));
                         PrintfModule.PrintFormatToTextWriter(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("</tr>\n"));
                     }

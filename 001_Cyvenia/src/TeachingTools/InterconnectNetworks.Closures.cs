@@ -347,7 +347,7 @@ namespace Cyvenia.TeachingTools
         FSharpFunc<int, Unit> inner = this.Inner.Invoke(value);
         // A fresh adapter is allocated on every application, so partially applied values can be
         // reused without sharing state.
-        return (FSharpFunc<int, Unit>)new InterconnectNetworks.UnitFunctionAdapter(inner);
+        return new InterconnectNetworks.UnitFunctionAdapter(inner);
       }
     }
 
@@ -372,7 +372,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<int, FSharpFunc<int, Unit>> Invoke(int value)
       {
         FSharpFunc<int, FSharpFunc<int, Unit>> inner = this.Inner.Invoke(value);
-        return (FSharpFunc<int, FSharpFunc<int, Unit>>)new InterconnectNetworks.CurriedUnitAdapter(inner);
+        return new InterconnectNetworks.CurriedUnitAdapter(inner);
       }
     }
 
@@ -411,7 +411,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<int, Unit> Invoke(int value)
       {
         FSharpFunc<int, Unit> inner = this.Inner.Invoke(value);
-        return (FSharpFunc<int, Unit>)new InterconnectNetworks.UnitFunctionWrapper(inner);
+        return new InterconnectNetworks.UnitFunctionWrapper(inner);
       }
     }
 
@@ -434,7 +434,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<int, FSharpFunc<int, Unit>> Invoke(int value)
       {
         FSharpFunc<int, FSharpFunc<int, Unit>> inner = this.Inner.Invoke(value);
-        return (FSharpFunc<int, FSharpFunc<int, Unit>>)new InterconnectNetworks.CurriedUnitWrapper(inner);
+        return new InterconnectNetworks.CurriedUnitWrapper(inner);
       }
     }
 
@@ -473,7 +473,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<int, Unit> Invoke(int value)
       {
         FSharpFunc<int, Unit> inner = this.Inner.Invoke(value);
-        return (FSharpFunc<int, Unit>)new InterconnectNetworks.UnitFunctionDecorator(inner);
+        return new InterconnectNetworks.UnitFunctionDecorator(inner);
       }
     }
 
@@ -496,7 +496,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<int, FSharpFunc<int, Unit>> Invoke(int value)
       {
         FSharpFunc<int, FSharpFunc<int, Unit>> inner = this.Inner.Invoke(value);
-        return (FSharpFunc<int, FSharpFunc<int, Unit>>)new InterconnectNetworks.CurriedUnitDecorator(inner);
+        return new InterconnectNetworks.CurriedUnitDecorator(inner);
       }
     }
 
@@ -563,7 +563,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<int, Unit> Invoke(int value)
       {
         FSharpFunc<int, Unit> inner = this.Inner.Invoke(value);
-        return (FSharpFunc<int, Unit>)new InterconnectNetworks.UnitFunctionAdapter4(inner);
+        return new InterconnectNetworks.UnitFunctionAdapter4(inner);
       }
     }
 
@@ -583,7 +583,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<int, FSharpFunc<int, Unit>> Invoke(int value)
       {
         FSharpFunc<int, FSharpFunc<int, Unit>> inner = this.Inner.Invoke(value);
-        return (FSharpFunc<int, FSharpFunc<int, Unit>>)new InterconnectNetworks.CurriedUnitMapper(inner);
+        return new InterconnectNetworks.CurriedUnitMapper(inner);
       }
     }
 
@@ -607,7 +607,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>> Invoke(int value)
       {
         FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>> inner = this.Inner.Invoke(value);
-        return (FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, Unit>>>)new InterconnectNetworks.CurriedUnitMapper3(inner);
+        return new InterconnectNetworks.CurriedUnitMapper3(inner);
       }
     }
 
@@ -650,7 +650,7 @@ namespace Cyvenia.TeachingTools
       public override FSharpFunc<int, Unit> Invoke(int value)
       {
         FSharpFunc<int, Unit> inner = this.Inner.Invoke(value);
-        return (FSharpFunc<int, Unit>)new InterconnectNetworks.UnitFunctionDecorator4(inner);
+        return new InterconnectNetworks.UnitFunctionDecorator4(inner);
       }
     }
 

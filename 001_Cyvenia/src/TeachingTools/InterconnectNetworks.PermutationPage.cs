@@ -74,8 +74,7 @@ namespace Cyvenia.TeachingTools
             // None is returned as is. Some 3 becomes Some 5, Some 5 becomes Some 3, and Some 4
             // comes back as the same object. Applying the method twice restores any input.
             if (s != null) {
-                FSharpOption<int> s_ = s;
-                switch (s_.Value) {
+                switch (s.Value) {
                     case 3:
                         return FSharpOption<int>.Some(5);
 
