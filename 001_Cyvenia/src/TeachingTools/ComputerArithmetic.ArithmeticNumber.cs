@@ -235,9 +235,9 @@ namespace Cyvenia.TeachingTools {
             }
 
             public int GetHashCode(IEqualityComparer comp) {
-                ZFnumFailure _this = (ZFnumFailure)((object)this);
+                ZFnumFailure _this = this;
                 if (_this != null) {
-                  ZFnumFailure _ = (ZFnumFailure)((object)_this);
+                  ZFnumFailure _ = _this;
                   int __ = 0;
                   // Only Data0 feeds the hash, and a null Data0 contributes 0, which keeps it
                   // consistent with the equality below.
@@ -251,12 +251,12 @@ namespace Cyvenia.TeachingTools {
             }
 
             public bool Equals(Exception obj, IEqualityComparer comp) {
-                ZFnumFailure _this = (ZFnumFailure)((object)this);
+                ZFnumFailure _this = this;
                 if (_this != null) {
                   if (obj != null) {
-                    Exception _0 = (Exception)((object)obj);
+                    Exception _0 = obj;
                     if (_0 is ZFnumFailure) {
-                      ZFnumFailure _1 = (ZFnumFailure)((object)_0);
+                      ZFnumFailure _1 = (ZFnumFailure)_0;
                       // string.Equals is ordinal and case-sensitive, and two null payloads count
                       // as equal.
                       return string.Equals(_this.Data0, _1.Data0);
@@ -269,22 +269,22 @@ namespace Cyvenia.TeachingTools {
                 return obj == null;
               }
             public bool Equals(object obj, IEqualityComparer comp) {
-                ZFnumFailure _this = (ZFnumFailure)((object)this);
+                ZFnumFailure _this = this;
                 // Anything that is not an Exception, including null, is unequal.
-                Exception _ = (Exception)((object)(obj as Exception));
+                Exception _ = obj as Exception;
                 if (_ != null) {
-                  Exception _0 = (Exception)((object)_);
+                  Exception _0 = _;
                   return _this.Equals(_0, comp);
                 }
                 return false;
               }
             public bool Equals(Exception obj) {
-                ZFnumFailure _this = (ZFnumFailure)((object)this);
+                ZFnumFailure _this = this;
                 if (_this != null) {
                   if (obj != null) {
-                    Exception _0 = (Exception)((object)obj);
+                    Exception _0 = obj;
                     if (_0 is ZFnumFailure) {
-                      ZFnumFailure _1 = (ZFnumFailure)((object)_0);
+                      ZFnumFailure _1 = (ZFnumFailure)_0;
                       return string.Equals(_this.Data0, _1.Data0);
                     }
                     return false;
@@ -294,10 +294,10 @@ namespace Cyvenia.TeachingTools {
                 return obj == null;
               }
             public override bool Equals(object obj) {
-                ZFnumFailure _this = (ZFnumFailure)((object)this);
-                Exception _ = (Exception)((object)(obj as Exception));
+                ZFnumFailure _this = this;
+                Exception _ = obj as Exception;
                 if (_ != null) {
-                  Exception _0 = (Exception)((object)_);
+                  Exception _0 = _;
                   return _this.Equals(_0);
                 }
                 return false;
@@ -352,10 +352,10 @@ namespace Cyvenia.TeachingTools {
             /// equal.
             /// </summary>
             public int CompareTo(ArithmeticNumber obj) {
-                ArithmeticNumber _this = (ArithmeticNumber)((object)this);
+                ArithmeticNumber _this = this;
                 if (_this != null) {
-                  if ((ArithmeticNumber)((object)obj) != null) {
-                    ArithmeticNumber _0 = (ArithmeticNumber)((object)obj);
+                  if (obj != null) {
+                    ArithmeticNumber _0 = obj;
                     int _1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<BigInteger>(LanguagePrimitives.GenericComparer, _this.fermatNumber, _0.fermatNumber);
                     if (_1 < 0) {
                       return _1;
@@ -384,7 +384,7 @@ namespace Cyvenia.TeachingTools {
                   }
                   return 1;
                 }
-                if ((ArithmeticNumber)((object)obj) != null) {
+                if (obj != null) {
                   return -1;
                 }
                 return 0;
@@ -392,18 +392,18 @@ namespace Cyvenia.TeachingTools {
             public int CompareTo(object obj) {
                 // A non-null argument of another type throws InvalidCastException here rather than
                 // returning a sign.
-                return this.CompareTo((ArithmeticNumber)((object)obj));
+                return this.CompareTo((ArithmeticNumber)obj);
             }
             /// <summary>
             /// This follows the same order as CompareTo(ArithmeticNumber), but both BigInteger
             /// steps go through the supplied comparer.
             /// </summary>
             public int CompareTo(object obj, IComparer comp) {
-                ArithmeticNumber _this = (ArithmeticNumber)((object)this);
-                ArithmeticNumber _2 = (ArithmeticNumber)((object)obj);
+                ArithmeticNumber _this = this;
+                ArithmeticNumber _2 = (ArithmeticNumber)obj;
                 if (_this != null) {
-                  if ((ArithmeticNumber)((object)obj) != null) {
-                    ArithmeticNumber _0 = (ArithmeticNumber)((object)obj);
+                  if ((ArithmeticNumber)obj != null) {
+                    ArithmeticNumber _0 = (ArithmeticNumber)obj;
                     int _1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<BigInteger>(comp, _this.fermatNumber, _0.fermatNumber);
                     if (_1 < 0) {
                       return _1;
@@ -429,7 +429,7 @@ namespace Cyvenia.TeachingTools {
                   }
                   return 1;
                 }
-                if ((ArithmeticNumber)((object)obj) != null) {
+                if ((ArithmeticNumber)obj != null) {
                   return -1;
                 }
                 return 0;
@@ -439,9 +439,9 @@ namespace Cyvenia.TeachingTools {
             /// alike. Any field added to equality must also be folded in here.
             /// </summary>
             public int GetHashCode(IEqualityComparer comp) {
-                ArithmeticNumber _this = (ArithmeticNumber)((object)this);
+                ArithmeticNumber _this = this;
                 if (_this != null) {
-                  ArithmeticNumber _ = (ArithmeticNumber)((object)_this);
+                  ArithmeticNumber _ = _this;
                   int __ = 0;
                   // Fields are folded in reverse of their declaration order, and each step mixes
                   // in shifted copies of the running value, so swapping the order changes every
@@ -462,7 +462,7 @@ namespace Cyvenia.TeachingTools {
             /// must all match.
             /// </summary>
             public bool Equals(ArithmeticNumber obj, IEqualityComparer comp) {
-                ArithmeticNumber _this = (ArithmeticNumber)((object)this);
+                ArithmeticNumber _this = this;
                 if (_this != null) {
                   if (obj != null) {
                     if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<BigInteger>(comp, _this.fermatNumber, obj.fermatNumber)) {
@@ -478,10 +478,10 @@ namespace Cyvenia.TeachingTools {
                 return !(obj != null);
               }
             public bool Equals(object obj, IEqualityComparer comp) {
-                ArithmeticNumber _this = (ArithmeticNumber)((object)this);
-                ArithmeticNumber _ = (ArithmeticNumber)((object)(obj as ArithmeticNumber));
+                ArithmeticNumber _this = this;
+                ArithmeticNumber _ = obj as ArithmeticNumber;
                 if (_ != null) {
-                  ArithmeticNumber _0 = (ArithmeticNumber)((object)_);
+                  ArithmeticNumber _0 = _;
                   return _this.Equals(_0, comp);
                 }
                 return false;
@@ -522,12 +522,12 @@ namespace Cyvenia.TeachingTools {
             /// product comes from the * operator on ArithmeticNumber.
             /// </summary>
             public ArithmeticNumber Shift(int k) {
-                ArithmeticNumber _this = (ArithmeticNumber)((object)this);
+                ArithmeticNumber _this = this;
                 ArithmeticNumber _ = ComputerArithmetic.PowerOf2(_this.index, k);
                 return _this * _;
             }
             public bool Equals(ArithmeticNumber obj) {
-                ArithmeticNumber _this = (ArithmeticNumber)((object)this);
+                ArithmeticNumber _this = this;
                 if (_this != null) {
                   if (obj != null) {
                     if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BigInteger>(_this.fermatNumber, obj.fermatNumber)) {
@@ -543,10 +543,10 @@ namespace Cyvenia.TeachingTools {
                 return !(obj != null);
               }
             public sealed override bool Equals(object obj) {
-                ArithmeticNumber _this = (ArithmeticNumber)((object)this);
-                ArithmeticNumber _ = (ArithmeticNumber)((object)(obj as ArithmeticNumber));
+                ArithmeticNumber _this = this;
+                ArithmeticNumber _ = obj as ArithmeticNumber;
                 if (_ != null) {
-                  ArithmeticNumber _0 = (ArithmeticNumber)((object)_);
+                  ArithmeticNumber _0 = _;
                   return _this.Equals(_0);
                 }
                 return false;
