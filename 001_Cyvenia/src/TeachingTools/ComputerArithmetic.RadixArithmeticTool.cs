@@ -24,8 +24,7 @@ public static partial class ComputerArithmetic
         if (c == 'F') {
             return 15;
         }
-        var c1 = c;
-        return int.TryParse(c1.ToString(), out var d) ? d : int.MaxValue;
+        return int.TryParse(c.ToString(), out var d) ? d : int.MaxValue;
     }
 
     internal static void WriteIntOperation(string op, int B, int[] x, int[] y, int[] y1, int[] x1, int[] y2, int[] x2, System.IO.TextWriter ostr, Microsoft.FSharp.Core.Unit unitVar)

@@ -108,8 +108,7 @@ namespace Cyvenia.TeachingTools
             else
                 a = checked(B - 1);
 
-            var s = a;
-            return ArrayModule.Append<int>(x, ArrayModule.Create<int>(n, s));
+            return ArrayModule.Append<int>(x, ArrayModule.Create<int>(n, a));
         }
 
         // extend to same length by zero-extension
