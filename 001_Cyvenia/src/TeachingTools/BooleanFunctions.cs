@@ -84,8 +84,7 @@ namespace Cyvenia.TeachingTools
       }
       // Subtraction as x + ~y + 1: the bits of y are negated and the initial carry is true. For n
       // bits this is x - y + 2^n, so the extra top bit is 1 exactly when x >= y.
-      BoolExpr[] yy = array;
-      return ArrayModule.OfList<BoolExpr>(ListModule.Reverse<BoolExpr>(ArrayModule.Fold2<BoolExpr, BoolExpr, FSharpList<BoolExpr>>(BooleanFunctions.AdderBorrowStep.Instance, FSharpList<BoolExpr>.Cons(BoolExpr.NewBoolConst(true), FSharpList<BoolExpr>.Empty), x, yy)));
+      return ArrayModule.OfList<BoolExpr>(ListModule.Reverse<BoolExpr>(ArrayModule.Fold2<BoolExpr, BoolExpr, FSharpList<BoolExpr>>(BooleanFunctions.AdderBorrowStep.Instance, FSharpList<BoolExpr>.Cons(BoolExpr.NewBoolConst(true), FSharpList<BoolExpr>.Empty), x, array)));
     }
 
     // Computes whether the binary number x is less than the number y in a combinational circuit.
@@ -395,15 +394,14 @@ namespace Cyvenia.TeachingTools
           {
             boolExpr2 = BoolExpr.NewBoolNeg(x[index2]);
           }
-          BoolExpr boolExpr3 = boolExpr2;
-          xi = Expressions.MkBoolConj(boolExpr3, xi);
+          xi = Expressions.MkBoolConj(boolExpr2, xi);
           index2 = index2 + 1;
         }
         // The term holds when x encodes address index1 and the stored bit y[index1] is set. The
         // full disjunction selects y at the address given by x.
         xi = Expressions.MkBoolConj(y[index1], xi);
         // Every term is also printed to standard output as it is added.
-        PrintfModule.PrintFormatToTextWriter<FSharpFunc<BoolExpr, Unit>>((TextWriter)Console.Out, new PrintfFormat<FSharpFunc<BoolExpr, Unit>, TextWriter, Unit, Unit, BoolExpr>("adding %O\n")).Invoke(xi);
+        PrintfModule.PrintFormatToTextWriter<FSharpFunc<BoolExpr, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<BoolExpr, Unit>, TextWriter, Unit, Unit, BoolExpr>("adding %O\n")).Invoke(xi);
         boolExpr1 = Expressions.MkBoolDisj(xi, boolExpr1);
         index1 = index1 + 1;
       }
@@ -1151,8 +1149,7 @@ namespace Cyvenia.TeachingTools
             boolExpr2 = BoolExpr.NewBoolNeg(this.x[index]);
           else
             boolExpr2 = this.x[index];
-          BoolExpr boolExpr3 = boolExpr2;
-          boolExpr1 = Expressions.MkBoolConj(boolExpr3, boolExpr1);
+          boolExpr1 = Expressions.MkBoolConj(boolExpr2, boolExpr1);
           num1 = num1 / 2;
           index = index + 1;
         }
