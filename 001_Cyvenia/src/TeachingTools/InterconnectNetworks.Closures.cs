@@ -276,7 +276,7 @@ namespace Cyvenia.TeachingTools
         // reopens pre. The page stays well formed only if the caller has already opened a pre
         // element.
         PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit> format = new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("</pre>%s<pre>\n");
-        return PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>((TextWriter)Console.Out, format).Invoke(s);
+        return PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, format).Invoke(s);
       }
 
       internal static readonly ConsoleStringWriter PreWriterInstance = new ConsoleStringWriter();
