@@ -32,7 +32,7 @@ namespace Cyvenia.TeachingTools
     /// </summary>
     internal static FSharpFunc<System.Collections.Generic.IEnumerable<String>, FSharpFunc<FSharpMap<String, FSharpSet<String>>, Microsoft.FSharp.Core.Unit>> CreateGraphProcessor(Boolean directed)
     {
-      return ((FSharpFunc<System.Collections.Generic.IEnumerable<String>, FSharpFunc<FSharpMap<String, FSharpSet<String>>, Microsoft.FSharp.Core.Unit>>)(new Graphs.DirectedGraphBuilder(directed)));
+      return new Graphs.DirectedGraphBuilder(directed);
     }
 
     /// <summary>
