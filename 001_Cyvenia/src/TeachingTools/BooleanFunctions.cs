@@ -977,7 +977,7 @@ namespace Cyvenia.TeachingTools
       [DebuggerNonUserCode]
       public override object Specialize<T>()
       {
-        return (object)new BooleanFunctions.PrefixedFormatter<T>(this.x, this);
+        return new BooleanFunctions.PrefixedFormatter<T>(this.x, this);
       }
     }
     [Serializable]
@@ -1169,7 +1169,7 @@ namespace Cyvenia.TeachingTools
       [DebuggerNonUserCode]
       public override object Specialize<TI>()
       {
-        return (object)new BooleanFunctions.TypeFuncSpecializer<TI>(this);
+        return new BooleanFunctions.TypeFuncSpecializer<TI>(this);
       }
       internal static readonly BooleanFunctions.TypeFuncMarker Instance = new
       BooleanFunctions.TypeFuncMarker();
@@ -1187,7 +1187,7 @@ namespace Cyvenia.TeachingTools
       [DebuggerNonUserCode]
       public override object Specialize<TJ>()
       {
-        return (object)new BooleanFunctions.PairVariableFunc<TI, TJ>(this.Marker, this);
+        return new BooleanFunctions.PairVariableFunc<TI, TJ>(this.Marker, this);
       }
     }
     [Serializable]
