@@ -360,7 +360,7 @@ public static class Automata
         /// </summary>
         [DebuggerNonUserCode]
         public override object Specialize<T>() => 
-            (object)new SetFormatter<T>(this);
+            new SetFormatter<T>(this);
 
         internal static readonly SetFormatterFactory Instance = new();
     }
