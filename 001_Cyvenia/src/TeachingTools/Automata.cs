@@ -155,7 +155,7 @@ public static class Automata
                     // contributes nothing.
                     if (boolVar.item.Tag == 0)
                     {
-                        var id = ((QName.BasicName)(object)boolVar.item).item;
+                        var id = ((QName.BasicName)boolVar.item).item;
                         return FSharpList<Tuple<int, bool>>.Cons(Tuple.Create<int, bool>(id, true), FSharpList<Tuple<int, bool>>.Empty);
                     }
                     break;
@@ -170,7 +170,7 @@ public static class Automata
                         var boolVar = ( BoolExpr.BoolVar )( boolNeg.item ) ;
                         if (boolVar.item.Tag == 0)
                         {
-                            var id = ((QName.BasicName)(object)boolVar.item).item;
+                            var id = ((QName.BasicName)boolVar.item).item;
                             return FSharpList<Tuple<int, bool>>.Cons(Tuple.Create<int, bool>(id, false), FSharpList<Tuple<int, bool>>.Empty);
                         }
                     }
@@ -891,7 +891,7 @@ public static class Automata
                 var tag = ( BoolExpr.BoolVar )( bv ) ;
                 if (tag.item.Tag == 0)
                 {
-                    var id = ((QName.BasicName)(object)tag.item).item;
+                    var id = ((QName.BasicName)tag.item).item;
                     return id;
                 }
             }
