@@ -690,8 +690,7 @@ public static partial class InterconnectNetworksBySMV
       if (k == 1)
       {
         FSharpList<BoolExpr> empty = FSharpList<BoolExpr>.Empty;
-        var item = head;
-        return FSharpList<BoolExpr>.Cons(item, empty);
+        return FSharpList<BoolExpr>.Cons(head, empty);
       }
       return FSharpList<BoolExpr>.Empty;
     }
