@@ -886,8 +886,7 @@ namespace Cyvenia.TeachingTools
             int i = 0;
             while (num4 < num3)
             {
-                int i2 = i;
-                listCollector.Add(MintermVar(fSharpList, i2));
+                listCollector.Add(MintermVar(fSharpList, i));
                 i++;
                 num4++;
             }
