@@ -184,8 +184,7 @@ public static partial class Encodings
 
         public bool Equals(object obj, IEqualityComparer comp)
         {
-            BinCodeTree thisVal = this;
-            return obj is BinCodeTree binCodeTree && thisVal.Equals(binCodeTree, comp);
+            return obj is BinCodeTree binCodeTree && this.Equals(binCodeTree, comp);
         }
 
         /// <summary>
