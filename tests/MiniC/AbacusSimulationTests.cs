@@ -24,11 +24,11 @@ namespace Cyvenia.Tests.MiniC
             Assert.Equal(0L, Abacus.Unsigned(last.regs[1]));
             Assert.Equal(7, last.pc);
             // executions: the loop body 10 times, its branch taken 9 times
-            Assert.Equal(10, run.onb[2]);
-            Assert.Equal(9, run.ond[4]);
+            Assert.Equal(10, run.executions[2]);
+            Assert.Equal(9, run.taken[4]);
             // the store went into the cache (write back): a miss, block dirty
-            Assert.Equal(7, last.omp);
-            Assert.False(last.omv.Value);
+            Assert.Equal(7, last.memAccessPos);
+            Assert.False(last.cacheHit.Value);
             Assert.Contains(last.cache, b => b.valid && b.dirty);
             Assert.Equal("sti $2,$0,3", last.instr);
             Assert.Equal(Types.InstructionClass.BRC, Types.GetInstructionClass(p.Item2[4]));
@@ -40,9 +40,9 @@ namespace Cyvenia.Tests.MiniC
             var noFwd = Assemble("#const Forwarding no\nldi $1,$0,0\nadd $2,$1,$1\n");
             var fwd = Assemble("#const Forwarding yes\nldi $1,$0,0\nadd $2,$1,$1\n");
             var single = Assemble("#const SingleCycle yes\nldi $1,$0,0\nadd $2,$1,$1\n");
-            Assert.Equal(2, Abacus.Simulate(noFwd.Item1, noFwd.Item2, 10).onc[1]);
-            Assert.Equal(1, Abacus.Simulate(fwd.Item1, fwd.Item2, 10).onc[1]);
-            Assert.Equal(0, Abacus.Simulate(single.Item1, single.Item2, 10).onc[1]);
+            Assert.Equal(2, Abacus.Simulate(noFwd.Item1, noFwd.Item2, 10).stalls[1]);
+            Assert.Equal(1, Abacus.Simulate(fwd.Item1, fwd.Item2, 10).stalls[1]);
+            Assert.Equal(0, Abacus.Simulate(single.Item1, single.Item2, 10).stalls[1]);
         }
 
         [Fact]

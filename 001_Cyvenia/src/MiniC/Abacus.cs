@@ -70,7 +70,7 @@ namespace Cyvenia.MiniC
         /// <summary>
         /// The machine after a step: program counter, registers, overflow register, cache lines and
         /// memory words (bytes least significant first), the instruction just executed, and its
-        /// memory access: omp = its index + 1 (0: none), omv = Some(cache hit) (None: no cache access).
+        /// memory access: memAccessPos = its index + 1 (0: none), cacheHit = Some(hit) (None: no cache access).
         /// </summary>
         [Serializable]
         public sealed class AbacusState : IEquatable<AbacusState>, IStructuralEquatable
@@ -81,10 +81,10 @@ namespace Cyvenia.MiniC
             public cacheBlock[] cache;
             public byte[][] main;
             public string instr;
-            public int omp;
-            public FSharpOption<bool> omv;
+            public int memAccessPos;
+            public FSharpOption<bool> cacheHit;
 
-            public AbacusState(int pc, byte[][] regs, byte[] overflow, cacheBlock[] cache, byte[][] main, string instr, int omp, FSharpOption<bool> omv)
+            public AbacusState(int pc, byte[][] regs, byte[] overflow, cacheBlock[] cache, byte[][] main, string instr, int memAccessPos, FSharpOption<bool> cacheHit)
             {
                 this.pc = pc;
                 this.regs = regs;
@@ -92,11 +92,11 @@ namespace Cyvenia.MiniC
                 this.cache = cache;
                 this.main = main;
                 this.instr = instr;
-                this.omp = omp;
-                this.omv = omv;
+                this.memAccessPos = memAccessPos;
+                this.cacheHit = cacheHit;
             }
 
-            private Tuple<int, byte[][], byte[], cacheBlock[], byte[][], string, Tuple<int, FSharpOption<bool>>> Fields() => Tuple.Create(pc, regs, overflow, cache, main, instr, Tuple.Create(omp, omv));
+            private Tuple<int, byte[][], byte[], cacheBlock[], byte[][], string, Tuple<int, FSharpOption<bool>>> Fields() => Tuple.Create(pc, regs, overflow, cache, main, instr, Tuple.Create(memAccessPos, cacheHit));
             public bool Equals(object obj, IEqualityComparer comp) => obj is AbacusState that && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, Fields(), that.Fields());
             public bool Equals(AbacusState obj) => Equals(obj, LanguagePrimitives.GenericEqualityERComparer);
             public override bool Equals(object obj) => obj is AbacusState that && Equals(that);
@@ -106,8 +106,8 @@ namespace Cyvenia.MiniC
 
         /// <summary>
         /// A run: states (the start first), steps (the states after each step), whether it ended in
-        /// an error, and per instruction: executions (onb), pipeline stall cycles (onc) and taken
-        /// branches (ond); ona holds the states the cache accesses are counted from.
+        /// an error, and per instruction: executions, pipeline stall cycles (stalls) and taken
+        /// branches (taken); the cache accesses are counted from the states.
         /// </summary>
         [Serializable]
         public sealed class SimulationRun : IEquatable<SimulationRun>, IStructuralEquatable
@@ -115,23 +115,21 @@ namespace Cyvenia.MiniC
             public AbacusState[] states;
             public AbacusState[] steps;
             public bool error;
-            public AbacusState[] ona;
-            public int[] onb;
-            public int[] onc;
-            public int[] ond;
+            public int[] executions;
+            public int[] stalls;
+            public int[] taken;
 
             public SimulationRun(AbacusState[] states, bool error, int[] executions, int[] stalls, int[] taken)
             {
                 this.states = states;
                 this.steps = ArrayModule.Tail(states);
                 this.error = error;
-                this.ona = states;
-                this.onb = executions;
-                this.onc = stalls;
-                this.ond = taken;
+                this.executions = executions;
+                this.stalls = stalls;
+                this.taken = taken;
             }
 
-            private Tuple<AbacusState[], bool, int[], int[], int[]> Fields() => Tuple.Create(states, error, onb, onc, ond);
+            private Tuple<AbacusState[], bool, int[], int[], int[]> Fields() => Tuple.Create(states, error, executions, stalls, taken);
             public bool Equals(object obj, IEqualityComparer comp) => obj is SimulationRun that && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, Fields(), that.Fields());
             public bool Equals(SimulationRun obj) => Equals(obj, LanguagePrimitives.GenericEqualityERComparer);
             public override bool Equals(object obj) => obj is SimulationRun that && Equals(that);
@@ -193,7 +191,7 @@ namespace Cyvenia.MiniC
         internal sealed class Machine
         {
             internal readonly Types.AbcParamsType pars;
-            internal readonly int bpw;
+            internal readonly int bytesPerWord;
             internal readonly byte[][] regs = new byte[8][];
             internal byte[] overflow;
             internal readonly byte[] mem;
@@ -205,10 +203,10 @@ namespace Cyvenia.MiniC
             internal Machine(Types.AbcParamsType pars)
             {
                 this.pars = pars;
-                bpw = Math.Max(1, pars.DataWidth / 8);
+                bytesPerWord = Math.Max(1, pars.DataWidth / 8);
                 for (int r = 0; r < 8; r++)
-                    regs[r] = new byte[bpw];
-                overflow = new byte[bpw];
+                    regs[r] = new byte[bytesPerWord];
+                overflow = new byte[bytesPerWord];
                 mem = new byte[pars.MemSize];
                 int lines = pars.CacheSize / Math.Max(1, pars.BlockSize);
                 cache = new cacheBlock[lines];
@@ -217,16 +215,16 @@ namespace Cyvenia.MiniC
                 lastUse = new int[lines];
             }
 
-            internal AbacusState Snapshot(int pc, string instr, int omp, FSharpOption<bool> omv)
+            internal AbacusState Snapshot(int pc, string instr, int memAccessPos, FSharpOption<bool> cacheHit)
             {
-                var words = new byte[mem.Length / bpw][];
+                var words = new byte[mem.Length / bytesPerWord][];
                 for (int w = 0; w < words.Length; w++)
                 {
-                    words[w] = new byte[bpw];
-                    Array.Copy(mem, w * bpw, words[w], 0, bpw);
+                    words[w] = new byte[bytesPerWord];
+                    Array.Copy(mem, w * bytesPerWord, words[w], 0, bytesPerWord);
                 }
                 return new AbacusState(pc, Array.ConvertAll(regs, r => (byte[])r.Clone()), (byte[])overflow.Clone(),
-                    Array.ConvertAll(cache, c => new cacheBlock(c.tag, c.valid, c.dirty, (byte[])c.data.Clone())), words, instr, omp, omv);
+                    Array.ConvertAll(cache, c => new cacheBlock(c.tag, c.valid, c.dirty, (byte[])c.data.Clone())), words, instr, memAccessPos, cacheHit);
             }
 
             /// <summary>The cache line holding the block of byte address a (loaded on a miss); hit tells which.</summary>
@@ -262,12 +260,12 @@ namespace Cyvenia.MiniC
             /// <summary>Reads or writes the word at word address adr, through the cache if there is one.</summary>
             internal byte[] Access(long adr, byte[] store, out FSharpOption<bool> hit)
             {
-                long a = adr * bpw;
-                if (adr < 0 || a + bpw > mem.Length)
+                long a = adr * bytesPerWord;
+                if (adr < 0 || a + bytesPerWord > mem.Length)
                     throw new Types.ExceptionMiniC("memory address " + adr.ToString() + " out of range");
-                var word = new byte[bpw];
+                var word = new byte[bytesPerWord];
                 hit = null;
-                for (int k = 0; k < bpw; k++)
+                for (int k = 0; k < bytesPerWord; k++)
                 {
                     int b = (int)a + k;
                     if (cache.Length == 0)
@@ -304,13 +302,13 @@ namespace Cyvenia.MiniC
             var recent = new List<Tuple<int, bool>>(); // registers written by the last instructions, and whether by a load
             int pc = 0;
             bool error = false;
-            int bits = 8 * m.bpw;
+            int bits = 8 * m.bytesPerWord;
             long mask = bits >= 64 ? -1L : (1L << bits) - 1;
             while (pc >= 0 && pc < n && states.Count <= maxSteps)
             {
                 Types.AbacusInstr instr = prog[pc];
-                int next = pc + 1, omp = 0;
-                FSharpOption<bool> omv = null;
+                int next = pc + 1, memAccessPos = 0;
+                FSharpOption<bool> cacheHit = null;
                 executions[pc]++;
                 Tuple<int[], int> rw = RegistersOf(instr);
                 stalls[pc] += DataStalls(pars, rw.Item1, recent);
@@ -318,7 +316,7 @@ namespace Cyvenia.MiniC
                 {
                     Func<int, long> S = r => Signed(m.regs[r]);
                     Func<int, long> U = r => Unsigned(m.regs[r]);
-                    Action<int, long, long> Set = (rd, v, ovf) => { m.regs[rd] = ToBytes(v & mask, m.bpw); m.overflow = ToBytes(ovf, m.bpw); };
+                    Action<int, long, long> Set = (rd, v, ovf) => { m.regs[rd] = ToBytes(v & mask, m.bytesPerWord); m.overflow = ToBytes(ovf, m.bytesPerWord); };
                     Action<int, long> Arith = (rd, v) => Set(rd, v, v >> bits);
                     Action<int, long, long, bool> Div = (rd, a, b, unsgn) =>
                     {
@@ -361,23 +359,23 @@ namespace Cyvenia.MiniC
                             Set(x.item1, v, v >> bits);
                             break;
                         }
-                        case Types.AbacusInstr.AbcMove x: m.regs[x.item1] = ToBytes(x.item2 & mask, m.bpw); break;
+                        case Types.AbacusInstr.AbcMove x: m.regs[x.item1] = ToBytes(x.item2 & mask, m.bytesPerWord); break;
                         case Types.AbacusInstr.OverflowInstr x: m.regs[x.item] = (byte[])m.overflow.Clone(); break;
-                        case Types.AbacusInstr.AbcLoad x: m.regs[x.item1] = m.Access(U(x.item2) + U(x.item3), null, out omv); omp = pc + 1; break;
-                        case Types.AbacusInstr.AbcLoadI x: m.regs[x.item1] = m.Access(U(x.item2) + x.item3, null, out omv); omp = pc + 1; break;
-                        case Types.AbacusInstr.AbcLdLink x: m.regs[x.item1] = m.Access(U(x.item2) + U(x.item3), null, out omv); m.link = true; omp = pc + 1; break;
-                        case Types.AbacusInstr.AbcStore x: m.Access(U(x.item2) + U(x.item3), m.regs[x.item1], out omv); omp = pc + 1; break;
-                        case Types.AbacusInstr.AbcStoreI x: m.Access(U(x.item2) + x.item3, m.regs[x.item1], out omv); omp = pc + 1; break;
+                        case Types.AbacusInstr.AbcLoad x: m.regs[x.item1] = m.Access(U(x.item2) + U(x.item3), null, out cacheHit); memAccessPos = pc + 1; break;
+                        case Types.AbacusInstr.AbcLoadI x: m.regs[x.item1] = m.Access(U(x.item2) + x.item3, null, out cacheHit); memAccessPos = pc + 1; break;
+                        case Types.AbacusInstr.AbcLdLink x: m.regs[x.item1] = m.Access(U(x.item2) + U(x.item3), null, out cacheHit); m.link = true; memAccessPos = pc + 1; break;
+                        case Types.AbacusInstr.AbcStore x: m.Access(U(x.item2) + U(x.item3), m.regs[x.item1], out cacheHit); memAccessPos = pc + 1; break;
+                        case Types.AbacusInstr.AbcStoreI x: m.Access(U(x.item2) + x.item3, m.regs[x.item1], out cacheHit); memAccessPos = pc + 1; break;
                         case Types.AbacusInstr.AbcStCond x:
                         {
                             bool ok = m.link;
                             if (ok)
                             {
-                                m.Access(U(x.item2) + U(x.item3), m.regs[x.item1], out omv);
-                                omp = pc + 1;
+                                m.Access(U(x.item2) + U(x.item3), m.regs[x.item1], out cacheHit);
+                                memAccessPos = pc + 1;
                             }
                             m.link = false;
-                            m.regs[x.item1] = ToBytes(ok ? 1 : 0, m.bpw);
+                            m.regs[x.item1] = ToBytes(ok ? 1 : 0, m.bytesPerWord);
                             break;
                         }
                         case Types.AbacusInstr.BranchIfZeroInstruction x:
@@ -398,7 +396,7 @@ namespace Cyvenia.MiniC
                 if (next != pc + 1 && !pars.SingleCycle)
                     stalls[pc] += (pars.BranchInDecode ? pars.PipeDecode : pars.PipeExecute) - pars.PipeFetch;
                 recent.Insert(0, Tuple.Create(rw.Item2, instr.IsAbcLoad || instr.IsAbcLoadI || instr.IsAbcLdLink));
-                states.Add(m.Snapshot(next, instr.ToString(), omp, omv));
+                states.Add(m.Snapshot(next, instr.ToString(), memAccessPos, cacheHit));
                 if (next == pc)
                     break;
                 pc = next;

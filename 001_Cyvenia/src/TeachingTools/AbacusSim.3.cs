@@ -42,9 +42,9 @@ namespace Cyvenia.TeachingTools
             // Every Indent++ must have a matching Indent-- before the closing div, or later output
             // is misaligned.
             context.writer.Indent++;
-            // One panel per entry in simRun.ona. When ona is empty, only the overview is written
+            // One panel per entry in simRun.states. When states is empty, only the overview is written
             // under the steps tab.
-            for (int i = 0; i < context.simRun.ona.Length; i++)
+            for (int i = 0; i < context.simRun.states.Length; i++)
                 printStep(context, i);
             printStepOverview(context);
             context.writer.Indent--;

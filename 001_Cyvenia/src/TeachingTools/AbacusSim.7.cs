@@ -21,11 +21,11 @@ namespace Cyvenia.TeachingTools
         internal static void printStats(AbacusContext context)
         {
             SimulationRun run = context.Simulation;
-            int executed = run.onb.Sum();
-            int stalls = run.onc.Sum();
-            int taken = run.ond.Sum();
-            int hits = run.ona.Count(s => s.omv != null && s.omv.Value);
-            int misses = run.ona.Count(s => s.omv != null && !s.omv.Value);
+            int executed = run.executions.Sum();
+            int stalls = run.stalls.Sum();
+            int taken = run.taken.Sum();
+            int hits = run.states.Count(s => s.cacheHit != null && s.cacheHit.Value);
+            int misses = run.states.Count(s => s.cacheHit != null && !s.cacheHit.Value);
             context.Output.WriteLine("<div class=\"stats\">");
             context.Output.WriteLine("\t<table>");
             context.Output.Indent += 2;

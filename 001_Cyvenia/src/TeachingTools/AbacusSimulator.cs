@@ -9,18 +9,18 @@ using System.Linq;
 namespace Cyvenia.TeachingTools {
   public static partial class AbacusSim {
     /// <summary>
-    /// Counts 1 when omp points one past instruction i and omv holds true, e.g. omp 5 matches row
+    /// Counts 1 when memAccessPos points one past instruction i and cacheHit holds true, e.g. memAccessPos 5 matches row
     /// 4.
     /// </summary>
     internal static int CountBranchTaken(int i, AbacusState state) {
-      return state.omp - 1 == i && state.omv is { Value: true } ? 1 : 0;
+      return state.memAccessPos - 1 == i && state.cacheHit is { Value: true } ? 1 : 0;
     }
     /// <summary>
-    /// Same omp match but with omv false; a state whose omv has no value counts for neither.
+    /// Same memAccessPos match but with cacheHit false; a state whose cacheHit has no value counts for neither.
     /// </summary>
     internal static int CountBranchNotTaken(int i, AbacusState state)
     {
-      return state.omp-1==i && state.omv is {Value:false} ? 1 : 0;
+      return state.memAccessPos-1==i && state.cacheHit is {Value:false} ? 1 : 0;
     }
 
     internal static void printAnalysis(AbacusContext context) {
@@ -43,24 +43,24 @@ namespace Cyvenia.TeachingTools {
         context.Output.WriteLine("</td>");
         context.Output.Write("\t\t<td>");
         {
-          var immns = context.Simulation.onb[i];
-          var phams = context.Simulation.onc[i];
+          var immns = context.Simulation.executions[i];
+          var phams = context.Simulation.stalls[i];
           context.Output.Write($"{immns} + {phams} nops");
         }
         context.Output.WriteLine("</td>");
         context.Output.Write("\t\t<td>");
         // Only branching instructions fill this cell; other rows leave it empty.
         if (Types.GetInstructionClass(context.InstrArray[i]).Tag == InstructionClassTag.Branching) {
-          var taken = context.Simulation.ond[i];
-          // Not-taken is derived as runs minus taken, e.g. onb 10 and ond 3 print 3/7.
-          var nottaken = context.Simulation.onb[i] - taken;
+          var taken = context.Simulation.taken[i];
+          // Not-taken is derived as runs minus taken, e.g. executions 10 and taken 3 print 3/7.
+          var nottaken = context.Simulation.executions[i] - taken;
           context.Output.Write($"{taken}/{nottaken}");
         }
         context.Output.WriteLine("</td>");
         context.Output.Write("\t\t<td>");
-        // Reduce throws on an empty array, so ona must hold at least one state.
-        int A = ArrayModule.Reduce(FuncConvert.FromFunc<int, int, int>((l, r) => l+r), context.Simulation.ona.Select(state => CountBranchTaken(i, state)).ToArray());
-        int B = ArrayModule.Reduce(FuncConvert.FromFunc<int, int, int>((l, r) => l+r), context.Simulation.ona.Select(state => CountBranchNotTaken(i, state)).ToArray());
+        // Reduce throws on an empty array, so states must hold at least one state.
+        int A = ArrayModule.Reduce(FuncConvert.FromFunc<int, int, int>((l, r) => l+r), context.Simulation.states.Select(state => CountBranchTaken(i, state)).ToArray());
+        int B = ArrayModule.Reduce(FuncConvert.FromFunc<int, int, int>((l, r) => l+r), context.Simulation.states.Select(state => CountBranchNotTaken(i, state)).ToArray());
         // The cell stays empty when no state matched this row.
         if (A + B > 0)
         {
