@@ -1,5 +1,5 @@
 // The parts of CodeGenAbacus that no file of the first commit holds: the ranges of immediates and
-// constants, EmitLoadConstant (also called nqc), EmitBinaryInstr, the comment folder
+// constants, EmitLoadConstant, EmitBinaryInstr, the comment folder
 // CommandLabelMapper, the rest of CompiledThread's order, ConflictEdgesAt, SimplifyAndColor (the
 // simplify/select loop of ChaitinBriggsColoring) and CompileThread with the translation of a thread
 // into commands (Types.CmdType), which CompileMC runs for every thread.
