@@ -423,14 +423,14 @@ public static partial class CodeGenSCAD
     internal static void RunClusterSearch(DataflowProcessNetworks.DataflowProcessNetwork dpn, FSharpTypeFunc clReverse, FSharpRef<FSharpMap<Tuple<int, int>, FSharpSet<int>>> nodEquCluster, FSharpRef<FSharpMap<Tuple<string, string>, FSharpSet<int>>> bufEquCluster, FSharpRef<Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>>[]> equCluster, FSharpRef<int> numNonEmptyCls, FSharpRef<FSharpSet<int>> nonEmptyCls, FSharpRef<FSharpSet<int>> idxCycles, FSharpRef<FSharpList<Tuple<int, bool, int, FSharpSet<int>, Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>>[], FSharpMap<Tuple<int, int>, FSharpSet<int>>, FSharpMap<Tuple<string, string>, FSharpSet<int>>>>> DecisionStack, FSharpRef<bool> modelSearch, int c, bool v)
     {
         Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>> tuple;
-        // For a false decision, the cluster's contents are transformed by nun before merging. For
+        // For a false decision, the cluster's contents are transformed by NegateCluster before merging. For
         // a true decision, they are merged unchanged.
         if (!v)
         {
             Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>> tuple3 = equCluster.contents[c];
             FSharpSet<Tuple<int, int>> item = tuple3.Item1;
             FSharpSet<Tuple<string, string>> item2 = tuple3.Item2;
-            tuple = nun<int, int, string, string>(new Tuple<IEnumerable<Tuple<int, int>>, IEnumerable<Tuple<string, string>>>(item, item2));
+            tuple = NegateCluster<int, int, string, string>(new Tuple<IEnumerable<Tuple<int, int>>, IEnumerable<Tuple<string, string>>>(item, item2));
         }
         else
         {
@@ -447,23 +447,23 @@ public static partial class CodeGenSCAD
         Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>> tuple4 = equCluster.contents[0];
         // Root cluster 0 absorbs the possibly transformed cluster c. This must happen before slot
         // c is cleared, because tuple still holds c's data.
-        contents[num] = nuo<Tuple<int, int>, Tuple<string, string>>(tuple4.Item1, tuple4.Item2, tuple.Item1, tuple.Item2);
+        contents[num] = UnionClusters<Tuple<int, int>, Tuple<string, string>>(tuple4.Item1, tuple4.Item2, tuple.Item1, tuple.Item2);
         Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>>[] contents2 = equCluster.contents;
         // Cluster c is emptied, so every term now lives only in cluster 0.
         contents2[c] = new Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>>(new FSharpSet<Tuple<int, int>>(FSharpList<Tuple<int, int>>.Empty), new FSharpSet<Tuple<string, string>>(FSharpList<Tuple<string, string>>.Empty));
         Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>>[] contents3 = equCluster.contents;
         Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>> tuple5 = equCluster.contents[0];
-        // The merged root is normalised with nut before its index entries are registered by
+        // The merged root is normalised with CloseCluster before its index entries are registered by
         // ClusterLookup, so the maps refer to the final contents.
-        contents3[0] = nut<int, string>(tuple5.Item1, tuple5.Item2);
+        contents3[0] = CloseCluster<int, string>(tuple5.Item1, tuple5.Item2);
         FSharpFunc<int, FSharpFunc<Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>>, FSharpSet<int>>> lookup = new ClusterLookup(nodEquCluster, bufEquCluster);
         FSharpFunc<int, Tuple<FSharpSet<Tuple<int, int>>, FSharpSet<Tuple<string, string>>>>.InvokeFast(lookup, 0, equCluster.contents[0]);
         // Recomputes the non-empty cluster bookkeeping after the merge. The checks below read
         // those counts.
-        nuv(clReverse, nodEquCluster, bufEquCluster, equCluster, numNonEmptyCls, nonEmptyCls, 0);
+        RecountNonEmptyClusters(clReverse, nodEquCluster, bufEquCluster, equCluster, numNonEmptyCls, nonEmptyCls, 0);
         // If the merged root forms a cycle in the dataflow network, index 0 is recorded as a
         // cyclic cluster.
-        if (nuq(dpn, equCluster, 0))
+        if (ClusterHasCycle(dpn, equCluster, 0))
         {
             idxCycles.contents = idxCycles.contents.Add(0);
         }

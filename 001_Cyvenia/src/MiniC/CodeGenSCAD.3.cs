@@ -12,19 +12,19 @@ namespace Cyvenia.MiniC
   {
     /// <summary>
     /// Prints the register of each unit followed by its pending stream contents as
-    /// "[reg]&lt;-a,b,c". Nothing is mutated; beQuiet is passed to nuz with each line.
+    /// "[reg]&lt;-a,b,c". Nothing is mutated; beQuiet is passed to PrintUnlessQuiet with each line.
     /// </summary>
     internal static void DumpProcessorState(bool beQuiet, FSharpList<string>[] streamInL, FSharpList<string>[] streamInR, FSharpList<string>[] streamOutL, FSharpList<string>[] streamOutR, FSharpTypeFunc bufTwo2Str, FSharpRef<ProcessorState<string>> ps, FSharpRef<FSharpList<string>> streamLdAdr, FSharpRef<FSharpList<string>> streamLdVal, FSharpRef<FSharpList<string>> streamLdOut, Unit unitVar0)
     {
-      CodeGenSCAD.nuz(beQuiet, PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Unit>("-----------------------------------------------------\n")));
+      CodeGenSCAD.PrintUnlessQuiet(beQuiet, PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Unit>("-----------------------------------------------------\n")));
       FSharpFunc<string, string> cndFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("CU.cnd  : [%s]\n"));
-      CodeGenSCAD.nuz(beQuiet, cndFormat.Invoke(CodeGenSCAD.nva<SrcAdr, string>(ps.contents.cuCnd)));
+      CodeGenSCAD.PrintUnlessQuiet(beQuiet, cndFormat.Invoke(CodeGenSCAD.FormatSlotBuffer<SrcAdr, string>(ps.contents.cuCnd)));
       FSharpFunc<string, FSharpFunc<string, string>> adrFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("LSU.adr : [%s]<-%s\n"));
-      CodeGenSCAD.nuz(beQuiet, FSharpFunc<string, string>.InvokeFast<string>(adrFormat, CodeGenSCAD.nva<SrcAdr, string>(ps.contents.lsuAdr), string.Join(",", (IEnumerable<string>) streamLdAdr.contents)));
+      CodeGenSCAD.PrintUnlessQuiet(beQuiet, FSharpFunc<string, string>.InvokeFast<string>(adrFormat, CodeGenSCAD.FormatSlotBuffer<SrcAdr, string>(ps.contents.lsuAdr), string.Join(",", (IEnumerable<string>) streamLdAdr.contents)));
       FSharpFunc<string, FSharpFunc<string, string>> valFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("LSU.val : [%s]<-%s\n"));
-      CodeGenSCAD.nuz(beQuiet, FSharpFunc<string, string>.InvokeFast<string>(valFormat, CodeGenSCAD.nva<SrcAdr, string>(ps.contents.lsuVal), string.Join(",", (IEnumerable<string>) streamLdVal.contents)));
+      CodeGenSCAD.PrintUnlessQuiet(beQuiet, FSharpFunc<string, string>.InvokeFast<string>(valFormat, CodeGenSCAD.FormatSlotBuffer<SrcAdr, string>(ps.contents.lsuVal), string.Join(",", (IEnumerable<string>) streamLdVal.contents)));
       FSharpFunc<string, FSharpFunc<string, string>> outFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("LSU.out : [%s]<-%s\n"));
-      CodeGenSCAD.nuz(beQuiet, FSharpFunc<string, string>.InvokeFast<string>(outFormat, CodeGenSCAD.nva<TargetAddress, string>(ps.contents.lsuOut), string.Join(",", (IEnumerable<string>) streamLdOut.contents)));
+      CodeGenSCAD.PrintUnlessQuiet(beQuiet, FSharpFunc<string, string>.InvokeFast<string>(outFormat, CodeGenSCAD.FormatSlotBuffer<TargetAddress, string>(ps.contents.lsuOut), string.Join(",", (IEnumerable<string>) streamLdOut.contents)));
       // Uses checked arithmetic. When numPU is 0, lastPu is -1 and the guard below skips the loop,
       // so no PU lines are printed.
       int lastPu = checked(MoveCode.numPU - 1);
@@ -36,18 +36,18 @@ namespace Cyvenia.MiniC
         do
         {
           FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>> inLFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>>>(new PrintfFormat<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>>, Unit, string, string, Tuple<int, string, string>>("PU[%d].inL  : [%s]<-%s\n"));
-          CodeGenSCAD.nuz(beQuiet, FSharpFunc<int, string>.InvokeFast<string, string>(inLFormat, pu, CodeGenSCAD.nva<SrcAdr, string>(ps.contents.puInL[pu]), string.Join(",", (IEnumerable<string>) streamInL[pu])));
+          CodeGenSCAD.PrintUnlessQuiet(beQuiet, FSharpFunc<int, string>.InvokeFast<string, string>(inLFormat, pu, CodeGenSCAD.FormatSlotBuffer<SrcAdr, string>(ps.contents.puInL[pu]), string.Join(",", (IEnumerable<string>) streamInL[pu])));
           FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>> inRFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>>>(new PrintfFormat<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>>, Unit, string, string, Tuple<int, string, string>>("PU[%d].inR  : [%s]<-%s\n"));
-          CodeGenSCAD.nuz(beQuiet, FSharpFunc<int, string>.InvokeFast<string, string>(inRFormat, pu, CodeGenSCAD.nva<SrcAdr, string>(ps.contents.puInR[pu]), string.Join(",", (IEnumerable<string>) streamInR[pu])));
+          CodeGenSCAD.PrintUnlessQuiet(beQuiet, FSharpFunc<int, string>.InvokeFast<string, string>(inRFormat, pu, CodeGenSCAD.FormatSlotBuffer<SrcAdr, string>(ps.contents.puInR[pu]), string.Join(",", (IEnumerable<string>) streamInR[pu])));
           FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>> outLFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>>>(new PrintfFormat<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>>, Unit, string, string, Tuple<int, string, string>>("PU[%d].outL : [%s]<-%s\n"));
-          CodeGenSCAD.nuz(beQuiet, FSharpFunc<int, string>.InvokeFast<string, string>(outLFormat, pu, CodeGenSCAD.nva<TargetAddress, string>(ps.contents.puOutL[pu]), string.Join(",", (IEnumerable<string>) streamOutL[pu])));
+          CodeGenSCAD.PrintUnlessQuiet(beQuiet, FSharpFunc<int, string>.InvokeFast<string, string>(outLFormat, pu, CodeGenSCAD.FormatSlotBuffer<TargetAddress, string>(ps.contents.puOutL[pu]), string.Join(",", (IEnumerable<string>) streamOutL[pu])));
           FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>> outRFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>>>(new PrintfFormat<FSharpFunc<int, FSharpFunc<string, FSharpFunc<string, string>>>, Unit, string, string, Tuple<int, string, string>>("PU[%d].outR : [%s]<-%s\n"));
-          CodeGenSCAD.nuz(beQuiet, FSharpFunc<int, string>.InvokeFast<string, string>(outRFormat, pu, CodeGenSCAD.nva<TargetAddress, string>(ps.contents.puOutR[pu]), string.Join(",", (IEnumerable<string>) streamOutR[pu])));
+          CodeGenSCAD.PrintUnlessQuiet(beQuiet, FSharpFunc<int, string>.InvokeFast<string, string>(outRFormat, pu, CodeGenSCAD.FormatSlotBuffer<TargetAddress, string>(ps.contents.puOutR[pu]), string.Join(",", (IEnumerable<string>) streamOutR[pu])));
           ++pu;
         }
         while (pu != lastPu + 1);
       }
-      CodeGenSCAD.nuz(beQuiet, PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Unit>("-----------------------------------------------------\n")));
+      CodeGenSCAD.PrintUnlessQuiet(beQuiet, PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Unit>("-----------------------------------------------------\n")));
     }
 
     /// <summary>

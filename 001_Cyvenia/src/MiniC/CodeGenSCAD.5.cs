@@ -102,9 +102,9 @@ namespace Cyvenia.MiniC{
 
       public override Tuple<FSharpSet<Tuple<b, a>>, FSharpSet<Tuple<d, c>>> Invoke(Tuple<IEnumerable<Tuple<a, b>>, IEnumerable<Tuple<c, d>>> tupledArg)
       {
-        // All the work is done by nun; the captured network and the outer closures are not read
+        // All the work is done by NegateCluster; the captured network and the outer closures are not read
         // here.
-        return CodeGenSCAD.nun<a, b, c, d>(tupledArg);
+        return CodeGenSCAD.NegateCluster<a, b, c, d>(tupledArg);
       }
     }
 
@@ -131,8 +131,8 @@ namespace Cyvenia.MiniC{
 
       public override bool Invoke(int i)
       {
-        // The network, the cell and the index are passed through to nuq unchanged.
-        return CodeGenSCAD.nuq(Network, equCluster, i);
+        // The network, the cell and the index are passed through to ClusterHasCycle unchanged.
+        return CodeGenSCAD.ClusterHasCycle(Network, equCluster, i);
       }
     }
 

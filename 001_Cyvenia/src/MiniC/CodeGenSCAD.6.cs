@@ -205,12 +205,12 @@ public static partial class CodeGenSCAD
         }
 
         /// <summary>
-        /// This passes the sequence to nva using the same two type arguments the chain was
+        /// This passes the sequence to FormatSlotBuffer using the same two type arguments the chain was
         /// specialized with.
         /// </summary>
         public override string Invoke(IEnumerable<Tuple<FSharpOption<TFirst>, FSharpOption<TSecond>>> buf)
         {
-            return CodeGenSCAD.nva<TFirst, TSecond>(buf);
+            return CodeGenSCAD.FormatSlotBuffer<TFirst, TSecond>(buf);
         }
     }
 

@@ -252,14 +252,14 @@ namespace Cyvenia.MiniC
             // of a variable.
             if (Equals(i, j)) return BoolExpr.NewBoolConst(false);
             // InvariantCulture keeps the generated variable names the same under every locale.
-            return ntq(string.Format(CultureInfo.InvariantCulture, "nodOrd_{0}_{1}", i, j));
+            return MkBoolVar(string.Format(CultureInfo.InvariantCulture, "nodOrd_{0}_{1}", i, j));
         }
 
         // is buffer b1 strictly before buffer b2
         internal static BoolExpr BufferOrderExpr(string b1, string b2)
         {
             if (string.Equals(b1, b2)) return BoolExpr.NewBoolConst(false);
-            return ntq("bufOrd_" + b1 + "_" + b2);
+            return MkBoolVar("bufOrd_" + b1 + "_" + b2);
         }
 
         // node i is assigned to PU j
@@ -268,14 +268,14 @@ namespace Cyvenia.MiniC
             // With a single PU every node sits on PU 0, so the assignment is the constant true and
             // no variables enter the formula.
             if (puNum == 1) return BoolExpr.NewBoolConst(true);
-            return ntq(string.Format(CultureInfo.InvariantCulture, "asgVar_{0}_{1}", i, j));
+            return MkBoolVar(string.Format(CultureInfo.InvariantCulture, "asgVar_{0}_{1}", i, j));
         }
 
         internal static BoolExpr SwitchDupExpr<a>(bool allowSwitchDup, a i)
         {
             // When switching is disabled, the constant false leaves the solver no choice for node
             // i.
-            if (allowSwitchDup) return ntq(string.Format(CultureInfo.InvariantCulture, "swD_{0}", i));
+            if (allowSwitchDup) return MkBoolVar(string.Format(CultureInfo.InvariantCulture, "swD_{0}", i));
             else return BoolExpr.NewBoolConst(false);
         }
 
