@@ -34,7 +34,7 @@ namespace Cyvenia.MiniC {
         // The ref contents are read on every call, so this sees entries added by earlier
         // invocations. tk must already be a key.
         MoveCode.MoveEdge edge = buf2moveCode.contents[tk];
-        System.Tuple<FSharpOption<MoveCode.SrcAdr>,FSharpOption<string>>[] sources = Cyvenia.MiniC.CodeGenSCAD.InBufAtTarget(ProcessorState, edge.ohk);
+        System.Tuple<FSharpOption<MoveCode.SrcAdr>,FSharpOption<string>>[] sources = Cyvenia.MiniC.CodeGenSCAD.InBufAtTarget(ProcessorState, edge.target);
         bool isSource;
         // An empty sources array or a None name throws here, and that case counts as "not the
         // source".
@@ -47,10 +47,10 @@ namespace Cyvenia.MiniC {
         if (isSource) return true;
         // Unlike the source check, these lookups are unguarded. A missing target name or map entry
         // throws out of Invoke.
-        System.Tuple<FSharpOption<MoveCode.TargetAddress>,FSharpOption<string>>[] targets = Cyvenia.MiniC.CodeGenSCAD.OutBufAtSource(ProcessorState, tk, edge.ohj);
+        System.Tuple<FSharpOption<MoveCode.TargetAddress>,FSharpOption<string>>[] targets = Cyvenia.MiniC.CodeGenSCAD.OutBufAtSource(ProcessorState, tk, edge.source);
         string vt_tk = OptionModule.GetValue<string>(targets[0].Item2);
         MoveCode.MoveEdge targetEdge = buf2moveCode.contents[vt_tk];
-        string vt_v = OptionModule.GetValue<string>(Cyvenia.MiniC.CodeGenSCAD.PeekTargetValue(streamInL, streamInR, streamLdAdr, streamLdVal, targetEdge.ohk));
+        string vt_v = OptionModule.GetValue<string>(Cyvenia.MiniC.CodeGenSCAD.PeekTargetValue(streamInL, streamInR, streamLdAdr, streamLdVal, targetEdge.target));
         // The move for the target's value is generated before returning false. Any changes made
         // through the shared refs are seen by later calls.
         Cyvenia.MiniC.CodeGenSCAD.AddBufferMove(beQuiet, constMode, varMap, DataflowNetwork, streamInL, streamInR, streamOutL, streamOutR, moveProg, ProcessorState, buf2moveCode, buf2const, streamLdAdr, streamLdVal, streamLdOut, true, vt_v);

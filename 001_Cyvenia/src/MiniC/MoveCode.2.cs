@@ -17,7 +17,7 @@ namespace Cyvenia.MiniC
         public override FSharpFunc<c, string> Invoke(b arg10)
         {
             FSharpFunc<c, string> inner = this.clo1.Invoke(arg10);
-            return new edr<c>(inner);
+            return new PartialApplySecond<c>(inner);
         }
     }
     /// <summary>
@@ -60,7 +60,7 @@ namespace Cyvenia.MiniC
         }
     }
     /// <summary>
-    /// Formats a sequence of optional pairs into a string by delegating to ogp. Either side of a
+    /// Formats a sequence of optional pairs into a string by delegating to FormatSlotBuffer. Either side of a
     /// pair may be None.
     /// </summary>
     [Serializable]
@@ -78,7 +78,7 @@ namespace Cyvenia.MiniC
         }
         public override string Invoke(System.Collections.Generic.IEnumerable<System.Tuple<FSharpOption<b>, FSharpOption<c>>> buf)
         {
-            return MoveCode.ogp<b, c>(buf);
+            return MoveCode.FormatSlotBuffer<b, c>(buf);
         }
     }
     /// <summary>
