@@ -75,7 +75,7 @@ namespace Cyvenia.Tests.MiniC
                 Tuple.Create(new[] { "p" }, DPN.DataflowProcess.NewBinOp(Types.BinaryOp.MulN), new[] { "s", "z" }),
             }, SetModule.Empty<string>());
             var renamed = DPN.RenameOutputs(net);
-            Assert.Equal("n0L", renamed.nzp[1].Item3[0]);
+            Assert.Equal("n0L", renamed.Nodes[1].Item3[0]);
             var sw = new StringWriter();
             DPN.DPN2Dot(sw, renamed, null, null, FSharpOption<FSharpSet<Tuple<int, int>>>.Some(SetModule.Singleton(Tuple.Create(0, 1))));
             Assert.Contains("n0 -> n1 [label=\"n0L\",color=red", sw.ToString());

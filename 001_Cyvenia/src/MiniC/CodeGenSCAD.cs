@@ -19,8 +19,8 @@ namespace Cyvenia.MiniC
         public static MoveCode.TargetAddress GetInBufOfPU(FSharpMap<int, int> nodeAsg, DataflowProcessNetwork dpn, string bf)
         {
             // Maps bf to the input port of the PU that runs the node reading bf, which is looked
-            // up through nzs. Nodes with one input always use the left port.
-            int nd = dpn.nzs[bf];
+            // up through Reader. Nodes with one input always use the left port.
+            int nd = dpn.Reader[bf];
             int puNum;
             try
             {
@@ -32,7 +32,7 @@ namespace Cyvenia.MiniC
                 // instead of failing.
                 puNum = 0;
             }
-            var p = dpn.nzp[nd];
+            var p = dpn.Nodes[nd];
             switch (p.Item2.Tag)
             {
                 case 9: // Load
@@ -68,12 +68,12 @@ namespace Cyvenia.MiniC
         }
 
         /// <summary>
-        /// Counterpart of GetInBufOfPU for the node that writes bf, found through nzr. Here the
+        /// Counterpart of GetInBufOfPU for the node that writes bf, found through Writer. Here the
         /// first entry of Item1, the node's outputs, selects the left port.
         /// </summary>
         public static MoveCode.SrcAdr GetOutBufOfPU(FSharpMap<int, int> nodeAsg, DataflowProcessNetwork dpn, string bf)
         {
-            int nd = dpn.nzr[bf];
+            int nd = dpn.Writer[bf];
             int puNum;
             try
             {
@@ -83,7 +83,7 @@ namespace Cyvenia.MiniC
             {
                 puNum = 0;
             }
-            var p = dpn.nzp[nd];
+            var p = dpn.Nodes[nd];
             switch (p.Item2.Tag)
             {
                 case 9: // Load
@@ -118,7 +118,7 @@ namespace Cyvenia.MiniC
         internal static FSharpList<Tuple<FSharpOption<Tuple<bool, int>>, MoveCode.SrcAdr>> GetSwitchDupOutBufOfPU(
             FSharpMap<int, int> nodeAsg, DataflowProcessNetwork dpn, string bf)
         {
-            int nd = dpn.nzr[bf];
+            int nd = dpn.Writer[bf];
             int puNum;
             try
             {
@@ -128,7 +128,7 @@ namespace Cyvenia.MiniC
             {
                 puNum = 0;
             }
-            var p = dpn.nzp[nd];
+            var p = dpn.Nodes[nd];
             switch (p.Item2.Tag)
             {
                 case 9: // Load
@@ -200,36 +200,36 @@ namespace Cyvenia.MiniC
 
         /// <summary>
         /// Collects buffers that carry load/store tokens. The search starts from the nodes derived
-        /// from the buffers in nzm. From each Load or Store node it follows the first output buffer
-        /// to the node reading it, and stops at any buffer in nzm.
+        /// from the buffers in MemBufs. From each Load or Store node it follows the first output buffer
+        /// to the node reading it, and stops at any buffer in MemBufs.
         /// </summary>
         internal static FSharpSet<string> GetLoadStoreTokenChains(DataflowProcessNetwork dpn)
         {
             var chains = new FSharpSet<string>(FSharpList<string>.Empty);
-            var nds = SetModule.Map<string, int>(new BufferNodeLookup(dpn), dpn.nzm);
+            var nds = SetModule.Map<string, int>(new BufferNodeLookup(dpn), dpn.MemBufs);
             while (!nds.IsEmpty)
             {
                 // Nodes are taken smallest first. Because nds is a set, a node queued twice before
                 // it is processed is handled once.
                 int nd = nds.MinimumElement;
                 nds = nds.Remove(nd);
-                switch (dpn.nzp[nd].Item2.Tag)
+                switch (dpn.Nodes[nd].Item2.Tag)
                 {
                     case 9: // Load
-                        string bfL1 = dpn.nzp[nd].Item1[0];
-                        int ndL1 = dpn.nzs[bfL1];
-                        // A buffer in nzm ends the chain and is neither recorded nor followed. The
+                        string bfL1 = dpn.Nodes[nd].Item1[0];
+                        int ndL1 = dpn.Reader[bfL1];
+                        // A buffer in MemBufs ends the chain and is neither recorded nor followed. The
                         // reader lookup runs before this check, so the buffer needs an entry in
-                        // nzs either way.
-                        if (dpn.nzm.Contains(bfL1))
+                        // Reader either way.
+                        if (dpn.MemBufs.Contains(bfL1))
                             continue;
                         chains = chains.Add(bfL1);
                         nds = nds.Add(ndL1);
                         break;
                     case 10: // Store
-                        string bfS1 = dpn.nzp[nd].Item1[0];
-                        int ndS1 = dpn.nzs[bfS1];
-                        if (dpn.nzm.Contains(bfS1))
+                        string bfS1 = dpn.Nodes[nd].Item1[0];
+                        int ndS1 = dpn.Reader[bfS1];
+                        if (dpn.MemBufs.Contains(bfS1))
                             continue;
                         chains = chains.Add(bfS1);
                         nds = nds.Add(ndS1);

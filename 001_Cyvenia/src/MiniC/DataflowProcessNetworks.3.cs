@@ -83,7 +83,7 @@ namespace Cyvenia.MiniC
 			{
 				// The same ref cells are passed on, so updates made through them reach every other
 				// closure that shares them.
-				FSharpFunc<int, Unit> a = DataflowProcessNetworks.nyy(this.dpn, this.nextNodesToSchedule, this.bufLevel, this.nodLevel, arg00);
+				FSharpFunc<int, Unit> a = DataflowProcessNetworks.ScheduleByLevel(this.dpn, this.nextNodesToSchedule, this.bufLevel, this.nodLevel, arg00);
 				return new DataflowProcessNetworks.IntActionForwarder(a);
 			}
 		}
@@ -123,7 +123,7 @@ namespace Cyvenia.MiniC
 
 			public override FSharpFunc<int, Unit> Invoke(string[] arg00)
 			{
-				FSharpFunc<int, Unit> a = DataflowProcessNetworks.nyy(this.dpn, this.nextNodesToSchedule, this.bufLevel, this.nodLevel, arg00);
+				FSharpFunc<int, Unit> a = DataflowProcessNetworks.ScheduleByLevel(this.dpn, this.nextNodesToSchedule, this.bufLevel, this.nodLevel, arg00);
 				return new DataflowProcessNetworks.IntActionRelay(a);
 			}
 		}
@@ -163,7 +163,7 @@ namespace Cyvenia.MiniC
 
 			public override FSharpFunc<int, Unit> Invoke(string[] arg00)
 			{
-				FSharpFunc<int, Unit> a = DataflowProcessNetworks.nyy(this.dpn, this.nextNodesToSchedule, this.bufLevel, this.nodLevel, arg00);
+				FSharpFunc<int, Unit> a = DataflowProcessNetworks.ScheduleByLevel(this.dpn, this.nextNodesToSchedule, this.bufLevel, this.nodLevel, arg00);
 				return new DataflowProcessNetworks.IntActionDelegator(a);
 			}
 		}
@@ -203,7 +203,7 @@ namespace Cyvenia.MiniC
 
 			public override FSharpFunc<int, Unit> Invoke(string[] arg00)
 			{
-				FSharpFunc<int, Unit> a = DataflowProcessNetworks.nyy(this.dpn, this.nextNodesToSchedule, this.bufLevel, this.nodLevel, arg00);
+				FSharpFunc<int, Unit> a = DataflowProcessNetworks.ScheduleByLevel(this.dpn, this.nextNodesToSchedule, this.bufLevel, this.nodLevel, arg00);
 				return new DataflowProcessNetworks.IntActionHandler(a);
 			}
 		}
@@ -290,7 +290,7 @@ namespace Cyvenia.MiniC
 				{
 					if (obj != null)
 					{
-						return DataflowProcessNetworks.nzd(this, obj, null);
+						return DataflowProcessNetworks.CompareTokens(this, obj, null);
 					}
 					return 1;
 				}
@@ -316,7 +316,7 @@ namespace Cyvenia.MiniC
 				{
 					if (m != null)
 					{
-						return DataflowProcessNetworks.nze(this, m, null);
+						return DataflowProcessNetworks.CompareTokensWith(this, m, null);
 					}
 					return 1;
 				}
@@ -505,7 +505,7 @@ namespace Cyvenia.MiniC
 						{
 							return a;
 						}
-						return DataflowProcessNetworks.nzf(this, obj, null);
+						return DataflowProcessNetworks.CompareInstructionsRest(this, obj, null);
 					}
 					return 1;
 				}
@@ -539,7 +539,7 @@ namespace Cyvenia.MiniC
 						{
 							return b0;
 						}
-						return DataflowProcessNetworks.nzg(this, m, null);
+						return DataflowProcessNetworks.CompareInstructionsRestWith(this, m, null);
 					}
 					return 1;
 				}

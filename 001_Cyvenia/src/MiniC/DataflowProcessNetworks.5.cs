@@ -1,6 +1,6 @@
 // More of the DataflowProcessNetworks module that no file of the first commit holds: the network
-// record (nodes nzp as (output buffers, process, input buffers), writer nzr and reader nzs of each
-// buffer, memory-token buffers nzm), the order of tokens and instructions, the firing of binary
+// record (Nodes as (output buffers, process, input buffers), Writer and Reader of each
+// buffer, memory-token buffers MemBufs), the order of tokens and instructions, the firing of binary
 // operations, the token filters of FireNode, the constant inputs of the token-queue simulator,
 // the CAL actors, the level scheduling closure, DPN2Dot and RenameOutputs.
 using System;
@@ -33,23 +33,23 @@ namespace Cyvenia.MiniC
     {
         /// <summary>
         /// A dataflow process network: its nodes (output buffers, process, input buffers), the node
-        /// writing (nzr) and the node reading (nzs) each buffer, and the buffers of memory tokens (nzm).
+        /// writing (Writer) and the node reading (Reader) each buffer, and the buffers of memory tokens (MemBufs).
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class DataflowProcessNetwork : IEquatable<DataflowProcessNetwork>, IStructuralEquatable, IComparable<DataflowProcessNetwork>, IComparable, IStructuralComparable
         {
-            internal Tuple<string[], DataflowProcess, string[]>[] nzp;
-            internal FSharpMap<string, int> nzr;
-            internal FSharpMap<string, int> nzs;
-            internal FSharpSet<string> nzm;
+            internal Tuple<string[], DataflowProcess, string[]>[] nodes;
+            internal FSharpMap<string, int> writer;
+            internal FSharpMap<string, int> reader;
+            internal FSharpSet<string> memBufs;
 
             public DataflowProcessNetwork(Tuple<string[], DataflowProcess, string[]>[] nodes, FSharpMap<string, int> writer, FSharpMap<string, int> reader, FSharpSet<string> memBufs)
             {
-                nzp = nodes;
-                nzr = writer;
-                nzs = reader;
-                nzm = memBufs;
+                this.nodes = nodes;
+                this.writer = writer;
+                this.reader = reader;
+                this.memBufs = memBufs;
             }
 
             /// <summary>The network of the nodes (outputs, process, inputs), with the writer and reader of every buffer.</summary>
@@ -64,12 +64,12 @@ namespace Cyvenia.MiniC
                 return new DataflowProcessNetwork(nodes, w, r, memBufs);
             }
 
-            public Tuple<string[], DataflowProcess, string[]>[] Nodes => nzp;
-            public FSharpMap<string, int> Writer => nzr;
-            public FSharpMap<string, int> Reader => nzs;
-            public FSharpSet<string> MemBufs => nzm;
+            public Tuple<string[], DataflowProcess, string[]>[] Nodes => nodes;
+            public FSharpMap<string, int> Writer => writer;
+            public FSharpMap<string, int> Reader => reader;
+            public FSharpSet<string> MemBufs => memBufs;
 
-            private Tuple<Tuple<string[], DataflowProcess, string[]>[], FSharpMap<string, int>, FSharpMap<string, int>, FSharpSet<string>> Fields() => Tuple.Create(nzp, nzr, nzs, nzm);
+            private Tuple<Tuple<string[], DataflowProcess, string[]>[], FSharpMap<string, int>, FSharpMap<string, int>, FSharpSet<string>> Fields() => Tuple.Create(nodes, writer, reader, memBufs);
             public int CompareTo(DataflowProcessNetwork obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
             public int CompareTo(object obj) => CompareTo((DataflowProcessNetwork)obj);
             public int CompareTo(object obj, IComparer comp) => obj == null ? 1 : LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, Fields(), ((DataflowProcessNetwork)obj).Fields());
@@ -91,16 +91,16 @@ namespace Cyvenia.MiniC
         }
 
         /// <summary>Tokens are ordered by tag, address, argument and data.</summary>
-        internal static int nzd(DataflowToken @this, DataflowToken obj, Unit unitVar) =>
+        internal static int CompareTokens(DataflowToken @this, DataflowToken obj, Unit unitVar) =>
             CompareInts(new[] { @this.TagValue, @this.AdrValue, @this.ArgValue, @this.DataValue }, new[] { obj.TagValue, obj.AdrValue, obj.ArgValue, obj.DataValue });
 
-        internal static int nze(DataflowToken @this, DataflowToken obj, Unit unitVar) => nzd(@this, obj, null);
+        internal static int CompareTokensWith(DataflowToken @this, DataflowToken obj, Unit unitVar) => CompareTokens(@this, obj, null);
 
         /// <summary>Instructions with equal processes are ordered by their targets.</summary>
-        internal static int nzf(DataflowInstruction @this, DataflowInstruction obj, Unit unitVar) =>
+        internal static int CompareInstructionsRest(DataflowInstruction @this, DataflowInstruction obj, Unit unitVar) =>
             CompareInts(new[] { @this.OutLValue, @this.ArgLValue, @this.OutRValue, @this.ArgRValue }, new[] { obj.OutLValue, obj.ArgLValue, obj.OutRValue, obj.ArgRValue });
 
-        internal static int nzg(DataflowInstruction @this, DataflowInstruction obj, Unit unitVar) => nzf(@this, obj, null);
+        internal static int CompareInstructionsRestWith(DataflowInstruction @this, DataflowInstruction obj, Unit unitVar) => CompareInstructionsRest(@this, obj, null);
 
         /// <summary>The tokens waiting at a given argument of a node.</summary>
         [Serializable]
@@ -280,8 +280,8 @@ namespace Cyvenia.MiniC
             sw.WriteLine("end");
         }
 
-        /// <summary>The scheduling of a node by levels: called by nyy with the node's input buffers.</summary>
-        internal static FSharpFunc<int, Unit> nyy(DataflowProcessNetwork dpn, FSharpRef<FSharpSet<int>> nextNodesToSchedule, FSharpRef<FSharpMap<string, int>> bufLevel, FSharpRef<FSharpMap<int, int>> nodLevel, string[] inputs)
+        /// <summary>The scheduling of a node by levels, given the node's input buffers.</summary>
+        internal static FSharpFunc<int, Unit> ScheduleByLevel(DataflowProcessNetwork dpn, FSharpRef<FSharpSet<int>> nextNodesToSchedule, FSharpRef<FSharpMap<string, int>> bufLevel, FSharpRef<FSharpMap<int, int>> nodLevel, string[] inputs)
         {
             return new NodeScheduleClosure(dpn, nextNodesToSchedule, bufLevel, nodLevel, inputs);
         }
@@ -302,11 +302,11 @@ namespace Cyvenia.MiniC
                     level = Math.Max(level, bufLevel.contents[b] + 1);
                 }
                 nodLevel.contents = nodLevel.contents.Add(nd, level);
-                foreach (string b in dpn.nzp[nd].Item1)
+                foreach (string b in dpn.Nodes[nd].Item1)
                 {
                     bufLevel.contents = bufLevel.contents.Add(b, level);
-                    if (dpn.nzs.ContainsKey(b))
-                        nextNodesToSchedule.contents = nextNodesToSchedule.contents.Add(dpn.nzs[b]);
+                    if (dpn.Reader.ContainsKey(b))
+                        nextNodesToSchedule.contents = nextNodesToSchedule.contents.Add(dpn.Reader[b]);
                 }
                 return null;
             }
@@ -336,13 +336,13 @@ namespace Cyvenia.MiniC
         /// <summary>The buffer of a port name in env (a new, empty one on first use), with the node reading it.</summary>
         internal static Tuple<string, int, FSharpRef<FSharpList<int>>> ResolveInputPort(DataflowProcessNetwork net, FSharpRef<FSharpMap<string, FSharpRef<FSharpList<int>>>> env, string name)
         {
-            return Tuple.Create(name, net.nzs.ContainsKey(name) ? net.nzs[name] : -1, BufferOf(env, name));
+            return Tuple.Create(name, net.Reader.ContainsKey(name) ? net.Reader[name] : -1, BufferOf(env, name));
         }
 
         /// <summary>The buffer of a port name in env (a new, empty one on first use), with the node writing it.</summary>
         internal static Tuple<string, int, FSharpRef<FSharpList<int>>> ResolveOutputPort(DataflowProcessNetwork net, FSharpRef<FSharpMap<string, FSharpRef<FSharpList<int>>>> env, string name)
         {
-            return Tuple.Create(name, net.nzr.ContainsKey(name) ? net.nzr[name] : -1, BufferOf(env, name));
+            return Tuple.Create(name, net.Writer.ContainsKey(name) ? net.Writer[name] : -1, BufferOf(env, name));
         }
 
         internal static FSharpRef<FSharpList<int>> BufferOf(FSharpRef<FSharpMap<string, FSharpRef<FSharpList<int>>>> env, string name)
@@ -373,28 +373,28 @@ namespace Cyvenia.MiniC
         {
             sw.WriteLine("digraph DPN {");
             sw.WriteLine("  node [shape=box,style=filled,fillcolor=white];");
-            for (int i = 0; i < dpn.nzp.Length; i++)
+            for (int i = 0; i < dpn.Nodes.Length; i++)
             {
                 string color = optNodeAsg != null && optNodeAsg.Value.ContainsKey(i) ? CodeGenAbacus.ColorName(optNodeAsg.Value[i] + 1) : "white";
-                sw.WriteLine("  n{0} [label=\"{1}\",fillcolor={2}];", i, ProcessLabel(dpn.nzp[i].Item2).Replace("\"", "\\\""), color);
+                sw.WriteLine("  n{0} [label=\"{1}\",fillcolor={2}];", i, ProcessLabel(dpn.Nodes[i].Item2).Replace("\"", "\\\""), color);
             }
             if (optNodeOrd != null)
                 foreach (FSharpList<int> level in optNodeOrd.Value)
                     sw.WriteLine("  {{ rank=same; {0} }}", string.Join(" ", ListModule.Map(FuncConvert.FromFunc((int n) => "n" + n.ToString() + ";"), level)));
             var buffers = new SortedSet<string>(StringComparer.Ordinal);
-            foreach (Tuple<string[], DataflowProcess, string[]> n in dpn.nzp)
+            foreach (Tuple<string[], DataflowProcess, string[]> n in dpn.Nodes)
             {
                 buffers.UnionWith(n.Item1);
                 buffers.UnionWith(n.Item3);
             }
             foreach (string b in buffers)
             {
-                bool hasW = dpn.nzr.ContainsKey(b), hasR = dpn.nzs.ContainsKey(b);
-                string from = hasW ? "n" + dpn.nzr[b].ToString() : "\"" + b + "\"";
-                string to = hasR ? "n" + dpn.nzs[b].ToString() : "\"" + b + "\"";
+                bool hasW = dpn.Writer.ContainsKey(b), hasR = dpn.Reader.ContainsKey(b);
+                string from = hasW ? "n" + dpn.Writer[b].ToString() : "\"" + b + "\"";
+                string to = hasR ? "n" + dpn.Reader[b].ToString() : "\"" + b + "\"";
                 if (!hasW || !hasR)
                     sw.WriteLine("  \"{0}\" [shape=plaintext,fillcolor=none];", b);
-                bool marked = hasW && hasR && optEdgeSet != null && optEdgeSet.Value.Contains(Tuple.Create(dpn.nzr[b], dpn.nzs[b]));
+                bool marked = hasW && hasR && optEdgeSet != null && optEdgeSet.Value.Contains(Tuple.Create(dpn.Writer[b], dpn.Reader[b]));
                 sw.WriteLine("  {0} -> {1} [label=\"{2}\"{3}];", from, to, b, marked ? ",color=red,penwidth=2" : "");
             }
             sw.WriteLine("}");
@@ -408,15 +408,15 @@ namespace Cyvenia.MiniC
         public static DataflowProcessNetwork RenameOutputs(DataflowProcessNetwork dpn)
         {
             var rename = new Dictionary<string, string>();
-            for (int i = 0; i < dpn.nzp.Length; i++)
+            for (int i = 0; i < dpn.Nodes.Length; i++)
             {
-                string[] outs = dpn.nzp[i].Item1;
+                string[] outs = dpn.Nodes[i].Item1;
                 for (int k = 0; k < outs.Length; k++)
                     rename[outs[k]] = "n" + i.ToString() + (k == 0 ? "L" : k == 1 ? "R" : k.ToString());
             }
             Func<string, string> ren = b => rename.ContainsKey(b) ? rename[b] : b;
-            Tuple<string[], DataflowProcess, string[]>[] nodes = Array.ConvertAll(dpn.nzp, n => Tuple.Create(Array.ConvertAll(n.Item1, x => ren(x)), n.Item2, Array.ConvertAll(n.Item3, x => ren(x))));
-            return DataflowProcessNetwork.OfNodes(nodes, SetModule.Map(FuncConvert.FromFunc(ren), dpn.nzm));
+            Tuple<string[], DataflowProcess, string[]>[] nodes = Array.ConvertAll(dpn.Nodes, n => Tuple.Create(Array.ConvertAll(n.Item1, x => ren(x)), n.Item2, Array.ConvertAll(n.Item3, x => ren(x))));
+            return DataflowProcessNetwork.OfNodes(nodes, SetModule.Map(FuncConvert.FromFunc(ren), dpn.MemBufs));
         }
     }
 }

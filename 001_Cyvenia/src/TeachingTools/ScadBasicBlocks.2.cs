@@ -49,10 +49,10 @@ namespace Cyvenia.TeachingTools
             var bufLevel = new FSharpRef<FSharpMap<string, int>>(MapModule.Empty<string, int>());
             var nodLevel = new FSharpRef<FSharpMap<int, int>>(MapModule.Empty<int, int>());
             var next = new FSharpRef<FSharpSet<int>>(SetModule.Empty<int>());
-            for (int i = 0; i < dpn.nzp.Length; i++)
+            for (int i = 0; i < dpn.Nodes.Length; i++)
             {
-                foreach (string b in dpn.nzp[i].Item3)
-                    if (!dpn.nzr.ContainsKey(b))
+                foreach (string b in dpn.Nodes[i].Item3)
+                    if (!dpn.Writer.ContainsKey(b))
                         bufLevel.contents = bufLevel.contents.Add(b, 0);
                 next.contents = next.contents.Add(i);
             }
@@ -61,7 +61,7 @@ namespace Cyvenia.TeachingTools
                 int nd = next.contents.MinimumElement;
                 next.contents = next.contents.Remove(nd);
                 if (!nodLevel.contents.ContainsKey(nd))
-                    DPN.nyy(dpn, next, bufLevel, nodLevel, dpn.nzp[nd].Item3).Invoke(nd);
+                    DPN.ScheduleByLevel(dpn, next, bufLevel, nodLevel, dpn.Nodes[nd].Item3).Invoke(nd);
             }
             int maxLevel = nodLevel.contents.Count == 0 ? 0 : nodLevel.contents.Max(kv => kv.Value);
             return Tuple.Create(nodLevel.contents, bufLevel.contents, maxLevel);
@@ -328,7 +328,7 @@ namespace Cyvenia.TeachingTools
             var sched = CodeGenSCAD.GetOrderAndAllocation(c.Item3, c.Item1, c.Item2, solution.Value);
             Console.Out.Write("<h3>Schedule on " + MoveCode.numPU.ToString() + " Processing Units</h3>\n<pre>\n");
             for (int pu = 0; pu < sched.Item1.Length; pu++)
-                Console.Out.Write("PU" + pu.ToString() + ": " + string.Join(",", sched.Item1[pu].Select(nd => nd.ToString() + ":" + DPN.ProcessLabel(dpn.nzp[nd].Item2))) + "\n");
+                Console.Out.Write("PU" + pu.ToString() + ": " + string.Join(",", sched.Item1[pu].Select(nd => nd.ToString() + ":" + DPN.ProcessLabel(dpn.Nodes[nd].Item2))) + "\n");
             if (!sched.Item4.IsEmpty)
                 Console.Out.Write("switched outputs: " + string.Join(",", sched.Item4) + "\n");
             Console.Out.Write("</pre>\n");
