@@ -96,7 +96,7 @@ thread t {
             {
                 CodeGenAbacus.WriteCfgProgramsToFile(dir, "sum", r.Item1, r.Item2, r.Item3);
                 CodeGenAbacus.WriteCdfgProgramsToFile(dir, "sum", r.Item1, r.Item2, r.Item3);
-                CodeGenAbacus.WriteCmdProgramsToFile(Path.Combine(dir, "sum.cmd"), ParserTests.Parse(Sum).pas, r.Item1, r.Item2, r.Item3);
+                CodeGenAbacus.WriteCmdProgramsToFile(Path.Combine(dir, "sum.cmd"), ParserTests.Parse(Sum).GlobalVars, r.Item1, r.Item2, r.Item3);
                 string cfg = File.ReadAllText(Path.Combine(dir, "sum-t.cfg.dot"));
                 Assert.StartsWith("digraph CFG {", cfg);
                 Assert.Contains("->", cfg);

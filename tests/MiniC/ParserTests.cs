@@ -33,19 +33,19 @@ thread t1 {
         public void ParsesProgramWithSharedVarsFunctionsAndThreads()
         {
             Types.MiniCProgram p = Parse(Program);
-            Assert.Equal(new[] { "a", "b", "z" }, Array.ConvertAll(p.pas, d => d.Item1));
-            Assert.True(p.pas[2].Item2.IsCint);
-            Assert.Equal("add", p.pat[0].pao);
-            Assert.Equal(Types.TypeC.Cnat, p.pat[0].paq.Value);
-            Assert.Equal("t1", p.pau[0].Item1);
-            Assert.True(p.pau[0].Item2.IsLocDec);
+            Assert.Equal(new[] { "a", "b", "z" }, Array.ConvertAll(p.GlobalVars, d => d.Item1));
+            Assert.True(p.GlobalVars[2].Item2.IsCint);
+            Assert.Equal("add", p.Functions[0].Name);
+            Assert.Equal(Types.TypeC.Cnat, p.Functions[0].Result.Value);
+            Assert.Equal("t1", p.Mains[0].Item1);
+            Assert.True(p.Mains[0].Item2.IsLocDec);
         }
 
         [Fact]
         public void OperatorsFollowDeclaredTypes()
         {
             Types.MiniCProgram p = Parse(Program);
-            var body = ((Types.Statement.LocDec)p.pau[0].Item2).item2;
+            var body = ((Types.Statement.LocDec)p.Mains[0].Item2).item2;
             // i = 0; for ...; z = z - 5; ...
             var s = (Types.Statement.Sequence)((Types.Statement.Sequence)((Types.Statement.Sequence)body).item2).item2;
             var assign = (Types.Statement.SglAssign)((Types.Statement.Sequence)s).item1;

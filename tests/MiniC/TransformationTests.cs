@@ -21,9 +21,9 @@ thread t {
         public void ExpandsFunctionCalls()
         {
             Types.MiniCProgram p = CodeTransformations.ExpandFunCallsInMiniC(ParserTests.Parse(Prog));
-            Assert.Empty(p.pat);
+            Assert.Empty(p.Functions);
             var sw = new StringWriter();
-            CodeTransformations.PrintStmtC2C("", sw, p.pau[0].Item2);
+            CodeTransformations.PrintStmtC2C("", sw, p.Mains[0].Item2);
             Assert.DoesNotContain("twice(", sw.ToString());
             Assert.Contains("(x < 3u)", sw.ToString());
         }
@@ -32,7 +32,7 @@ thread t {
         public void SsaFormAssignsEachNameOnce()
         {
             Types.MiniCProgram p = CodeTransformations.SSAofMiniCProgram(ParserTests.Parse(Prog));
-            var body = (Types.Statement.LocDec)p.pau[0].Item2;
+            var body = (Types.Statement.LocDec)p.Mains[0].Item2;
             Assert.NotEmpty(body.item1);
             var lines = CodeTransformations.StmtC2FSharp("", body);
             var assigned = new System.Collections.Generic.HashSet<string>();
@@ -59,7 +59,7 @@ thread t {
             Abacus.SimulationRun run = Abacus.Simulate(a.Item1, a.Item2, 10000);
             Assert.False(run.error);
             Abacus.AbacusState last = run.states[run.states.Length - 1];
-            string v = LastAssigned(p.pau[0].Item2);
+            string v = LastAssigned(p.Mains[0].Item2);
             CodeGenAbacus.CompiledThread th = r.Item3[0];
             return Abacus.Signed(r.Item2.ContainsKey(v) ? last.main[r.Item2[v]] : th.regMap.ContainsKey(v) ? last.regs[th.regMap[v]] : last.main[th.memMap[v]]);
         }

@@ -113,21 +113,21 @@ namespace Cyvenia.MiniC
     [CompilationArgumentCounts(new int[] { 1, 4, 1, 1 })]
     static public Tuple<int, FSharpMap<string, int>, CompiledThread[]> CompileMC<a>(FSharpOption<a> ostr, bool prnOptions_0, bool prnOptions_1, bool prnOptions_2, bool prnOptions_3, bool cgi, Types.MiniCProgram mcp) where a : TextWriter
     {
-      var t0 = mcp.pas;
+      var t0 = mcp.GlobalVars;
       // The global declarations are laid out first, so every thread starts from the same memory
       // map and the same next free address.
       var t1 = MkMemMaps(t0);
       var initNxt = t1.Item1;
       var initMem = t1.Item2;
-      var funs = mcp.pat;
+      var funs = mcp.Functions;
       FSharpFunc<Tuple<int, FSharpMap<string, int>, CompiledThread[]>, FSharpFunc<Tuple<string, Types.Statement>, Tuple<int, FSharpMap<string, int>, CompiledThread[]>>> f =
         new ThreadResultClosure<a>(ostr, prnOptions_0, prnOptions_1, prnOptions_2, prnOptions_3, cgi, t0, funs);
-        // Threads are compiled in the order of mcp.pau. Each step takes the next free address and
+        // Threads are compiled in the order of mcp.Mains. Each step takes the next free address and
         // memory map left by the step before, so threads share global addresses and never get
         // overlapping ones.
         var t = ArrayModule.Fold<Tuple<string, Types.Statement>, Tuple<int, FSharpMap<string, int>, CompiledThread[]>> (f,
           new Tuple<int, FSharpMap<string, int>, CompiledThread[]>(initNxt, initMem, new CompiledThread[] { }),
-        mcp.pau);
+        mcp.Mains);
       // The result holds the next free address after the last thread, the final memory map and the
       // compiled threads. It matches the nxtAdr and memMap parameters of
       // WriteAbacusProgramsToStream.

@@ -23,7 +23,7 @@ namespace Cyvenia.MiniC {
       PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("unsigned long _tmplu;\n"));
       PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("unsigned long _tmpls;\n\n"));
 
-      foreach (var decl in mcp.pas) {
+      foreach (var decl in mcp.GlobalVars) {
         var t2 = Type2C(decl.Item2);
         var x = t2.Item1;
         var declType = t2.Item2;
@@ -38,7 +38,7 @@ namespace Cyvenia.MiniC {
 
       // Any number of entries may match thrdName. With no match, the output holds only the
       // headers, temporaries and globals. With repeated matches, each one gets its own main block.
-      foreach (var tmpl in mcp.pau) {
+      foreach (var tmpl in mcp.Mains) {
         var stmtC = tmpl.Item2;
         var id = tmpl.Item1;
         if (string.Equals(id, thrdName)) {
@@ -46,9 +46,9 @@ namespace Cyvenia.MiniC {
           PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("// thread %s \n")).Invoke(id);
           PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("// ------------------------------------------------\n"));
           PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("int main() {\n"));
-          // Calls are expanded against mcp.pat before printing, so the emitted body needs no
+          // Calls are expanded against mcp.Functions before printing, so the emitted body needs no
           // function definitions. Every statement is indented by four spaces.
-          PrintStmtC2C("    ", ostr, ExpandFunCallsInStmtC(mcp.pat, stmtC));
+          PrintStmtC2C("    ", ostr, ExpandFunCallsInStmtC(mcp.Functions, stmtC));
           PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("}\n\n\n"));
         }
       }
@@ -64,7 +64,7 @@ namespace Cyvenia.MiniC {
       PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("unsigned long _tmplu;\n"));
       PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("unsigned long _tmpls;\n\n"));
 
-      foreach (var decl in mcp.pas) {
+      foreach (var decl in mcp.GlobalVars) {
         var t2 = Type2C(decl.Item2);
         var x = t2.Item1;
         var declType = t2.Item2;
@@ -74,16 +74,16 @@ namespace Cyvenia.MiniC {
         PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, Unit>>>, TextWriter, Unit, Unit, Tuple<string, string, string>>("%s %s%s;\n")).Invoke(x).Invoke(string.Equals(decl.Item1, null) ? "" : decl.Item1).Invoke(declType);
       }
 
-      // Every thread in mcp.pau is emitted in list order, each under its own banner and its own
+      // Every thread in mcp.Mains is emitted in list order, each under its own banner and its own
       // main block.
-      foreach (var tmpl in mcp.pau) {
+      foreach (var tmpl in mcp.Mains) {
         var stmtC = tmpl.Item2;
         var id = tmpl.Item1;
         PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("// ------------------------------------------------\n"));
         PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("// thread %s \n")).Invoke(id);
         PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("// ------------------------------------------------\n"));
         PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("int main() {\n"));
-        PrintStmtC2C("    ", ostr, ExpandFunCallsInStmtC(mcp.pat, stmtC));
+        PrintStmtC2C("    ", ostr, ExpandFunCallsInStmtC(mcp.Functions, stmtC));
         PrintfModule.PrintFormatToTextWriter(ostr, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("}\n\n\n"));
       }
     }

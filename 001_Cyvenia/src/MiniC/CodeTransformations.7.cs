@@ -42,7 +42,7 @@ namespace Cyvenia.MiniC
         /// against the shared variables; the fresh names are declared around the result.</summary>
         internal static Statement SSAofMainStmt(MiniCProgram mcp, Statement stmt)
         {
-            Tuple<Tuple<string, TypeC>[], Statement> r = SSAofStmt(mcp.pas, ExpandFunCallsInStmtC(mcp.pat, stmt));
+            Tuple<Tuple<string, TypeC>[], Statement> r = SSAofStmt(mcp.GlobalVars, ExpandFunCallsInStmtC(mcp.Functions, stmt));
             return r.Item1.Length == 0 ? r.Item2 : Statement.NewLocDec(r.Item1, r.Item2);
         }
 

@@ -157,7 +157,7 @@ namespace Cyvenia.MiniC
                         // "_y_FC3" and local x becomes "_x_FC3".
                         funIdx.Value++;
                         int fIdx = funIdx.Value;
-                        var paramTypes = fInfo.pap;
+                        var paramTypes = fInfo.Parameters;
 
                         // Expand actual arguments
                         var argPairs = Microsoft.FSharp.Collections.ArrayModule.Unzip(
@@ -183,11 +183,11 @@ namespace Cyvenia.MiniC
                         // around the whole statement, not in a nested block, so it is visible
                         // where the call's value is used.
                         localDecls.Value = Microsoft.FSharp.Collections.FSharpList<Tuple<string, Types.TypeC>>.Cons(
-                            Tuple.Create(fRes, Microsoft.FSharp.Core.OptionModule.GetValue(fInfo.paq)),
+                            Tuple.Create(fRes, Microsoft.FSharp.Core.OptionModule.GetValue(fInfo.Result)),
                             localDecls.Value);
 
                         var stmtFunBody = ExpandStmt(funHash, varSubst, localDecls, funIdx,
-                            Microsoft.FSharp.Core.FSharpOption<string>.Some(fRes), fIdx, fInfo.par);
+                            Microsoft.FSharp.Core.FSharpOption<string>.Some(fRes), fIdx, fInfo.Body);
 
                         // The caller's mapping is restored even though the body's LocDec cases
                         // have already restored their own, so names from the callee never leak
@@ -281,7 +281,7 @@ namespace Cyvenia.MiniC
                         var fInfo = Microsoft.FSharp.Collections.MapModule.Find(funCall.item1, funHash);
                         funIdx.Value++;
                         int callIdx = funIdx.Value;
-                        var paramTypes = fInfo.pap;
+                        var paramTypes = fInfo.Parameters;
 
                         var argPairs = Microsoft.FSharp.Collections.ArrayModule.Unzip(
                             Array.ConvertAll(funCall.item2,
@@ -297,7 +297,7 @@ namespace Cyvenia.MiniC
                         // A call used as a statement passes no result name, so a return with a
                         // value inside its body would throw at the GetValue in the Return case.
                         // Its locals are still renamed with callIdx.
-                        var stmtFunBody = ExpandStmt(funHash, varSubst, localDecls, funIdx, null, callIdx, fInfo.par);
+                        var stmtFunBody = ExpandStmt(funHash, varSubst, localDecls, funIdx, null, callIdx, fInfo.Body);
 
                         varSubst.Value = oldRho;
 
@@ -410,10 +410,10 @@ namespace Cyvenia.MiniC
                                 Microsoft.FSharp.Collections.FSharpList<Tuple<string, Types.TypeC>>.Empty);
             var funIdx    = new Microsoft.FSharp.Core.FSharpRef<int>(0);
 
-            // Functions are looked up by pao. If two functions share a name, OfArray keeps the
+            // Functions are looked up by Name. If two functions share a name, OfArray keeps the
             // later one, and a call to a missing name throws in Find.
             var funHash = Microsoft.FSharp.Collections.MapModule.OfArray(
-                Array.ConvertAll(funcArr, f => Tuple.Create(f.pao, f)));
+                Array.ConvertAll(funcArr, f => Tuple.Create(f.Name, f)));
 
             // One counter, one list of temporaries and one mapping are shared by the whole
             // statement, so names stay unique within it. Index 0 marks the top level.
@@ -443,14 +443,14 @@ namespace Cyvenia.MiniC
         {
             // Global variables that the predicate rejects are dropped. Function definitions are
             // emptied, because every call has been inlined into the procedures.
-            var newGlobalVars = Microsoft.FSharp.Collections.ArrayModule.Filter(MakeTypedPairPredicate<string>(), mcp.pas);
+            var newGlobalVars = Microsoft.FSharp.Collections.ArrayModule.Filter(MakeTypedPairPredicate<string>(), mcp.GlobalVars);
             var newFunDefs    = Array.Empty<Types.MiniCFunction>();
 
             // Each procedure is expanded on its own, so call indices, and with them the temporary
             // names, start again at 0 for every procedure.
-            var newProcDecls = Array.ConvertAll(mcp.pau, proc =>
+            var newProcDecls = Array.ConvertAll(mcp.Mains, proc =>
                 Tuple.Create(proc.Item1,
-                    ExpandFunCallsInStmtC(mcp.pat, proc.Item2)));
+                    ExpandFunCallsInStmtC(mcp.Functions, proc.Item2)));
 
             return new Types.MiniCProgram(newGlobalVars, newFunDefs, newProcDecls);
         }

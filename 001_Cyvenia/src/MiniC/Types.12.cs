@@ -405,8 +405,8 @@ public static partial class Types {
                         if ((c) > (0)) {
                             return c;
                         } else {
-                            // Only when data widths tie does the result come from Types.pag.
-                            return Types.pag(this, obj, null);
+                            // Only when data widths tie does the result come from Types.CompareAbcParamsRest.
+                            return Types.CompareAbcParamsRest(this, obj, null);
                         }
                     }
                 }
@@ -428,7 +428,7 @@ public static partial class Types {
                     return 1;
                 } else {
                     // Same primary key as the typed overload. On a tie the result comes from
-                    // Types.paj rather than Types.pag.
+                    // Types.CompareAbcParamsRestWith rather than Types.CompareAbcParamsRest.
                     int c = ((this.dataWidth > other.dataWidth) ? 1 : 0) - ((this.dataWidth < other.dataWidth) ? 1 : 0);
                     if ((c) < (0)) {
                         return c;
@@ -436,14 +436,14 @@ public static partial class Types {
                         if ((c) > (0)) {
                             return c;
                         } else {
-                            return Types.paj(this, other, null);
+                            return Types.CompareAbcParamsRestWith(this, other, null);
                         }
                     }
                 }
             }
         }
         public int GetHashCode(System.Collections.IEqualityComparer comp) {
-            return Types.pak(this, null);
+            return Types.AbcParamsHashCode(this, null);
         }
         public sealed override int GetHashCode() {
             return this.GetHashCode(Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
@@ -457,9 +457,9 @@ public static partial class Types {
                     return false;
                 } else {
                     // The five size fields are checked first, and any mismatch returns false
-                    // without calling Types.pal.
+                    // without calling Types.PipelineParamsEqual.
                     if ((this.dataWidth == obj.dataWidth) && (this.blockSize == obj.blockSize) && (this.setAssoc == obj.setAssoc) && (this.cacheSize == obj.cacheSize) && (this.memSize == obj.memSize)) {
-                        return Types.pal(this, obj, null);
+                        return Types.PipelineParamsEqual(this, obj, null);
                     } else {
                         return false;
                     }
@@ -479,9 +479,9 @@ public static partial class Types {
                     return false;
                 } else {
                     // The four fields listed are checked first, and any mismatch returns false
-                    // before Types.pam is called.
+                    // before Types.MemAndPipelineParamsEqual is called.
                     if ((this.dataWidth == obj.dataWidth) && (this.blockSize == obj.blockSize) && (this.setAssoc == obj.setAssoc) && (this.cacheSize == obj.cacheSize)) {
-                        return Types.pam(this, obj, null);
+                        return Types.MemAndPipelineParamsEqual(this, obj, null);
                     } else {
                         return false;
                     }

@@ -2028,32 +2028,31 @@ public static partial class Types
   }
 
   /// <summary>
-  /// A function or procedure: name (pao), parameters (pap), result type, None for a procedure
-  /// (paq), body (par).
+  /// A function or procedure: name, parameters, result type (None for a procedure) and body.
   /// </summary>
   [Serializable]
   [CompilationMapping(SourceConstructFlags.RecordType)]
   public sealed class MiniCFunction : IEquatable<MiniCFunction>, IStructuralEquatable, IComparable<MiniCFunction>, IComparable, IStructuralComparable
   {
-    internal string pao;
-    internal Tuple<string, TypeC>[] pap;
-    internal FSharpOption<TypeC> paq;
-    internal Statement par;
+    internal string name;
+    internal Tuple<string, TypeC>[] parameters;
+    internal FSharpOption<TypeC> result;
+    internal Statement body;
 
     public MiniCFunction(string name, Tuple<string, TypeC>[] parameters, FSharpOption<TypeC> result, Statement body)
     {
-      pao = name;
-      pap = parameters;
-      paq = result;
-      par = body;
+      this.name = name;
+      this.parameters = parameters;
+      this.result = result;
+      this.body = body;
     }
 
-    public string Name => pao;
-    public Tuple<string, TypeC>[] Parameters => pap;
-    public FSharpOption<TypeC> Result => paq;
-    public Statement Body => par;
+    public string Name => name;
+    public Tuple<string, TypeC>[] Parameters => parameters;
+    public FSharpOption<TypeC> Result => result;
+    public Statement Body => body;
 
-    private Tuple<string, Tuple<string, TypeC>[], FSharpOption<TypeC>, Statement> Fields() => Tuple.Create(pao, pap, paq, par);
+    private Tuple<string, Tuple<string, TypeC>[], FSharpOption<TypeC>, Statement> Fields() => Tuple.Create(name, parameters, result, body);
 
     public int CompareTo(MiniCFunction obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
     public int CompareTo(object obj) => CompareTo((MiniCFunction)obj);
@@ -2066,28 +2065,28 @@ public static partial class Types
   }
 
   /// <summary>
-  /// A MiniC program: shared (global) declarations (pas), functions (pat), threads (pau).
+  /// A MiniC program: shared (global) declarations, functions and threads (Mains).
   /// </summary>
   [Serializable]
   [CompilationMapping(SourceConstructFlags.RecordType)]
   public sealed class MiniCProgram : IEquatable<MiniCProgram>, IStructuralEquatable, IComparable<MiniCProgram>, IComparable, IStructuralComparable
   {
-    internal Tuple<string, TypeC>[] pas;
-    internal MiniCFunction[] pat;
-    internal Tuple<string, Statement>[] pau;
+    internal Tuple<string, TypeC>[] globalVars;
+    internal MiniCFunction[] functions;
+    internal Tuple<string, Statement>[] mains;
 
     public MiniCProgram(Tuple<string, TypeC>[] globalVars, MiniCFunction[] functions, Tuple<string, Statement>[] mains)
     {
-      pas = globalVars;
-      pat = functions;
-      pau = mains;
+      this.globalVars = globalVars;
+      this.functions = functions;
+      this.mains = mains;
     }
 
-    public Tuple<string, TypeC>[] GlobalVars => pas;
-    public MiniCFunction[] Functions => pat;
-    public Tuple<string, Statement>[] Mains => pau;
+    public Tuple<string, TypeC>[] GlobalVars => globalVars;
+    public MiniCFunction[] Functions => functions;
+    public Tuple<string, Statement>[] Mains => mains;
 
-    private Tuple<Tuple<string, TypeC>[], MiniCFunction[], Tuple<string, Statement>[]> Fields() => Tuple.Create(pas, pat, pau);
+    private Tuple<Tuple<string, TypeC>[], MiniCFunction[], Tuple<string, Statement>[]> Fields() => Tuple.Create(globalVars, functions, mains);
 
     public int CompareTo(MiniCProgram obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
     public int CompareTo(object obj) => CompareTo((MiniCProgram)obj);
@@ -2109,9 +2108,9 @@ public static partial class Types
 
   // Field-by-field helpers of AbcParamsType's order, equality and hash (the first fields are
   // compared in AbcParamsType itself).
-  internal static int pag(AbcParamsType @this, AbcParamsType obj, Unit unitVar) => paj(@this, obj, null);
+  internal static int CompareAbcParamsRest(AbcParamsType @this, AbcParamsType obj, Unit unitVar) => CompareAbcParamsRestWith(@this, obj, null);
 
-  internal static int paj(AbcParamsType @this, AbcParamsType obj, Unit unitVar)
+  internal static int CompareAbcParamsRestWith(AbcParamsType @this, AbcParamsType obj, Unit unitVar)
   {
     int[] a = { @this.blockSize, @this.setAssoc, @this.cacheSize, @this.memSize, @this.pipeFetch, @this.pipeDecode, @this.pipeExecute, @this.pipeMemAccess, @this.pipeRegWrite };
     int[] b = { obj.blockSize, obj.setAssoc, obj.cacheSize, obj.memSize, obj.pipeFetch, obj.pipeDecode, obj.pipeExecute, obj.pipeMemAccess, obj.pipeRegWrite };
@@ -2130,7 +2129,7 @@ public static partial class Types
     return 0;
   }
 
-  internal static int pak(AbcParamsType @this, Unit unitVar)
+  internal static int AbcParamsHashCode(AbcParamsType @this, Unit unitVar)
   {
     int h = 0;
     foreach (int v in new[] { @this.dataWidth, @this.blockSize, @this.setAssoc, @this.cacheSize, @this.memSize, @this.pipeFetch, @this.pipeDecode, @this.pipeExecute, @this.pipeMemAccess, @this.pipeRegWrite,
@@ -2139,12 +2138,12 @@ public static partial class Types
     return h;
   }
 
-  internal static bool pal(AbcParamsType @this, AbcParamsType obj, Unit unitVar) =>
+  internal static bool PipelineParamsEqual(AbcParamsType @this, AbcParamsType obj, Unit unitVar) =>
     @this.pipeFetch == obj.pipeFetch && @this.pipeDecode == obj.pipeDecode && @this.pipeExecute == obj.pipeExecute && @this.pipeMemAccess == obj.pipeMemAccess
     && @this.pipeRegWrite == obj.pipeRegWrite && @this.regBypass == obj.regBypass && @this.forwarding == obj.forwarding && @this.branchInDecode == obj.branchInDecode
     && @this.singleCycle == obj.singleCycle;
 
-  internal static bool pam(AbcParamsType @this, AbcParamsType obj, Unit unitVar) => @this.memSize == obj.memSize && pal(@this, obj, null);
+  internal static bool MemAndPipelineParamsEqual(AbcParamsType @this, AbcParamsType obj, Unit unitVar) => @this.memSize == obj.memSize && PipelineParamsEqual(@this, obj, null);
   /// <summary>
   /// The left-hand side an expression denotes: a variable, an array element or a tuple component.
   /// </summary>

@@ -47,7 +47,7 @@ namespace Cyvenia.TeachingTools
             Console.Out.Write("<h2>" + WebUtility.HtmlEncode(s) + "</h2>\n");
             Console.Out.Write("<pre>\n");
             Console.Out.Write("<code class=\"language-c\">\n");
-            foreach (Tuple<string, Cyvenia.MiniC.Types.Statement> entry in mcp.pau)
+            foreach (Tuple<string, Cyvenia.MiniC.Types.Statement> entry in mcp.Mains)
             {
                 Cyvenia.MiniC.Types.Statement stmt = entry.Item2;
                 string name = entry.Item1;

@@ -211,7 +211,7 @@ namespace Cyvenia.TeachingTools
                     return;
                 throw new Cyvenia.Core.Global.TeachingToolFailure("not a statement of a basic block: " + st.ToString());
             };
-            foreach (Tuple<string, Types.Statement> th in mcp.pau)
+            foreach (Tuple<string, Types.Statement> th in mcp.Mains)
                 stmt(th.Item2);
             // the uses of each value: (operation, operand) or the output variable
             var uses = Enumerable.Range(0, valueName.Count).Select(_ => new List<object>()).ToArray();

@@ -49,9 +49,9 @@ namespace Cyvenia.TeachingTools
             // Specializing the type function for string gives a filter over (name, statement)
             // pairs; the name is ignored and only the statement is tested.
             var filter = (FSharpFunc<Tuple<string, Types.Statement>, bool>)hasControlFlowThread.Specialize<string>();
-            // True as soon as one thread in pau contains control flow; an empty thread array gives
+            // True as soon as one thread in Mains contains control flow; an empty thread array gives
             // false.
-            return ArrayModule.Exists(filter, mcp.pau);
+            return ArrayModule.Exists(filter, mcp.Mains);
         }
         //------------------------------
         internal static void PrintVertexDisjointReport(FSharpOption<DataflowProcessNetworks.DataflowProcessNetwork> dpnOpt, Unit unitVar)
