@@ -429,7 +429,7 @@ public static partial class CodeGenAbacus {
             TypeC typ = decl.Item2;
             // The name is stored at the address before the size is added, so each entry points to
             // the start of its block.
-            return new Tuple<int, FSharpMap<string, int>>(checked(addr + (int)typ.Size()), memMap.Add(name, addr));
+            return new Tuple<int, FSharpMap<string, int>>(checked(addr + typ.Size()), memMap.Add(name, addr));
         }); // end of lambda abstraction
         return res;
     }); // end of lambda abstraction
@@ -477,7 +477,7 @@ public static partial class CodeGenAbacus {
                     FSharpMap<string, int> memMap = pair.Item2;
                     string name = decl.Item1;
                     TypeC typ = decl.Item2;
-                    return new Tuple<int, FSharpMap<string, int>>(checked(addr + (int)typ.Size()), memMap.Add(name, addr));
+                    return new Tuple<int, FSharpMap<string, int>>(checked(addr + typ.Size()), memMap.Add(name, addr));
           }); // end of lambda abstraction
         return res;
     }); // end of lambda abstraction

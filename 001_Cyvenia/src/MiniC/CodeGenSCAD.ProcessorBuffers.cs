@@ -70,7 +70,7 @@ namespace Cyvenia.MiniC
         while (index != stop + 1);
       }
       // Both parts are None (null), which BufferSlotMatches treats as a free slot.
-      bf[checked(bf.Length - 1)] = new Tuple<FSharpOption<TAddress>, FSharpOption<string>>((FSharpOption<TAddress>) null, (FSharpOption<string>) null);
+      bf[checked(bf.Length - 1)] = new Tuple<FSharpOption<TAddress>, FSharpOption<string>>(null, null);
     }
 
     /// <summary>
@@ -127,12 +127,12 @@ namespace Cyvenia.MiniC
           case 3:
             return FSharpOption<string>.Some(streamLdVal.contents[0]);
           default:
-            return (FSharpOption<string>) null;
+            return null;
         }
       }
       catch (Exception)
       {
-        return (FSharpOption<string>) null;
+        return null;
       }
     }
 
@@ -176,12 +176,12 @@ namespace Cyvenia.MiniC
           case 2:
             return FSharpOption<string>.Some(streamLdOut.contents[0]);
           default:
-            return (FSharpOption<string>) null;
+            return null;
         }
       }
       catch (Exception)
       {
-        return (FSharpOption<string>) null;
+        return null;
       }
     }
 

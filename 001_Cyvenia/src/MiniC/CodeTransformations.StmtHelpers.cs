@@ -104,7 +104,7 @@ namespace Cyvenia.MiniC
 
       // Checked addition throws OverflowException at int.MaxValue instead of wrapping to a
       // negative suffix.
-      abbrvVarIdx.contents = ((int)(checked(abbrvVarIdx.contents + 1)));
+      abbrvVarIdx.contents = checked(abbrvVarIdx.contents + 1);
 
       return new global::System.Tuple<string, global::Cyvenia.MiniC.Types.Statement>(varName, sasgn);
     }

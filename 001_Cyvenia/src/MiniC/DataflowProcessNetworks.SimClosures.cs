@@ -74,7 +74,7 @@ namespace Cyvenia.MiniC
             {
                 // A null format string means the general format, the same as calling ToString()
                 // with no format.
-                return value.ToString((string)null, (global::System.IFormatProvider)CultureInfo.InvariantCulture);
+                return value.ToString(null, CultureInfo.InvariantCulture);
             }
 
             /// <summary>
@@ -211,7 +211,7 @@ namespace Cyvenia.MiniC
             /// </summary>
             public override string Invoke(int value)
             {
-                return value.ToString((string)null, (global::System.IFormatProvider)CultureInfo.InvariantCulture);
+                return value.ToString(null, CultureInfo.InvariantCulture);
             }
 
             internal static readonly global::Cyvenia.MiniC.DataflowProcessNetworks.IntToInvariantStringFormatter IntInvariantFormatterInstance = new global::Cyvenia.MiniC.DataflowProcessNetworks.IntToInvariantStringFormatter();
@@ -342,7 +342,7 @@ namespace Cyvenia.MiniC
                 // Outputs are checked and resolved before inputs, so a null outputs array throws
                 // before any input is looked at. The exception names "array" rather than the tuple
                 // field, so the message does not say which side was null.
-                if ((object)outputs == null)
+                if (outputs == null)
                 {
                     throw new global::System.ArgumentNullException("array");
                 }
@@ -356,7 +356,7 @@ namespace Cyvenia.MiniC
                     // follow and to later processes.
                     outputPorts[index] = global::Cyvenia.MiniC.DataflowProcessNetworks.ResolveOutputPort(Network, env, outputs[index]);
                 }
-                if ((object)inputs == null)
+                if (inputs == null)
                 {
                     throw new global::System.ArgumentNullException("array");
                 }

@@ -111,7 +111,7 @@ public static partial class DataflowProcessNetworks
         // Slicing takes at most firstN tokens. For example, with firstN = 3 and 5 queued tokens,
         // three go to current and two stay in nextTokQ. A shorter queue yields all of it.
         current = nextTokQ.GetSlice(FSharpOption<int>.Some(0), FSharpOption<int>.Some(checked(firstN - 1)));
-        nextTokQ = nextTokQ.GetSlice(FSharpOption<int>.Some(firstN), (FSharpOption<int>)null);
+        nextTokQ = nextTokQ.GetSlice(FSharpOption<int>.Some(firstN), null);
         while (!current.Equals((FSharpList<DataflowToken>.Empty), LanguagePrimitives.GenericEqualityComparer))
         {
             var token = current[0];
@@ -139,7 +139,7 @@ public static partial class DataflowProcessNetworks
             if (!Microsoft.FSharp.Collections.SetModule.Contains<DataflowToken>(token, consumedtokens))
             {
                 consumedTokens.contents = consumedTokens.contents.Add(token);
-                current = current.GetSlice(Microsoft.FSharp.Core.FSharpOption<int>.Some(1), (Microsoft.FSharp.Core.FSharpOption<int>)null);
+                current = current.GetSlice(Microsoft.FSharp.Core.FSharpOption<int>.Some(1), null);
             }
         }
         ConsumeInput(dpnP, consumedTokens, consumableOutputs, null);
@@ -299,7 +299,7 @@ public static partial class DataflowProcessNetworks
     // Loops until the list is exhausted. The last element's tail is the empty list, which is
     // non-null, so the last element is still written. The empty list's own tail is null, which
     // stops the loop.
-    while ((object)rest != null)
+    while (rest != null)
     {
       var n = dpnAllClasses.HeadOrDefault;
       // The name comes from ClassCAL, so two processes that map to the same name write the same
