@@ -1,4 +1,4 @@
-// The parts of CodeGenAbacus that no file of the first commit holds: the ranges of immediates and
+// The parts of CodeGenAbacus: the ranges of immediates and
 // constants, EmitLoadConstant, EmitBinaryInstr, the comment folder
 // CommandLabelMapper, the rest of CompiledThread's order, ConflictEdgesAt, SimplifyAndColor (the
 // simplify/select loop of ChaitinBriggsColoring) and CompileThread with the translation of a thread

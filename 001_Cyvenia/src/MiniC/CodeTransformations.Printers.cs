@@ -1,4 +1,4 @@
-// The parts of CodeTransformations that no file of the first commit holds: the join of the SSA
+// The parts of CodeTransformations: the join of the SSA
 // names after a branch (DeclarationRewriteState.Invoke) and the printers of expressions, left-hand
 // sides, types and assignments as C (Expr2C, ExprDouble2C, LhsExpr2C, Type2C, PrintAssign2C) and
 // of statements as F# (StmtC2FSharp, which the teaching tool prints programs with).

@@ -1,4 +1,4 @@
-// More of the DataflowProcessNetworks module that no file of the first commit holds: the network
+// More of the DataflowProcessNetworks module: the network
 // record (Nodes as (output buffers, process, input buffers), Writer and Reader of each
 // buffer, memory-token buffers MemBufs), the order of tokens and instructions, the firing of binary
 // operations, the token filters of FireNode, the constant inputs of the token-queue simulator,

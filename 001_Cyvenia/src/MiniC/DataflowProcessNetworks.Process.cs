@@ -1,4 +1,4 @@
-// The parts of the DataflowProcessNetworks module that no file of the first commit holds: the
+// The parts of the DataflowProcessNetworks module: the
 // DataflowProcess union (its header is in DataflowProcessNetworks.cs), ProcUnitKind, the
 // DataflowProcessNetwork record, and the functions and closures the simulators, the CAL writer and
 // the SCAD code generator call.

@@ -1,4 +1,4 @@
-// More of the MoveCode module that no file of the first commit holds: the processor state, the
+// More of the MoveCode module: the processor state, the
 // move instructions, the machine parameters (numPU, bufSize, latencyMap), the helpers of the
 // buffers, the firing of a processing unit (BuildStepPipeline), the issue of moves and the
 // simulator driver (SimulateMoveCode).

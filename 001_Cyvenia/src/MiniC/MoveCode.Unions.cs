@@ -1,4 +1,4 @@
-// The types of the MoveCode module that no file of the first commit declares: the targets and
+// The types of the MoveCode module: the targets and
 // sources of moves (TargetAddress, SrcAdr), the operations of the processing units (OpCodeBED),
 // the processor state (ProcessorState<T>, a slot holds where a value comes from or goes to and the
 // value) and the move instructions (MoveEdge).

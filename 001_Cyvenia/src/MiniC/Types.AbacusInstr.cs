@@ -1,4 +1,4 @@
-// The parts of the Abacus instruction union that no file of the first commit holds: Tag, Tags,
+// The parts of the Abacus instruction union: Tag, Tags,
 // the AbcSync case, the factories and tests of cases 10 to 39, the case classes of cases 0 to 5,
 // 38 and 39, the missing debugger views, the equality and order (through CompareInstr,
 // AbacusInstrEquals and ComputeInstructionHash) and the assembler text of an instruction

@@ -1,4 +1,4 @@
-// The unions and records of the Types module that no file of the first commit declares (TypeC,
+// The unions and records of the Types module (TypeC,
 // UnaryOp, BinaryOp, LhsExprC, ExprC's cases, Statement's cases, CmdType, MiniCProgram,
 // MiniCFunction, ExceptionMiniC), written from the way the rest of MiniC uses them.
 using System;
