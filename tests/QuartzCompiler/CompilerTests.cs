@@ -49,16 +49,16 @@ namespace Cyvenia.Tests.QuartzCompiler
             // o = true; l1: pause; p = true
             QModule m = Module("CSeq", Seq(Act("o"), Pause("l1"), Act("p")), Intf(D("o", Flow.Output), D("p", Flow.Output)));
             Aif.AIFModule a = Compiler.Compile(false, m);
-            BoolExpr st = BoolExpr.NewBoolVar(a.vjz.vhe);
-            Assert.Equal(new[] { GA(st, Emit("o")) }, a.vkc.vio.ToArray());
-            Assert.Equal(new[] { GA(st, SetNext("l1")) }, a.vkb.vio.ToArray());
-            Assert.Equal(new[] { GA(V("l1"), Emit("p")) }, a.vkc.vip.ToArray());
-            Assert.Empty(a.vkb.vip);
+            BoolExpr st = BoolExpr.NewBoolVar(a.context.StartName);
+            Assert.Equal(new[] { GA(st, Emit("o")) }, a.dataFlow.surface.ToArray());
+            Assert.Equal(new[] { GA(st, SetNext("l1")) }, a.controlFlow.surface.ToArray());
+            Assert.Equal(new[] { GA(V("l1"), Emit("p")) }, a.dataFlow.depth.ToArray());
+            Assert.Empty(a.controlFlow.depth);
             // a pause never terminates when started; resumed, the sequence terminates at l1
-            Assert.Equal(BoolExpr.NewBoolConst(false), a.vjz.vhj);
-            Assert.Equal(V("l1"), a.vjz.vhk);
-            Assert.Equal(V("l1"), a.vjz.vhl);
-            Assert.Contains(a.vkf, d => d.Item1.Equals(N("l1")) && d.Item2.vwz.IsLabel);
+            Assert.Equal(BoolExpr.NewBoolConst(false), a.context.InstantCondition);
+            Assert.Equal(V("l1"), a.context.InstantDoneCondition);
+            Assert.Equal(V("l1"), a.context.TerminateCondition);
+            Assert.Contains(a.localDecls, d => d.Item1.Equals(N("l1")) && d.Item2.vwz.IsLabel);
         }
 
         [Fact]
@@ -68,14 +68,14 @@ namespace Cyvenia.Tests.QuartzCompiler
             Stmt cond = Stmt.NewConditional(Tuple.Create(V("a"), Act("o"), Pause("q")));
             Stmt par = Stmt.NewParallel(Tuple.Create(cond, Pause("r")));
             Aif.AIFModule c = Compiler.Compile(false, Module("CPar", par, Intf(D("a", Flow.Input), D("o", Flow.Output))));
-            BoolExpr st = BoolExpr.NewBoolVar(c.vjz.vhe);
-            Assert.Equal(new[] { GA(MkBoolConj(st, V("a")), Emit("o")) }, c.vkc.vio.ToArray());
-            Assert.Equal(new[] { GA(MkBoolConj(st, MkBoolNeg(V("a"))), SetNext("q")), GA(st, SetNext("r")) }, c.vkb.vio.ToArray());
+            BoolExpr st = BoolExpr.NewBoolVar(c.context.StartName);
+            Assert.Equal(new[] { GA(MkBoolConj(st, V("a")), Emit("o")) }, c.dataFlow.surface.ToArray());
+            Assert.Equal(new[] { GA(MkBoolConj(st, MkBoolNeg(V("a"))), SetNext("q")), GA(st, SetNext("r")) }, c.controlFlow.surface.ToArray());
             // inst = ((a & true) | (!a & false)) & false: the parallel waits for the pause r
-            Assert.Equal(BoolExpr.NewBoolConst(false), c.vjz.vhj);
+            Assert.Equal(BoolExpr.NewBoolConst(false), c.context.InstantCondition);
             // term: some side is inside and each side that is inside terminates
             BoolExpr t = MkBoolConj(MkBoolDisj(V("q"), V("r")), MkBoolConj(MkBoolDisj(MkBoolNeg(V("q")), V("q")), MkBoolDisj(MkBoolNeg(V("r")), V("r"))));
-            Assert.Equal(t, c.vjz.vhl);
+            Assert.Equal(t, c.context.TerminateCondition);
         }
 
         [Fact]
@@ -85,21 +85,21 @@ namespace Cyvenia.Tests.QuartzCompiler
             // terminates in the depth; the abortion kills control and data flow when k holds
             Stmt loop = Stmt.NewDoWhile(Tuple.Create(Seq(Act("o"), Pause("l")), BoolExpr.NewBoolConst(true)));
             Aif.AIFModule a = Compiler.Compile(false, Module("CAbort", Stmt.NewAbort(Tuple.Create(loop, V("k"))), Intf(D("k", Flow.Input), D("o", Flow.Output))));
-            Assert.Equal(new[] { GA(MkBoolConj(MkBoolNeg(V("k")), V("l")), Emit("o")) }, a.vkc.vip.ToArray());
-            Assert.Equal(new[] { GA(MkBoolConj(MkBoolNeg(V("k")), V("l")), SetNext("l")) }, a.vkb.vip.ToArray());
-            Assert.Equal(MkBoolConj(V("l"), V("k")), a.vjz.vhl);
+            Assert.Equal(new[] { GA(MkBoolConj(MkBoolNeg(V("k")), V("l")), Emit("o")) }, a.dataFlow.depth.ToArray());
+            Assert.Equal(new[] { GA(MkBoolConj(MkBoolNeg(V("k")), V("l")), SetNext("l")) }, a.controlFlow.depth.ToArray());
+            Assert.Equal(MkBoolConj(V("l"), V("k")), a.context.TerminateCondition);
 
             // weak immediate abortion: the data flow of the start still runs, its control flow not
             Aif.AIFModule w = Compiler.Compile(false, Module("CAbortWI", Stmt.NewAbortWI(Tuple.Create(Seq(Act("o"), Pause("m")), V("k"))), Intf(D("k", Flow.Input), D("o", Flow.Output))));
-            BoolExpr st = BoolExpr.NewBoolVar(w.vjz.vhe);
-            Assert.Equal(new[] { GA(st, Emit("o")) }, w.vkc.vio.ToArray());
-            Assert.Equal(new[] { GA(MkBoolConj(MkBoolNeg(V("k")), st), SetNext("m")) }, w.vkb.vio.ToArray());
-            Assert.Equal(V("k"), w.vjz.vhj);
+            BoolExpr st = BoolExpr.NewBoolVar(w.context.StartName);
+            Assert.Equal(new[] { GA(st, Emit("o")) }, w.dataFlow.surface.ToArray());
+            Assert.Equal(new[] { GA(MkBoolConj(MkBoolNeg(V("k")), st), SetNext("m")) }, w.controlFlow.surface.ToArray());
+            Assert.Equal(V("k"), w.context.InstantCondition);
 
             // suspension: while s holds the labels inside stay and the body's depth does nothing
             Aif.AIFModule s = Compiler.Compile(false, Module("CSusp", Stmt.NewSuspend(Tuple.Create(Seq(Pause("n"), Act("o")), V("s"))), Intf(D("s", Flow.Input), D("o", Flow.Output))));
-            Assert.Equal(new[] { GA(MkBoolConj(MkBoolNeg(V("s")), V("n")), Emit("o")) }, s.vkc.vip.ToArray());
-            Assert.Equal(new[] { GA(MkBoolConj(V("n"), V("s")), SetNext("n")) }, s.vkb.vip.ToArray());
+            Assert.Equal(new[] { GA(MkBoolConj(MkBoolNeg(V("s")), V("n")), Emit("o")) }, s.dataFlow.depth.ToArray());
+            Assert.Equal(new[] { GA(MkBoolConj(V("n"), V("s")), SetNext("n")) }, s.controlFlow.depth.ToArray());
         }
 
         [Fact]
@@ -107,8 +107,8 @@ namespace Cyvenia.Tests.QuartzCompiler
         {
             Stmt body = Stmt.NewLocDec(Tuple.Create(Intf(D("x", Flow.LocVar)), Seq(Act("x"), Pause("lx"))));
             Aif.AIFModule a = Compiler.Compile(false, Module("CLoc", body, Intf()));
-            Assert.Contains(a.vkf, d => d.Item1.Equals(N("x")) && d.Item2.vwz.IsLocVar);
-            Assert.Contains(a.vkf, d => d.Item1.Equals(N("lx")) && d.Item2.vwz.IsLabel);
+            Assert.Contains(a.localDecls, d => d.Item1.Equals(N("x")) && d.Item2.vwz.IsLocVar);
+            Assert.Contains(a.localDecls, d => d.Item1.Equals(N("lx")) && d.Item2.vwz.IsLabel);
         }
 
         internal static DeclStmt Driver(string name, Stmt s) => new DeclStmt(Names.InsertName(name), FSharpList<Tuple<QName, Decl>>.Empty, s);
@@ -128,20 +128,20 @@ namespace Cyvenia.Tests.QuartzCompiler
         public void LinkMakesOnePartPerDriver()
         {
             Aif.AIFSystem sys = Compiler.Link(Compiler.Compile(true, DelayModule()));
-            Assert.Equal(new[] { "D1", "D2" }, sys.vku.Select(p => Names.NameOfIndex(p.vix)).ToArray());
-            Aif.SystemPart p1 = sys.vku.Head;
-            Assert.Equal(new[] { "a", "o" }, p1.viy.Select(d => d.Item1.ToString()).ToArray());
+            Assert.Equal(new[] { "D1", "D2" }, sys.parts.Select(p => Names.NameOfIndex(p.nameIndex)).ToArray());
+            Aif.SystemPart p1 = sys.parts.Head;
+            Assert.Equal(new[] { "a", "o" }, p1.interfaceDecls.Select(d => d.Item1.ToString()).ToArray());
             // the labels of module and driver are locals of the part, the driver's actions are in its data flow
-            Assert.Contains(p1.viz, d => d.Item1.Equals(N("w")));
-            Assert.Contains(p1.viz, d => d.Item1.Equals(N("d2")));
-            Assert.Contains(p1.vjc, ga => ga.Item2.Equals(Emit("a")));
+            Assert.Contains(p1.localDecls, d => d.Item1.Equals(N("w")));
+            Assert.Contains(p1.localDecls, d => d.Item1.Equals(N("d2")));
+            Assert.Contains(p1.dataFlow, ga => ga.Item2.Equals(Emit("a")));
         }
 
         [Fact]
         public void SimulateRunsTheDriversInputs()
         {
             Aif.AIFSystem sys = Compiler.Link(Compiler.Compile(true, DelayModule()));
-            var trace = MacroStep.Simulate(false, sys.vku.Head, sys);
+            var trace = MacroStep.Simulate(false, sys.parts.Head, sys);
             string[] a = trace.Select(v => v[N("a")]).ToArray();
             string[] o = trace.Select(v => v[N("o")]).ToArray();
             Assert.Equal(new[] { "true", "false", "true", "false", "false" }, a);
@@ -151,7 +151,7 @@ namespace Cyvenia.Tests.QuartzCompiler
             var w = new StringWriter();
             TextWriter old = Console.Out;
             Console.SetOut(w);
-            try { MacroStep.Simulate(true, sys.vku.Tail.Head, sys); }
+            try { MacroStep.Simulate(true, sys.parts.Tail.Head, sys); }
             finally { Console.SetOut(old); }
             string text = w.ToString();
             Assert.Contains("--- macro step 1 ---\n  a = true\n  o = false\n", text);
@@ -166,14 +166,14 @@ namespace Cyvenia.Tests.QuartzCompiler
             Action copy = Action.NewAssignNow(Tuple.Create(LhsExpr.NewLhsVar(N("q"), QType.Qbool), QType.Qbool, Expr.NewEbool(V("o"))));
             QModule m = Module("Term", Seq(Act("o"), Pause("p"), Stmt.NewAction(copy)), Intf(D("o", Flow.Output), D("q", Flow.Output)));
             Aif.AIFSystem sys = Compiler.Link(Compiler.Compile(true, m));
-            var trace = MacroStep.Simulate(false, Assert.Single(sys.vku), sys);
+            var trace = MacroStep.Simulate(false, Assert.Single(sys.parts), sys);
             Assert.Equal(2, trace.Length);
             Assert.Equal("true", trace.Head[N("o")]);
 
             // x = !x has no fixpoint
             Action neg = Action.NewAssignNow(Tuple.Create(LhsExpr.NewLhsVar(N("x"), QType.Qbool), QType.Qbool, Expr.NewEbool(MkBoolNeg(V("x")))));
             Aif.AIFSystem bad = Compiler.Link(Compiler.Compile(true, Module("Cyc", Stmt.NewAction(neg), Intf(D("x", Flow.Output)))));
-            var e = Assert.ThrowsAny<Exception>(() => MacroStep.Simulate(false, bad.vku.Head, bad));
+            var e = Assert.ThrowsAny<Exception>(() => MacroStep.Simulate(false, bad.parts.Head, bad));
             Assert.Contains("no fixpoint", e.Message);
         }
     }

@@ -85,8 +85,8 @@ module ElabBad(event input a; nat output n;) {
         {
             QModule m = UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(Counter));
             Aif.AIFSystem sys = Compiler.Link(Compiler.Compile(true, m));
-            Aif.SystemPart p = Assert.Single(sys.vku);
-            Assert.Equal("Twice", Names.NameOfIndex(p.vix));
+            Aif.SystemPart p = Assert.Single(sys.parts);
+            Assert.Equal("Twice", Names.NameOfIndex(p.nameIndex));
             var trace = MacroStep.Simulate(false, p, sys).ToArray();
             // after the driver's last input the run goes on until it repeats a state
             Assert.Equal(new[] { "true", "false", "true", "false", "false" }, trace.Select(v => v[N("inc")]).ToArray());
@@ -110,7 +110,7 @@ drivenby {
 ";
             QModule m = UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(src));
             Aif.AIFSystem sys = Compiler.Link(Compiler.Compile(true, m));
-            var trace = MacroStep.Simulate(false, sys.vku.Head, sys).ToArray();
+            var trace = MacroStep.Simulate(false, sys.parts.Head, sys).ToArray();
             // step 1: go; steps 1..3: k = 1, 2, 3 (k is memorized); steps 4, 5: o; step 6: go aborts
             Assert.Equal(new[] { "0", "1", "2", "3", "3", "3", "3" }, trace.Select(v => v[N("k")]).ToArray());
             Assert.Equal(new[] { "false", "false", "false", "false", "true", "true", "false" }, trace.Select(v => v[N("o")]).ToArray());
@@ -131,7 +131,7 @@ drivenby {
         internal static FSharpMap<QName, string>[] Run(string src)
         {
             Aif.AIFSystem sys = Compiler.Link(Compiler.Compile(true, UtyStmts.Uty2Module(Compiler.ParseUtyQuartzModuleFromString(src))));
-            return MacroStep.Simulate(false, sys.vku.Head, sys).ToArray();
+            return MacroStep.Simulate(false, sys.parts.Head, sys).ToArray();
         }
 
         [Fact]
@@ -260,7 +260,7 @@ module ElabFlow(hybrid [2] real x;) {
             Stmt.ContFlow f = Assert.IsType<Stmt.ContFlow>(m.tde.tda);
             Assert.Equal(2, f.item.Item3.Length);
             Aif.AIFModule a = Compiler.Compile(true, m);
-            Assert.Equal(new[] { "x[0] <- 1", "x[1] <- 1" }, a.vkc.vio.Select(ga => ga.Item2.ToString()).ToArray());
+            Assert.Equal(new[] { "x[0] <- 1", "x[1] <- 1" }, a.dataFlow.surface.Select(ga => ga.Item2.ToString()).ToArray());
         }
     }
 }

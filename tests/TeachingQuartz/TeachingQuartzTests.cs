@@ -117,7 +117,7 @@ public class TeachingQuartzTests
         Assert.Contains(Tuple.Create(True, SetNext("o")), sos.surfActs);
         Assert.DoesNotContain(sos.surfActs, ga => ga.Item2.Equals(SetNext("x")) && ga.Item1.Equals(True));
         // x is handed on from its incarnation x@0, but only if the block is not left
-        Assert.Equal(QName.NewIncarnatedName(Tuple.Create(0, N("x"))), Assert.Single(sos.transfer[N("x")].vij).Item2);
+        Assert.Equal(QName.NewIncarnatedName(Tuple.Create(0, N("x"))), Assert.Single(sos.transfer[N("x")].selections).Item2);
     }
 
     [Fact]

@@ -453,7 +453,7 @@ namespace Cyvenia.Quartz
         /// <summary>
         /// A statement with its name index, interface and locals as an AIF module. With preempt, the
         /// statement runs inside the abortions and suspensions of its context flags (strong abort
-        /// vhf, weak abort vhg, strong suspend vhh, weak suspend vhi); the start flag is vhe.
+        /// PromptName, weak abort AbortName, strong suspend SuspendName, weak suspend StrongAbortName); the start flag is StartName.
         /// </summary>
         internal static AIFModule CompileDeclStmt(bool preempt, int name, FSharpList<Tuple<QName, Decl>> intf, FSharpList<Tuple<QName, Decl>> locals, Stmt body, FSharpList<AIFModule> drivers)
         {
@@ -484,7 +484,7 @@ namespace Cyvenia.Quartz
         /// <summary>
         /// Compiles a module to its AIF module: the context (start and preemption flags, inst,
         /// insd, term), its abbreviations, the control flow (label assignments) and the data flow
-        /// (the module's actions), each as surface and depth; its drivers are compiled alike (vkg).
+        /// (the module's actions), each as surface and depth; its drivers are compiled alike.
         /// preempt puts the module under its preemption flags, as a module called by others is.
         /// </summary>
         public static AIFModule Compile(bool preempt, QModule qm)
@@ -507,22 +507,22 @@ namespace Cyvenia.Quartz
         /// </summary>
         static IEnumerable<Tuple<BoolExpr, Action>> LinkAbbrevs(AIFModule m, BoolExpr started)
         {
-            CompileContext c = m.vjz;
-            yield return new Tuple<BoolExpr, Action>(BTrue, AssignNowBool(c.vhe, started));
-            foreach (QName f in new[] { c.vhf, c.vhg, c.vhh, c.vhi })
+            CompileContext c = m.context;
+            yield return new Tuple<BoolExpr, Action>(BTrue, AssignNowBool(c.StartName, started));
+            foreach (QName f in new[] { c.PromptName, c.AbortName, c.SuspendName, c.StrongAbortName })
                 yield return new Tuple<BoolExpr, Action>(BTrue, AssignNowBool(f, BFalse));
-            foreach (Tuple<FSharpOption<BoolExpr>, QName> e in AbbrevTable.toList(m.vka))
+            foreach (Tuple<FSharpOption<BoolExpr>, QName> e in AbbrevTable.toList(m.abbrevs))
                 if (e.Item1 != null) yield return new Tuple<BoolExpr, Action>(BTrue, AssignNowBool(e.Item2, e.Item1.Value));
         }
 
         static IEnumerable<Tuple<QName, Decl>> FlagDecls(AIFModule m)
         {
-            CompileContext c = m.vjz;
-            foreach (QName f in new[] { c.vhe, c.vhf, c.vhg, c.vhh, c.vhi })
+            CompileContext c = m.context;
+            foreach (QName f in new[] { c.StartName, c.PromptName, c.AbortName, c.SuspendName, c.StrongAbortName })
                 yield return new Tuple<QName, Decl>(f, new Decl(Flow.LocVar, Storage.Event, QType.Qbool));
         }
 
-        static IEnumerable<Tuple<BoolExpr, Action>> AllGrdActs(GuardedActions g) => ListModule.Append(g.vio, g.vip);
+        static IEnumerable<Tuple<BoolExpr, Action>> AllGrdActs(GuardedActions g) => ListModule.Append(g.surface, g.depth);
 
         /// <summary>A name of a module instance: x inside the instance at path (the instance names from the outermost).</summary>
         static QName InstanceName(FSharpList<int> path, QName x)
@@ -574,7 +574,7 @@ namespace Cyvenia.Quartz
             /// <summary>A module or driver at the top: started in the first instant (¬go), never preempted.</summary>
             internal void AddTop(AIFModule x)
             {
-                foreach (Tuple<QName, Decl> xd in System.Linq.Enumerable.Concat(x.vkf, FlagDecls(x))) AddLocal(xd);
+                foreach (Tuple<QName, Decl> xd in System.Linq.Enumerable.Concat(x.localDecls, FlagDecls(x))) AddLocal(xd);
                 Abbrevs.AddRange(LinkAbbrevs(x, started));
                 Add(x, MapModule.Empty<QName, Expr>(), null, FSharpList<int>.Empty);
             }
@@ -585,18 +585,18 @@ namespace Cyvenia.Quartz
             /// </summary>
             void Add(AIFModule x, FSharpMap<QName, Expr> rho, BoolExpr prompt, FSharpList<int> path)
             {
-                foreach (Tuple<BoolExpr, Action> ga in x.vkb.vio) Ctrl.Add(new Tuple<BoolExpr, Action>(prompt == null ? SubstBool(rho, ga.Item1) : MkBoolConj(prompt, SubstBool(rho, ga.Item1)), InstanceAct(rho, ga.Item2)));
-                foreach (Tuple<BoolExpr, Action> ga in x.vkb.vip) Ctrl.Add(new Tuple<BoolExpr, Action>(SubstBool(rho, ga.Item1), InstanceAct(rho, ga.Item2)));
-                foreach (Tuple<BoolExpr, Action> ga in AllGrdActs(x.vkc))
+                foreach (Tuple<BoolExpr, Action> ga in x.controlFlow.surface) Ctrl.Add(new Tuple<BoolExpr, Action>(prompt == null ? SubstBool(rho, ga.Item1) : MkBoolConj(prompt, SubstBool(rho, ga.Item1)), InstanceAct(rho, ga.Item2)));
+                foreach (Tuple<BoolExpr, Action> ga in x.controlFlow.depth) Ctrl.Add(new Tuple<BoolExpr, Action>(SubstBool(rho, ga.Item1), InstanceAct(rho, ga.Item2)));
+                foreach (Tuple<BoolExpr, Action> ga in AllGrdActs(x.dataFlow))
                     (ga.Item2.IsAssert || ga.Item2.IsAssume ? Asserts : Data).Add(new Tuple<BoolExpr, Action>(SubstBool(rho, ga.Item1), InstanceAct(rho, ga.Item2)));
-                CompileContext c = x.vjz;
+                CompileContext c = x.context;
                 List<QName> instances = new List<QName>();
-                foreach (SurfaceCall sc in c.vhm) if (!instances.Contains(sc.nameI)) instances.Add(sc.nameI);
-                foreach (DepthCall dc in c.vho) if (!instances.Contains(dc.nameI)) instances.Add(dc.nameI);
+                foreach (SurfaceCall sc in c.SurfaceCallsStepList) if (!instances.Contains(sc.nameI)) instances.Add(sc.nameI);
+                foreach (DepthCall dc in c.DepthCallsList) if (!instances.Contains(dc.nameI)) instances.Add(dc.nameI);
                 foreach (QName i in instances)
                 {
-                    SurfaceCall[] scs = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(c.vhm, sc => sc.nameI.Equals(i)));
-                    DepthCall[] dcs = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(c.vho, dc => dc.nameI.Equals(i)));
+                    SurfaceCall[] scs = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(c.SurfaceCallsStepList, sc => sc.nameI.Equals(i)));
+                    DepthCall[] dcs = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(c.DepthCallsList, dc => dc.nameI.Equals(i)));
                     QName m = scs.Length > 0 ? scs[0].nameM : dcs[0].nameM;
                     FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> args = scs.Length > 0 ? scs[0].args : dcs[0].Arguments;
                     AIFModule callee = CalleeModule(m);
@@ -604,7 +604,7 @@ namespace Cyvenia.Quartz
                     // the callee's interface is bound to the arguments (an omitted one becomes a local of the instance), its other names are the instance's
                     FSharpMap<QName, Expr> r = MapModule.Empty<QName, Expr>();
                     FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> a = args;
-                    foreach (Tuple<QName, Decl> xd in callee.vke)
+                    foreach (Tuple<QName, Decl> xd in callee.interfaceDecls)
                     {
                         FSharpOption<Tuple<Expr, BoolExpr>> arg = a.IsEmpty ? null : a.Head;
                         if (!a.IsEmpty) a = a.Tail;
@@ -613,7 +613,7 @@ namespace Cyvenia.Quartz
                         AddLocal(new Tuple<QName, Decl>(y, new Decl(Flow.LocVar, xd.Item2.vxa, xd.Item2.vxb)));
                         r = r.Add(xd.Item1, MkVarExpr(y, xd.Item2.vxb));
                     }
-                    foreach (Tuple<QName, Decl> xd in System.Linq.Enumerable.Concat(callee.vkf, FlagDecls(callee)))
+                    foreach (Tuple<QName, Decl> xd in System.Linq.Enumerable.Concat(callee.localDecls, FlagDecls(callee)))
                     {
                         QName y = InstanceName(ipath, xd.Item1);
                         AddLocal(new Tuple<QName, Decl>(y, xd.Item2));
@@ -632,20 +632,20 @@ namespace Cyvenia.Quartz
                         abrt = MkBoolDisj(abrt, SubstBool(rho, dc.AbortCondition));
                         strg = MkBoolDisj(strg, SubstBool(rho, dc.StrongCondition));
                     }
-                    CompileContext k = callee.vjz;
-                    Abbrevs.Add(Define(r, k.vhe, strt));
-                    Abbrevs.Add(Define(r, k.vhf, MkBoolConj(abrt, strg)));
-                    Abbrevs.Add(Define(r, k.vhg, MkBoolConj(abrt, MkBoolNeg(strg))));
-                    Abbrevs.Add(Define(r, k.vhh, MkBoolConj(susp, strg)));
-                    Abbrevs.Add(Define(r, k.vhi, MkBoolConj(susp, MkBoolNeg(strg))));
-                    foreach (Tuple<FSharpOption<BoolExpr>, QName> e in AbbrevTable.toList(callee.vka))
+                    CompileContext k = callee.context;
+                    Abbrevs.Add(Define(r, k.StartName, strt));
+                    Abbrevs.Add(Define(r, k.PromptName, MkBoolConj(abrt, strg)));
+                    Abbrevs.Add(Define(r, k.AbortName, MkBoolConj(abrt, MkBoolNeg(strg))));
+                    Abbrevs.Add(Define(r, k.SuspendName, MkBoolConj(susp, strg)));
+                    Abbrevs.Add(Define(r, k.StrongAbortName, MkBoolConj(susp, MkBoolNeg(strg))));
+                    foreach (Tuple<FSharpOption<BoolExpr>, QName> e in AbbrevTable.toList(callee.abbrevs))
                         if (e.Item1 != null) Abbrevs.Add(Define(r, e.Item2, SubstBool(r, e.Item1.Value)));
                     // the caller reads the callee's inst, insd and term
-                    foreach (SurfaceCall sc in System.Linq.Enumerable.Take(scs, 1)) Abbrevs.Add(Define(rho, sc.inst, SubstBool(r, k.vhj)));
+                    foreach (SurfaceCall sc in System.Linq.Enumerable.Take(scs, 1)) Abbrevs.Add(Define(rho, sc.inst, SubstBool(r, k.InstantCondition)));
                     foreach (DepthCall dc in System.Linq.Enumerable.Take(dcs, 1))
                     {
-                        Abbrevs.Add(Define(rho, dc.InsideName, SubstBool(r, k.vhk)));
-                        Abbrevs.Add(Define(rho, dc.TerminationName, SubstBool(r, k.vhl)));
+                        Abbrevs.Add(Define(rho, dc.InsideName, SubstBool(r, k.InstantDoneCondition)));
+                        Abbrevs.Add(Define(rho, dc.TerminationName, SubstBool(r, k.TerminateCondition)));
                         Abbrevs.Add(Define(rho, dc.invar, BTrue));
                     }
                     Add(callee, r, prmt, ipath);
@@ -667,15 +667,15 @@ namespace Cyvenia.Quartz
         {
             QName go = NewAuxName("go");
             BoolExpr started = MkBoolNeg(LabelVar(go));
-            FSharpList<AIFModule> drivers = m.vkg.IsEmpty ? FSharpList<AIFModule>.Cons(null, FSharpList<AIFModule>.Empty) : m.vkg;
+            FSharpList<AIFModule> drivers = m.drivers.IsEmpty ? FSharpList<AIFModule>.Cons(null, FSharpList<AIFModule>.Empty) : m.drivers;
             List<SystemPart> parts = new List<SystemPart>();
             foreach (AIFModule d in drivers)
             {
-                PartLinker pl = new PartLinker(ListModule.Map(FSharpFunc<Tuple<QName, Decl>, QName>.FromConverter(xd => xd.Item1), m.vke), started);
+                PartLinker pl = new PartLinker(ListModule.Map(FSharpFunc<Tuple<QName, Decl>, QName>.FromConverter(xd => xd.Item1), m.interfaceDecls), started);
                 foreach (AIFModule x in d == null ? new[] { m } : new[] { m, d }) pl.AddTop(x);
                 pl.Locals.Add(new Tuple<QName, Decl>(go, new Decl(Flow.LocVar, Storage.Memorized, QType.Qbool)));
                 pl.Ctrl.Add(new Tuple<BoolExpr, Action>(BTrue, Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(go, QType.Qbool), QType.Qbool, Expr.NewEbool(BTrue)))));
-                parts.Add(new SystemPart(d == null ? m.vkd : d.vkd, m.vke, ListModule.OfSeq(pl.Locals), ListModule.OfSeq(pl.Abbrevs), ListModule.OfSeq(pl.Ctrl), ListModule.OfSeq(pl.Data), ListModule.OfSeq(pl.Asserts), BTrue));
+                parts.Add(new SystemPart(d == null ? m.nameIndex : d.nameIndex, m.interfaceDecls, ListModule.OfSeq(pl.Locals), ListModule.OfSeq(pl.Abbrevs), ListModule.OfSeq(pl.Ctrl), ListModule.OfSeq(pl.Data), ListModule.OfSeq(pl.Asserts), BTrue));
             }
             return new AIFSystem(ListModule.OfSeq(parts));
         }

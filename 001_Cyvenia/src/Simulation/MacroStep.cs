@@ -57,9 +57,9 @@ namespace Cyvenia.Simulation
         public static FSharpList<FSharpMap<QName, string>> Simulate(bool print, SystemPart p, AIFSystem sys)
         {
             TextWriter o = Console.Out;
-            List<Tuple<QName, Decl>> decls = p.viy.Concat(p.viz).ToList();
-            List<Tuple<QName, Decl>> shown = Evaluation.PrintHiddenFlag ? decls : p.viy.ToList();
-            List<Tuple<BoolExpr, Action>> acts = p.vja.Concat(p.vjb).Concat(p.vjc).ToList();
+            List<Tuple<QName, Decl>> decls = p.interfaceDecls.Concat(p.localDecls).ToList();
+            List<Tuple<QName, Decl>> shown = Evaluation.PrintHiddenFlag ? decls : p.interfaceDecls.ToList();
+            List<Tuple<BoolExpr, Action>> acts = p.abbreviations.Concat(p.controlFlow).Concat(p.dataFlow).ToList();
             Dictionary<QName, object> carried = new Dictionary<QName, object>();
             foreach (Tuple<QName, Decl> xd in decls)
                 if (xd.Item2.vxa.IsMemorized) carried[xd.Item1] = Evaluation.DefaultValue(xd.Item2.vxb);
@@ -99,7 +99,7 @@ namespace Cyvenia.Simulation
                     cur = next;
                 }
                 // assertions of this step
-                foreach (Tuple<BoolExpr, Action> ga in p.vjd)
+                foreach (Tuple<BoolExpr, Action> ga in p.assertions)
                     if (ga.Item2.IsAssert && Evaluation.EvalBool(cur, ga.Item1))
                     {
                         var a = ((Action.Assert)ga.Item2).item;

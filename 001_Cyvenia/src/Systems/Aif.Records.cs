@@ -65,28 +65,16 @@ namespace Cyvenia.Systems
 
         /// <summary>
         /// The control context of a compiled module: the names of its start, prompt, abort, suspend
-        /// and strong-abort flags (vhe..vhi), its instant, instant-done and termination conditions
-        /// (vhj..vhl), and the surface calls of the step and done parts and the depth calls of its
-        /// module calls (vhm..vho).
+        /// and strong-abort flags, its instant, instant-done and termination conditions, and the
+        /// surface calls of the step and done parts and the depth calls of its module calls.
         /// </summary>
         [Serializable]
         public sealed class CompileContext : AifRecord<CompileContext>
         {
-            internal QName StartName, PromptName, AbortName, SuspendName, StrongAbortName;
-            internal BoolExpr InstantCondition, InstantDoneCondition, TerminateCondition;
-            internal FSharpList<SurfaceCall> SurfaceCallsStepList, SurfaceCallsDoneList;
-            internal FSharpList<DepthCall> DepthCallsList;
-            public QName vhe => StartName;
-            public QName vhf => PromptName;
-            public QName vhg => AbortName;
-            public QName vhh => SuspendName;
-            public QName vhi => StrongAbortName;
-            public BoolExpr vhj => InstantCondition;
-            public BoolExpr vhk => InstantDoneCondition;
-            public BoolExpr vhl => TerminateCondition;
-            public FSharpList<SurfaceCall> vhm => SurfaceCallsStepList;
-            public FSharpList<SurfaceCall> vhn => SurfaceCallsDoneList;
-            public FSharpList<DepthCall> vho => DepthCallsList;
+            public QName StartName, PromptName, AbortName, SuspendName, StrongAbortName;
+            public BoolExpr InstantCondition, InstantDoneCondition, TerminateCondition;
+            public FSharpList<SurfaceCall> SurfaceCallsStepList, SurfaceCallsDoneList;
+            public FSharpList<DepthCall> DepthCallsList;
             public CompileContext(QName strt, QName prmt, QName abrt, QName susp, QName strg, BoolExpr inst, BoolExpr insd, BoolExpr term, FSharpList<SurfaceCall> srfcS, FSharpList<SurfaceCall> srfcD, FSharpList<DepthCall> dpthC)
             {
                 StartName = strt; PromptName = prmt; AbortName = abrt; SuspendName = susp; StrongAbortName = strg;
@@ -139,104 +127,80 @@ namespace Cyvenia.Systems
         }
 
         /// <summary>
-        /// The value (via) that a variable takes when it is not assigned in a step (vib).
+        /// The value that a variable (lhs) takes when it is not assigned in a step (value).
         /// </summary>
         [Serializable]
         public sealed class AbsReaction : AifRecord<AbsReaction>
         {
-            internal LhsExpr lhs;
-            internal Expr value;
-            public LhsExpr via => lhs;
-            public Expr vib => value;
-            public AbsReaction(LhsExpr via, Expr vib) { lhs = via; value = vib; }
+            public LhsExpr lhs;
+            public Expr value;
+            public AbsReaction(LhsExpr lhs, Expr value) { this.lhs = lhs; this.value = value; }
             internal override object[] Fields() => new object[] { lhs, value };
         }
 
         /// <summary>
-        /// A data transfer of a local variable: its name (vig), type (vih), storage (vii), and the
-        /// guarded copies it takes its value from (vij).
+        /// A data transfer of a local variable: its name, type, storage, and the guarded copies it
+        /// takes its value from (selections).
         /// </summary>
         [Serializable]
         public sealed class Transfer : AifRecord<Transfer>
         {
-            internal QName name;
-            internal QType type;
-            internal Storage storage;
-            internal FSharpList<Tuple<BoolExpr, QName>> selections;
-            public QName vig => name;
-            public QType vih => type;
-            public Storage vii => storage;
-            public FSharpList<Tuple<BoolExpr, QName>> vij => selections;
-            public Transfer(QName vig, QType vih, Storage vii, FSharpList<Tuple<BoolExpr, QName>> vij) { name = vig; type = vih; storage = vii; selections = vij; }
+            public QName name;
+            public QType type;
+            public Storage storage;
+            public FSharpList<Tuple<BoolExpr, QName>> selections;
+            public Transfer(QName name, QType type, Storage storage, FSharpList<Tuple<BoolExpr, QName>> selections) { this.name = name; this.type = type; this.storage = storage; this.selections = selections; }
             internal override object[] Fields() => new object[] { name, type, storage, selections };
         }
 
         /// <summary>
-        /// The guarded actions of one flow: those of the surface (vio, the starting instant) and
-        /// those of the depth (vip, the resumed instants).
+        /// The guarded actions of one flow: those of the surface (the starting instant) and those of
+        /// the depth (the resumed instants).
         /// </summary>
         [Serializable]
         public sealed class GuardedActions : AifRecord<GuardedActions>
         {
-            internal FSharpList<Tuple<BoolExpr, Action>> surface, depth;
-            public FSharpList<Tuple<BoolExpr, Action>> vio => surface;
-            public FSharpList<Tuple<BoolExpr, Action>> vip => depth;
-            public GuardedActions(FSharpList<Tuple<BoolExpr, Action>> vio, FSharpList<Tuple<BoolExpr, Action>> vip) { surface = vio; depth = vip; }
+            public FSharpList<Tuple<BoolExpr, Action>> surface, depth;
+            public GuardedActions(FSharpList<Tuple<BoolExpr, Action>> surface, FSharpList<Tuple<BoolExpr, Action>> depth) { this.surface = surface; this.depth = depth; }
             internal override object[] Fields() => new object[] { surface, depth };
         }
 
         /// <summary>
-        /// A compiled module: its compile context (vjz), its abbreviation table (vka), and the
-        /// guarded actions of its control flow (vkb) and data flow (vkc).
+        /// A compiled module: its compile context, its abbreviation table, and the guarded actions
+        /// of its control flow and data flow.
         /// </summary>
         [Serializable]
         public sealed class AIFModule : AifRecord<AIFModule>
         {
-            internal CompileContext context;
-            internal AbbrevTable abbrevs;
-            internal GuardedActions controlFlow, dataFlow;
-            public CompileContext vjz => context;
-            public AbbrevTable vka => abbrevs;
-            public GuardedActions vkb => controlFlow;
-            public GuardedActions vkc => dataFlow;
-            public AIFModule(CompileContext vjz, AbbrevTable vka, GuardedActions vkb, GuardedActions vkc) { context = vjz; abbrevs = vka; controlFlow = vkb; dataFlow = vkc; interfaceDecls = FSharpList<Tuple<QName, Decl>>.Empty; localDecls = FSharpList<Tuple<QName, Decl>>.Empty; drivers = FSharpList<AIFModule>.Empty; }
-            // What the linker reads (Quartz Compiler.Link): the name index of the module or driver
-            // (vkd), its interface (vke), its locals with the labels and flags of its control (vkf),
-            // and its drivers compiled like the module (vkg).
-            internal int nameIndex;
-            internal FSharpList<Tuple<QName, Decl>> interfaceDecls, localDecls;
-            internal FSharpList<AIFModule> drivers;
-            public int vkd => nameIndex;
-            public FSharpList<Tuple<QName, Decl>> vke => interfaceDecls;
-            public FSharpList<Tuple<QName, Decl>> vkf => localDecls;
-            public FSharpList<AIFModule> vkg => drivers;
-            public AIFModule(CompileContext vjz, AbbrevTable vka, GuardedActions vkb, GuardedActions vkc, int vkd, FSharpList<Tuple<QName, Decl>> vke, FSharpList<Tuple<QName, Decl>> vkf, FSharpList<AIFModule> vkg) : this(vjz, vka, vkb, vkc) { nameIndex = vkd; interfaceDecls = vke; localDecls = vkf; drivers = vkg; }
+            public CompileContext context;
+            public AbbrevTable abbrevs;
+            public GuardedActions controlFlow, dataFlow;
+            public AIFModule(CompileContext context, AbbrevTable abbrevs, GuardedActions controlFlow, GuardedActions dataFlow) { this.context = context; this.abbrevs = abbrevs; this.controlFlow = controlFlow; this.dataFlow = dataFlow; interfaceDecls = FSharpList<Tuple<QName, Decl>>.Empty; localDecls = FSharpList<Tuple<QName, Decl>>.Empty; drivers = FSharpList<AIFModule>.Empty; }
+            // What the linker reads (Quartz Compiler.Link): the name index of the module or driver,
+            // its interface, its locals with the labels and flags of its control (localDecls),
+            // and its drivers compiled like the module.
+            public int nameIndex;
+            public FSharpList<Tuple<QName, Decl>> interfaceDecls, localDecls;
+            public FSharpList<AIFModule> drivers;
+            public AIFModule(CompileContext context, AbbrevTable abbrevs, GuardedActions controlFlow, GuardedActions dataFlow, int nameIndex, FSharpList<Tuple<QName, Decl>> interfaceDecls, FSharpList<Tuple<QName, Decl>> localDecls, FSharpList<AIFModule> drivers) : this(context, abbrevs, controlFlow, dataFlow) { this.nameIndex = nameIndex; this.interfaceDecls = interfaceDecls; this.localDecls = localDecls; this.drivers = drivers; }
             internal override object[] Fields() => new object[] { context, abbrevs, controlFlow, dataFlow, nameIndex, interfaceDecls, localDecls, drivers };
         }
 
         /// <summary>
-        /// One part of a linked system (a driver or an observer): the name index of the part
-        /// (vix), its interface and local declarations, abbreviations, control flow, data flow,
-        /// assertions and invariant.
+        /// One part of a linked system (a driver or an observer): the name index of the part, its
+        /// interface and local declarations, abbreviations, control flow, data flow, assertions and
+        /// invariant.
         /// </summary>
         [Serializable]
         public sealed class SystemPart : AifRecord<SystemPart>
         {
-            internal int nameIndex;
-            internal FSharpList<Tuple<QName, Decl>> interfaceDecls, localDecls;
-            internal FSharpList<Tuple<BoolExpr, Action>> abbreviations, controlFlow, dataFlow, assertions;
-            internal BoolExpr invariant;
-            public int vix => nameIndex;
-            public FSharpList<Tuple<QName, Decl>> viy => interfaceDecls;
-            public FSharpList<Tuple<QName, Decl>> viz => localDecls;
-            public FSharpList<Tuple<BoolExpr, Action>> vja => abbreviations;
-            public FSharpList<Tuple<BoolExpr, Action>> vjb => controlFlow;
-            public FSharpList<Tuple<BoolExpr, Action>> vjc => dataFlow;
-            public FSharpList<Tuple<BoolExpr, Action>> vjd => assertions;
-            public BoolExpr vje => invariant;
-            public SystemPart(int vix, FSharpList<Tuple<QName, Decl>> viy, FSharpList<Tuple<QName, Decl>> viz, FSharpList<Tuple<BoolExpr, Action>> vja, FSharpList<Tuple<BoolExpr, Action>> vjb, FSharpList<Tuple<BoolExpr, Action>> vjc, FSharpList<Tuple<BoolExpr, Action>> vjd, BoolExpr vje)
+            public int nameIndex;
+            public FSharpList<Tuple<QName, Decl>> interfaceDecls, localDecls;
+            public FSharpList<Tuple<BoolExpr, Action>> abbreviations, controlFlow, dataFlow, assertions;
+            public BoolExpr invariant;
+            public SystemPart(int nameIndex, FSharpList<Tuple<QName, Decl>> interfaceDecls, FSharpList<Tuple<QName, Decl>> localDecls, FSharpList<Tuple<BoolExpr, Action>> abbreviations, FSharpList<Tuple<BoolExpr, Action>> controlFlow, FSharpList<Tuple<BoolExpr, Action>> dataFlow, FSharpList<Tuple<BoolExpr, Action>> assertions, BoolExpr invariant)
             {
-                nameIndex = vix; interfaceDecls = viy; localDecls = viz; abbreviations = vja; controlFlow = vjb; dataFlow = vjc; assertions = vjd; invariant = vje;
+                this.nameIndex = nameIndex; this.interfaceDecls = interfaceDecls; this.localDecls = localDecls; this.abbreviations = abbreviations; this.controlFlow = controlFlow; this.dataFlow = dataFlow; this.assertions = assertions; this.invariant = invariant;
             }
             internal override object[] Fields() => new object[] { nameIndex, interfaceDecls, localDecls, abbreviations, controlFlow, dataFlow, assertions, invariant };
 
@@ -275,14 +239,13 @@ namespace Cyvenia.Systems
         }
 
         /// <summary>
-        /// A linked system: its parts (vku), one per driver.
+        /// A linked system: its parts, one per driver.
         /// </summary>
         [Serializable]
         public sealed class AIFSystem : AifRecord<AIFSystem>
         {
-            internal FSharpList<SystemPart> parts;
-            public FSharpList<SystemPart> vku => parts;
-            public AIFSystem(FSharpList<SystemPart> vku) { parts = vku; }
+            public FSharpList<SystemPart> parts;
+            public AIFSystem(FSharpList<SystemPart> parts) { this.parts = parts; }
             internal override object[] Fields() => new object[] { parts };
 
             /// <summary>
@@ -293,16 +256,14 @@ namespace Cyvenia.Systems
         }
 
         /// <summary>
-        /// A specification: the name of its observer (vjf) and its proof goals (vjg).
+        /// A specification: the name of its observer and its proof goals.
         /// </summary>
         [Serializable]
         public sealed class Specification : AifRecord<Specification>
         {
-            internal QName observer;
-            internal FSharpList<Specifications.ProofGoal> goals;
-            public QName vjf => observer;
-            public FSharpList<Specifications.ProofGoal> vjg => goals;
-            public Specification(QName vjf, FSharpList<Specifications.ProofGoal> vjg) { observer = vjf; goals = vjg; }
+            public QName observer;
+            public FSharpList<Specifications.ProofGoal> goals;
+            public Specification(QName observer, FSharpList<Specifications.ProofGoal> goals) { this.observer = observer; this.goals = goals; }
             internal override object[] Fields() => new object[] { observer, goals };
         }
 

@@ -112,12 +112,12 @@ namespace Cyvenia.Systems
         {
             FSharpList<Tuple<string, string>> rc1a = FSharpList<Tuple<string, string>>.Empty;
 
-            // via is printed with the left-hand-side printer and vib as an ordinary expression, in
+            // lhs is printed with the left-hand-side printer and value as an ordinary expression, in
             // that order.
             FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>> rc2a = FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Cons(
-                PrnXMLLhsExpr(a.via),
+                PrnXMLLhsExpr(a.lhs),
                 FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Cons(
-                    PrnXMLExpr(a.vib), FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty));
+                    PrnXMLExpr(a.value), FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty));
 
             // A single-element list, so the absence-reaction element is the only child of the
             // indented sequence.
@@ -164,20 +164,20 @@ namespace Cyvenia.Systems
         /// </summary>
         public static FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit> PrnXMLTransfer(Aif.Transfer tf)
         {
-            // storage, taken from vii, is the only attribute; everything else about the transfer
+            // The storage is the only attribute; everything else about the transfer
             // is a child element.
             FSharpList<Tuple<string, string>> rc1a = FSharpList<Tuple<string, string>>.Cons(
-                new Tuple<string, string>("storage", Storage2Lit(tf.vii)), FSharpList<Tuple<string, string>>.Empty);
+                new Tuple<string, string>("storage", Storage2Lit(tf.storage)), FSharpList<Tuple<string, string>>.Empty);
 
-            // The children are name (vig), type (vih), then the selections (vij). The selection
+            // The children are name, type, then the selections. The selection
             // list printer takes its item printer before the list, the reverse of the other list
             // printers here.
             FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>> rc2a = FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Cons(
-                PrnXMLQName(tf.vig),
+                PrnXMLQName(tf.name),
                 FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Cons(
-                    PrnXMLQType(tf.vih),
+                    PrnXMLQType(tf.type),
                     FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Cons(
-                        new SelectionListPrinter(SelectionXmlPrinter.Instance, tf.vij), FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty)));
+                        new SelectionListPrinter(SelectionXmlPrinter.Instance, tf.selections), FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty)));
 
             FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>> rc3a = FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Cons(
                 new TransferXmlElementPrinter(rc1a, rc2a), FSharpList<FSharpFunc<FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);

@@ -439,14 +439,14 @@ namespace Cyvenia.Systems
         /// </summary>
         public static PrnFn PrnXMLSystemPart(Aif.SystemPart part)
         {
-            return Printer.PrnXMLElemBlock("systemPart", Attr("name", NameOfIndex(part.vix)), Childs(
-                Printer.PrnXMLElemBlock("interface", NoAttrs, Childs(new DeclarationListWriter(part.viy, DeclarationXmlWriter.Instance))),
-                Printer.PrnXMLElemBlock("locals", NoAttrs, Childs(new DeclarationListFormatter(part.viz, DeclarationXmlFormatter.Instance))),
-                PrnXMLAbbrevs(part.vja),
-                PrnXMLControlFlow(part.vjb),
-                PrnXMLDataFlow(part.vjc),
-                PrnXMLAssertions(part.vjd),
-                new IndentedListPrinter2(Childs(new InvariantElementPrinter(NoAttrs, Childs(PrnXMLBoolExpr(part.vje)))))));
+            return Printer.PrnXMLElemBlock("systemPart", Attr("name", NameOfIndex(part.nameIndex)), Childs(
+                Printer.PrnXMLElemBlock("interface", NoAttrs, Childs(new DeclarationListWriter(part.interfaceDecls, DeclarationXmlWriter.Instance))),
+                Printer.PrnXMLElemBlock("locals", NoAttrs, Childs(new DeclarationListFormatter(part.localDecls, DeclarationXmlFormatter.Instance))),
+                PrnXMLAbbrevs(part.abbreviations),
+                PrnXMLControlFlow(part.controlFlow),
+                PrnXMLDataFlow(part.dataFlow),
+                PrnXMLAssertions(part.assertions),
+                new IndentedListPrinter2(Childs(new InvariantElementPrinter(NoAttrs, Childs(PrnXMLBoolExpr(part.invariant)))))));
         }
 
         public static PrnFn PrnXMLProofGoal(ProofGoal pg)
@@ -460,8 +460,8 @@ namespace Cyvenia.Systems
 
         public static PrnFn PrnXMLSpecification(Aif.Specification spec)
         {
-            return Printer.PrnXMLElemBlock("specification", Attr("observer", Printer.Prn2Str(spec.vjf.pprinter.Invoke(1000))),
-                Childs(new ProofGoalListPrinter(ProofGoalXmlPrinter.Instance, spec.vjg)));
+            return Printer.PrnXMLElemBlock("specification", Attr("observer", Printer.Prn2Str(spec.observer.pprinter.Invoke(1000))),
+                Childs(new ProofGoalListPrinter(ProofGoalXmlPrinter.Instance, spec.goals)));
         }
 
         /// <summary>
@@ -471,10 +471,10 @@ namespace Cyvenia.Systems
         public static PrnFn PrnXMLSystem(Aif.AIFSystem sys, FSharpList<Aif.Specification> specL)
         {
             BoolExpr invariant = BoolExpr.NewBoolConst(false);
-            foreach (Aif.SystemPart part in sys.vku)
-                invariant = MkBoolDisj(invariant, part.vje);
+            foreach (Aif.SystemPart part in sys.parts)
+                invariant = MkBoolDisj(invariant, part.invariant);
             return Printer.PrnXMLElemBlock("system", NoAttrs, Childs(
-                new SystemPartListPrinter(sys.vku, SystemPartXmlPrinter.Instance),
+                new SystemPartListPrinter(sys.parts, SystemPartXmlPrinter.Instance),
                 new SpecificationListPrinter(specL, SpecificationXmlPrinter.Instance),
                 new FuncListHolder(Childs(new InvarXmlPrinter(NoAttrs, Childs(PrnXMLBoolExpr(invariant)))))));
         }

@@ -63,7 +63,7 @@ namespace Cyvenia.TeachingTools
             FSharpList<Tuple<BoolExpr, QName>> xxs;
             try
             {
-                xxs = MapModule.Find<QName, Transfer>(qn, ts.transferMap).vij;
+                xxs = MapModule.Find<QName, Transfer>(qn, ts.transferMap).selections;
             }
             catch (Exception)
             {

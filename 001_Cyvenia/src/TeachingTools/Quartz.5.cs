@@ -109,7 +109,7 @@ namespace Cyvenia.TeachingTools
             // One shared map: mInit, mActive, mAtInit, mAtCurr and mAtFinal below are all this
             // same reference, so every Add goes into it.
             FSharpRef<FSharpMap<LhsExpr, Expr>> m = new FSharpRef<FSharpMap<LhsExpr, Expr>>(Microsoft.FSharp.Collections.MapModule.Empty<LhsExpr, Expr>());
-            var enumerator = result.vka.vpw.GetEnumerator();
+            var enumerator = result.abbrevs.vpw.GetEnumerator();
             try {
                 while (enumerator.MoveNext()) {
                     var kvp = enumerator.Current;
@@ -120,7 +120,7 @@ namespace Cyvenia.TeachingTools
             } finally {
                 ((IDisposable)enumerator).Dispose();
             }
-            // The flag for vhe is replaced by the variable "st"; the four other flags are replaced
+            // The flag StartName is replaced by the variable "st"; the four other flags are replaced
             // by false.
             Expr e = Expr.NewEbool(BoolExpr.NewBoolVar(QName.NewBasicName(InsertName("st"))));
             Expr e2 = Expr.NewEbool(BoolExpr.NewBoolConst(false));
@@ -128,24 +128,24 @@ namespace Cyvenia.TeachingTools
             Expr e4 = Expr.NewEbool(BoolExpr.NewBoolConst(false));
             Expr e5 = Expr.NewEbool(BoolExpr.NewBoolConst(false));
             FSharpRef<FSharpMap<LhsExpr, Expr>> mInit = m;
-            LhsExpr k1 = LhsExpr.NewLhsVar(result.vjz.vhe, QType.Qbool);
+            LhsExpr k1 = LhsExpr.NewLhsVar(result.context.StartName, QType.Qbool);
             mInit.contents = mInit.contents.Add(k1, e);
             FSharpRef<FSharpMap<LhsExpr, Expr>> mActive = m;
-            LhsExpr k2 = LhsExpr.NewLhsVar(result.vjz.vhf, QType.Qbool);
+            LhsExpr k2 = LhsExpr.NewLhsVar(result.context.PromptName, QType.Qbool);
             mActive.contents = mActive.contents.Add(k2, e2);
             FSharpRef<FSharpMap<LhsExpr, Expr>> mAtInit = m;
-            LhsExpr k3 = LhsExpr.NewLhsVar(result.vjz.vhg, QType.Qbool);
+            LhsExpr k3 = LhsExpr.NewLhsVar(result.context.AbortName, QType.Qbool);
             mAtInit.contents = mAtInit.contents.Add(k3, e3);
             FSharpRef<FSharpMap<LhsExpr, Expr>> mAtCurr = m;
-            LhsExpr k4 = LhsExpr.NewLhsVar(result.vjz.vhh, QType.Qbool);
+            LhsExpr k4 = LhsExpr.NewLhsVar(result.context.SuspendName, QType.Qbool);
             mAtCurr.contents = mAtCurr.contents.Add(k4, e4);
             FSharpRef<FSharpMap<LhsExpr, Expr>> mAtFinal = m;
-            LhsExpr k5 = LhsExpr.NewLhsVar(result.vjz.vhi, QType.Qbool);
+            LhsExpr k5 = LhsExpr.NewLhsVar(result.context.StrongAbortName, QType.Qbool);
             mAtFinal.contents = mAtFinal.contents.Add(k5, e5);
             // Created after all entries are added, so every mapped action sees the complete
             // substitution.
             FSharpFunc<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>, Tuple<BoolExpr, Cyvenia.Core.Actions.Action>> f = new ActionSubstituter(m);
-            return new Tuple<BoolExpr, BoolExpr, BoolExpr, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>>(Cyvenia.TeachingTools.Quartz.RewriteBoolToFixpoint(m, result.vjz.vhj), Cyvenia.TeachingTools.Quartz.RewriteBoolToFixpoint(m, result.vjz.vhk), Cyvenia.TeachingTools.Quartz.RewriteBoolToFixpoint(m, result.vjz.vhl), Microsoft.FSharp.Collections.ListModule.Map(f, result.vkb.vio), Microsoft.FSharp.Collections.ListModule.Map(f, result.vkb.vip), Microsoft.FSharp.Collections.ListModule.Map(f, result.vkc.vio), Microsoft.FSharp.Collections.ListModule.Map(f, result.vkc.vip));
+            return new Tuple<BoolExpr, BoolExpr, BoolExpr, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>>(Cyvenia.TeachingTools.Quartz.RewriteBoolToFixpoint(m, result.context.InstantCondition), Cyvenia.TeachingTools.Quartz.RewriteBoolToFixpoint(m, result.context.InstantDoneCondition), Cyvenia.TeachingTools.Quartz.RewriteBoolToFixpoint(m, result.context.TerminateCondition), Microsoft.FSharp.Collections.ListModule.Map(f, result.controlFlow.surface), Microsoft.FSharp.Collections.ListModule.Map(f, result.controlFlow.depth), Microsoft.FSharp.Collections.ListModule.Map(f, result.dataFlow.surface), Microsoft.FSharp.Collections.ListModule.Map(f, result.dataFlow.depth));
         }
 
         /// <summary>

@@ -40,16 +40,16 @@ namespace Cyvenia.TeachingTools
                 }
                 else
                 {
-                    // On a duplicate key, vig, vih and vii are taken from the transfer already
-                    // stored, and those of tf are dropped. Only vij is combined.
+                    // On a duplicate key, name, type and storage are taken from the transfer already
+                    // stored, and those of tf are dropped. Only the selections are combined.
                     var t = exists.Value;
-                    // tf's vij entries come first, then the stored ones. Merging [a] into a stored
+                    // tf's selections come first, then the stored ones. Merging [a] into a stored
                     // [b, c] gives [a, b, c]. Duplicates are not removed.
-                    var newVij = ListModule.Append(tf.vij, t.vij);
+                    var newVij = ListModule.Append(tf.selections, t.selections);
                     var newTransfer = new Transfer(
-                        t.vig,
-                        t.vih,
-                        t.vii,
+                        t.name,
+                        t.type,
+                        t.storage,
                         newVij
                     );
                     // Add overwrites the existing binding for qn, so exactly one entry per key

@@ -69,8 +69,8 @@ namespace Cyvenia.TeachingTools
       /// </summary>
       public override string Invoke(Tuple<T, Transfer> kv)
       {
-        FSharpList<string> sel = ListModule.Map<Tuple<BoolExpr, QName>, string>(FSharpFunc<Tuple<BoolExpr, QName>, string>.FromConverter(cq => QName2Str(cq.Item2) + " if " + cq.Item1.ToString()), kv.Item2.vij);
-        return string.Concat(QName2Str(kv.Item2.vig), " := ", string.Join(" | ", sel));
+        FSharpList<string> sel = ListModule.Map<Tuple<BoolExpr, QName>, string>(FSharpFunc<Tuple<BoolExpr, QName>, string>.FromConverter(cq => QName2Str(cq.Item2) + " if " + cq.Item1.ToString()), kv.Item2.selections);
+        return string.Concat(QName2Str(kv.Item2.name), " := ", string.Join(" | ", sel));
       }
     }
 
@@ -675,17 +675,17 @@ namespace Cyvenia.TeachingTools
       if (inline)
       {
         AIFSystem system = Cyvenia.Quartz.Compiler.Link(Cyvenia.Quartz.Compiler.Compile(true, mdl));
-        foreach (SystemPart p in system.vku)
+        foreach (SystemPart p in system.parts)
         {
-          PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, FSharpFunc<string, Unit>>>(o, new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Unit>>, TextWriter, Unit, Unit, Tuple<string, string>>("<h3>Flattened Quartz Module %s (Driver %s)</h3>\n")).Invoke(mdl.tdc).Invoke(NameOfIndex(p.vix));
+          PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, FSharpFunc<string, Unit>>>(o, new PrintfFormat<FSharpFunc<string, FSharpFunc<string, Unit>>, TextWriter, Unit, Unit, Tuple<string, string>>("<h3>Flattened Quartz Module %s (Driver %s)</h3>\n")).Invoke(mdl.tdc).Invoke(NameOfIndex(p.nameIndex));
           PrintfModule.PrintFormatToTextWriter<Unit>(o, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<h4>Abbreviations</h4>\n"));
-          PrintTransitionList(p.vja);
+          PrintTransitionList(p.abbreviations);
           PrintfModule.PrintFormatToTextWriter<Unit>(o, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<h4>Control Flow</h4>\n"));
-          PrintTransitionList(p.vjb);
+          PrintTransitionList(p.controlFlow);
           PrintfModule.PrintFormatToTextWriter<Unit>(o, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<h4>Data Flow</h4>\n"));
-          PrintTransitionList(p.vjc);
+          PrintTransitionList(p.dataFlow);
           PrintfModule.PrintFormatToTextWriter<Unit>(o, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<h4>Assertions and Assumptions</h4>\n"));
-          PrintTransitionList(p.vjd);
+          PrintTransitionList(p.assertions);
         }
       }
     }

@@ -82,11 +82,11 @@ namespace Cyvenia.TeachingTools {
                   // stay set for any later use in the same process.
                   MacroStep.PrintMicroStepFlag = showMicroSteps;
                   Evaluation.PrintHiddenFlag = showHiddenVar;
-                  FSharpList<SystemPart> myList = system.vku;
+                  FSharpList<SystemPart> myList = system.parts;
                   // One simulation block is printed for each system part, with the output of
                   // Simulate falling between the pre tags.
                   foreach (SystemPart p in myList) {
-                      PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<h2>Simulation Using Driver %s</h2>\n")).Invoke(Names.NameOfIndex(p.vix));
+                      PrintfModule.PrintFormatToTextWriter<FSharpFunc<string, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("<h2>Simulation Using Driver %s</h2>\n")).Invoke(Names.NameOfIndex(p.nameIndex));
                       PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<div class=\"code\">\n"));
                       PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<pre>\n"));
                       MacroStep.Simulate(true, p, system);
