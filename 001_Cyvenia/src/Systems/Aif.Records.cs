@@ -269,15 +269,15 @@ namespace Cyvenia.Systems
 
         // DepthCall's structural order, hash and equality over the fields after its names.
         static object[] DepthCallRest(DepthCall c) => new object[] { c.ClockName, c.SuspendCondition2, c.AbortCondition2, c.StrongCondition2, c.InsideName2, c.TermName, c.InvariantName, c.Arguments2 };
-        internal static int veu(DepthCall @this, DepthCall obj, Unit unitVar) => CompareFields(LanguagePrimitives.GenericComparer, DepthCallRest(@this), DepthCallRest(obj));
-        internal static int vew(IComparer comp, DepthCall @this, DepthCall obj, Unit unitVar) => CompareFields(comp, DepthCallRest(@this), DepthCallRest(obj));
-        internal static int vex(IEqualityComparer comp, DepthCall @this, Unit unitVar) => HashFields(comp, new object[] { @this.DepthName, @this.ClockName, @this.SuspendCondition2, @this.AbortCondition2, @this.StrongCondition2, @this.InsideName2, @this.TermName, @this.InvariantName, @this.Arguments2 });
-        internal static bool vey(DepthCall @this, DepthCall obj, IEqualityComparer comp, Unit unitVar)
+        internal static int CompareDepthCallRest(DepthCall @this, DepthCall obj, Unit unitVar) => CompareFields(LanguagePrimitives.GenericComparer, DepthCallRest(@this), DepthCallRest(obj));
+        internal static int CompareDepthCallRestWith(IComparer comp, DepthCall @this, DepthCall obj, Unit unitVar) => CompareFields(comp, DepthCallRest(@this), DepthCallRest(obj));
+        internal static int HashDepthCall(IEqualityComparer comp, DepthCall @this, Unit unitVar) => HashFields(comp, new object[] { @this.DepthName, @this.ClockName, @this.SuspendCondition2, @this.AbortCondition2, @this.StrongCondition2, @this.InsideName2, @this.TermName, @this.InvariantName, @this.Arguments2 });
+        internal static bool EqualDepthCallRest(DepthCall @this, DepthCall obj, IEqualityComparer comp, Unit unitVar)
         {
             object[] a = DepthCallRest(@this), b = DepthCallRest(obj);
             return EqualFields(comp, a[1..], b[1..]);
         }
-        internal static bool vez(DepthCall @this, DepthCall obj, Unit unitVar) =>
+        internal static bool EqualDepthCalls(DepthCall @this, DepthCall obj, Unit unitVar) =>
             obj != null && @this.DepthName.Equals(obj.DepthName, LanguagePrimitives.GenericEqualityERComparer) && EqualFields(LanguagePrimitives.GenericEqualityERComparer, DepthCallRest(@this), DepthCallRest(obj));
 
         /// <summary>

@@ -113,7 +113,7 @@ namespace Cyvenia.Systems
             {
                 if (this != null)
                 {
-                    return Aif.vez(this, obj, null);
+                    return Aif.EqualDepthCalls(this, obj, null);
                 }
                 else
                 {

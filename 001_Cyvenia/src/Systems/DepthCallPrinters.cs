@@ -150,7 +150,7 @@ namespace Cyvenia.Systems
 
             /// <summary>
             /// Orders by DepthName first, using the generic comparer; only on a tie do the
-            /// remaining fields decide, through veu. A null record sorts before any non-null one,
+            /// remaining fields decide, through CompareDepthCallRest. A null record sorts before any non-null one,
             /// and two nulls compare equal.
             /// </summary>
             public int CompareTo(DepthCall obj)
@@ -173,7 +173,7 @@ namespace Cyvenia.Systems
                         {
                             return a;
                         }
-                        return Aif.veu(this, obj, null);
+                        return Aif.CompareDepthCallRest(this, obj, null);
                     }
                     else
                     {
@@ -226,7 +226,7 @@ namespace Cyvenia.Systems
                         {
                             return a;
                         }
-                        return Aif.vew(comp, this, obj3, null);
+                        return Aif.CompareDepthCallRestWith(comp, this, obj3, null);
                     }
                     else
                     {
@@ -244,13 +244,13 @@ namespace Cyvenia.Systems
             }
 
             /// <summary>
-            /// The whole hash comes from vex with the given comparer; a null record hashes to 0.
+            /// The whole hash comes from HashDepthCall with the given comparer; a null record hashes to 0.
             /// </summary>
             public int GetHashCode(IEqualityComparer comp)
             {
                 if (this != null)
                 {
-                    return Aif.vex(comp, this, null);
+                    return Aif.HashDepthCall(comp, this, null);
                 }
                 else
                 {
@@ -260,7 +260,7 @@ namespace Cyvenia.Systems
 
             /// <summary>
             /// Hashes through F#'s generic equality comparer. Any change to the fields compared in
-            /// Equals has to be matched in vex, so that equal records still hash alike.
+            /// Equals has to be matched in HashDepthCall, so that equal records still hash alike.
             /// </summary>
             public sealed override int GetHashCode()
             {
@@ -269,7 +269,7 @@ namespace Cyvenia.Systems
 
             /// <summary>
             /// DepthName and ClockName are checked first, so a mismatch on either name returns
-            /// before the other fields are compared in vey. Two null references are equal, and null
+            /// before the other fields are compared in EqualDepthCallRest. Two null references are equal, and null
             /// never equals a non-null record.
             /// </summary>
             public bool Equals(DepthCall obj, IEqualityComparer comp)
@@ -288,7 +288,7 @@ namespace Cyvenia.Systems
                             b = obj.ClockName;
                             if (a.Equals(b, comp))
                             {
-                                return Aif.vey(this, obj, comp, null);
+                                return Aif.EqualDepthCallRest(this, obj, comp, null);
                             }
                             else
                             {
