@@ -183,8 +183,8 @@ namespace App.Configuration {
     /// <summary>
     /// Curried: takes the int first and returns the string printer.
     /// </summary>
-    internal static readonly FSharpFunc<int, FSharpFunc<string, Unit>> IndentPrinter = Cyvenia.Systems.AifPrinter.ijd.tdi;
-    internal static readonly FSharpFunc<string, Unit> StringPrinter = Cyvenia.Systems.AifPrinter.ije.tdj;
+    internal static readonly FSharpFunc<int, FSharpFunc<string, Unit>> IndentPrinter = Cyvenia.Systems.AifPrinter.IndentedConsoleWriter.Instance;
+    internal static readonly FSharpFunc<string, Unit> StringPrinter = Cyvenia.Systems.AifPrinter.ConsoleWriter.Instance;
     /// <summary>
     /// The field is readonly but the ref cell is not, so its Contents can be replaced at run time
     /// and every reader sees the new text.

@@ -632,21 +632,21 @@ namespace Cyvenia.Systems
         }
 
         /// <summary>
-        /// The console printers of App.Configuration.PrintingDefaults: ijd.tdi writes a string
-        /// after n spaces of indentation, ije.tdj writes a string as it is.
+        /// The console printers of App.Configuration.PrintingDefaults: IndentedConsoleWriter.Instance writes a string
+        /// after n spaces of indentation, ConsoleWriter.Instance writes a string as it is.
         /// </summary>
         [Serializable]
-        internal sealed class ijd : FSharpFunc<int, FSharpFunc<string, Unit>>
+        internal sealed class IndentedConsoleWriter : FSharpFunc<int, FSharpFunc<string, Unit>>
         {
             public override FSharpFunc<string, Unit> Invoke(int n) => FSharpFunc<string, Unit>.FromConverter(s => { Console.Out.Write(new string(' ', n) + s); return null; });
-            internal static readonly FSharpFunc<int, FSharpFunc<string, Unit>> tdi = new ijd();
+            internal static readonly FSharpFunc<int, FSharpFunc<string, Unit>> Instance = new IndentedConsoleWriter();
         }
 
         [Serializable]
-        internal sealed class ije : FSharpFunc<string, Unit>
+        internal sealed class ConsoleWriter : FSharpFunc<string, Unit>
         {
             public override Unit Invoke(string s) { Console.Out.Write(s); return null; }
-            internal static readonly FSharpFunc<string, Unit> tdj = new ije();
+            internal static readonly FSharpFunc<string, Unit> Instance = new ConsoleWriter();
         }
     }
 
