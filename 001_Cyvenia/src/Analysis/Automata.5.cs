@@ -464,9 +464,9 @@ namespace Cyvenia.Analysis
 
             public override BoolExpr Invoke(BoolExpr c)
             {
-                // c is the left conjunct and auto.vmi the right one. auto.vmi is read from the
+                // c is the left conjunct and auto.sysOrNxt the right one. auto.sysOrNxt is read from the
                 // captured automaton on each call, not when the closure is built.
-                return Cyvenia.Core.Expressions.MkBoolConj(c, auto.vmi);
+                return Cyvenia.Core.Expressions.MkBoolConj(c, auto.sysOrNxt);
             }
         }
 

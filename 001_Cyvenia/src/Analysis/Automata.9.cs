@@ -76,7 +76,7 @@ namespace Cyvenia.Analysis
                     accepting.Add(DetVar(qDet, k));
                 }
             }
-            return new DetAutomatonSymb(auto.complVars, auto.now2nextMap, SetModule.OfSeq(equs.Select(t => t.vmk)), SetModule.OfSeq(equs), SetModule.Empty<OutputEqu>(), BoolExpr.NewBoolConst(true), auto.Gconjs, MkListDisj(ListModule.OfSeq(accepting)), auto.acceptanceType);
+            return new DetAutomatonSymb(auto.complVars, auto.now2nextMap, SetModule.OfSeq(equs.Select(t => t.stateVar)), SetModule.OfSeq(equs), SetModule.Empty<OutputEqu>(), BoolExpr.NewBoolConst(true), auto.Gconjs, MkListDisj(ListModule.OfSeq(accepting)), auto.acceptanceType);
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace Cyvenia.Analysis
                 equs.Add(new TransEqu(DetVarId(bDet, k), init && acc, bNext));
             }
             BoolExpr condition = MkBoolNeg(breakpoint);
-            return new DetAutomatonSymb(auto.complVars, auto.now2nextMap, SetModule.OfSeq(equs.Select(t => t.vmk)), SetModule.OfSeq(equs), SetModule.Empty<OutputEqu>(), BoolExpr.NewBoolConst(true), auto.Gconjs, condition, AcceptanceType.FG);
+            return new DetAutomatonSymb(auto.complVars, auto.now2nextMap, SetModule.OfSeq(equs.Select(t => t.stateVar)), SetModule.OfSeq(equs), SetModule.Empty<OutputEqu>(), BoolExpr.NewBoolConst(true), auto.Gconjs, condition, AcceptanceType.FG);
         }
 
         /// <summary>The expression in the syntax of SMV models.</summary>
@@ -366,9 +366,9 @@ namespace Cyvenia.Analysis
         public static AutomatonSymb DetAutoSymb2AutoSymb(DetAutomatonSymb det)
         {
             Func<int, BoolExpr> q = i => BoolExpr.NewBoolVar(Names.QName.NewBasicName(i));
-            BoolExpr init = MkBoolConj(det.Guard, MkListConj(ListModule.OfSeq(det.Transitions.Select(t => t.vml ? q(t.vmk) : MkBoolNeg(q(t.vmk))))));
-            BoolExpr trans = MkListConj(ListModule.OfSeq(det.Transitions.Select(t => MkBoolEqu(BoolExpr.NewBoolNext(q(t.vmk)), t.vmm))
-                .Concat(det.Outputs.Select(o => MkBoolEqu(q(o.vmn), o.vmo)))));
+            BoolExpr init = MkBoolConj(det.Guard, MkListConj(ListModule.OfSeq(det.Transitions.Select(t => t.initValue ? q(t.stateVar) : MkBoolNeg(q(t.stateVar))))));
+            BoolExpr trans = MkListConj(ListModule.OfSeq(det.Transitions.Select(t => MkBoolEqu(BoolExpr.NewBoolNext(q(t.stateVar)), t.rhs))
+                .Concat(det.Outputs.Select(o => MkBoolEqu(q(o.outputVar), o.rhs)))));
             return new AutomatonSymb(det.PositiveLiterals, det.NegativeLiterals, det.StateIds, init, trans, det.ExtraLiterals, det.Condition, det.Acceptance);
         }
 
@@ -400,8 +400,8 @@ namespace Cyvenia.Analysis
             ostr.Write(TempLogicExpr2Latex(fml) + " \\wedge \\mathcal{A}_{\\mathsf{det}}\\left(\n\\begin{array}{l}\n");
             foreach (TransEqu t in det.Transitions)
             {
-                string q = BoolExpr2Latex(BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk)));
-                ostr.Write("  " + q + " = " + (t.vml ? "1" : "0") + ";\\ \\mathsf{next}(" + q + ") = " + BoolExpr2Latex(t.vmm) + " \\\\\n");
+                string q = BoolExpr2Latex(BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.stateVar)));
+                ostr.Write("  " + q + " = " + (t.initValue ? "1" : "0") + ";\\ \\mathsf{next}(" + q + ") = " + BoolExpr2Latex(t.rhs) + " \\\\\n");
             }
             ostr.Write("\\end{array},\n  " + AcceptanceLatex(det.Acceptance) + "\\left(" + BoolExpr2Latex(det.Condition) + "\\right)\\right)\n");
         }

@@ -296,7 +296,7 @@ namespace Cyvenia.Analysis
         /// <summary>The initial values of the memory variables of past subformulas.</summary>
         internal static BoolExpr PastStart(List<TransEqu> past)
         {
-            return MkListConj(ListModule.OfSeq(past.Select(t => t.vml ? BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk)) : MkBoolNeg(BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.vmk))))));
+            return MkListConj(ListModule.OfSeq(past.Select(t => t.initValue ? BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.stateVar)) : MkBoolNeg(BoolExpr.NewBoolVar(Names.QName.NewBasicName(t.stateVar))))));
         }
 
         /// <summary>The automaton of the abbreviations made since StartAbbreviations, starting where init holds.</summary>

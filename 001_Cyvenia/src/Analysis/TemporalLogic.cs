@@ -220,7 +220,7 @@ namespace Cyvenia.Analysis
             /// </summary>
             public override TransEqu Invoke(TransEqu teq)
             {
-                return new TransEqu(idxMap.contents[teq.vmk], teq.vml, Cyvenia.Core.Expressions.SubstBool(rhoExpr.contents, teq.vmm));
+                return new TransEqu(idxMap.contents[teq.stateVar], teq.initValue, Cyvenia.Core.Expressions.SubstBool(rhoExpr.contents, teq.rhs));
             }
         }
 

@@ -267,10 +267,10 @@ namespace Cyvenia.Core
                 case SpecExpr.Tags.ForallAuto:
                     {
                         AutomatonSymb a = phi.IsExistsAuto ? ((SpecExpr.ExistsAuto)phi).item : ((SpecExpr.ForallAuto)phi).item;
-                        FSharpSet<TypedVar> bound = BoolVarsOfIndices(phi.IsExistsAuto ? (FSharpFunc<int, TypedVar>)IndexToBoolVar.Instance : IndexToBoolVarAlt.Instance, a.vme);
+                        FSharpSet<TypedVar> bound = BoolVarsOfIndices(phi.IsExistsAuto ? (FSharpFunc<int, TypedVar>)IndexToBoolVar.Instance : IndexToBoolVarAlt.Instance, a.atomsVars);
                         FSharpFunc<Expressions.BoolExpr, FSharpSet<TypedVar>> fv = phi.IsExistsAuto ? (FSharpFunc<Expressions.BoolExpr, FSharpSet<TypedVar>>)BoolExprFreeVars.Instance : BoolExprVarSet.Instance;
-                        FSharpSet<TypedVar> free = FVarsOfBoolSet(fv, a.vmc) + FVarsOfBoolSet(fv, a.vmd) + FVarsOfBoolSet(fv, a.vmh)
-                            + fv.Invoke(a.vmf) + fv.Invoke(a.vmg) + fv.Invoke(a.vmi);
+                        FSharpSet<TypedVar> free = FVarsOfBoolSet(fv, a.complVars) + FVarsOfBoolSet(fv, a.now2nextMap) + FVarsOfBoolSet(fv, a.Gconjs)
+                            + fv.Invoke(a.envConstrs) + fv.Invoke(a.sysConstrs) + fv.Invoke(a.sysOrNxt);
                         return free - bound;
                     }
                 case SpecExpr.Tags.DetermAuto:
@@ -565,16 +565,16 @@ namespace Cyvenia.Core
                         case Tags.ExistsAuto:
                             {
                                 AutomatonSymb a = ((ExistsAuto)this).item;
-                                string states = string.Join(",", SetModule.Map<Expressions.BoolExpr, string>(BoolExprNameFormatter.Instance, SetModule.Map<int, Expressions.BoolExpr>(NamedBoolVarFactory.Instance, a.vme)));
-                                string acceptance = ValueToStringFormatter<AcceptanceType>.Instance.Invoke(a.vmj);
-                                return new ExistsAutoPrinter(ListModule.OfArray(new PrecPrn[] { new PrecedencePrinterB(new TextContinuation(states)), a.vmf.pprinter, a.vmg.pprinter, new PrecedencePrinterC(new TextContinuationB(acceptance)), a.vmi.pprinter }));
+                                string states = string.Join(",", SetModule.Map<Expressions.BoolExpr, string>(BoolExprNameFormatter.Instance, SetModule.Map<int, Expressions.BoolExpr>(NamedBoolVarFactory.Instance, a.atomsVars)));
+                                string acceptance = ValueToStringFormatter<AcceptanceType>.Instance.Invoke(a.acceptanceType);
+                                return new ExistsAutoPrinter(ListModule.OfArray(new PrecPrn[] { new PrecedencePrinterB(new TextContinuation(states)), a.envConstrs.pprinter, a.sysConstrs.pprinter, new PrecedencePrinterC(new TextContinuationB(acceptance)), a.sysOrNxt.pprinter }));
                             }
                         case Tags.ForallAuto:
                             {
                                 AutomatonSymb a = ((ForallAuto)this).item;
-                                string states = string.Join(",", SetModule.Map<Expressions.BoolExpr, string>(BoolExprLabelFormatter.Instance, SetModule.Map<int, Expressions.BoolExpr>(NamedBoolVarFactoryB.Instance, a.vme)));
-                                string acceptance = InvariantValueFormatter<AcceptanceType>.Instance.Invoke(a.vmj);
-                                return new ForallAutoPrinter(ListModule.OfArray(new PrecPrn[] { new PrecedencePrinterD(new TextContinuationC(states)), a.vmf.pprinter, a.vmg.pprinter, new PrecedencePrinterE(new TextContinuationD(acceptance)), a.vmi.pprinter }));
+                                string states = string.Join(",", SetModule.Map<Expressions.BoolExpr, string>(BoolExprLabelFormatter.Instance, SetModule.Map<int, Expressions.BoolExpr>(NamedBoolVarFactoryB.Instance, a.atomsVars)));
+                                string acceptance = InvariantValueFormatter<AcceptanceType>.Instance.Invoke(a.acceptanceType);
+                                return new ForallAutoPrinter(ListModule.OfArray(new PrecPrn[] { new PrecedencePrinterD(new TextContinuationC(states)), a.envConstrs.pprinter, a.sysConstrs.pprinter, new PrecedencePrinterE(new TextContinuationD(acceptance)), a.sysOrNxt.pprinter }));
                             }
                         default:
                             {
@@ -616,8 +616,8 @@ namespace Cyvenia.Core
             /// </summary>
             public PrecPrn pprinterTransEq(TransEqu tr)
             {
-                PrecPrn name = new PrecedencePrinterD2(new SymbolPrinter(Names.NameOfIndex(tr.vmk)));
-                return new TransEqPrinter(ListModule.OfArray(new PrecPrn[] { name, Expressions.BoolExpr.NewBoolConst(tr.vml).pprinter, tr.vmm.pprinter }));
+                PrecPrn name = new PrecedencePrinterD2(new SymbolPrinter(Names.NameOfIndex(tr.stateVar)));
+                return new TransEqPrinter(ListModule.OfArray(new PrecPrn[] { name, Expressions.BoolExpr.NewBoolConst(tr.initValue).pprinter, tr.rhs.pprinter }));
             }
 
             /// <summary>
@@ -625,8 +625,8 @@ namespace Cyvenia.Core
             /// </summary>
             public PrecPrn pprinterOutputEq(OutputEqu eq)
             {
-                PrecPrn name = new PrecedencePrinterE2(new KeywordPrinter(Names.NameOfIndex(eq.vmn)));
-                return new OutputEqPrinter(ListModule.OfArray(new PrecPrn[] { name, eq.vmo.pprinter }));
+                PrecPrn name = new PrecedencePrinterE2(new KeywordPrinter(Names.NameOfIndex(eq.outputVar)));
+                return new OutputEqPrinter(ListModule.OfArray(new PrecPrn[] { name, eq.rhs.pprinter }));
             }
 
             /// <summary>

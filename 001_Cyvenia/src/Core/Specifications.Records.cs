@@ -16,73 +16,63 @@ namespace Cyvenia.Core {
         [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class AutomatonSymb : IEquatable<AutomatonSymb>, IStructuralEquatable, IComparable<AutomatonSymb>, IComparable, IStructuralComparable {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpSet<Expressions.BoolExpr> _vmc;
+            internal readonly FSharpSet<Expressions.BoolExpr> _complVars;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpSet<Expressions.BoolExpr> _vmd;
+            internal readonly FSharpSet<Expressions.BoolExpr> _now2nextMap;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpSet<int> _vme;
+            internal readonly FSharpSet<int> _atomsVars;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Expressions.BoolExpr _vmf;
+            internal readonly Expressions.BoolExpr _envConstrs;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Expressions.BoolExpr _vmg;
+            internal readonly Expressions.BoolExpr _sysConstrs;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly FSharpSet<Expressions.BoolExpr> _vmh;
+            internal readonly FSharpSet<Expressions.BoolExpr> _Gconjs;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Expressions.BoolExpr _vmi;
+            internal readonly Expressions.BoolExpr _sysOrNxt;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly AcceptanceType _vmj;
+            internal readonly AcceptanceType _acceptanceType;
 
-            public AutomatonSymb(FSharpSet<Expressions.BoolExpr> vmc, FSharpSet<Expressions.BoolExpr> vmd, FSharpSet<int> vme, Expressions.BoolExpr vmf, Expressions.BoolExpr vmg, FSharpSet<Expressions.BoolExpr> vmh, Expressions.BoolExpr vmi, AcceptanceType vmj) {
-                this._vmc = vmc;
-                this._vmd = vmd;
-                this._vme = vme;
-                this._vmf = vmf;
-                this._vmg = vmg;
-                this._vmh = vmh;
-                this._vmi = vmi;
-                this._vmj = vmj;
+            public AutomatonSymb(FSharpSet<Expressions.BoolExpr> complVars, FSharpSet<Expressions.BoolExpr> now2nextMap, FSharpSet<int> atomsVars, Expressions.BoolExpr envConstrs, Expressions.BoolExpr sysConstrs, FSharpSet<Expressions.BoolExpr> Gconjs, Expressions.BoolExpr sysOrNxt, AcceptanceType acceptanceType) {
+                this._complVars = complVars;
+                this._now2nextMap = now2nextMap;
+                this._atomsVars = atomsVars;
+                this._envConstrs = envConstrs;
+                this._sysConstrs = sysConstrs;
+                this._Gconjs = Gconjs;
+                this._sysOrNxt = sysOrNxt;
+                this._acceptanceType = acceptanceType;
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 0)]
-            public FSharpSet<Expressions.BoolExpr> vmc => this._vmc;
+            public FSharpSet<Expressions.BoolExpr> complVars => this._complVars;
 
             [CompilationMapping(SourceConstructFlags.Field, 1)]
-            public FSharpSet<Expressions.BoolExpr> vmd => this._vmd;
+            public FSharpSet<Expressions.BoolExpr> now2nextMap => this._now2nextMap;
 
             [CompilationMapping(SourceConstructFlags.Field, 2)]
-            public FSharpSet<int> vme => this._vme;
+            public FSharpSet<int> atomsVars => this._atomsVars;
 
             [CompilationMapping(SourceConstructFlags.Field, 3)]
-            public Expressions.BoolExpr vmf => this._vmf;
+            public Expressions.BoolExpr envConstrs => this._envConstrs;
 
             [CompilationMapping(SourceConstructFlags.Field, 4)]
-            public Expressions.BoolExpr vmg => this._vmg;
+            public Expressions.BoolExpr sysConstrs => this._sysConstrs;
 
             [CompilationMapping(SourceConstructFlags.Field, 5)]
-            public FSharpSet<Expressions.BoolExpr> vmh => this._vmh;
+            public FSharpSet<Expressions.BoolExpr> Gconjs => this._Gconjs;
 
             [CompilationMapping(SourceConstructFlags.Field, 6)]
-            public Expressions.BoolExpr vmi => this._vmi;
+            public Expressions.BoolExpr sysOrNxt => this._sysOrNxt;
 
             [CompilationMapping(SourceConstructFlags.Field, 7)]
-            public AcceptanceType vmj => this._vmj;
-
-            // The same fields under the names the automata code reads them by.
-            public FSharpSet<Expressions.BoolExpr> complVars => this._vmc;
-            public FSharpSet<Expressions.BoolExpr> now2nextMap => this._vmd;
-            public FSharpSet<int> atomsVars => this._vme;
-            public Expressions.BoolExpr envConstrs => this._vmf;
-            public Expressions.BoolExpr sysConstrs => this._vmg;
-            public FSharpSet<Expressions.BoolExpr> Gconjs => this._vmh;
-            public Expressions.BoolExpr sysOrNxt => this._vmi;
-            public AcceptanceType acceptanceType => this._vmj;
+            public AcceptanceType acceptanceType => this._acceptanceType;
 
             public int CompareTo(AutomatonSymb obj) {
                 return CompareTo(obj, LanguagePrimitives.GenericComparer);
@@ -97,35 +87,35 @@ namespace Cyvenia.Core {
                 if (this != null) {
                     if (other != null) {
                         int c;
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.vmc, other.vmc);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.complVars, other.complVars);
                         if (c != 0) {
                             return c;
                         }
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.vmd, other.vmd);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.now2nextMap, other.now2nextMap);
                         if (c != 0) {
                             return c;
                         }
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(comp, this.vme, other.vme);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(comp, this.atomsVars, other.atomsVars);
                         if (c != 0) {
                             return c;
                         }
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmf, other.vmf);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.envConstrs, other.envConstrs);
                         if (c != 0) {
                             return c;
                         }
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmg, other.vmg);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.sysConstrs, other.sysConstrs);
                         if (c != 0) {
                             return c;
                         }
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.vmh, other.vmh);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.Gconjs, other.Gconjs);
                         if (c != 0) {
                             return c;
                         }
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmi, other.vmi);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.sysOrNxt, other.sysOrNxt);
                         if (c != 0) {
                             return c;
                         }
-                        return HashCompare.GenericComparisonWithComparerIntrinsic<AcceptanceType>(comp, this.vmj, other.vmj);
+                        return HashCompare.GenericComparisonWithComparerIntrinsic<AcceptanceType>(comp, this.acceptanceType, other.acceptanceType);
                     }
                     return 1;
                 }
@@ -135,14 +125,14 @@ namespace Cyvenia.Core {
             public int GetHashCode(IEqualityComparer comp) {
                 if (this != null) {
                     int num = 0;
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<AcceptanceType>(comp, this.vmj) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmi) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.vmh) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmg) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmf) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<int>>(comp, this.vme) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.vmd) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.vmc) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<AcceptanceType>(comp, this.acceptanceType) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.sysOrNxt) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.Gconjs) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.sysConstrs) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.envConstrs) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<int>>(comp, this.atomsVars) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.now2nextMap) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.complVars) + ((num << 6) + (num >> 2)));
                     return num;
                 }
                 return 0;
@@ -155,14 +145,14 @@ namespace Cyvenia.Core {
             public bool Equals(AutomatonSymb obj, IEqualityComparer comp) {
                 if (this != null) {
                     return obj != null
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.vmc, obj.vmc)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.vmd, obj.vmd)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<FSharpSet<int>>(comp, this.vme, obj.vme)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmf, obj.vmf)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmg, obj.vmg)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.vmh, obj.vmh)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmi, obj.vmi)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<AcceptanceType>(comp, this.vmj, obj.vmj)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.complVars, obj.complVars)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.now2nextMap, obj.now2nextMap)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<FSharpSet<int>>(comp, this.atomsVars, obj.atomsVars)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.envConstrs, obj.envConstrs)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.sysConstrs, obj.sysConstrs)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<FSharpSet<Expressions.BoolExpr>>(comp, this.Gconjs, obj.Gconjs)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.sysOrNxt, obj.sysOrNxt)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<AcceptanceType>(comp, this.acceptanceType, obj.acceptanceType)
                         ;
                 }
                 return obj == null;
@@ -175,14 +165,14 @@ namespace Cyvenia.Core {
             public bool Equals(AutomatonSymb obj) {
                 if (this != null) {
                     return obj != null
-                        && HashCompare.GenericEqualityERIntrinsic<FSharpSet<Expressions.BoolExpr>>(this.vmc, obj.vmc)
-                        && HashCompare.GenericEqualityERIntrinsic<FSharpSet<Expressions.BoolExpr>>(this.vmd, obj.vmd)
-                        && HashCompare.GenericEqualityERIntrinsic<FSharpSet<int>>(this.vme, obj.vme)
-                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.vmf, obj.vmf)
-                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.vmg, obj.vmg)
-                        && HashCompare.GenericEqualityERIntrinsic<FSharpSet<Expressions.BoolExpr>>(this.vmh, obj.vmh)
-                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.vmi, obj.vmi)
-                        && HashCompare.GenericEqualityERIntrinsic<AcceptanceType>(this.vmj, obj.vmj)
+                        && HashCompare.GenericEqualityERIntrinsic<FSharpSet<Expressions.BoolExpr>>(this.complVars, obj.complVars)
+                        && HashCompare.GenericEqualityERIntrinsic<FSharpSet<Expressions.BoolExpr>>(this.now2nextMap, obj.now2nextMap)
+                        && HashCompare.GenericEqualityERIntrinsic<FSharpSet<int>>(this.atomsVars, obj.atomsVars)
+                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.envConstrs, obj.envConstrs)
+                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.sysConstrs, obj.sysConstrs)
+                        && HashCompare.GenericEqualityERIntrinsic<FSharpSet<Expressions.BoolExpr>>(this.Gconjs, obj.Gconjs)
+                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.sysOrNxt, obj.sysOrNxt)
+                        && HashCompare.GenericEqualityERIntrinsic<AcceptanceType>(this.acceptanceType, obj.acceptanceType)
                         ;
                 }
                 return obj == null;
@@ -200,28 +190,28 @@ namespace Cyvenia.Core {
         [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class TransEqu : IEquatable<TransEqu>, IStructuralEquatable, IComparable<TransEqu>, IComparable, IStructuralComparable {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly int _vmk;
+            internal readonly int _stateVar;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly bool _vml;
+            internal readonly bool _initValue;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Expressions.BoolExpr _vmm;
+            internal readonly Expressions.BoolExpr _rhs;
 
-            public TransEqu(int vmk, bool vml, Expressions.BoolExpr vmm) {
-                this._vmk = vmk;
-                this._vml = vml;
-                this._vmm = vmm;
+            public TransEqu(int stateVar, bool initValue, Expressions.BoolExpr rhs) {
+                this._stateVar = stateVar;
+                this._initValue = initValue;
+                this._rhs = rhs;
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 0)]
-            public int vmk => this._vmk;
+            public int stateVar => this._stateVar;
 
             [CompilationMapping(SourceConstructFlags.Field, 1)]
-            public bool vml => this._vml;
+            public bool initValue => this._initValue;
 
             [CompilationMapping(SourceConstructFlags.Field, 2)]
-            public Expressions.BoolExpr vmm => this._vmm;
+            public Expressions.BoolExpr rhs => this._rhs;
 
             public int CompareTo(TransEqu obj) {
                 return CompareTo(obj, LanguagePrimitives.GenericComparer);
@@ -236,15 +226,15 @@ namespace Cyvenia.Core {
                 if (this != null) {
                     if (other != null) {
                         int c;
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<int>(comp, this.vmk, other.vmk);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<int>(comp, this.stateVar, other.stateVar);
                         if (c != 0) {
                             return c;
                         }
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<bool>(comp, this.vml, other.vml);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<bool>(comp, this.initValue, other.initValue);
                         if (c != 0) {
                             return c;
                         }
-                        return HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmm, other.vmm);
+                        return HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.rhs, other.rhs);
                     }
                     return 1;
                 }
@@ -254,9 +244,9 @@ namespace Cyvenia.Core {
             public int GetHashCode(IEqualityComparer comp) {
                 if (this != null) {
                     int num = 0;
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmm) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<bool>(comp, this.vml) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<int>(comp, this.vmk) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.rhs) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<bool>(comp, this.initValue) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<int>(comp, this.stateVar) + ((num << 6) + (num >> 2)));
                     return num;
                 }
                 return 0;
@@ -269,9 +259,9 @@ namespace Cyvenia.Core {
             public bool Equals(TransEqu obj, IEqualityComparer comp) {
                 if (this != null) {
                     return obj != null
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<int>(comp, this.vmk, obj.vmk)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<bool>(comp, this.vml, obj.vml)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmm, obj.vmm)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<int>(comp, this.stateVar, obj.stateVar)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<bool>(comp, this.initValue, obj.initValue)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.rhs, obj.rhs)
                         ;
                 }
                 return obj == null;
@@ -284,9 +274,9 @@ namespace Cyvenia.Core {
             public bool Equals(TransEqu obj) {
                 if (this != null) {
                     return obj != null
-                        && HashCompare.GenericEqualityERIntrinsic<int>(this.vmk, obj.vmk)
-                        && HashCompare.GenericEqualityERIntrinsic<bool>(this.vml, obj.vml)
-                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.vmm, obj.vmm)
+                        && HashCompare.GenericEqualityERIntrinsic<int>(this.stateVar, obj.stateVar)
+                        && HashCompare.GenericEqualityERIntrinsic<bool>(this.initValue, obj.initValue)
+                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.rhs, obj.rhs)
                         ;
                 }
                 return obj == null;
@@ -304,21 +294,21 @@ namespace Cyvenia.Core {
         [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class OutputEqu : IEquatable<OutputEqu>, IStructuralEquatable, IComparable<OutputEqu>, IComparable, IStructuralComparable {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly int _vmn;
+            internal readonly int _outputVar;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Expressions.BoolExpr _vmo;
+            internal readonly Expressions.BoolExpr _rhs;
 
-            public OutputEqu(int vmn, Expressions.BoolExpr vmo) {
-                this._vmn = vmn;
-                this._vmo = vmo;
+            public OutputEqu(int outputVar, Expressions.BoolExpr rhs) {
+                this._outputVar = outputVar;
+                this._rhs = rhs;
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 0)]
-            public int vmn => this._vmn;
+            public int outputVar => this._outputVar;
 
             [CompilationMapping(SourceConstructFlags.Field, 1)]
-            public Expressions.BoolExpr vmo => this._vmo;
+            public Expressions.BoolExpr rhs => this._rhs;
 
             public int CompareTo(OutputEqu obj) {
                 return CompareTo(obj, LanguagePrimitives.GenericComparer);
@@ -333,11 +323,11 @@ namespace Cyvenia.Core {
                 if (this != null) {
                     if (other != null) {
                         int c;
-                        c = HashCompare.GenericComparisonWithComparerIntrinsic<int>(comp, this.vmn, other.vmn);
+                        c = HashCompare.GenericComparisonWithComparerIntrinsic<int>(comp, this.outputVar, other.outputVar);
                         if (c != 0) {
                             return c;
                         }
-                        return HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmo, other.vmo);
+                        return HashCompare.GenericComparisonWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.rhs, other.rhs);
                     }
                     return 1;
                 }
@@ -347,8 +337,8 @@ namespace Cyvenia.Core {
             public int GetHashCode(IEqualityComparer comp) {
                 if (this != null) {
                     int num = 0;
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmo) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<int>(comp, this.vmn) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.rhs) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashCompare.GenericHashWithComparerIntrinsic<int>(comp, this.outputVar) + ((num << 6) + (num >> 2)));
                     return num;
                 }
                 return 0;
@@ -361,8 +351,8 @@ namespace Cyvenia.Core {
             public bool Equals(OutputEqu obj, IEqualityComparer comp) {
                 if (this != null) {
                     return obj != null
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<int>(comp, this.vmn, obj.vmn)
-                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.vmo, obj.vmo)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<int>(comp, this.outputVar, obj.outputVar)
+                        && HashCompare.GenericEqualityWithComparerIntrinsic<Expressions.BoolExpr>(comp, this.rhs, obj.rhs)
                         ;
                 }
                 return obj == null;
@@ -375,8 +365,8 @@ namespace Cyvenia.Core {
             public bool Equals(OutputEqu obj) {
                 if (this != null) {
                     return obj != null
-                        && HashCompare.GenericEqualityERIntrinsic<int>(this.vmn, obj.vmn)
-                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.vmo, obj.vmo)
+                        && HashCompare.GenericEqualityERIntrinsic<int>(this.outputVar, obj.outputVar)
+                        && HashCompare.GenericEqualityERIntrinsic<Expressions.BoolExpr>(this.rhs, obj.rhs)
                         ;
                 }
                 return obj == null;

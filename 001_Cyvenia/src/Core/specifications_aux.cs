@@ -347,7 +347,7 @@ namespace Cyvenia.Core
         }
 
         /// <summary>
-        /// Only vmm contributes to the result; vmk is not included here.
+        /// Only rhs contributes to the result; stateVar is not included here.
         /// </summary>
         [Serializable]
         internal sealed class TransEquFreeVars : FSharpFunc<TransEqu, FSharpSet<TypedVar>>
@@ -359,7 +359,7 @@ namespace Cyvenia.Core
 
             public override FSharpSet<TypedVar> Invoke(TransEqu eq)
             {
-                return Expressions.FVarsBoolExpr(eq.vmm);
+                return Expressions.FVarsBoolExpr(eq.rhs);
             }
 
             internal static readonly TransEquFreeVars Instance = new TransEquFreeVars();
@@ -375,14 +375,14 @@ namespace Cyvenia.Core
 
             public override FSharpSet<TypedVar> Invoke(OutputEqu eq)
             {
-                return Expressions.FVarsBoolExpr(eq.vmo);
+                return Expressions.FVarsBoolExpr(eq.rhs);
             }
 
             internal static readonly OutputEquFreeVars Instance = new OutputEquFreeVars();
         }
 
         /// <summary>
-        /// The variable is named from vmk and always typed bool.
+        /// The variable is named from stateVar and always typed bool.
         /// </summary>
         [Serializable]
         internal sealed class TransEquVarName : FSharpFunc<TransEqu, TypedVar>
@@ -394,7 +394,7 @@ namespace Cyvenia.Core
 
             public override TypedVar Invoke(TransEqu tr)
             {
-                return new TypedVar(Names.QName.NewBasicName(tr.vmk), Types.QType.Qbool);
+                return new TypedVar(Names.QName.NewBasicName(tr.stateVar), Types.QType.Qbool);
             }
 
             internal static readonly TransEquVarName Instance = new TransEquVarName();

@@ -68,12 +68,12 @@ public static partial class AifPrinter
 
     public static FSharpFunc<FSharpFunc<string, Unit>, Unit> PrnXMLTransEq(Cyvenia.Core.Specifications.TransEqu tr)
     {
-        var param0 = new System.Tuple<string, string>("name", Cyvenia.Core.Names.NameOfIndex(tr.vmk));
+        var param0 = new System.Tuple<string, string>("name", Cyvenia.Core.Names.NameOfIndex(tr.stateVar));
         var param1 = "val";
         string param2;
 
         // Literal lowercase strings are used because bool.ToString() gives "True" and "False".
-        if (tr.vml)
+        if (tr.initValue)
         {
             param2 = "true";
         }
@@ -84,7 +84,7 @@ public static partial class AifPrinter
 
         // Attribute order is name then val, matching the Cons order here.
         var attributes = FSharpList<System.Tuple<string, string>>.Cons(param0, FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>(param1, param2), FSharpList<System.Tuple<string, string>>.Empty));
-        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(PrnXMLBoolExpr(tr.vmm), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
+        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(PrnXMLBoolExpr(tr.rhs), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
 
         return new TransEqBlock(attributes, elements);
     }

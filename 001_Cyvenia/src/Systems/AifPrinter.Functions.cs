@@ -377,8 +377,8 @@ namespace Cyvenia.Systems
         }
 
         static FSharpList<PrnFn> AutomatonChilds(AutomatonSymb aut) => Childs(
-            PrnXMLStatevars(SetModule.ToList(aut.vme)), PrnXMLInitial(aut.vmf), PrnXMLTransRel(aut.vmg),
-            PrnXMLFairness(aut.vmh), PrnXMLAccept(Acceptance(aut.vmj, aut.vmi)));
+            PrnXMLStatevars(SetModule.ToList(aut.atomsVars)), PrnXMLInitial(aut.envConstrs), PrnXMLTransRel(aut.sysConstrs),
+            PrnXMLFairness(aut.Gconjs), PrnXMLAccept(Acceptance(aut.acceptanceType, aut.sysOrNxt)));
 
         public static PrnFn PrnXMLSpecExpr(SpecExpr phi)
         {

@@ -101,8 +101,8 @@ namespace Cyvenia.TeachingTools
 
                     // The variables are read back from the automaton, not from the arguments, so
                     // the listing shows what the automaton actually holds.
-                    var stVarText = System.String.Join(",", Microsoft.FSharp.Collections.SetModule.Map<int, string>(NameIndexToStringConverter.IndexNameInstance, symbaut.vme));
-                    var inVarText = System.String.Join(",", Microsoft.FSharp.Collections.SetModule.Map<Cyvenia.Core.Expressions.BoolExpr, string>(BoolExprToStringConverter.BoolExprStringInstance, symbaut.vmc));
+                    var stVarText = System.String.Join(",", Microsoft.FSharp.Collections.SetModule.Map<int, string>(NameIndexToStringConverter.IndexNameInstance, symbaut.atomsVars));
+                    var inVarText = System.String.Join(",", Microsoft.FSharp.Collections.SetModule.Map<Cyvenia.Core.Expressions.BoolExpr, string>(BoolExprToStringConverter.BoolExprStringInstance, symbaut.complVars));
                     Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter(fout, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.Unit, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>("\\subsection{Symbolic Representation}\n"));
                     Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter(fout, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.Unit, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>("\\begin{itemize}\n"));
                     Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter(fout, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string,Microsoft.FSharp.Core.Unit>,System.IO.TextWriter,Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit,string>("\\item state variables: $%s$\n")).Invoke(stVarText);

@@ -106,14 +106,14 @@ namespace Cyvenia.TeachingTools
 
                 // save Dot-file
                 var autX1 = AutoSymb2AutoSemi(true, new AutomatonSymb(
-                    aut.vmc,
-                    aut.vmd,
-                    aut.vme,
-                    aut.vmf,
-                    aut.vmg,
+                    aut.complVars,
+                    aut.now2nextMap,
+                    aut.atomsVars,
+                    aut.envConstrs,
+                    aut.sysConstrs,
                     SetModuleFs.Empty<BoolExpr>(),
-                    aut.vmi,
-                    aut.vmj));
+                    aut.sysOrNxt,
+                    aut.acceptanceType));
 
                 // Item1 is the labelling data for the semantic automaton and Item2 the automaton
                 // itself. The labeler below turns state numbers into node labels.
@@ -230,7 +230,7 @@ namespace Cyvenia.TeachingTools
                             var mintermL            = MintermsOfBdd(ss, Apply(BinBoolOps.CONJ, s0, sh));
                             // As with the nondeterministic automaton, the sixth component is
                             // replaced by an empty set before conversion.
-                            var autX3               = AutoSymb2AutoSemiWithReachableStates(true, mintermL, new AutomatonSymb(autSymb.vmc, autSymb.vmd, autSymb.vme, autSymb.vmf, autSymb.vmg, SetModuleFs.Empty<BoolExpr>(), autSymb.vmi, autSymb.vmj));
+                            var autX3               = AutoSymb2AutoSemiWithReachableStates(true, mintermL, new AutomatonSymb(autSymb.complVars, autSymb.now2nextMap, autSymb.atomsVars, autSymb.envConstrs, autSymb.sysConstrs, SetModuleFs.Empty<BoolExpr>(), autSymb.sysOrNxt, autSymb.acceptanceType));
                             var mgL2                = autX3.Item1;
                             var autX4               = autX3.Item2;
 

@@ -381,7 +381,7 @@ namespace Cyvenia.TeachingTools
 
     internal static void PrintStateTransitionDiagram(AutomatonSymb autoFG, Unit unitVar) {
       // convert a symbolic automaton to a semi-symbolic automaton
-      var res = AutoSymb2AutoSemi(true, new AutomatonSymb(autoFG.vmc, autoFG.vmd, autoFG.vme, autoFG.vmf, autoFG.vmg, SetModule.Empty<BoolExpr>(), autoFG.vmi, autoFG.vmj));
+      var res = AutoSymb2AutoSemi(true, new AutomatonSymb(autoFG.complVars, autoFG.now2nextMap, autoFG.atomsVars, autoFG.envConstrs, autoFG.sysConstrs, SetModule.Empty<BoolExpr>(), autoFG.sysOrNxt, autoFG.acceptanceType));
       var staticCacheAcptPart = res.Item1;  var autoDn = res.Item2;
       // Labels diagram nodes from the cache returned with the semi-symbolic automaton, so the
       // index of each state matches its label.
@@ -467,7 +467,7 @@ namespace Cyvenia.TeachingTools
           // Passing precomputed reachable minterms limits the semi-symbolic automaton to those
           // states. As above, the sixth component is replaced by an empty set.
           var tuple = AutoSymb2AutoSemiWithReachableStates(true, sCache_qPers,
-                                                           new AutomatonSymb(autoFGElementwise.vmc, autoFGElementwise.vmd, autoFGElementwise.vme, autoFGElementwise.vmf, autoFGElementwise.vmg, SetModule.Empty<BoolExpr>(), autoFGElementwise.vmi, autoFGElementwise.vmj));
+                                                           new AutomatonSymb(autoFGElementwise.complVars, autoFGElementwise.now2nextMap, autoFGElementwise.atomsVars, autoFGElementwise.envConstrs, autoFGElementwise.sysConstrs, SetModule.Empty<BoolExpr>(), autoFGElementwise.sysOrNxt, autoFGElementwise.acceptanceType));
           var staticCacheOp = tuple.Item1; var autoCSdetFGq_q1 = tuple.Item2;
           var autoDetSemiTrim = AutoSemiTrim<int>(autoCSdetFGq_q1);
 
@@ -494,9 +494,9 @@ namespace Cyvenia.TeachingTools
       Console.WriteLine("\\]");
       Console.WriteLine("</div>");
 
-      // A non-empty vme is taken to mean that only part of the formula translates to CTL. An empty
-      // vme prints full equivalence with E applied to the formula.
-      if (!autoFGNondet.vme.IsEmpty) {
+      // A non-empty atomsVars is taken to mean that only part of the formula translates to CTL. An empty
+      // atomsVars prints full equivalence with E applied to the formula.
+      if (!autoFGNondet.atomsVars.IsEmpty) {
         Console.Write("It is unclear whether the entire formula is equivalent");
         Console.Write(" to a CTL formula. However, at least the following part");
         Console.Write(" of the LTL formula can be translated to CTL:");
