@@ -14,41 +14,41 @@ namespace Cyvenia.Core
     public static partial class Abbreviations
     {
         /// <summary>
-        /// An abbreviation table: its name vpt, its size vpu, the abbreviation names vpv in the
-        /// order they were introduced, and the map vpw from each defined expression to its name.
+        /// An abbreviation table: its name, its size, the abbreviation names in the order they were
+        /// introduced, and the map nameOfExpr from each defined expression to its name.
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class AbbrevTable : IEquatable<AbbrevTable>, IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal string _vpt;
+            internal string _name;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal int _vpu;
+            internal int _size;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal List<Names.QName> _vpv;
+            internal List<Names.QName> _names;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal Dictionary<Expressions.BoolExpr, Names.QName> _vpw;
+            internal Dictionary<Expressions.BoolExpr, Names.QName> _nameOfExpr;
 
-            public AbbrevTable(string vpt, int vpu, List<Names.QName> vpv, Dictionary<Expressions.BoolExpr, Names.QName> vpw)
+            public AbbrevTable(string name, int size, List<Names.QName> names, Dictionary<Expressions.BoolExpr, Names.QName> nameOfExpr)
             {
-                _vpt = vpt;
-                _vpu = vpu;
-                _vpv = vpv;
-                _vpw = vpw;
+                _name = name;
+                _size = size;
+                _names = names;
+                _nameOfExpr = nameOfExpr;
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 0)]
-            public string vpt => _vpt;
+            public string name => _name;
 
             [CompilationMapping(SourceConstructFlags.Field, 1)]
-            public int vpu => _vpu;
+            public int size => _size;
 
             [CompilationMapping(SourceConstructFlags.Field, 2)]
-            public List<Names.QName> vpv => _vpv;
+            public List<Names.QName> names => _names;
 
             [CompilationMapping(SourceConstructFlags.Field, 3)]
-            public Dictionary<Expressions.BoolExpr, Names.QName> vpw => _vpw;
+            public Dictionary<Expressions.BoolExpr, Names.QName> nameOfExpr => _nameOfExpr;
 
             /// <summary>
             /// The names of the table in the order they were introduced, each with its defining
@@ -57,14 +57,14 @@ namespace Cyvenia.Core
             public static FSharpList<Tuple<FSharpOption<Expressions.BoolExpr>, Names.QName>> toList(AbbrevTable t)
             {
                 Dictionary<Names.QName, Expressions.BoolExpr> defs = new Dictionary<Names.QName, Expressions.BoolExpr>();
-                foreach (KeyValuePair<Expressions.BoolExpr, Names.QName> kv in t._vpw)
+                foreach (KeyValuePair<Expressions.BoolExpr, Names.QName> kv in t._nameOfExpr)
                 {
                     defs[kv.Value] = kv.Key;
                 }
                 FSharpList<Tuple<FSharpOption<Expressions.BoolExpr>, Names.QName>> res = FSharpList<Tuple<FSharpOption<Expressions.BoolExpr>, Names.QName>>.Empty;
-                for (int i = t._vpv.Count - 1; i >= 0; i--)
+                for (int i = t._names.Count - 1; i >= 0; i--)
                 {
-                    Names.QName qn = t._vpv[i];
+                    Names.QName qn = t._names[i];
                     Expressions.BoolExpr e;
                     FSharpOption<Expressions.BoolExpr> dfn = defs.TryGetValue(qn, out e) ? FSharpOption<Expressions.BoolExpr>.Some(e) : null;
                     res = FSharpList<Tuple<FSharpOption<Expressions.BoolExpr>, Names.QName>>.Cons(new Tuple<FSharpOption<Expressions.BoolExpr>, Names.QName>(dfn, qn), res);
@@ -77,7 +77,7 @@ namespace Cyvenia.Core
             /// </summary>
             public bool Equals(AbbrevTable obj, IEqualityComparer comp)
             {
-                return obj != null && string.Equals(_vpt, obj._vpt) && _vpu == obj._vpu
+                return obj != null && string.Equals(_name, obj._name) && _size == obj._size
                     && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, toList(this), toList(obj));
             }
 
@@ -89,8 +89,8 @@ namespace Cyvenia.Core
 
             public int GetHashCode(IEqualityComparer comp)
             {
-                int num = _vpu;
-                return -1640531527 + ((_vpt == null ? 0 : _vpt.GetHashCode()) + ((num << 6) + (num >> 2)));
+                int num = _size;
+                return -1640531527 + ((_name == null ? 0 : _name.GetHashCode()) + ((num << 6) + (num >> 2)));
             }
 
             public override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);

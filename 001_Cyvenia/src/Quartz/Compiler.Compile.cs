@@ -110,12 +110,12 @@ namespace Cyvenia.Quartz
         {
             if (b.IsBoolConst || b.IsBoolVar || (b.IsBoolNeg && ((BoolExpr.BoolNeg)b).item.IsBoolVar)) return b;
             QName n;
-            if (!cs.Abbrevs.vpw.TryGetValue(b, out n))
+            if (!cs.Abbrevs.nameOfExpr.TryGetValue(b, out n))
             {
                 n = NewAuxName("a");
-                cs.Abbrevs.vpw[b] = n;
-                cs.Abbrevs.vpv.Add(n);
-                cs.Abbrevs._vpu = cs.Abbrevs._vpu + 1;
+                cs.Abbrevs.nameOfExpr[b] = n;
+                cs.Abbrevs.names.Add(n);
+                cs.Abbrevs._size = cs.Abbrevs._size + 1;
                 cs.AddLocal(n, new Decl(Flow.LocVar, Storage.Event, QType.Qbool));
             }
             return BoolExpr.NewBoolVar(n);

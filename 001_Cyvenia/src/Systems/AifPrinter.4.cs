@@ -156,9 +156,9 @@ public static partial class AifPrinter
         // Each pair is an optional definition and its name, in the order toList returns them.
         FSharpList<System.Tuple<FSharpOption<Cyvenia.Core.Expressions.BoolExpr>, Cyvenia.Core.Names.QName>> arg = Cyvenia.Core.Abbreviations.AbbrevTable.toList(abbrevs);
         string param0 = "abbreviations";
-        System.Tuple<string, string> param1 = new System.Tuple<string, string>("name", abbrevs.vpt);
+        System.Tuple<string, string> param1 = new System.Tuple<string, string>("name", abbrevs.name);
         string param2 = "size";
-        int b = abbrevs.vpu;
+        int b = abbrevs.size;
         // The size goes through Int2BL and BL2Lit rather than int.ToString(), so its text form
         // follows those helpers. Attributes are name then size.
         FSharpList<System.Tuple<string, string>> param3 = FSharpList<System.Tuple<string, string>>.Cons(param1, FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>(param2, BL2Lit(Cyvenia.Core.StaticEvaluation.Int2BL(b))), FSharpList<System.Tuple<string, string>>.Empty));

@@ -109,7 +109,7 @@ namespace Cyvenia.TeachingTools
             // One shared map: mInit, mActive, mAtInit, mAtCurr and mAtFinal below are all this
             // same reference, so every Add goes into it.
             FSharpRef<FSharpMap<LhsExpr, Expr>> m = new FSharpRef<FSharpMap<LhsExpr, Expr>>(Microsoft.FSharp.Collections.MapModule.Empty<LhsExpr, Expr>());
-            var enumerator = result.abbrevs.vpw.GetEnumerator();
+            var enumerator = result.abbrevs.nameOfExpr.GetEnumerator();
             try {
                 while (enumerator.MoveNext()) {
                     var kvp = enumerator.Current;
