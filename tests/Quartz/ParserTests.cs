@@ -58,12 +58,12 @@ satisfies {
             UtyStmts.UtyQModule m = Compiler.ParseUtyQuartzModuleFromString(Module);
             Assert.Equal("Counter", Names.NameOfIndex(m.name));
             Assert.Equal(new[] { "inc", "cnt", "ovf" }, m.decls.Select(d => d.Item1.ToString()).ToArray());
-            Assert.Equal(Flow.Input, m.decls.Head.Item2.vwz);
-            Assert.Equal(Storage.Event, m.decls.Head.Item2.vxa);
+            Assert.Equal(Flow.Input, m.decls.Head.Item2.flow);
+            Assert.Equal(Storage.Event, m.decls.Head.Item2.storage);
             Assert.True(MapModule.ContainsKey(N("W"), m.macros));
             // body: { local c; (loop {...}) || (every ...) }, the local declaration made a local variable
             UtyStmt.UtyLocDec loc = Assert.IsType<UtyStmt.UtyLocDec>(m.body);
-            Assert.Equal(Flow.LocVar, loc.item.Item2.Head.Item2.vwz);
+            Assert.Equal(Flow.LocVar, loc.item.Item2.Head.Item2.flow);
             UtyStmt.UtySyncParAnd par = Assert.IsType<UtyStmt.UtySyncParAnd>(loc.item.Item3);
             UtyStmt.UtyLoop loop = Assert.IsType<UtyStmt.UtyLoop>(par.item.Item2);
             UtyStmt.UtySequence seq = Assert.IsType<UtyStmt.UtySequence>(loop.item.Item2);
@@ -102,8 +102,8 @@ satisfies {
             var decls = Parser.InterfaceList<char>(Lexer.TokenFunc.Instance, Buf("bool input a, output b; memorized int(5) x;"));
             Assert.Equal(new[] { "a", "b", "x" }, decls.Select(d => d.Item1.ToString()).ToArray());
             Assert.Equal(new Decl(Flow.Output, Storage.Memorized, QType.Qbool), decls.Tail.Head.Item2);
-            Assert.Equal(Flow.InOut, decls.Tail.Tail.Head.Item2.vwz);
-            Assert.True(decls.Tail.Tail.Head.Item2.vxb.IsQint);
+            Assert.Equal(Flow.InOut, decls.Tail.Tail.Head.Item2.flow);
+            Assert.True(decls.Tail.Tail.Head.Item2.type.IsQint);
 
             QType t = Parser.QType<char>(Lexer.TokenFunc.Instance, Buf("[4] (bool, bv(3))"));
             QType expected = QType.NewQarr(Tuple.Create(4, QType.NewQtup(ListModule.OfArray(new[] { QType.Qbool, QType.NewQbtv(FSharpOption<int>.Some(3)) }))));

@@ -58,7 +58,7 @@ namespace Cyvenia.Tests.QuartzCompiler
             Assert.Equal(BoolExpr.NewBoolConst(false), a.context.InstantCondition);
             Assert.Equal(V("l1"), a.context.InstantDoneCondition);
             Assert.Equal(V("l1"), a.context.TerminateCondition);
-            Assert.Contains(a.localDecls, d => d.Item1.Equals(N("l1")) && d.Item2.vwz.IsLabel);
+            Assert.Contains(a.localDecls, d => d.Item1.Equals(N("l1")) && d.Item2.flow.IsLabel);
         }
 
         [Fact]
@@ -107,8 +107,8 @@ namespace Cyvenia.Tests.QuartzCompiler
         {
             Stmt body = Stmt.NewLocDec(Tuple.Create(Intf(D("x", Flow.LocVar)), Seq(Act("x"), Pause("lx"))));
             Aif.AIFModule a = Compiler.Compile(false, Module("CLoc", body, Intf()));
-            Assert.Contains(a.localDecls, d => d.Item1.Equals(N("x")) && d.Item2.vwz.IsLocVar);
-            Assert.Contains(a.localDecls, d => d.Item1.Equals(N("lx")) && d.Item2.vwz.IsLabel);
+            Assert.Contains(a.localDecls, d => d.Item1.Equals(N("x")) && d.Item2.flow.IsLocVar);
+            Assert.Contains(a.localDecls, d => d.Item1.Equals(N("lx")) && d.Item2.flow.IsLabel);
         }
 
         internal static DeclStmt Driver(string name, Stmt s) => new DeclStmt(Names.InsertName(name), FSharpList<Tuple<QName, Decl>>.Empty, s);

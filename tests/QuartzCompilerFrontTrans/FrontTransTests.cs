@@ -34,7 +34,7 @@ namespace Cyvenia.Tests.QuartzCompiler
         {
             var env = new Dictionary<QName, object> { [a.context.StartName] = start };
             foreach (QName f in new[] { a.context.PromptName, a.context.AbortName, a.context.SuspendName, a.context.StrongAbortName }) env[f] = false;
-            foreach (var d in a.localDecls) if (d.Item2.vwz.IsLabel) env[d.Item1] = labels.Contains(d.Item1);
+            foreach (var d in a.localDecls) if (d.Item2.flow.IsLabel) env[d.Item1] = labels.Contains(d.Item1);
             int i = 0;
             foreach (QName x in ins) env[x] = ((bits >> i++) & 1) == 1;
             foreach (var e in Abbreviations.AbbrevTable.toList(a.abbrevs))

@@ -12,46 +12,46 @@ namespace Cyvenia.Core
     public static partial class Declarations
     {
         /// <summary>
-        /// The declaration of a variable: flow vwz, storage vxa and type vxb.
+        /// The declaration of a variable: its flow, storage and type.
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class Decl : IEquatable<Decl>, IStructuralEquatable, IComparable<Decl>, IComparable, IStructuralComparable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal Flow _vwz;
+            internal Flow _flow;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal Storage _vxa;
+            internal Storage _storage;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal Types.QType _vxb;
+            internal Types.QType _type;
 
-            public Decl(Flow vwz, Storage vxa, Types.QType vxb)
+            public Decl(Flow flow, Storage storage, Types.QType type)
             {
-                _vwz = vwz;
-                _vxa = vxa;
-                _vxb = vxb;
+                _flow = flow;
+                _storage = storage;
+                _type = type;
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 0)]
-            public Flow vwz => _vwz;
+            public Flow flow => _flow;
 
             [CompilationMapping(SourceConstructFlags.Field, 1)]
-            public Storage vxa => _vxa;
+            public Storage storage => _storage;
 
             [CompilationMapping(SourceConstructFlags.Field, 2)]
-            public Types.QType vxb => _vxb;
+            public Types.QType type => _type;
 
-            public override string ToString() => "{ vwz = " + _vwz + "; vxa = " + _vxa + "; vxb = " + _vxb + " }";
+            public override string ToString() => "{ vwz = " + _flow + "; vxa = " + _storage + "; vxb = " + _type + " }";
 
             public int CompareTo(object obj, IComparer comp)
             {
                 Decl that = (Decl)obj;
                 if (that == null) return 1;
-                int num = _vwz.CompareTo(that._vwz, comp);
+                int num = _flow.CompareTo(that._flow, comp);
                 if (num != 0) return num;
-                num = _vxa.CompareTo(that._vxa, comp);
+                num = _storage.CompareTo(that._storage, comp);
                 if (num != 0) return num;
-                return _vxb.CompareTo(that._vxb, comp);
+                return _type.CompareTo(that._type, comp);
             }
 
             public int CompareTo(Decl obj) => CompareTo(obj, LanguagePrimitives.GenericComparer);
@@ -61,16 +61,16 @@ namespace Cyvenia.Core
             public int GetHashCode(IEqualityComparer comp)
             {
                 int num = 0;
-                num = -1640531527 + (_vxb.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (_vxa.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-                return -1640531527 + (_vwz.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (_type.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                num = -1640531527 + (_storage.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                return -1640531527 + (_flow.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             }
 
             public override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
 
             public bool Equals(Decl obj, IEqualityComparer comp)
             {
-                return obj != null && _vwz.Equals(obj._vwz, comp) && _vxa.Equals(obj._vxa, comp) && _vxb.Equals(obj._vxb, comp);
+                return obj != null && _flow.Equals(obj._flow, comp) && _storage.Equals(obj._storage, comp) && _type.Equals(obj._type, comp);
             }
 
             public bool Equals(object obj, IEqualityComparer comp) => Equals(obj as Decl, comp);

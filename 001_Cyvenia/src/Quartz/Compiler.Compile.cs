@@ -425,8 +425,8 @@ namespace Cyvenia.Quartz
             FSharpList<Tuple<QName, Decl, QName>> ids = Cyvenia.TeachingTools.Quartz.lhx(strt == null ? 0 : cs.Loop, rho, decls);
             foreach (Tuple<QName, Decl, QName> xdy in ids)
             {
-                cs.AddLocal(xdy.Item1, new Decl(Flow.LocVar, xdy.Item2.vxa, xdy.Item2.vxb));
-                cs.AddLocal(xdy.Item3, new Decl(Flow.LocVar, Storage.Event, xdy.Item2.vxb));
+                cs.AddLocal(xdy.Item1, new Decl(Flow.LocVar, xdy.Item2.storage, xdy.Item2.type));
+                cs.AddLocal(xdy.Item3, new Decl(Flow.LocVar, Storage.Event, xdy.Item2.type));
             }
             cs.Rho = Cyvenia.TeachingTools.Quartz.lhy(rho, ids);
             int at = sink.Data.Count;
@@ -438,14 +438,14 @@ namespace Cyvenia.Quartz
             BoolExpr go = MkBoolConj(sink.CtrlCond, MkBoolConj(strt ?? StmtInside(body), stay));
             foreach (Tuple<QName, Decl, QName> xdy in ids)
             {
-                if (!xdy.Item2.vxa.IsMemorized) continue;
+                if (!xdy.Item2.storage.IsMemorized) continue;
                 BoolExpr given = BFalse;
                 for (int k = at; k < sink.Data.Count; k++)
-                    if (sink.Data[k].Item2.IsAssignNxt && ((Action.AssignNxt)sink.Data[k].Item2).item.Item1.Equals(LhsExpr.NewLhsVar(xdy.Item1, xdy.Item2.vxb)))
+                    if (sink.Data[k].Item2.IsAssignNxt && ((Action.AssignNxt)sink.Data[k].Item2).item.Item1.Equals(LhsExpr.NewLhsVar(xdy.Item1, xdy.Item2.type)))
                         given = MkBoolDisj(given, sink.Data[k].Item1);
                 BoolExpr g = MkBoolConj(go, MkBoolNeg(given));
                 if (!IsBoolConstOf(g, false))
-                    sink.Data.Add(new Tuple<BoolExpr, Action>(g, Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(xdy.Item1, xdy.Item2.vxb), xdy.Item2.vxb, Lhs2TypeRhs(LhsExpr.NewLhsVar(xdy.Item3, xdy.Item2.vxb)).Item2))));
+                    sink.Data.Add(new Tuple<BoolExpr, Action>(g, Action.NewAssignNxt(new Tuple<LhsExpr, QType, Expr>(LhsExpr.NewLhsVar(xdy.Item1, xdy.Item2.type), xdy.Item2.type, Lhs2TypeRhs(LhsExpr.NewLhsVar(xdy.Item3, xdy.Item2.type)).Item2))));
             }
             return i;
         }
@@ -610,14 +610,14 @@ namespace Cyvenia.Quartz
                         if (!a.IsEmpty) a = a.Tail;
                         if (arg != null) { r = r.Add(xd.Item1, SubstExpr(rho, arg.Value.Item1)); continue; }
                         QName y = InstanceName(ipath, xd.Item1);
-                        AddLocal(new Tuple<QName, Decl>(y, new Decl(Flow.LocVar, xd.Item2.vxa, xd.Item2.vxb)));
-                        r = r.Add(xd.Item1, MkVarExpr(y, xd.Item2.vxb));
+                        AddLocal(new Tuple<QName, Decl>(y, new Decl(Flow.LocVar, xd.Item2.storage, xd.Item2.type)));
+                        r = r.Add(xd.Item1, MkVarExpr(y, xd.Item2.type));
                     }
                     foreach (Tuple<QName, Decl> xd in System.Linq.Enumerable.Concat(callee.localDecls, FlagDecls(callee)))
                     {
                         QName y = InstanceName(ipath, xd.Item1);
                         AddLocal(new Tuple<QName, Decl>(y, xd.Item2));
-                        r = r.Add(xd.Item1, MkVarExpr(y, xd.Item2.vxb));
+                        r = r.Add(xd.Item1, MkVarExpr(y, xd.Item2.type));
                     }
                     // its flags: started by the calls, aborted and suspended by the preemptions around them
                     BoolExpr strt = BFalse, prmt = BFalse, susp = BFalse, abrt = BFalse, strg = BFalse;

@@ -79,8 +79,8 @@ namespace Cyvenia.Quartz
     /// </summary>
     public static Tuple<b, Decl> MkLocalInterface<a, b>(a line, b name, Decl decl)
     {
-      if (decl.vwz.Equals(Flow.InOut, LanguagePrimitives.GenericEqualityComparer))
-        return new Tuple<b, Decl>(name, new Decl(Flow.LocVar, decl.vxa, decl.vxb));
+      if (decl.flow.Equals(Flow.InOut, LanguagePrimitives.GenericEqualityComparer))
+        return new Tuple<b, Decl>(name, new Decl(Flow.LocVar, decl.storage, decl.type));
       throw new Exception(string.Format("line {0}: the local variable {1} can not be an input or output", line, name));
     }
 

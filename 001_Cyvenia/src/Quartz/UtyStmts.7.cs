@@ -372,7 +372,7 @@ namespace Cyvenia.Quartz
                 Decl decl = tupledArg.Item2;
                 // Passes a declaration only when its type fails QTypeOkay, so the result lists the
                 // badly typed declarations.
-                return !Cyvenia.Core.Types.QTypeOkay(decl.vxb);
+                return !Cyvenia.Core.Types.QTypeOkay(decl.type);
             }
 
             internal static readonly UntypedDeclFilter<T> Instance = new UntypedDeclFilter<T>();
@@ -399,7 +399,7 @@ namespace Cyvenia.Quartz
             {
                 Decl decl = tupledArg.Item2;
                 // Only the exact InOut case matches, compared with F# structural equality.
-                return decl.vwz.Equals(Flow.InOut, LanguagePrimitives.GenericEqualityComparer);
+                return decl.flow.Equals(Flow.InOut, LanguagePrimitives.GenericEqualityComparer);
             }
 
             internal static readonly InOutFlowFilter Instance = new InOutFlowFilter();
@@ -418,7 +418,7 @@ namespace Cyvenia.Quartz
                 Decl decl = tupledArg.Item2;
                 // Turns the declaration into a local variable while keeping its storage and type.
                 // Any previous flow kind is lost.
-                return new Tuple<T, Decl>(name, new Decl(Flow.LocVar, decl.vxa, decl.vxb));
+                return new Tuple<T, Decl>(name, new Decl(Flow.LocVar, decl.storage, decl.type));
             }
 
             internal static readonly LocalVarDeclMapper<T> Instance = new LocalVarDeclMapper<T>();
@@ -463,7 +463,7 @@ namespace Cyvenia.Quartz
 
             public override bool Invoke(Tuple<T, Decl> tupledArg)
             {
-                int flowTag = tupledArg.Item2.vwz.Tag;
+                int flowTag = tupledArg.Item2.flow.Tag;
                 // Keeps declarations whose flow case tag is 3 to 6 inclusive. This depends on the
                 // declaration order of the Flow union cases. Adding or reordering cases in Flow
                 // silently changes which declarations pass.
@@ -516,9 +516,9 @@ namespace Cyvenia.Quartz
             {
                 T name = tupledArg.Item1;
                 Decl decl = tupledArg.Item2;
-                QType type = decl.vxb;
-                Storage storage = decl.vxa;
-                Flow flow = decl.vwz;
+                QType type = decl.type;
+                Storage storage = decl.storage;
+                Flow flow = decl.flow;
                 // Keeps the name, storage and type unchanged and replaces only the flow with stn
                 // of the old flow.
                 return new Tuple<T, Decl>(name, new Decl(stn(flow), storage, type));
@@ -556,7 +556,7 @@ namespace Cyvenia.Quartz
 
             public override bool Invoke(Tuple<T, Decl> tupledArg)
             {
-                int flowTag = tupledArg.Item2.vwz.Tag;
+                int flowTag = tupledArg.Item2.flow.Tag;
                 // This uses the same tag range 3 to 6 as OutputFlowFilter, so both filters select
                 // the same flow kinds and must be kept in step.
                 return flowTag >= 3 && flowTag <= 6;
@@ -593,7 +593,7 @@ namespace Cyvenia.Quartz
                 Decl decl = tupledArg.Item2;
                 // This behaves exactly like LocalVarDeclMapper: the flow becomes LocVar, and
                 // storage and type are kept.
-                return new Tuple<T, Decl>(name, new Decl(Flow.LocVar, decl.vxa, decl.vxb));
+                return new Tuple<T, Decl>(name, new Decl(Flow.LocVar, decl.storage, decl.type));
             }
 
             internal static readonly LocalVarDeclKeeper<T> Instance = new LocalVarDeclKeeper<T>();

@@ -62,7 +62,7 @@ namespace Cyvenia.Simulation
             List<Tuple<BoolExpr, Action>> acts = p.abbreviations.Concat(p.controlFlow).Concat(p.dataFlow).ToList();
             Dictionary<QName, object> carried = new Dictionary<QName, object>();
             foreach (Tuple<QName, Decl> xd in decls)
-                if (xd.Item2.vxa.IsMemorized) carried[xd.Item1] = Evaluation.DefaultValue(xd.Item2.vxb);
+                if (xd.Item2.storage.IsMemorized) carried[xd.Item1] = Evaluation.DefaultValue(xd.Item2.type);
             Dictionary<string, int> seen = new Dictionary<string, int>();
             List<FSharpMap<QName, string>> trace = new List<FSharpMap<QName, string>>();
             for (int step = 0; step < MaxMacroSteps; step++)
@@ -72,7 +72,7 @@ namespace Cyvenia.Simulation
                 Dictionary<QName, object> start = new Dictionary<QName, object>();
                 foreach (Tuple<QName, Decl> xd in decls)
                     start[xd.Item1] = carried.TryGetValue(xd.Item1, out object v) ? v
-                        : xd.Item1.IsIncarnatedName && carried.TryGetValue(((QName.IncarnatedName)xd.Item1).Item.Item2, out v) ? v : Evaluation.DefaultValue(xd.Item2.vxb);
+                        : xd.Item1.IsIncarnatedName && carried.TryGetValue(((QName.IncarnatedName)xd.Item1).Item.Item2, out v) ? v : Evaluation.DefaultValue(xd.Item2.type);
                 // micro steps: the immediate assignments until a fixpoint
                 Dictionary<QName, object> cur = start;
                 int micro = 0;
@@ -115,7 +115,7 @@ namespace Cyvenia.Simulation
                 // delayed assignments and memorized values give the values of the next step
                 Dictionary<QName, object> carry = new Dictionary<QName, object>();
                 foreach (Tuple<QName, Decl> xd in decls)
-                    if (xd.Item2.vxa.IsMemorized) carry[xd.Item1] = cur[xd.Item1];
+                    if (xd.Item2.storage.IsMemorized) carry[xd.Item1] = cur[xd.Item1];
                 // those to whole variables first: a delayed assignment to an element changes the value a local hands over
                 foreach (Tuple<BoolExpr, Action> ga in acts.OrderBy(ga => ga.Item2.IsAssignNxt && ((Action.AssignNxt)ga.Item2).item.Item1.IsLhsVar ? 0 : 1))
                 {
@@ -124,7 +124,7 @@ namespace Cyvenia.Simulation
                     Evaluation.AssignLhs(cur, carry, a.Item1, Evaluation.EvalExpr(cur, a.Item3));
                 }
                 carried = carry;
-                bool active = decls.Any(xd => xd.Item2.vwz.IsLabel && carried.TryGetValue(xd.Item1, out object l) && (bool)l);
+                bool active = decls.Any(xd => xd.Item2.flow.IsLabel && carried.TryGetValue(xd.Item1, out object l) && (bool)l);
                 if (!active)
                 {
                     if (print) o.Write("--- terminated ---\n");

@@ -209,7 +209,7 @@ namespace Cyvenia.Systems
                 Printer.PrnIndent(strFn);
                 d.Item1.pprinter.Invoke(1000).Invoke(strFn);
                 strFn.Invoke(" : ");
-                d.Item2.vxb.pprinter.Invoke(1000).Invoke(strFn);
+                d.Item2.type.pprinter.Invoke(1000).Invoke(strFn);
                 return strFn.Invoke("\n");
             });
 

@@ -91,10 +91,10 @@ namespace Cyvenia.Systems
         /// </summary>
         public static PrnFn PrnXMLDeclaration(QName qn, Decl decl)
         {
-            if (decl.vwz.Equals(Flow.Label))
+            if (decl.flow.Equals(Flow.Label))
                 return new IndentedBlockList(Childs(new LabelElement(NoAttrs, Childs(PrnXMLQName(qn)))));
-            Attrs attributes = Attrs.Cons(new Tuple<string, string>("flow", Flow2Lit(decl.vwz)), Attr("storage", Storage2Lit(decl.vxa)));
-            return new IndentedItemList(Childs(Printer.PrnXMLElem("decl", attributes, Childs(PrnXMLQName(qn), PrnXMLQType(decl.vxb)))));
+            Attrs attributes = Attrs.Cons(new Tuple<string, string>("flow", Flow2Lit(decl.flow)), Attr("storage", Storage2Lit(decl.storage)));
+            return new IndentedItemList(Childs(Printer.PrnXMLElem("decl", attributes, Childs(PrnXMLQName(qn), PrnXMLQType(decl.type)))));
         }
 
         public static PrnFn PrnXMLLhsExpr(LhsExpr lhs)

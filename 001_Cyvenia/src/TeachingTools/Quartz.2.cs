@@ -55,7 +55,7 @@ namespace Cyvenia.TeachingTools
         internal static FSharpFunc<Tuple<T1, T2, Stmt>, Tuple<T1, T2, Stmt>> MakeDeclarationScope<T1, T2>(FSharpList<Tuple<QName, Decl>> xdcl) => new LocalDeclWrapper<T1, T2>(xdcl);
 
         /// <summary>
-        /// Returns qn's transfer with one more edge, guarded by goDepth, to qnNew. The vxb and vxa
+        /// Returns qn's transfer with one more edge, guarded by goDepth, to qnNew. The type and storage
         /// fields come from qnD, not from the stored transfer.
         /// </summary>
         internal static Transfer BuildTransfer(FrontSOS ts, BoolExpr goDepth, QName qn, Decl qnD, QName qnNew)
@@ -74,7 +74,7 @@ namespace Cyvenia.TeachingTools
             FSharpList<Tuple<BoolExpr, QName>> xycs = xxs;
             // The new edge goes first. An equal edge already present is kept, so repeating the
             // call adds a duplicate.
-            return new Transfer(qn, qnD.vxb, qnD.vxa, FSharpList<Tuple<BoolExpr, QName>>.Cons(new Tuple<BoolExpr, QName>(goDepth, qnNew), xycs));
+            return new Transfer(qn, qnD.type, qnD.storage, FSharpList<Tuple<BoolExpr, QName>>.Cons(new Tuple<BoolExpr, QName>(goDepth, qnNew), xycs));
         }
     }
 }

@@ -141,7 +141,7 @@ namespace Cyvenia.TeachingTools
       FSharpMap<QName, Expr> rho2 = rho;
       foreach (Tuple<QName, Decl, QName> xdy in idList)
       {
-        rho2 = rho2.Add(xdy.Item1, Lhs2TypeRhs(LhsExpr.NewLhsVar(xdy.Item3, xdy.Item2.vxb)).Item2);
+        rho2 = rho2.Add(xdy.Item1, Lhs2TypeRhs(LhsExpr.NewLhsVar(xdy.Item3, xdy.Item2.type)).Item2);
       }
       return rho2;
     }

@@ -213,7 +213,7 @@ namespace Cyvenia.Quartz
                         }
                         FSharpOption<Decl> d = MapModule.TryFind(x, CurrentDecl.contents);
                         if (d == null) throw new TypeError("undeclared identifier " + x.ToString());
-                        return T(d.Value.vxb, MkVarExpr(x, d.Value.vxb));
+                        return T(d.Value.type, MkVarExpr(x, d.Value.type));
                     }
                 case UtyExpr.Tags.UtyNeg:
                     {
@@ -438,8 +438,8 @@ namespace Cyvenia.Quartz
                         QName x = ((UtyExpr.UtyVar)lhs).item;
                         FSharpOption<Decl> d = MapModule.TryFind(x, CurrentDecl.contents);
                         if (d == null) throw new TypeError("undeclared identifier " + x.ToString());
-                        if (d.Value.vwz.IsInput) throw new TypeError("input " + x.ToString() + " is assigned");
-                        return LhsExpr.NewLhsVar(x, d.Value.vxb);
+                        if (d.Value.flow.IsInput) throw new TypeError("input " + x.ToString() + " is assigned");
+                        return LhsExpr.NewLhsVar(x, d.Value.type);
                     }
                 case UtyExpr.Tags.UtyArrAcc:
                     {
@@ -515,7 +515,7 @@ namespace Cyvenia.Quartz
 
         internal sealed partial class QNameStringifier { public override string Invoke(QName qn) => qn.ToString(); }
         internal sealed partial class QNameDisplayer { public override string Invoke(QName qn) => Names.QName2Str(qn); }
-        internal sealed partial class TupleKeyLabeler<T> { public override string Invoke(Tuple<T, Decl> xd) => xd.Item1.ToString() + " : " + xd.Item2.vxb.ToString(); }
+        internal sealed partial class TupleKeyLabeler<T> { public override string Invoke(Tuple<T, Decl> xd) => xd.Item1.ToString() + " : " + xd.Item2.type.ToString(); }
         internal sealed partial class BoolExprFormatter { public override string Invoke(BoolExpr b) => b.ToString(); }
 
         static TypeInfo TypeAction(int line, UtyAction a)
@@ -755,7 +755,7 @@ namespace Cyvenia.Quartz
                         List<string> errs = new List<string>();
                         foreach (Tuple<QName, Decl> xd in c.Item2)
                         {
-                            if (!Types.QTypeOkay(xd.Item2.vxb)) errs.Add(Line(c.Item1) + "the type of " + xd.Item1.ToString() + " is not okay");
+                            if (!Types.QTypeOkay(xd.Item2.type)) errs.Add(Line(c.Item1) + "the type of " + xd.Item1.ToString() + " is not okay");
                             CurrentDecl.contents = CurrentDecl.contents.Add(xd.Item1, xd.Item2);
                         }
                         TypeInfo t;
@@ -943,7 +943,7 @@ namespace Cyvenia.Quartz
             FSharpMap<QName, Decl> saved = CurrentDecl.contents;
             try
             {
-                IEnumerable<Tuple<QName, Decl>> seen = moduleDecls.Select(xd => xd.Item2.vwz.IsInput ? new Tuple<QName, Decl>(xd.Item1, new Decl(Flow.Output, xd.Item2.vxa, xd.Item2.vxb)) : xd);
+                IEnumerable<Tuple<QName, Decl>> seen = moduleDecls.Select(xd => xd.Item2.flow.IsInput ? new Tuple<QName, Decl>(xd.Item1, new Decl(Flow.Output, xd.Item2.storage, xd.Item2.type)) : xd);
                 CurrentDecl.contents = DeclMapOf(seen.Concat(drv.sug));
                 TypeInfo t = Uty2Stmt(drv.suh);
                 if (!t.suu.IsEmpty) throw Failure(new LabelledBlockPrinter("type-checking of driver " + Names.NameOfIndex(drv.suf) + " failed", ErrorLines(t.suu)));
