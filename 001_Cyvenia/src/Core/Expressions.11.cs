@@ -269,10 +269,10 @@ namespace Cyvenia.Core{
                             // If the list is empty, only the default line is printed.
                             FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>> e = Printer.prnMap<Tuple<BoolExpr, IntExpr>, FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>(new Expressions.CaseFactory(this), v2);
                             FSharpFunc<FSharpFunc<string, Unit>, Unit> t_1 = Expressions.DefaultPrinter3.Instance;
-                            FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> vyg = new Expressions.ConstantPrinterFn(t_1);
+                            FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> defaultLabel = new Expressions.ConstantPrinterFn(t_1);
                             FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> v_1 = v.pprinter;
-                            FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>> vy = Operators.op_Append<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>(e, FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Cons(new Expressions.ColonInfixPrinter(vyg, v_1), FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Empty));
-                            return new Expressions.CasePrinter3(vy);
+                            FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>> arms = Operators.op_Append<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>(e, FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Cons(new Expressions.ColonInfixPrinter(defaultLabel, v_1), FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Empty));
+                            return new Expressions.CasePrinter3(arms);
                         }
                     case 12: {
                             var t = (IntExpr.IntNext)((object)this);
