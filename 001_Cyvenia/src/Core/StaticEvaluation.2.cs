@@ -26,7 +26,7 @@ public static partial class StaticEvaluation
     /// Doubles the decimal digit list dl (most significant first) and adds bit b; a carry out of
     /// the top digit becomes a new leading digit.
     /// </summary>
-    internal static FSharpList<int> vzc(FSharpList<int> dl, bool b)
+    internal static FSharpList<int> DoubleAndAddBit(FSharpList<int> dl, bool b)
     {
         Tuple<int, FSharpList<int>> t = AddDecimalWithCarry(b, dl);
         return t.Item1 == 0 ? t.Item2 : FSharpList<int>.Cons(t.Item1, t.Item2);
@@ -36,18 +36,18 @@ public static partial class StaticEvaluation
     /// Adds the carry to a bit list given least significant bit first, keeping its width (the
     /// carry out of the top bit is dropped); the result is least significant bit first as well.
     /// </summary>
-    internal static FSharpList<bool> vzf(bool carry, FSharpList<bool> bl)
+    internal static FSharpList<bool> AddCarry(bool carry, FSharpList<bool> bl)
     {
         if (bl.IsEmpty)
             return FSharpList<bool>.Empty;
         bool b = bl.Head;
-        return FSharpList<bool>.Cons(b != carry, vzf(b && carry, bl.Tail));
+        return FSharpList<bool>.Cons(b != carry, AddCarry(b && carry, bl.Tail));
     }
 
     /// <summary>
-    /// Same as vzf, used for the signed negation.
+    /// Same as AddCarry, used for the signed negation.
     /// </summary>
-    internal static FSharpList<bool> vzj(bool carry, FSharpList<bool> bl) => vzf(carry, bl);
+    internal static FSharpList<bool> AddCarrySigned(bool carry, FSharpList<bool> bl) => AddCarry(carry, bl);
 
     /// <summary>
     /// The decimal string of a natural number given as a bit list. Example: [true, true, false]

@@ -165,7 +165,7 @@ public static partial class StaticEvaluation
     }
 
     /// <summary>
-    /// Walks the bits from the head and threads the digit list through vzc once per bit.
+    /// Walks the bits from the head and threads the digit list through DoubleAndAddBit once per bit.
     /// </summary>
     internal static FSharpList<int> AccumulateBits(FSharpList<int> dl, FSharpList<bool> bl)
     {
@@ -177,7 +177,7 @@ public static partial class StaticEvaluation
             {
                 var b = bl.Head;
                 var bl2 = bl.Tail;
-                var dl2 = vzc(dl, b);
+                var dl2 = DoubleAndAddBit(dl, b);
                 bl = bl2;
                 dl = dl2;
             }
@@ -199,7 +199,7 @@ public static partial class StaticEvaluation
     {
         FSharpList<bool> bl2 = ListModule.Map(BoolNotFn.Instance, bl);
 
-        FSharpList<bool> bl3 = vzf(true, ListModule.Reverse(bl2));
+        FSharpList<bool> bl3 = AddCarry(true, ListModule.Reverse(bl2));
 
         FSharpList<bool> bl4 = ListModule.Reverse(bl3);
         return bl4;
@@ -251,7 +251,7 @@ public static partial class StaticEvaluation
     internal static FSharpList<bool> NegateBitsSigned(FSharpList<bool> bl)
     {
         FSharpList<bool> a = ListModule.Map(BoolInvertFn.Instance, bl);
-        FSharpList<bool> a1 = vzj(true, ListModule.Reverse(a));
+        FSharpList<bool> a1 = AddCarrySigned(true, ListModule.Reverse(a));
         FSharpList<bool> a2 = ListModule.Reverse(a1);
         return a2;
     }
