@@ -110,7 +110,7 @@ public static partial class Graphs
   /// The capacity by which the flow can be augmented along path: the least residual capacity of
   /// its edges in the residual graph rsdg.
   /// </summary>
-  internal static int wam<node>(FSharpRef<FSharpMap<Tuple<node, node>, Tuple<bool, int>>> rsdg, FSharpList<node> path)
+  internal static int PathCapacity<node>(FSharpRef<FSharpMap<Tuple<node, node>, Tuple<bool, int>>> rsdg, FSharpList<node> path)
   {
     int cap = int.MaxValue;
     node from = path.Head;

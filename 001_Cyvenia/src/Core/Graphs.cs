@@ -103,9 +103,9 @@ public static partial class Graphs
    FSharpRef<FSharpMap<Tuple<node, node>, int>> flow,
    FSharpRef<FSharpMap<Tuple<node, node>, Tuple<bool, int>>> rsdg, FSharpList<node> path)
   {
-    // The same increment from wam is applied to every edge of the path, so all edges change by the
+    // The same increment from PathCapacity is applied to every edge of the path, so all edges change by the
     // same amount.
-    var capacity = wam(rsdg, path);
+    var capacity = PathCapacity(rsdg, path);
     node from = path[0];
     FSharpList<node> tail = ListModule.Tail(path);
     foreach (node to in tail)
