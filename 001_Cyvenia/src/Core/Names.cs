@@ -63,22 +63,22 @@ namespace Cyvenia.Core
         /// <summary>
         /// A fresh label name for statements written without a label (pause, await, ...).
         /// </summary>
-        public static QName NewLabelName() => FreshName("_l", ref StringIdTable.Tally1);
+        public static QName NewLabelName() => FreshName("_l", ref StringIdTable.LabelCounter);
 
         /// <summary>
         /// A fresh name for an assertion written without a name.
         /// </summary>
-        public static QName NewAssertName() => FreshName("_assert", ref StringIdTable.Tally2);
+        public static QName NewAssertName() => FreshName("_assert", ref StringIdTable.AssertCounter);
 
         /// <summary>
         /// A fresh name for an assumption written without a name.
         /// </summary>
-        public static QName NewAssumeName() => FreshName("_assume", ref StringIdTable.Tally3);
+        public static QName NewAssumeName() => FreshName("_assume", ref StringIdTable.AssumeCounter);
 
         /// <summary>
         /// A fresh auxiliary name built from the given prefix.
         /// </summary>
-        public static QName NewAuxName(string prefix) => FreshName("_" + prefix, ref StringIdTable.Tally4);
+        public static QName NewAuxName(string prefix) => FreshName("_" + prefix, ref StringIdTable.AuxNameCounter);
 
         /// <summary>
         /// The index of the base name of a qualified name: the name itself for a basic or packaged

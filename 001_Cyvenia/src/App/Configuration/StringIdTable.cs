@@ -16,10 +16,10 @@ internal static readonly System.Collections.Generic.Dictionary<int,string> Strin
  new System.Collections.Generic.Dictionary<int,string>();
 internal static readonly System.Collections.Generic.Dictionary<string,int> IdsByString =
  new System.Collections.Generic.Dictionary<string,int>();
-internal static int Tally1 = 0;
-internal static int Tally2 = 0;
-internal static int Tally3 = 0;
-internal static int Tally4 = 0;
+internal static int LabelCounter = 0;
+internal static int AssertCounter = 0;
+internal static int AssumeCounter = 0;
+internal static int AuxNameCounter = 0;
 internal static int Tally5 = 0;
 internal static int Tally6 = 0;
 internal static int Tally7 = 0;
