@@ -800,8 +800,8 @@ namespace Cyvenia.Core
             }
         }
 
-        // Missing halves of partial closures in Specifications.2/.4, Specifications.Printers and
-        // specifications_aux.
+        // Missing halves of partial closures in Specifications.CaseViewsAndConnectives/.AutomatonPrinters,
+        // Specifications.Printers and Specifications.FreeVarsAndSubst.
         public abstract partial class SpecExpr
         {
             internal partial class PastStrongUntilCase
