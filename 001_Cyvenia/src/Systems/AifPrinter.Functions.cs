@@ -14,7 +14,7 @@ using Attrs = Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, strin
 namespace Cyvenia.Systems
 {
     /// <summary>
-    /// The top-level printers of AifPrinter whose closures stand in AifPrinter.8-24: literals,
+    /// The top-level printers of AifPrinter whose closures stand in AifPrinter.*Xml.cs: literals,
     /// names, types, declarations, the expression and specification serialisers, system parts,
     /// proof goals and specifications.
     /// </summary>
@@ -498,14 +498,14 @@ namespace Cyvenia.Systems
                 PrnXMLSystem(sys, specL).Invoke(new StreamTextWriter(outStream));
         }
 
-        // The other half of IndexedPrinter (AifPrinter.19).
+        // The other half of IndexedPrinter (AifPrinter.PastAndAutomataXml).
         internal sealed partial class IndexedPrinter
         {
             public override PrnFn Invoke(int v) => PrnXMLStatevar(v);
             internal static readonly IndexedPrinter Instance = new IndexedPrinter();
         }
 
-        // The other half of AbbrevTableIterator (AifPrinter.20).
+        // The other half of AbbrevTableIterator (AifPrinter.CallArgsXml).
         internal sealed partial class AbbrevTableIterator
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -520,7 +520,7 @@ namespace Cyvenia.Systems
             }
         }
 
-        // The closures of AifPrinter.4's functions (PrnXMLStatevars .. PrnXMLAbbrevTable).
+        // The closures of AifPrinter.AutomataAndAbbrevs' functions (PrnXMLStatevars .. PrnXMLAbbrevTable).
         [Serializable]
         internal sealed class IntListPrinter : PrnFn
         {
