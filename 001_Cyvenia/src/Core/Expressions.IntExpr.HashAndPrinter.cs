@@ -24,7 +24,7 @@ namespace Cyvenia.Core{
                     // Tag 0 (IntVar) falls into the default branch. Any other unlisted tag would
                     // also be cast to IntVar here and throw, so a new case needs its own branch.
                     default: {
-                            var b = (IntExpr.IntVar)((object)this);
+                            var b = (IntExpr.IntVar)this;
                             i = 0;
                             // item2 is an optional bit list and is hashed through the generic
                             // structural hasher with the same comparer. item1 is combined after
@@ -34,32 +34,32 @@ namespace Cyvenia.Core{
                             return i;
                         }
                     case 1: {
-                            var c = (IntExpr.IntConst)((object)this);
+                            var c = (IntExpr.IntConst)this;
                             i = 1;
                             i = CombineHash(i, c.item.GetHashCode(comp));
                             return i;
                         }
                     case 2: {
-                            var d = (IntExpr.IntOfNat)((object)this);
+                            var d = (IntExpr.IntOfNat)this;
                             i = 2;
                             i = CombineHash(i, d.item.GetHashCode(comp));
                             return i;
                         }
                     case 3: {
-                            var e = (IntExpr.IntOfBtv)((object)this);
+                            var e = (IntExpr.IntOfBtv)this;
                             i = 3;
                             i = CombineHash(i, e.item.GetHashCode(comp));
                             return i;
                         }
                     case 4: {
-                            var f = (IntExpr.IntSat)((object)this);
+                            var f = (IntExpr.IntSat)this;
                             i = 4;
                             i = CombineHash(i, f.item2.GetHashCode(comp));
                             i = CombineHash(i, f.item1.GetHashCode(comp));
                             return i;
                         }
                     case 5: {
-                            var g = (IntExpr.IntAdd)((object)this);
+                            var g = (IntExpr.IntAdd)this;
                             i = 5;
                             // Fields are combined from the last to the first, item2 before item1.
                             // Reordering them changes every hash value but not equality.
@@ -68,35 +68,35 @@ namespace Cyvenia.Core{
                             return i;
                         }
                     case 6: {
-                            var h = (IntExpr.IntSub)((object)this);
+                            var h = (IntExpr.IntSub)this;
                             i = 6;
                             i = CombineHash(i, h.item2.GetHashCode(comp));
                             i = CombineHash(i, h.item1.GetHashCode(comp));
                             return i;
                         }
                     case 7: {
-                            var i0 = (IntExpr.IntMul)((object)this);
+                            var i0 = (IntExpr.IntMul)this;
                             i = 7;
                             i = CombineHash(i, i0.item2.GetHashCode(comp));
                             i = CombineHash(i, i0.item1.GetHashCode(comp));
                             return i;
                         }
                     case 8: {
-                            var i1 = (IntExpr.IntDiv)((object)this);
+                            var i1 = (IntExpr.IntDiv)this;
                             i = 8;
                             i = CombineHash(i, i1.item2.GetHashCode(comp));
                             i = CombineHash(i, i1.item1.GetHashCode(comp));
                             return i;
                         }
                     case 9: {
-                            var i2 = (IntExpr.IntMod)((object)this);
+                            var i2 = (IntExpr.IntMod)this;
                             i = 9;
                             i = CombineHash(i, i2.item2.GetHashCode(comp));
                             i = CombineHash(i, i2.item1.GetHashCode(comp));
                             return i;
                         }
                     case 10: {
-                            var i3 = (IntExpr.IntIte)((object)this);
+                            var i3 = (IntExpr.IntIte)this;
                             i = 10;
                             i = CombineHash(i, i3.item3.GetHashCode(comp));
                             i = CombineHash(i, i3.item2.GetHashCode(comp));
@@ -104,7 +104,7 @@ namespace Cyvenia.Core{
                             return i;
                         }
                     case 11: {
-                            var i4 = (IntExpr.IntCase)((object)this);
+                            var i4 = (IntExpr.IntCase)this;
                             i = 11;
                             // The arm list is hashed as one structural list, so the order of the
                             // (condition, value) pairs affects the result.
@@ -113,26 +113,26 @@ namespace Cyvenia.Core{
                             return i;
                         }
                     case 12: {
-                            var i5 = (IntExpr.IntNext)((object)this);
+                            var i5 = (IntExpr.IntNext)this;
                             i = 12;
                             i = CombineHash(i, i5.item.GetHashCode(comp));
                             return i;
                         }
                     case 13: {
-                            var i6 = (IntExpr.IntCont)((object)this);
+                            var i6 = (IntExpr.IntCont)this;
                             i = 13;
                             i = CombineHash(i, i6.item.GetHashCode(comp));
                             return i;
                         }
                     case 14: {
-                            var i7 = (IntExpr.IntArrAcc)((object)this);
+                            var i7 = (IntExpr.IntArrAcc)this;
                             i = 14;
                             i = CombineHash(i, i7.item2.GetHashCode(comp));
                             i = CombineHash(i, i7.item1.GetHashCode(comp));
                             return i;
                         }
                     case 15: {
-                            var i8 = (IntExpr.IntTupAcc)((object)this);
+                            var i8 = (IntExpr.IntTupAcc)this;
                             i = 15;
                             // The tuple index is a plain int and is combined as its own hash,
                             // without the comparer.
@@ -166,11 +166,11 @@ namespace Cyvenia.Core{
             public FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> pprinter {
                 get { switch (Tag) {
                     default: {
-                            var t = (IntExpr.IntVar)((object)this);
+                            var t = (IntExpr.IntVar)this;
                             return t.item1.pprinter;
                         }
                     case 1: {
-                            var t = (IntExpr.IntConst)((object)this);
+                            var t = (IntExpr.IntConst)this;
                             FSharpList<bool> s = t.item;
                             FSharpFunc<FSharpFunc<string, Unit>, Unit> t_3;
                             // The constant is stored as a bit list and is turned into signed
@@ -180,19 +180,19 @@ namespace Cyvenia.Core{
                             return new Expressions.PrecedenceProvider(t_3);
                         }
                     case 2: {
-                            var t = (IntExpr.IntOfNat)((object)this);
+                            var t = (IntExpr.IntOfNat)this;
                             NatExpr v = t.item;
                             var s = FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Cons(v.pprinter, FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Empty);
                             return new Expressions.Nat2IntCallPrinter(s);
                         }
                     case 3: {
-                            var t = (IntExpr.IntOfBtv)((object)this);
+                            var t = (IntExpr.IntOfBtv)this;
                             BtvExpr v = t.item;
                             var s = FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Cons(v.pprinter, FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Empty);
                             return new Expressions.Bv2IntCallPrinter(s);
                         }
                     case 4: {
-                            var t = (IntExpr.IntSat)((object)this);
+                            var t = (IntExpr.IntSat)this;
                             IntExpr e = t.item2;
                             FSharpList<bool> s = t.item1;
                             FSharpFunc<FSharpFunc<string, Unit>, Unit> t_1;
@@ -206,7 +206,7 @@ namespace Cyvenia.Core{
                             return new Expressions.SatCallPrinter(u);
                         }
                     case 5: {
-                            var t = (IntExpr.IntAdd)((object)this);
+                            var t = (IntExpr.IntAdd)this;
                             IntExpr v = t.item2;
                             IntExpr vz = t.item1;
                             // item1 is the left operand and item2 the right one. Printing goes
@@ -216,7 +216,7 @@ namespace Cyvenia.Core{
                             return new Expressions.AddPrinter(v_1, v_2);
                         }
                     case 6: {
-                            var t = (IntExpr.IntSub)((object)this);
+                            var t = (IntExpr.IntSub)this;
                             IntExpr v = t.item2;
                             IntExpr vz = t.item1;
                             FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> v_1 = vz.pprinter;
@@ -224,7 +224,7 @@ namespace Cyvenia.Core{
                             return new Expressions.SubtractPrinter(v_1, v_2);
                         }
                     case 7: {
-                            var t = (IntExpr.IntMul)((object)this);
+                            var t = (IntExpr.IntMul)this;
                             IntExpr v = t.item2;
                             IntExpr vz = t.item1;
                             FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> v_1 = vz.pprinter;
@@ -232,7 +232,7 @@ namespace Cyvenia.Core{
                             return new Expressions.MultiplyPrinter2(v_1, v_2);
                         }
                     case 8: {
-                            var t = (IntExpr.IntDiv)((object)this);
+                            var t = (IntExpr.IntDiv)this;
                             IntExpr v = t.item2;
                             IntExpr vz = t.item1;
                             FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> v_1 = vz.pprinter;
@@ -240,7 +240,7 @@ namespace Cyvenia.Core{
                             return new Expressions.DividePrinter2(v_1, v_2);
                         }
                     case 9: {
-                            var t = (IntExpr.IntMod)((object)this);
+                            var t = (IntExpr.IntMod)this;
                             IntExpr v = t.item2;
                             IntExpr vz = t.item1;
                             FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> v_1 = vz.pprinter;
@@ -248,7 +248,7 @@ namespace Cyvenia.Core{
                             return new Expressions.ModuloPrinter2(v_1, v_2);
                         }
                     case 10: {
-                            var t = (IntExpr.IntIte)((object)this);
+                            var t = (IntExpr.IntIte)this;
                             IntExpr v = t.item3;
                             IntExpr v2 = t.item2;
                             BoolExpr v3 = t.item1;
@@ -261,7 +261,7 @@ namespace Cyvenia.Core{
                             return new Expressions.OperandHolder(v_2);
                         }
                     case 11: {
-                            var t = (IntExpr.IntCase)((object)this);
+                            var t = (IntExpr.IntCase)this;
                             IntExpr v = t.item2;
                             FSharpList<Tuple<BoolExpr, IntExpr>> v2 = t.item1;
                             // Each (condition, value) arm gets its own printer, in list order. The
@@ -275,19 +275,19 @@ namespace Cyvenia.Core{
                             return new Expressions.CasePrinter3(arms);
                         }
                     case 12: {
-                            var t = (IntExpr.IntNext)((object)this);
+                            var t = (IntExpr.IntNext)this;
                             IntExpr v = t.item;
                             var s = FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Cons(v.pprinter, FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Empty);
                             return new Expressions.NextPrinter4(s);
                         }
                     case 13: {
-                            var t = (IntExpr.IntCont)((object)this);
+                            var t = (IntExpr.IntCont)this;
                             IntExpr v = t.item;
                             var s = FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Cons(v.pprinter, FSharpList<FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>>>.Empty);
                             return new Expressions.ContPrinter2(s);
                         }
                     case 14: {
-                            var t = (IntExpr.IntArrAcc)((object)this);
+                            var t = (IntExpr.IntArrAcc)this;
                             NatExpr e = t.item2;
                             ArrExpr v2 = t.item1;
                             FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> v_1 = v2.pprinter;
@@ -297,13 +297,13 @@ namespace Cyvenia.Core{
                             return new Expressions.SeqPrinter2(s);
                         }
                     case 15: {
-                            var t = (IntExpr.IntTupAcc)((object)this);
+                            var t = (IntExpr.IntTupAcc)this;
                             TupExpr r = t.item1;
                             int vz = t.item2;
                             FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> v = r.pprinter;
                             // Invariant culture keeps the printed index the same whatever culture
                             // the process runs under.
-                            string s = vz.ToString((IFormatProvider)System.Globalization.CultureInfo.InvariantCulture);
+                            string s = vz.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             FSharpFunc<FSharpFunc<string, Unit>, Unit> t_1 = new Expressions.StringPrinter2(s);
                             FSharpFunc<int, FSharpFunc<FSharpFunc<string, Unit>, Unit>> t_2 = new Expressions.PrinterFnWrapper(t_1);
                             return new Expressions.DotInfixPrinter3(v, t_2);
