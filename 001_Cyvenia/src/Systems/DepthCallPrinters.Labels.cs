@@ -106,8 +106,7 @@ namespace Cyvenia.Systems
             /// </summary>
             public override sealed string ToString()
             {
-                DepthCall _this = this;
-                return Cyvenia.Core.Printer.Prn2Str(_this.printer);
+                return Cyvenia.Core.Printer.Prn2Str(this.printer);
             }
             public bool Equals(DepthCall obj)
             {

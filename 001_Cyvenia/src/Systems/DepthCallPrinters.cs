@@ -159,12 +159,11 @@ namespace Cyvenia.Systems
                 {
                     if (obj != null)
                     {
-                        DepthCall obj2 = obj;
                         int a;
                         IComparer b = LanguagePrimitives.GenericComparer;
                         QName c = this.DepthName;
-                        QName d = obj2.DepthName;
-                        a = c.CompareTo((object)d, b);
+                        QName d = obj.DepthName;
+                        a = c.CompareTo(d, b);
                         if (a < 0)
                         {
                             return a;
@@ -213,11 +212,10 @@ namespace Cyvenia.Systems
                 {
                     if (obj2 != null)
                     {
-                        DepthCall obj3 = obj2;
                         int a;
                         QName b = this.DepthName;
-                        QName c = obj3.DepthName;
-                        a = b.CompareTo((object)c, comp);
+                        QName c = obj2.DepthName;
+                        a = b.CompareTo(c, comp);
                         if (a < 0)
                         {
                             return a;
@@ -226,7 +224,7 @@ namespace Cyvenia.Systems
                         {
                             return a;
                         }
-                        return Aif.CompareDepthCallRestWith(comp, this, obj3, null);
+                        return Aif.CompareDepthCallRestWith(comp, this, obj2, null);
                     }
                     else
                     {
