@@ -407,8 +407,7 @@ namespace Cyvenia.Core
             /// </summary>
             public override string ToString()
             {
-                ArrExpr arrExpr = this;
-                return Printer.Prn2Str(arrExpr.pprinter.Invoke(1000));
+                return Printer.Prn2Str(pprinter.Invoke(1000));
             }
 
             public sealed override bool Equals(object obj)

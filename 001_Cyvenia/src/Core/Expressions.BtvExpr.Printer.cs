@@ -325,14 +325,9 @@ namespace Cyvenia.Core
 
             public override string ToString()
             {
-                // The cast always succeeds because this is already a BtvExpr.
-                BtvExpr bExpr = this as BtvExpr;
-                var func = bExpr.pprinter;
-                int num = 1000;
-                var func1 = func;
                 // The outermost printer receives 1000 as its int argument, and Prn2Str turns the
                 // result into a string.
-                return Printer.Prn2Str(func1.Invoke(num));
+                return Printer.Prn2Str(pprinter.Invoke(1000));
             }
 
             public sealed override bool Equals(object obj)

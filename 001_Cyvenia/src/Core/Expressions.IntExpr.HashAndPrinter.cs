@@ -321,10 +321,9 @@ namespace Cyvenia.Core{
                 return new Expressions.AnnotationPrinter(t, t_1);
             }
             public override string ToString() {
-                var t = this;
                 // 1000 is the context value for the outermost node. Changing it can change which
                 // parentheses appear at the top level.
-                return Printer.Prn2Str(t.pprinter.Invoke(1000));
+                return Printer.Prn2Str(pprinter.Invoke(1000));
             }
             public sealed override bool Equals(object obj) {
                 // Like the comparer overload: null or another type gives false.
