@@ -97,8 +97,7 @@ public static partial class AifPrinter
         // order whatever order they were added in, with no duplicates. An empty set gives a block
         // with no equation children.
         FSharpList<Cyvenia.Core.Specifications.TransEqu> vL = Microsoft.FSharp.Collections.SetModule.ToList(eqL);
-        FSharpFunc<Cyvenia.Core.Specifications.TransEqu, FSharpFunc<FSharpFunc<string, Unit>, Unit>> param0 = printer;
-        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new TransEqsIterator(param0, vL), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
+        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new TransEqsIterator(printer, vL), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
 
         return new TransEqsBlock(attributes, elements);
     }
@@ -110,8 +109,7 @@ public static partial class AifPrinter
         // Same ordering as the transition equations: set order, duplicates already merged, and an
         // empty set still emits the block.
         FSharpList<Cyvenia.Core.Expressions.BoolExpr> vL = Microsoft.FSharp.Collections.SetModule.ToList(fairness);
-        FSharpFunc<Cyvenia.Core.Expressions.BoolExpr, FSharpFunc<FSharpFunc<string, Unit>, Unit>> param0 = printer;
-        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new BoolExprListPrinter(param0, vL), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
+        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new BoolExprListPrinter(printer, vL), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
 
         return new FairnessBlock(attributes, elements);
     }
@@ -141,9 +139,8 @@ public static partial class AifPrinter
         }
         else
         {
-            FSharpOption<Cyvenia.Core.Expressions.BoolExpr> ds = dfn; 
             // Value is reached only after the null check, so it cannot be read from None.
-            Cyvenia.Core.Expressions.BoolExpr e = ds.Value;
+            Cyvenia.Core.Expressions.BoolExpr e = dfn.Value;
             FSharpList<System.Tuple<string, string>> attributes = FSharpList<System.Tuple<string, string>>.Empty;
             FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>> elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(PrnXMLQName(qn), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(PrnXMLBoolExpr(e), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty));
             var items = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new AbbrevElementNode(attributes, elements), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
@@ -181,9 +178,8 @@ public static partial class AifPrinter
         }
         else
         {
-            FSharpOption<System.Tuple<Cyvenia.Core.Expressions.Expr, Cyvenia.Core.Expressions.BoolExpr>> ds = arg; 
-            Cyvenia.Core.Expressions.BoolExpr e = ds.Value.Item2;
-            Cyvenia.Core.Expressions.Expr qn = ds.Value.Item1;
+            Cyvenia.Core.Expressions.BoolExpr e = arg.Value.Item2;
+            Cyvenia.Core.Expressions.Expr qn = arg.Value.Item1;
             FSharpList<System.Tuple<string, string>> attributes = FSharpList<System.Tuple<string, string>>.Empty;
             // Item2 is read first above, but the expression (Item1) is emitted before the Boolean
             // part.
