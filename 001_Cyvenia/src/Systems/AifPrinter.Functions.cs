@@ -14,7 +14,7 @@ using Attrs = Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, strin
 namespace Cyvenia.Systems
 {
     /// <summary>
-    /// The top-level printers of AifPrinter whose closures stand in AifPrinter.8-24: literals,
+    /// The top-level printers of AifPrinter whose closures stand in AifPrinter.*Xml.cs: literals,
     /// names, types, declarations, the expression and specification serialisers, system parts,
     /// proof goals and specifications.
     /// </summary>
@@ -91,10 +91,10 @@ namespace Cyvenia.Systems
         /// </summary>
         public static PrnFn PrnXMLDeclaration(QName qn, Decl decl)
         {
-            if (decl.vwz.Equals(Flow.Label))
+            if (decl.flow.Equals(Flow.Label))
                 return new IndentedBlockList(Childs(new LabelElement(NoAttrs, Childs(PrnXMLQName(qn)))));
-            Attrs attributes = Attrs.Cons(new Tuple<string, string>("flow", Flow2Lit(decl.vwz)), Attr("storage", Storage2Lit(decl.vxa)));
-            return new IndentedItemList(Childs(Printer.PrnXMLElem("decl", attributes, Childs(PrnXMLQName(qn), PrnXMLQType(decl.vxb)))));
+            Attrs attributes = Attrs.Cons(new Tuple<string, string>("flow", Flow2Lit(decl.flow)), Attr("storage", Storage2Lit(decl.storage)));
+            return new IndentedItemList(Childs(Printer.PrnXMLElem("decl", attributes, Childs(PrnXMLQName(qn), PrnXMLQType(decl.type)))));
         }
 
         public static PrnFn PrnXMLLhsExpr(LhsExpr lhs)
@@ -377,8 +377,8 @@ namespace Cyvenia.Systems
         }
 
         static FSharpList<PrnFn> AutomatonChilds(AutomatonSymb aut) => Childs(
-            PrnXMLStatevars(SetModule.ToList(aut.vme)), PrnXMLInitial(aut.vmf), PrnXMLTransRel(aut.vmg),
-            PrnXMLFairness(aut.vmh), PrnXMLAccept(Acceptance(aut.vmj, aut.vmi)));
+            PrnXMLStatevars(SetModule.ToList(aut.atomsVars)), PrnXMLInitial(aut.envConstrs), PrnXMLTransRel(aut.sysConstrs),
+            PrnXMLFairness(aut.Gconjs), PrnXMLAccept(Acceptance(aut.acceptanceType, aut.sysOrNxt)));
 
         public static PrnFn PrnXMLSpecExpr(SpecExpr phi)
         {
@@ -439,14 +439,14 @@ namespace Cyvenia.Systems
         /// </summary>
         public static PrnFn PrnXMLSystemPart(Aif.SystemPart part)
         {
-            return Printer.PrnXMLElemBlock("systemPart", Attr("name", NameOfIndex(part.vix)), Childs(
-                Printer.PrnXMLElemBlock("interface", NoAttrs, Childs(new DeclarationListWriter(part.viy, DeclarationXmlWriter.Instance))),
-                Printer.PrnXMLElemBlock("locals", NoAttrs, Childs(new DeclarationListFormatter(part.viz, DeclarationXmlFormatter.Instance))),
-                PrnXMLAbbrevs(part.vja),
-                PrnXMLControlFlow(part.vjb),
-                PrnXMLDataFlow(part.vjc),
-                PrnXMLAssertions(part.vjd),
-                new IndentedListPrinter2(Childs(new InvariantElementPrinter(NoAttrs, Childs(PrnXMLBoolExpr(part.vje)))))));
+            return Printer.PrnXMLElemBlock("systemPart", Attr("name", NameOfIndex(part.nameIndex)), Childs(
+                Printer.PrnXMLElemBlock("interface", NoAttrs, Childs(new DeclarationListWriter(part.interfaceDecls, DeclarationXmlWriter.Instance))),
+                Printer.PrnXMLElemBlock("locals", NoAttrs, Childs(new DeclarationListFormatter(part.localDecls, DeclarationXmlFormatter.Instance))),
+                PrnXMLAbbrevs(part.abbreviations),
+                PrnXMLControlFlow(part.controlFlow),
+                PrnXMLDataFlow(part.dataFlow),
+                PrnXMLAssertions(part.assertions),
+                new IndentedListPrinter2(Childs(new InvariantElementPrinter(NoAttrs, Childs(PrnXMLBoolExpr(part.invariant)))))));
         }
 
         public static PrnFn PrnXMLProofGoal(ProofGoal pg)
@@ -460,8 +460,8 @@ namespace Cyvenia.Systems
 
         public static PrnFn PrnXMLSpecification(Aif.Specification spec)
         {
-            return Printer.PrnXMLElemBlock("specification", Attr("observer", Printer.Prn2Str(spec.vjf.pprinter.Invoke(1000))),
-                Childs(new ProofGoalListPrinter(ProofGoalXmlPrinter.Instance, spec.vjg)));
+            return Printer.PrnXMLElemBlock("specification", Attr("observer", Printer.Prn2Str(spec.observer.pprinter.Invoke(1000))),
+                Childs(new ProofGoalListPrinter(ProofGoalXmlPrinter.Instance, spec.goals)));
         }
 
         /// <summary>
@@ -471,10 +471,10 @@ namespace Cyvenia.Systems
         public static PrnFn PrnXMLSystem(Aif.AIFSystem sys, FSharpList<Aif.Specification> specL)
         {
             BoolExpr invariant = BoolExpr.NewBoolConst(false);
-            foreach (Aif.SystemPart part in sys.vku)
-                invariant = MkBoolDisj(invariant, part.vje);
+            foreach (Aif.SystemPart part in sys.parts)
+                invariant = MkBoolDisj(invariant, part.invariant);
             return Printer.PrnXMLElemBlock("system", NoAttrs, Childs(
-                new SystemPartListPrinter(sys.vku, SystemPartXmlPrinter.Instance),
+                new SystemPartListPrinter(sys.parts, SystemPartXmlPrinter.Instance),
                 new SpecificationListPrinter(specL, SpecificationXmlPrinter.Instance),
                 new FuncListHolder(Childs(new InvarXmlPrinter(NoAttrs, Childs(PrnXMLBoolExpr(invariant)))))));
         }
@@ -498,14 +498,14 @@ namespace Cyvenia.Systems
                 PrnXMLSystem(sys, specL).Invoke(new StreamTextWriter(outStream));
         }
 
-        // The other half of IndexedPrinter (AifPrinter.19).
+        // The other half of IndexedPrinter (AifPrinter.PastAndAutomataXml).
         internal sealed partial class IndexedPrinter
         {
             public override PrnFn Invoke(int v) => PrnXMLStatevar(v);
             internal static readonly IndexedPrinter Instance = new IndexedPrinter();
         }
 
-        // The other half of AbbrevTableIterator (AifPrinter.20).
+        // The other half of AbbrevTableIterator (AifPrinter.CallArgsXml).
         internal sealed partial class AbbrevTableIterator
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -520,7 +520,7 @@ namespace Cyvenia.Systems
             }
         }
 
-        // The closures of AifPrinter.4's functions (PrnXMLStatevars .. PrnXMLAbbrevTable).
+        // The closures of AifPrinter.AutomataAndAbbrevs' functions (PrnXMLStatevars .. PrnXMLAbbrevTable).
         [Serializable]
         internal sealed class IntListPrinter : PrnFn
         {
@@ -632,21 +632,21 @@ namespace Cyvenia.Systems
         }
 
         /// <summary>
-        /// The console printers of App.Configuration.PrintingDefaults: ijd.tdi writes a string
-        /// after n spaces of indentation, ije.tdj writes a string as it is.
+        /// The console printers of App.Configuration.PrintingDefaults: IndentedConsoleWriter.Instance writes a string
+        /// after n spaces of indentation, ConsoleWriter.Instance writes a string as it is.
         /// </summary>
         [Serializable]
-        internal sealed class ijd : FSharpFunc<int, FSharpFunc<string, Unit>>
+        internal sealed class IndentedConsoleWriter : FSharpFunc<int, FSharpFunc<string, Unit>>
         {
             public override FSharpFunc<string, Unit> Invoke(int n) => FSharpFunc<string, Unit>.FromConverter(s => { Console.Out.Write(new string(' ', n) + s); return null; });
-            internal static readonly FSharpFunc<int, FSharpFunc<string, Unit>> tdi = new ijd();
+            internal static readonly FSharpFunc<int, FSharpFunc<string, Unit>> Instance = new IndentedConsoleWriter();
         }
 
         [Serializable]
-        internal sealed class ije : FSharpFunc<string, Unit>
+        internal sealed class ConsoleWriter : FSharpFunc<string, Unit>
         {
             public override Unit Invoke(string s) { Console.Out.Write(s); return null; }
-            internal static readonly FSharpFunc<string, Unit> tdj = new ije();
+            internal static readonly FSharpFunc<string, Unit> Instance = new ConsoleWriter();
         }
     }
 

@@ -106,14 +106,13 @@ namespace Cyvenia.Systems
             /// </summary>
             public override sealed string ToString()
             {
-                DepthCall _this = this;
-                return Cyvenia.Core.Printer.Prn2Str(_this.printer);
+                return Cyvenia.Core.Printer.Prn2Str(this.printer);
             }
             public bool Equals(DepthCall obj)
             {
                 if (this != null)
                 {
-                    return Aif.vez(this, obj, null);
+                    return Aif.EqualDepthCalls(this, obj, null);
                 }
                 else
                 {

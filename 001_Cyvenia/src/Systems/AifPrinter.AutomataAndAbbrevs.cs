@@ -68,12 +68,12 @@ public static partial class AifPrinter
 
     public static FSharpFunc<FSharpFunc<string, Unit>, Unit> PrnXMLTransEq(Cyvenia.Core.Specifications.TransEqu tr)
     {
-        var param0 = new System.Tuple<string, string>("name", Cyvenia.Core.Names.NameOfIndex(tr.vmk));
+        var param0 = new System.Tuple<string, string>("name", Cyvenia.Core.Names.NameOfIndex(tr.stateVar));
         var param1 = "val";
         string param2;
 
         // Literal lowercase strings are used because bool.ToString() gives "True" and "False".
-        if (tr.vml)
+        if (tr.initValue)
         {
             param2 = "true";
         }
@@ -84,7 +84,7 @@ public static partial class AifPrinter
 
         // Attribute order is name then val, matching the Cons order here.
         var attributes = FSharpList<System.Tuple<string, string>>.Cons(param0, FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>(param1, param2), FSharpList<System.Tuple<string, string>>.Empty));
-        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(PrnXMLBoolExpr(tr.vmm), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
+        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(PrnXMLBoolExpr(tr.rhs), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
 
         return new TransEqBlock(attributes, elements);
     }
@@ -97,8 +97,7 @@ public static partial class AifPrinter
         // order whatever order they were added in, with no duplicates. An empty set gives a block
         // with no equation children.
         FSharpList<Cyvenia.Core.Specifications.TransEqu> vL = Microsoft.FSharp.Collections.SetModule.ToList(eqL);
-        FSharpFunc<Cyvenia.Core.Specifications.TransEqu, FSharpFunc<FSharpFunc<string, Unit>, Unit>> param0 = printer;
-        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new TransEqsIterator(param0, vL), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
+        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new TransEqsIterator(printer, vL), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
 
         return new TransEqsBlock(attributes, elements);
     }
@@ -110,8 +109,7 @@ public static partial class AifPrinter
         // Same ordering as the transition equations: set order, duplicates already merged, and an
         // empty set still emits the block.
         FSharpList<Cyvenia.Core.Expressions.BoolExpr> vL = Microsoft.FSharp.Collections.SetModule.ToList(fairness);
-        FSharpFunc<Cyvenia.Core.Expressions.BoolExpr, FSharpFunc<FSharpFunc<string, Unit>, Unit>> param0 = printer;
-        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new BoolExprListPrinter(param0, vL), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
+        var elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new BoolExprListPrinter(printer, vL), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
 
         return new FairnessBlock(attributes, elements);
     }
@@ -141,9 +139,8 @@ public static partial class AifPrinter
         }
         else
         {
-            FSharpOption<Cyvenia.Core.Expressions.BoolExpr> ds = dfn; 
             // Value is reached only after the null check, so it cannot be read from None.
-            Cyvenia.Core.Expressions.BoolExpr e = ds.Value;
+            Cyvenia.Core.Expressions.BoolExpr e = dfn.Value;
             FSharpList<System.Tuple<string, string>> attributes = FSharpList<System.Tuple<string, string>>.Empty;
             FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>> elements = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(PrnXMLQName(qn), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(PrnXMLBoolExpr(e), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty));
             var items = FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Cons(new AbbrevElementNode(attributes, elements), FSharpList<FSharpFunc<FSharpFunc<string, Unit>, Unit>>.Empty);
@@ -156,9 +153,9 @@ public static partial class AifPrinter
         // Each pair is an optional definition and its name, in the order toList returns them.
         FSharpList<System.Tuple<FSharpOption<Cyvenia.Core.Expressions.BoolExpr>, Cyvenia.Core.Names.QName>> arg = Cyvenia.Core.Abbreviations.AbbrevTable.toList(abbrevs);
         string param0 = "abbreviations";
-        System.Tuple<string, string> param1 = new System.Tuple<string, string>("name", abbrevs.vpt);
+        System.Tuple<string, string> param1 = new System.Tuple<string, string>("name", abbrevs.name);
         string param2 = "size";
-        int b = abbrevs.vpu;
+        int b = abbrevs.size;
         // The size goes through Int2BL and BL2Lit rather than int.ToString(), so its text form
         // follows those helpers. Attributes are name then size.
         FSharpList<System.Tuple<string, string>> param3 = FSharpList<System.Tuple<string, string>>.Cons(param1, FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>(param2, BL2Lit(Cyvenia.Core.StaticEvaluation.Int2BL(b))), FSharpList<System.Tuple<string, string>>.Empty));
@@ -181,9 +178,8 @@ public static partial class AifPrinter
         }
         else
         {
-            FSharpOption<System.Tuple<Cyvenia.Core.Expressions.Expr, Cyvenia.Core.Expressions.BoolExpr>> ds = arg; 
-            Cyvenia.Core.Expressions.BoolExpr e = ds.Value.Item2;
-            Cyvenia.Core.Expressions.Expr qn = ds.Value.Item1;
+            Cyvenia.Core.Expressions.BoolExpr e = arg.Value.Item2;
+            Cyvenia.Core.Expressions.Expr qn = arg.Value.Item1;
             FSharpList<System.Tuple<string, string>> attributes = FSharpList<System.Tuple<string, string>>.Empty;
             // Item2 is read first above, but the expression (Item1) is emitted before the Boolean
             // part.

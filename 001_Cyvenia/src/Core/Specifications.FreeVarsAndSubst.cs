@@ -347,7 +347,7 @@ namespace Cyvenia.Core
         }
 
         /// <summary>
-        /// Only vmm contributes to the result; vmk is not included here.
+        /// Only rhs contributes to the result; stateVar is not included here.
         /// </summary>
         [Serializable]
         internal sealed class TransEquFreeVars : FSharpFunc<TransEqu, FSharpSet<TypedVar>>
@@ -359,7 +359,7 @@ namespace Cyvenia.Core
 
             public override FSharpSet<TypedVar> Invoke(TransEqu eq)
             {
-                return Expressions.FVarsBoolExpr(eq.vmm);
+                return Expressions.FVarsBoolExpr(eq.rhs);
             }
 
             internal static readonly TransEquFreeVars Instance = new TransEquFreeVars();
@@ -375,14 +375,14 @@ namespace Cyvenia.Core
 
             public override FSharpSet<TypedVar> Invoke(OutputEqu eq)
             {
-                return Expressions.FVarsBoolExpr(eq.vmo);
+                return Expressions.FVarsBoolExpr(eq.rhs);
             }
 
             internal static readonly OutputEquFreeVars Instance = new OutputEquFreeVars();
         }
 
         /// <summary>
-        /// The variable is named from vmk and always typed bool.
+        /// The variable is named from stateVar and always typed bool.
         /// </summary>
         [Serializable]
         internal sealed class TransEquVarName : FSharpFunc<TransEqu, TypedVar>
@@ -394,7 +394,7 @@ namespace Cyvenia.Core
 
             public override TypedVar Invoke(TransEqu tr)
             {
-                return new TypedVar(Names.QName.NewBasicName(tr.vmk), Types.QType.Qbool);
+                return new TypedVar(Names.QName.NewBasicName(tr.stateVar), Types.QType.Qbool);
             }
 
             internal static readonly TransEquVarName Instance = new TransEquVarName();
@@ -592,33 +592,6 @@ namespace Cyvenia.Core
             {
                 return Specifications.SubstSpecExpr(Substitution, vx);
             }
-        }
-    }
-}
-
-namespace App.Configuration
-{
-    /// <summary>
-    /// The true and false formulas are built once and shared, so callers reuse the same two
-    /// instances.
-    /// </summary>
-    internal static class BoolConstants
-    {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Cyvenia.Core.Expressions.BoolExpr TrueConst;
-
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Cyvenia.Core.Expressions.BoolExpr FalseConst;
-
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int Counter;
-
-        static BoolConstants()
-        {
-            // The runtime runs the static constructor before any static member is read, so both
-            // constants are set before first use.
-            BoolConstants.TrueConst = Cyvenia.Core.Expressions.BoolExpr.NewBoolConst(true);
-            BoolConstants.FalseConst = Cyvenia.Core.Expressions.BoolExpr.NewBoolConst(false);
         }
     }
 }
