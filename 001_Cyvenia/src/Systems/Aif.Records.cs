@@ -92,19 +92,19 @@ namespace Cyvenia.Systems
         public sealed class SurfaceCall : AifRecord<SurfaceCall>
         {
             internal QName SurfaceName, ClockName, InsideName;
-            internal BoolExpr AbortCondition, SuspendCondition;
+            internal BoolExpr StartCondition, PromptCondition;
             internal FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> Arguments;
             public QName nameM => SurfaceName;
             public QName nameI => ClockName;
-            public BoolExpr strt => AbortCondition;
-            public BoolExpr prmt => SuspendCondition;
+            public BoolExpr strt => StartCondition;
+            public BoolExpr prmt => PromptCondition;
             public QName inst => InsideName;
             public FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> args => Arguments;
             public SurfaceCall(QName nameM, QName nameI, BoolExpr strt, BoolExpr prmt, QName inst, FSharpList<FSharpOption<Tuple<Expr, BoolExpr>>> args)
             {
-                SurfaceName = nameM; ClockName = nameI; AbortCondition = strt; SuspendCondition = prmt; InsideName = inst; Arguments = args;
+                SurfaceName = nameM; ClockName = nameI; StartCondition = strt; PromptCondition = prmt; InsideName = inst; Arguments = args;
             }
-            internal override object[] Fields() => new object[] { SurfaceName, ClockName, AbortCondition, SuspendCondition, InsideName, Arguments };
+            internal override object[] Fields() => new object[] { SurfaceName, ClockName, StartCondition, PromptCondition, InsideName, Arguments };
 
             /// <summary>
             /// Text form: a "surface call" block with the header "instance : callee", the
@@ -117,8 +117,8 @@ namespace Cyvenia.Systems
                     PrnFn header = new NamedHeaderPrinter(ListModule.OfArray(new PrnFn[] { ClockName.pprinter.Invoke(1000), SeparatorPrinter.Instance, SurfaceName.pprinter.Invoke(1000) }));
                     PrnFn argumentsBlock = new BlockPrinter(Printer.PrnMap<FSharpOption<Tuple<Expr, BoolExpr>>, PrnFn>(ArgumentPrinter.Instance, Arguments));
                     PrnFn startLabel = FSharpFunc<FSharpFunc<string, Unit>, Unit>.FromConverter(strFn => strFn.Invoke("strt : "));
-                    PrnFn startLine = new IndentedListWriter(ListModule.OfArray(new PrnFn[] { startLabel, AbortCondition.pprinter.Invoke(1000) }));
-                    PrnFn promptLine = new IndentedBodyWriter(ListModule.OfArray(new PrnFn[] { ParamLabelWriter.Instance, SuspendCondition.pprinter.Invoke(1000) }));
+                    PrnFn startLine = new IndentedListWriter(ListModule.OfArray(new PrnFn[] { startLabel, StartCondition.pprinter.Invoke(1000) }));
+                    PrnFn promptLine = new IndentedBodyWriter(ListModule.OfArray(new PrnFn[] { ParamLabelWriter.Instance, PromptCondition.pprinter.Invoke(1000) }));
                     PrnFn instLine = new IndentedSequenceWriter(ListModule.OfArray(new PrnFn[] { InstanceLabelWriter.Instance, InsideName.pprinter.Invoke(1000) }));
                     return new SurfaceCallWriter(ListModule.OfArray(new PrnFn[] { header, argumentsBlock, startLine, promptLine, instLine }));
                 }

@@ -22,14 +22,14 @@ namespace Cyvenia.Systems
 
             // Each condition or name is wrapped twice: in an inner element with no attributes,
             // then in a one-item list of its enclosing printer.
-            Block abortBlock = new IndentedListPrinter(ListModule.OfArray(new Block[]
+            Block startBlock = new IndentedListPrinter(ListModule.OfArray(new Block[]
             {
-                new StartElementPrinter(Attribs.Empty, ListModule.OfArray(new Block[] { PrnXMLBoolExpr(c.AbortCondition) }))
+                new StartElementPrinter(Attribs.Empty, ListModule.OfArray(new Block[] { PrnXMLBoolExpr(c.StartCondition) }))
             }));
 
-            Block suspendBlock = new IndentedSeqPrinter(ListModule.OfArray(new Block[]
+            Block promptBlock = new IndentedSeqPrinter(ListModule.OfArray(new Block[]
             {
-                new ParamElementPrinter(Attribs.Empty, ListModule.OfArray(new Block[] { PrnXMLBoolExpr(c.SuspendCondition) }))
+                new ParamElementPrinter(Attribs.Empty, ListModule.OfArray(new Block[] { PrnXMLBoolExpr(c.PromptCondition) }))
             }));
 
             Block insideBlock = new IndentedItemsPrinter(ListModule.OfArray(new Block[]
@@ -39,7 +39,7 @@ namespace Cyvenia.Systems
 
             Block arguments = new AppListPrinter(ArgPrinterFunction.Instance, c.Arguments);
 
-            Block[] subblocks = { surfaceName, clockName, abortBlock, suspendBlock, insideBlock, arguments };
+            Block[] subblocks = { surfaceName, clockName, startBlock, promptBlock, insideBlock, arguments };
             return Cyvenia.Core.Printer.PrnXMLElemBlock(name, attribs, ListModule.OfArray(subblocks));
         }
 
