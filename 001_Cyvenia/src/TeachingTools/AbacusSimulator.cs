@@ -12,13 +12,13 @@ namespace Cyvenia.TeachingTools {
     /// Counts 1 when memAccessPos points one past instruction i and cacheHit holds true, e.g. memAccessPos 5 matches row
     /// 4.
     /// </summary>
-    internal static int CountBranchTaken(int i, AbacusState state) {
+    internal static int CountCacheHits(int i, AbacusState state) {
       return state.memAccessPos - 1 == i && state.cacheHit is { Value: true } ? 1 : 0;
     }
     /// <summary>
     /// Same memAccessPos match but with cacheHit false; a state whose cacheHit has no value counts for neither.
     /// </summary>
-    internal static int CountBranchNotTaken(int i, AbacusState state)
+    internal static int CountCacheMisses(int i, AbacusState state)
     {
       return state.memAccessPos-1==i && state.cacheHit is {Value:false} ? 1 : 0;
     }
@@ -43,9 +43,9 @@ namespace Cyvenia.TeachingTools {
         context.Output.WriteLine("</td>");
         context.Output.Write("\t\t<td>");
         {
-          var immns = context.Simulation.executions[i];
-          var phams = context.Simulation.stalls[i];
-          context.Output.Write($"{immns} + {phams} nops");
+          var executions = context.Simulation.executions[i];
+          var stalls = context.Simulation.stalls[i];
+          context.Output.Write($"{executions} + {stalls} nops");
         }
         context.Output.WriteLine("</td>");
         context.Output.Write("\t\t<td>");
@@ -59,8 +59,8 @@ namespace Cyvenia.TeachingTools {
         context.Output.WriteLine("</td>");
         context.Output.Write("\t\t<td>");
         // Reduce throws on an empty array, so states must hold at least one state.
-        int A = ArrayModule.Reduce(FuncConvert.FromFunc<int, int, int>((l, r) => l+r), context.Simulation.states.Select(state => CountBranchTaken(i, state)).ToArray());
-        int B = ArrayModule.Reduce(FuncConvert.FromFunc<int, int, int>((l, r) => l+r), context.Simulation.states.Select(state => CountBranchNotTaken(i, state)).ToArray());
+        int A = ArrayModule.Reduce(FuncConvert.FromFunc<int, int, int>((l, r) => l+r), context.Simulation.states.Select(state => CountCacheHits(i, state)).ToArray());
+        int B = ArrayModule.Reduce(FuncConvert.FromFunc<int, int, int>((l, r) => l+r), context.Simulation.states.Select(state => CountCacheMisses(i, state)).ToArray());
         // The cell stays empty when no state matched this row.
         if (A + B > 0)
         {
