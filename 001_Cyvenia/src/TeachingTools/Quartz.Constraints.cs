@@ -106,7 +106,7 @@ namespace Cyvenia.TeachingTools
         public static Tuple<BoolExpr, BoolExpr, BoolExpr, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>, FSharpList<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>>> getCompilationResult(QModule qm)
         {
             AIFModule result = Cyvenia.Quartz.Compiler.Compile(false, qm);
-            // One shared map: mInit, mActive, mAtInit, mAtCurr and mAtFinal below are all this
+            // One shared map: m, m, m, m and m below are all this
             // same reference, so every Add goes into it.
             FSharpRef<FSharpMap<LhsExpr, Expr>> m = new FSharpRef<FSharpMap<LhsExpr, Expr>>(Microsoft.FSharp.Collections.MapModule.Empty<LhsExpr, Expr>());
             var enumerator = result.abbrevs.nameOfExpr.GetEnumerator();
@@ -127,21 +127,16 @@ namespace Cyvenia.TeachingTools
             Expr e3 = Expr.NewEbool(BoolExpr.NewBoolConst(false));
             Expr e4 = Expr.NewEbool(BoolExpr.NewBoolConst(false));
             Expr e5 = Expr.NewEbool(BoolExpr.NewBoolConst(false));
-            FSharpRef<FSharpMap<LhsExpr, Expr>> mInit = m;
             LhsExpr k1 = LhsExpr.NewLhsVar(result.context.StartName, QType.Qbool);
-            mInit.contents = mInit.contents.Add(k1, e);
-            FSharpRef<FSharpMap<LhsExpr, Expr>> mActive = m;
+            m.contents = m.contents.Add(k1, e);
             LhsExpr k2 = LhsExpr.NewLhsVar(result.context.PromptName, QType.Qbool);
-            mActive.contents = mActive.contents.Add(k2, e2);
-            FSharpRef<FSharpMap<LhsExpr, Expr>> mAtInit = m;
+            m.contents = m.contents.Add(k2, e2);
             LhsExpr k3 = LhsExpr.NewLhsVar(result.context.AbortName, QType.Qbool);
-            mAtInit.contents = mAtInit.contents.Add(k3, e3);
-            FSharpRef<FSharpMap<LhsExpr, Expr>> mAtCurr = m;
+            m.contents = m.contents.Add(k3, e3);
             LhsExpr k4 = LhsExpr.NewLhsVar(result.context.SuspendName, QType.Qbool);
-            mAtCurr.contents = mAtCurr.contents.Add(k4, e4);
-            FSharpRef<FSharpMap<LhsExpr, Expr>> mAtFinal = m;
+            m.contents = m.contents.Add(k4, e4);
             LhsExpr k5 = LhsExpr.NewLhsVar(result.context.StrongAbortName, QType.Qbool);
-            mAtFinal.contents = mAtFinal.contents.Add(k5, e5);
+            m.contents = m.contents.Add(k5, e5);
             // Created after all entries are added, so every mapped action sees the complete
             // substitution.
             FSharpFunc<Tuple<BoolExpr, Cyvenia.Core.Actions.Action>, Tuple<BoolExpr, Cyvenia.Core.Actions.Action>> f = new ActionSubstituter(m);
