@@ -1,4 +1,4 @@
-// More of AbacusSim that no file of the first commit holds: the statistics tab of the report
+// More of AbacusSim: the statistics tab of the report
 // (printStats), the drawing of a program's control flow with its read-after-write conflicts (ProgramConflicts2Dot),
 // and the parts of three printing closures.
 using System;

@@ -1,4 +1,4 @@
-// More of DataflowDesynchronization that no file of the first commit holds: ParseAtom (one value of
+// More of DataflowDesynchronization: ParseAtom (one value of
 // a rule), the pp texts of patterns (the form ParseNode reads) and the Invoke of the two printing
 // closures of overlapping rules.
 using System;

@@ -1,4 +1,4 @@
-// More of DataflowStaticScheduling that no file of the first commit holds: the nodes that may fire
+// More of DataflowStaticScheduling: the nodes that may fire
 // in a step of the periodic schedule, and the comparison of the record fields after NodeNames.
 namespace Cyvenia.TeachingTools {
   using System;

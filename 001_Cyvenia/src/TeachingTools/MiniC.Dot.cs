@@ -1,4 +1,4 @@
-// More of the teaching class MiniC that no file of the first commit holds: the dot graphs of a
+// More of the teaching class MiniC: the dot graphs of a
 // process network (ProcessNetwork2Dot) and of the network with its nodes in rows by level (LeveledNetwork2Dot).
 using System.IO;
 using Microsoft.FSharp.Collections;
