@@ -46,24 +46,19 @@ namespace Cyvenia.TeachingTools
     }
 
     // Exclusive or of two Boolean expressions (sum bits of the adders).
-    internal static BoolExpr nkw(BoolExpr a, BoolExpr b) => Expressions.MkBoolNeg(Expressions.MkBoolEqu(a, b));
-    internal static BoolExpr nkx(BoolExpr a, BoolExpr b) => BooleanFunctions.nkw(a, b);
-    internal static BoolExpr nkz(BoolExpr a, BoolExpr b) => BooleanFunctions.nkw(a, b);
+    internal static BoolExpr Xor(BoolExpr a, BoolExpr b) => Expressions.MkBoolNeg(Expressions.MkBoolEqu(a, b));
 
     // The binary representation of a natural number k, least significant bit first; 0 gives [].
-    internal static int[] nlf(int k)
+    internal static int[] NatToBits(int k)
     {
       FSharpList<int> bits = FSharpList<int>.Empty;
       for (int m = k; m > 0; m = m / 2)
         bits = FSharpList<int>.Cons(m % 2, bits);
       return ArrayModule.Reverse<int>(ArrayModule.OfList<int>(bits));
     }
-    internal static int[] nlh(int k) => BooleanFunctions.nlf(k);
-    internal static int[] nlj(int k) => BooleanFunctions.nlf(k);
 
     // A binary digit as a Boolean constant.
-    internal static BoolExpr nlg(int b) => BoolExpr.NewBoolConst(b == 1);
-    internal static BoolExpr nli(int b) => BooleanFunctions.nlg(b);
+    internal static BoolExpr BitToBoolConst(int b) => BoolExpr.NewBoolConst(b == 1);
 
     // Computes an n-bit adder as a combinational Boolean IF circuit.
     public static BoolExpr[] MkNatAdd(BoolExpr[] x, BoolExpr[] y)
@@ -89,8 +84,7 @@ namespace Cyvenia.TeachingTools
       }
       // Subtraction as x + ~y + 1: the bits of y are negated and the initial carry is true. For n
       // bits this is x - y + 2^n, so the extra top bit is 1 exactly when x >= y.
-      BoolExpr[] yy = array;
-      return ArrayModule.OfList<BoolExpr>(ListModule.Reverse<BoolExpr>(ArrayModule.Fold2<BoolExpr, BoolExpr, FSharpList<BoolExpr>>(BooleanFunctions.AdderBorrowStep.Instance, FSharpList<BoolExpr>.Cons(BoolExpr.NewBoolConst(true), FSharpList<BoolExpr>.Empty), x, yy)));
+      return ArrayModule.OfList<BoolExpr>(ListModule.Reverse<BoolExpr>(ArrayModule.Fold2<BoolExpr, BoolExpr, FSharpList<BoolExpr>>(BooleanFunctions.AdderBorrowStep.Instance, FSharpList<BoolExpr>.Cons(BoolExpr.NewBoolConst(true), FSharpList<BoolExpr>.Empty), x, array)));
     }
 
     // Computes whether the binary number x is less than the number y in a combinational circuit.
@@ -161,7 +155,7 @@ namespace Cyvenia.TeachingTools
         // pairs.
         return FSharpList<BoolExpr[]>.Cons(new BoolExpr[2]
         {
-          BooleanFunctions.nkz(first, BooleanFunctions.nkz(second, third)),
+          BooleanFunctions.Xor(first, BooleanFunctions.Xor(second, third)),
           Expressions.MkBoolDisj(Expressions.MkBoolConj(third, Expressions.MkBoolDisj(second, first)), Expressions.MkBoolConj(second, first))
         }, BooleanFunctions.CompressColumns(tailOrNull2.TailOrNull));
       }
@@ -272,14 +266,14 @@ namespace Cyvenia.TeachingTools
     {
       BoolExpr[] array1 = BooleanFunctions.MkPopulationCount(x);
       // Binary representation of k
-      int[] array2 = BooleanFunctions.nlf(k);
+      int[] array2 = BooleanFunctions.NatToBits(k);
       if (array2 == null)
         throw new System.ArgumentNullException("array");
       BoolExpr[] array3 = new BoolExpr[array2.Length];
       int i = 0;
       while (i < array3.Length)
       {
-        array3[i] = BooleanFunctions.nlg(array2[i]);
+        array3[i] = BooleanFunctions.BitToBoolConst(array2[i]);
         i = i + 1;
       }
       BoolExpr[] y1 = array3;
@@ -311,14 +305,14 @@ namespace Cyvenia.TeachingTools
     {
       BoolExpr[] array1 = BooleanFunctions.MkPopulationCount(x);
       // Binary representation of k
-      int[] array2 = BooleanFunctions.nlh(k);
+      int[] array2 = BooleanFunctions.NatToBits(k);
       if (array2 == null)
         throw new System.ArgumentNullException("array");
       BoolExpr[] array3 = new BoolExpr[array2.Length];
       int i = 0;
       while (i < array3.Length)
       {
-        array3[i] = BooleanFunctions.nli(array2[i]);
+        array3[i] = BooleanFunctions.BitToBoolConst(array2[i]);
         i = i + 1;
       }
       BoolExpr[] y1 = array3;
@@ -379,7 +373,7 @@ namespace Cyvenia.TeachingTools
       while (index1 <= num3)
       {
         // The binary representation of index1.
-        int[] z = BooleanFunctions.nlj(index1);
+        int[] z = BooleanFunctions.NatToBits(index1);
         BoolExpr xi = BoolExpr.NewBoolConst(true);
         int num4;
         int index2 = 0;
@@ -400,15 +394,14 @@ namespace Cyvenia.TeachingTools
           {
             boolExpr2 = BoolExpr.NewBoolNeg(x[index2]);
           }
-          BoolExpr boolExpr3 = boolExpr2;
-          xi = Expressions.MkBoolConj(boolExpr3, xi);
+          xi = Expressions.MkBoolConj(boolExpr2, xi);
           index2 = index2 + 1;
         }
         // The term holds when x encodes address index1 and the stored bit y[index1] is set. The
         // full disjunction selects y at the address given by x.
         xi = Expressions.MkBoolConj(y[index1], xi);
         // Every term is also printed to standard output as it is added.
-        PrintfModule.PrintFormatToTextWriter<FSharpFunc<BoolExpr, Unit>>((TextWriter)Console.Out, new PrintfFormat<FSharpFunc<BoolExpr, Unit>, TextWriter, Unit, Unit, BoolExpr>("adding %O\n")).Invoke(xi);
+        PrintfModule.PrintFormatToTextWriter<FSharpFunc<BoolExpr, Unit>>(Console.Out, new PrintfFormat<FSharpFunc<BoolExpr, Unit>, TextWriter, Unit, Unit, BoolExpr>("adding %O\n")).Invoke(xi);
         boolExpr1 = Expressions.MkBoolDisj(xi, boolExpr1);
         index1 = index1 + 1;
       }
@@ -984,7 +977,7 @@ namespace Cyvenia.TeachingTools
       [DebuggerNonUserCode]
       public override object Specialize<T>()
       {
-        return (object)new BooleanFunctions.PrefixedFormatter<T>(this.x, this);
+        return new BooleanFunctions.PrefixedFormatter<T>(this.x, this);
       }
     }
     [Serializable]
@@ -1022,7 +1015,7 @@ namespace Cyvenia.TeachingTools
         FSharpList<BoolExpr> fSharpList =
         ListModule.Tail<BoolExpr>(sum);
         BoolExpr boolExpr2 =
-        BooleanFunctions.nkw(boolExpr1, BooleanFunctions.nkw(xi, yi));
+        BooleanFunctions.Xor(boolExpr1, BooleanFunctions.Xor(xi, yi));
         return FSharpList<
         BoolExpr>.Cons(Expressions.MkBoolDisj(Expressions.MkBoolConj(xi, yi),
         Expressions.MkBoolConj(boolExpr1, Expressions.MkBoolDisj(xi, yi))),
@@ -1047,7 +1040,7 @@ namespace Cyvenia.TeachingTools
         FSharpList<BoolExpr> fSharpList =
         ListModule.Tail<BoolExpr>(sum);
         BoolExpr boolExpr2 =
-        BooleanFunctions.nkx(boolExpr1, BooleanFunctions.nkx(xi, yi));
+        BooleanFunctions.Xor(boolExpr1, BooleanFunctions.Xor(xi, yi));
         return FSharpList<
         BoolExpr>.Cons(Expressions.MkBoolDisj(Expressions.MkBoolConj(xi, yi),
         Expressions.MkBoolConj(boolExpr1, Expressions.MkBoolDisj(xi, yi))),
@@ -1156,8 +1149,7 @@ namespace Cyvenia.TeachingTools
             boolExpr2 = BoolExpr.NewBoolNeg(this.x[index]);
           else
             boolExpr2 = this.x[index];
-          BoolExpr boolExpr3 = boolExpr2;
-          boolExpr1 = Expressions.MkBoolConj(boolExpr3, boolExpr1);
+          boolExpr1 = Expressions.MkBoolConj(boolExpr2, boolExpr1);
           num1 = num1 / 2;
           index = index + 1;
         }
@@ -1177,7 +1169,7 @@ namespace Cyvenia.TeachingTools
       [DebuggerNonUserCode]
       public override object Specialize<TI>()
       {
-        return (object)new BooleanFunctions.TypeFuncSpecializer<TI>(this);
+        return new BooleanFunctions.TypeFuncSpecializer<TI>(this);
       }
       internal static readonly BooleanFunctions.TypeFuncMarker Instance = new
       BooleanFunctions.TypeFuncMarker();
@@ -1195,7 +1187,7 @@ namespace Cyvenia.TeachingTools
       [DebuggerNonUserCode]
       public override object Specialize<TJ>()
       {
-        return (object)new BooleanFunctions.PairVariableFunc<TI, TJ>(this.Marker, this);
+        return new BooleanFunctions.PairVariableFunc<TI, TJ>(this.Marker, this);
       }
     }
     [Serializable]

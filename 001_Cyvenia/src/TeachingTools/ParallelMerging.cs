@@ -132,14 +132,14 @@ namespace Cyvenia.TeachingTools
 			PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("</ul>\n"));
 			PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("<ul>\n"));
 			// The merge is logged inside its own <ul> so it nests beside the two sub-sorts.
-			int[] result = ParallelMerging.lsm(array4, array7);
+			int[] result = ParallelMerging.MergeAndLog(array4, array7, null);
 			PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("</ul>\n"));
 			PrintfModule.PrintFormatToTextWriter<Unit>(Console.Out, new PrintfFormat<Unit, TextWriter, Unit, Unit, Unit>("</li>\n"));
 			return result;
 		}
 
 		/// <summary>
-		/// Merges a and b, then writes one Merge list item through lsh; the merge result is
+		/// Merges a and b, then writes one Merge list item through WriteToOutStr; the merge result is
 		/// returned unchanged.
 		/// </summary>
 		internal static int[] MergeAndLog(int[] a, int[] b, Microsoft.FSharp.Core.Unit unitVar)
@@ -148,27 +148,19 @@ namespace Cyvenia.TeachingTools
 			string t = String.Join(",", a.Select((int x) => x.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 			string s = String.Join(",", b.Select((int x) => x.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 			string v = String.Join(",", array.Select((int x) => x.ToString(System.Globalization.CultureInfo.InvariantCulture)));
-			ParallelMerging.lsh(String.Concat(new string[] { "<li> Merge([", t, "],[", s, "]) = [", v, "]</li>\n" }));
+			ParallelMerging.WriteToOutStr(String.Concat(new string[] { "<li> Merge([", t, "],[", s, "]) = [", v, "]</li>\n" }));
 			return array;
 		}
 
 		/// <summary>
 		/// Writes s to outStr, if there is one.
 		/// </summary>
-		internal static void lsh(string s)
+		internal static void WriteToOutStr(string s)
 		{
 			if (outStr != null)
 			{
 				outStr.Value.Write(s);
 			}
-		}
-
-		/// <summary>
-		/// The merge step of ParallelMergeSort: merges the two sorted halves and logs the merge.
-		/// </summary>
-		internal static int[] lsm(int[] a, int[] b)
-		{
-			return MergeAndLog(a, b, null);
 		}
 
 		[CompilationMapping(SourceConstructFlags.Value)]
