@@ -15,9 +15,9 @@ public static partial class Graphs
   /// <returns>Transitivly reduced relation</returns>
   public static FSharpMap<a, FSharpSet<a>> TransReduceRel<a>(FSharpOption<FSharpSet<a>> rootsOpt, FSharpMap<a, FSharpSet<a>> mSuc)
   {
-    var tuple = LevelizeAcyclicRel(rootsOpt, mSuc);
-    FSharpMap<a, int> levelMap = tuple.Item1;
-    return MapModule.Map(new LevelSuccessorFilter<a>(levelMap) { mSuc = mSuc }, mSuc);
+    // Only for its failure on a cyclic relation: the reduction needs no levels.
+    LevelizeAcyclicRel(rootsOpt, mSuc);
+    return MapModule.Map(new ImpliedSuccessorFilter<a>(mSuc), mSuc);
   }
 
   /// <summary>Topologically sorted nodes of a graph</summary>
@@ -160,28 +160,13 @@ public static partial class Graphs
     return st;
   }
 
-  internal sealed class LevelEqualsPredicate<a> : FSharpFunc<a, bool>
+  internal sealed class ImpliedSuccessorFilter<a> : OptimizedClosures.FSharpFunc<a, FSharpSet<a>, FSharpSet<a>>
   {
-    public FSharpMap<a, int> levelMap;
-    public int Level;
-
-    internal LevelEqualsPredicate(FSharpMap<a, int> levelMap, int level)
-    {
-      this.levelMap = levelMap;
-      Level = level;
-    }
-
-    public override bool Invoke(a y) => levelMap[y] == Level;
-  }
-
-  internal sealed class LevelSuccessorFilter<a> : OptimizedClosures.FSharpFunc<a, FSharpSet<a>, FSharpSet<a>>
-  {
-    public FSharpMap<a, int> levelMap;
     public FSharpMap<a, FSharpSet<a>> mSuc;
 
-    internal LevelSuccessorFilter(FSharpMap<a, int> levelMap)
+    internal ImpliedSuccessorFilter(FSharpMap<a, FSharpSet<a>> mSuc)
     {
-      this.levelMap = levelMap;
+      this.mSuc = mSuc;
     }
 
     public override FSharpSet<a> Invoke(a x, FSharpSet<a> xSuc)
