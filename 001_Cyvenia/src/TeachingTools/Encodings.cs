@@ -375,6 +375,12 @@ public static partial class Encodings
 
     internal static string DecodeWord(BinCodeTree codeTree, BinCodeTree code, string s)
     {
+        if (codeTree is BinCodeTree.Leaf)
+        {
+            // A lone leaf has the empty code word (see CollectCodeWords), so no bit is read and
+            // the bits cannot tell how many symbols there were: decoding ends.
+            return "";
+        }
         // Consumes one bit per inner node, starting at code. Any character other than '0' takes
         // the 1-branch. If the bits run out before a leaf is reached, the unfinished code word is
         // dropped and decoding ends.
@@ -410,12 +416,6 @@ public static partial class Encodings
 
         var leaf = (BinCodeTree.Leaf)code;
         char symbol = leaf.item;
-        if (codeTree is BinCodeTree.Leaf)
-        {
-            // A lone leaf has the empty code word (see CollectCodeWords), so no bit is read and
-            // the bits cannot tell how many symbols there were: decoding ends.
-            return "";
-        }
         // Each decoded symbol restarts the walk at the root codeTree, so recursion depth equals
         // the number of decoded symbols.
         return symbol.ToString() + DecodeWord(codeTree, codeTree, s);
