@@ -70,6 +70,8 @@ thread t {
             Types.MiniCProgram p = ParserTests.Parse("nat s, r;\nthread t {\n  nat i;\n  s = 0;\n  for (i = 1 .. 4) s = s + i;\n  r = s;\n}\n");
             Assert.Equal(10L, RunCompiled(p));
             Assert.Equal(10L, RunCompiled(CodeTransformations.SSAofMiniCProgram(p)));
+            // a while loop's empty else branch keeps the versions from before the loop
+            Assert.Equal(12L, RunCompiled(CodeTransformations.SSAofMiniCProgram(ParserTests.Parse("nat s, a, r;\nthread t {\n  a = 7;\n  s = 5;\n  while (s < 3) s = s + 1;\n  r = s + a;\n}\n"))));
         }
 
         [Fact]

@@ -95,8 +95,8 @@ public static partial class CodeGenAbacus {
             // successors gets an empty set.
             try { outInP = SetModule.IntersectMany(SetModule.Map(MustVarsFuncOf(cmdp, mstVarMap, l), suc)); } catch (Exception e) { outInP = SetModule.Empty<string>(); }
             FSharpSet<string> inStat, inStatP;
-            // Reads by this command are added without removing written variables. Each entry set
-            // is therefore this command's reads plus its successors' entry sets.
+            // The successors' sets come without this command's writes (MayVarsFuncOf and
+            // MustVarsFuncOf remove them), so each entry set is reads plus what stays live after.
             inStat = Types.MayReadByCmd(cmd) + outIn;
             inStatP = Types.MustReadByCmd(cmd) + outInP;
             FSharpSet<string> oldIn = MayVarsAt(mayVarMap, l);

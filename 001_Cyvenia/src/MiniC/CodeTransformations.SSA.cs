@@ -262,8 +262,8 @@ namespace Cyvenia.MiniC
                 }
                 default:
                     // Any other statement, Nothing included, turns into Nothing with no
-                    // assignments and an empty environment.
-                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), MapModule.Empty<string, ExprC>(), Statement.Nothing);
+                    // assignments and leaves the environment as it was.
+                    return new Tuple<FSharpSet<Tuple<string, TypeC>>, FSharpMap<string, ExprC>, Statement>(SetModule.Empty<Tuple<string, TypeC>>(), rho, Statement.Nothing);
             } //match
         }
         

@@ -240,6 +240,11 @@ namespace Cyvenia.TeachingTools
             // Only the first line of the index statement is read here; the invariant statement
             // after it may span several lines.
             var content = (str.ReadLine()).Split(new string[] { "//" }, StringSplitOptions.None)[0].Trim();
+            // skip empty lines, as between the blocks
+            if (String.Equals(content, ""))
+            {
+                return ParseInvariantLines(decls, str);
+            }
             // end of the block
             if (content.EndsWith("}"))
             {

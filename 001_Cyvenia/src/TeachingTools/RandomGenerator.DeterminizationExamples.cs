@@ -63,12 +63,6 @@ namespace Cyvenia.TeachingTools
             // of iterations is unbounded.
             while (problem <= numProblems)
             {
-                // The section header is printed before the draw is tested, so it is written on
-                // every iteration, including draws that are later rejected.
-                Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter(fout, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.Unit, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>("%% =====================================================\n"));
-                Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter(fout, new FSPrintf("\\section{Example %d}\n")).Invoke(problem);
-                Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter(fout, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.Unit, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>("%% =====================================================\n"));
-
                 // The initial states, accepting states and transitions are separate random
                 // formulas over the chosen literals. `stLen` and `trLen` are passed to
                 // `RandomPropLogic` as its length argument.
@@ -94,6 +88,10 @@ namespace Cyvenia.TeachingTools
                 var automaton = conv.Item4;
                 if (!(automaton.InitStates.IsEmpty) && !(automaton.AcceptStates.IsEmpty))
                 {
+                    // Only a kept draw gets a section, numbered before the counter moves on.
+                    Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter(fout, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.Unit, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>("%% =====================================================\n"));
+                    Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter(fout, new FSPrintf("\\section{Example %d}\n")).Invoke(problem);
+                    Microsoft.FSharp.Core.PrintfModule.PrintFormatToTextWriter(fout, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.Unit, System.IO.TextWriter, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>("%% =====================================================\n"));
                     // The counter moves forward only for kept draws. A rejected draw leaves the
                     // counter unchanged and is retried. `checked` makes an overflow throw instead
                     // of wrapping around.
