@@ -173,7 +173,7 @@ public class TeachingQuartzTests
         string file = Path.GetTempFileName();
         try
         {
-            File.WriteAllText(file, "// invariants of Count\n\nsafety c < 5 {\n\n  sccIndex := 1; // the loop\n  // its invariant\n  invariant :=\n    c <= 4;\n}\nnonsense\n");
+            File.WriteAllText(file, "// invariants of Count\n\nsafety c < 5 {\n\n  sccIndex := 1; // the loop\n  invariant :=\n    c <= 4;\n}\nnonsense\n");
             var decls = MapModule.OfSeq(new[] { Tuple.Create(N("c"), new Decl(Flow.LocVar, Storage.Memorized, QType.NewQnat(null))) });
             var result = TQuartz.ParseInvariantsFromFile(decls, file);
             var block = Assert.Single(result);
